@@ -1,0 +1,11 @@
+namespace LBWordLibrary
+{
+  /// <summary>
+  /// Whether selection moves or extends.
+  /// </summary>
+  public enum LBWdMovementType : int
+  {
+    wdMove = 0,
+    wdExtend = 1
+  }
+}

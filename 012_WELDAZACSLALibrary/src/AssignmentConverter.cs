@@ -1,0 +1,25 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+
+namespace WELDAZA.CSLA.Library
+{
+	/// <summary>
+	/// Lets property grids show an Assignment as one line of text while still expanding its
+	/// properties.
+	/// </summary>
+	class AssignmentConverter : System.ComponentModel.ExpandableObjectConverter 
+	{ 
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType) 
+		{ 
+			// if this is being converted to a string - call ToString on the string 
+			if ( destType == typeof(string) && value is Assignment) 
+			{ 
+				// Any other value or target type falls through to the base converter below.
+				return ((Assignment)value).ToString(); 
+			} 
+			else 
+				return base.ConvertTo(context, culture, value, destType); 
+		} 
+	}
+}

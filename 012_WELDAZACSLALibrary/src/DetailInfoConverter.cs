@@ -1,0 +1,25 @@
+using System;
+using System.Data.SqlClient;
+using Csla;
+using Csla.Data;
+using Csla.Validation;
+using log4net;
+
+namespace WELDAZA.CSLA.Library
+{
+    /// <summary>
+    /// Lets a property grid show a DetailInfo collapsed as its ToString text while still expanding
+    /// its properties.
+    /// </summary>
+    internal class DetailInfoConverter : System.ComponentModel.ExpandableObjectConverter
+    {
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+        {
+            if (destType == typeof(string) && value is DetailInfo)
+            {
+                return ((DetailInfo)value).ToString();
+            }
+            return base.ConvertTo(context, culture, value, destType);
+        }
+    }
+}

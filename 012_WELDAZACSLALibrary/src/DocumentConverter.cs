@@ -1,0 +1,24 @@
+using System;
+using System.Data.SqlClient;
+using Csla;
+using Csla.Data;
+using Csla.Validation;
+
+namespace WELDAZA.CSLA.Library
+{
+    /// <summary>
+    /// Lets a property grid show a Document collapsed as its ToString text while still expanding
+    /// its properties.
+    /// </summary>
+    internal class DocumentConverter : System.ComponentModel.ExpandableObjectConverter
+    {
+        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+        {
+            if (destType == typeof(string) && value is Document)
+            {
+                return ((Document)value).ToString();
+            }
+            return base.ConvertTo(context, culture, value, destType);
+        }
+    }
+}

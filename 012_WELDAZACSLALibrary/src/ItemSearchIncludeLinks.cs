@@ -1,0 +1,9 @@
+namespace WELDAZA.CSLA.Library
+{
+    public enum ItemSearchIncludeLinks
+    {
+        Nothing,
+        Value,
+        Everything
+    }
+}

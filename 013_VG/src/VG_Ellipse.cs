@@ -1,0 +1,63 @@
+using System;
+using System.Xml;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using iTextSharp.text.pdf;
+
+
+namespace VG
+{
+    /// <summary>
+    /// VG_Element for a ellipse
+    /// </summary>
+    public class VG_Ellipse : VG
+    {
+
+        /// <summary>
+        /// Creates an instance of an VG Ellipse
+        /// </summary>
+        /// <param name="sx"></param>
+        /// <param name="sy"></param>
+        /// <param name="ex"></param>
+        /// <param name="ey"></param>
+        /// <param name="w"></param>
+        /// <param name="ipg"></param>
+        public VG_Ellipse(int sx, int sy, int ex, int ey, int w, Page ipg)
+        {
+            cx = sx;
+            cy = sy;
+            dx = ex;
+            dy = ey;
+            lnwid = w;
+            pg = ipg;
+        }
+
+        /// <summary>
+        /// Creates instance of VG_Ellipse parsing an XMLElement
+        /// </summary>
+        /// <param name="svg"></param>
+        /// <param name="ipg"></param>
+        public VG_Ellipse(XmlElement svg, Page ipg)
+        {
+            cx = Convert.ToInt32(svg.GetAttribute("cx"));
+            cy = Convert.ToInt32(svg.GetAttribute("cy"));
+            // rx and ry fill the width and height slots of the base class.
+            dx = Convert.ToInt32(svg.GetAttribute("rx"));
+            dy = Convert.ToInt32(svg.GetAttribute("ry"));
+            lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
+            pg = ipg;
+        }
+
+        /// <summary>
+        /// draws the ellipse with the VG environment 
+        /// </summary>
+        /// <param name="vgOutput"></param>
+        public void Draw(IVGOutput vgOutput)
+        {
+            Pen pn = new Pen(VG.BlackBrush, ToPoints(lnwid));
+            // The centre and radii are passed on as they are, and orientation is not applied.
+            vgOutput.DrawEllipse(pn, ToPoints(pg.LeftMargin + cx), ToPoints(pg.TopMargin + cy), ToPoints(dx), ToPoints(dy));
+        }
+
+    }
+}
