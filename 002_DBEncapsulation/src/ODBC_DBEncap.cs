@@ -1,4 +1,4 @@
-using Microsoft.Data.Odbc;
+using System.Data.Odbc;
 
 namespace DBEncapsulation
 {
@@ -8,15 +8,15 @@ namespace DBEncapsulation
 	/*******************************/
 	public class ODBC_DBEncap: DBEncapsulate
 	{
-		private Microsoft.Data.Odbc.OdbcConnection myDatabaseConn=null;
-		private Microsoft.Data.Odbc.OdbcCommand myCommand=null;
-		private Microsoft.Data.Odbc.OdbcDataReader myReader=null;
+		private System.Data.Odbc.OdbcConnection myDatabaseConn=null;
+		private System.Data.Odbc.OdbcCommand myCommand=null;
+		private System.Data.Odbc.OdbcDataReader myReader=null;
 
 		/* Connection  database function */
 		public override void Connection(string strconnect)
 		{
 			// Only builds the connection; OpenConnection must be called before any command runs.
-			myDatabaseConn = new Microsoft.Data.Odbc.OdbcConnection(strconnect);
+			myDatabaseConn = new System.Data.Odbc.OdbcConnection(strconnect);
 		}
 			
 		public override void OpenConnection()
@@ -32,7 +32,7 @@ namespace DBEncapsulation
 		public override void Command(string strCommand)
 		{
 			// The command is bound to the current connection, so Connection must be called first.
-			myCommand = new Microsoft.Data.Odbc.OdbcCommand(strCommand,myDatabaseConn);
+			myCommand = new System.Data.Odbc.OdbcCommand(strCommand,myDatabaseConn);
 		}
 
 		public override void CommandDispose()

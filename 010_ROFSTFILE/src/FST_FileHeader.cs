@@ -139,9 +139,8 @@ namespace ROFST_FILE
             hcHour = (byte)now.Hour;
             hcMin = (byte)now.Minute;
             hcSec = (byte)now.Second;
-            // Milliseconds range from 0 to 999, so the byte cast wraps values above 255 instead of
-            // storing hundredths of a second.
-            hcHund = (byte)now.Millisecond;
+            // Hundredths of a second.
+            hcHund = (byte)(now.Millisecond / 10);
             dboffset = offset;
         }
     }

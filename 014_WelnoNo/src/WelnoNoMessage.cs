@@ -5,7 +5,7 @@ namespace WelnoNo
 	public class WelnoNoMessage
 	{
 		
-		private StatusMessageFrm StatusMessageBox;
+		private StatusBarFrm StatusMessageBox;
 
 
 		/// <summary>
@@ -14,14 +14,14 @@ namespace WelnoNo
 		/// </summary>
 		public WelnoNoMessage()
 		{
-			StatusMessageBox = new StatusMessageFrm();
+			StatusMessageBox = new StatusBarFrm();
 			StatusMessageBox.Show();
 
 		}
 
 		public WelnoNoMessage(string StatusBoxTitle)
 		{
-			StatusMessageBox = new StatusMessageFrm(StatusBoxTitle);
+			StatusMessageBox = new StatusBarFrm(StatusBoxTitle);
 			StatusMessageBox.Show();
 
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Text;
-using EnvDTE;
 using EnvDTE80; //Needed to write to Output Window
 using System.Runtime.InteropServices; //Needed to write to Output Window
 
