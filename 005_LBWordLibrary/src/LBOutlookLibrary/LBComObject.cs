@@ -46,8 +46,11 @@ namespace LBOutlookLibrary
     protected LBComObject(string ProgID)
     {
       // The lookup needs the mail client registered; if it is absent the type is null and
-      // CreateInstance throws.
-      Type t = Type.GetTypeFromProgID(ProgID);
+      // CreateInstance throws. Where COM is absent (Mono), the class whose ProgId fits is created
+      // instead.
+      Type t;
+      try { t = Type.GetTypeFromProgID(ProgID); }
+      catch (NotImplementedException) { Item = Microsoft.VisualBasic.Interaction.CreateObject(ProgID); return; }
       Item = Activator.CreateInstance(t);
     }
 

@@ -6,6 +6,7 @@ namespace LBWordLibrary
   public enum LBWdMovementType : int
   {
     wdMove = 0,
-    wdExtend = 1
+    wdExtend = 1,
+    LBwdExtend = 1
   }
 }

@@ -41,7 +41,10 @@ namespace LBWordLibrary
 
         protected LBComObject(string ProgID)
         {
-            Type t = Type.GetTypeFromProgID(ProgID);
+            Type t;
+            // Where COM is absent (Mono), the class whose ProgId fits is created instead.
+            try { t = Type.GetTypeFromProgID(ProgID); }
+            catch (NotImplementedException) { Item = Microsoft.VisualBasic.Interaction.CreateObject(ProgID); return; }
             Item = Activator.CreateInstance(t);
         }
 
@@ -454,6 +457,9 @@ namespace LBWordLibrary
             throw new Exception("Cannot find a name to use");
         }
 
+        public string CreatePDF(string pdfFileName, bool openPDF)
+        { return CreatePDF(pdfFileName, openPDF, 0); }
+
         public string CreatePDF(string pdfFileName, bool openPDF, int DebugStatus)
         {
             pdfFileName = CreatePDF(pdfFileName, DebugStatus);
@@ -576,6 +582,8 @@ namespace LBWordLibrary
             { throw new Exception("Error creating PDF - LBApplicationClass.CreatePDF2003BG", e); }
         }
 
+        public string CreatePDF2007(string pdfFileName, bool openPDF)
+        { return CreatePDF2007(pdfFileName, openPDF, 0); }
         public string CreatePDF2007(string pdfFileName, bool openPDF, int DebugStatus)
         { pdfFileName = CreatePDF2007(pdfFileName, DebugStatus); if (openPDF) OpenPDF(pdfFileName); return pdfFileName; }
 

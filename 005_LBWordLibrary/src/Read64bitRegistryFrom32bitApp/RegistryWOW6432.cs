@@ -13,6 +13,15 @@ namespace Read64bitRegistryFrom32bitApp
   }
 
   /// <summary>
+  /// View flags added to the access mask: the 64-bit or the 32-bit view of the registry.
+  /// </summary>
+  public enum RegSAM
+  {
+    WOW64_64Key = 0x0100,
+    WOW64_32Key = 0x0200
+  }
+
+  /// <summary>
   /// Registry reads that pick the 32-bit or 64-bit view through the access mask, so a 32-bit
   /// process can reach the 64-bit hive.
   /// </summary>
