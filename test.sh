@@ -7,7 +7,13 @@ export MONO_IOMAP=all
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mapfile -t dlls < <(ls tests/*/bin/Debug/*.Tests.dll 2>/dev/null)
 [ ${#dlls[@]} -gt 0 ] || { echo "no test assemblies built"; exit 1; }
-if [ -z "${DISPLAY:-}" ]; then
-  exec xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "${dlls[@]}" -parallel none -noshadow
-fi
-exec mono "$runner" "${dlls[@]}" -parallel none -noshadow
+run=(mono "$runner" "${dlls[@]}" -parallel none -noshadow)
+[ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
+log=$(mktemp)
+rc=0
+"${run[@]}" 2>&1 | tee "$log" || rc=$?
+# The plain closing line: totals over every assembly.
+grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$log" | tr -dc '0-9,\n' |
+  awk -F, '{t+=$1; e+=$2; f+=$3; s+=$4} END {printf "%d passed, %d failed, %d skipped\n", t-e-f-s, f+e, s}'
+rm -f "$log"
+exit $rc

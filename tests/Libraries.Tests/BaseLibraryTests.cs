@@ -90,5 +90,24 @@ namespace Libraries.Tests
             Assert.False(ObvolorSettings.ProductionMode);
             Assert.Null(ObvolorSettings.GetDB());
         }
+
+        [Fact]
+        public void SettingsReadTheCommandLine()
+        {
+            string probe = Path.Combine(Path.GetDirectoryName(typeof(BaseLibraryTests).Assembly.Location), "ArgsProbe.exe");
+            Assert.Equal(@".\SQLEXPRESS|Procs|12,14|True|True|False", Run(probe, "/DB=._SQLEXPRESS:Procs:12,14 /PROFILE /MODE=Debug"));
+            Assert.Equal("db1|WELDAZA||False|False|True", Run(probe, "/Server=db1 /DB=WELDAZA /PROFILE=x"));
+        }
+
+        private static string Run(string exe, string args)
+        {
+            var psi = new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var p = System.Diagnostics.Process.Start(psi))
+            {
+                string output = p.StandardOutput.ReadToEnd().Trim();
+                p.WaitForExit();
+                return output;
+            }
+        }
     }
 }
