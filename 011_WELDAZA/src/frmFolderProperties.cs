@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;   //Office 2007 Form
 using DevComponents.DotNetBar.Controls;
-using FlexableMsgBox;
 using Microsoft.Win32;
 using Jaldalin.Base.Library;
 using Jaldalin.Controls.Library;

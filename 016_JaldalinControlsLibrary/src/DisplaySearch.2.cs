@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Xml;
 using WELDAZA.CSLA.Library;
 using DevComponents.AdvTree;
-using C1.Win.C1SpellChecker;
 using EDWordLib;
 using DevComponents.DotNetBar;
 
