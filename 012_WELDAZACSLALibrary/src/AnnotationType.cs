@@ -1387,7 +1387,6 @@ namespace WELDAZA.CSLA.Library
                 {
                     using (SqlConnection cn = Database.WELDAZA_SqlConnection)
                     {
-                        cn.Open();
                         using (SqlCommand cmd = cn.CreateCommand())
                         {
                             cmd.CommandType = CommandType.StoredProcedure;

@@ -1401,7 +1401,6 @@ namespace WELDAZA.CSLA.Library
         {
           using (SqlConnection cn = Database.WELDAZA_SqlConnection)
           {
-            cn.Open();
             using (SqlCommand command = cn.CreateCommand())
             {
               command.CommandType = System.Data.CommandType.StoredProcedure;

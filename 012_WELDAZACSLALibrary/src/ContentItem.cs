@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using Csla;
 using Csla.Security;
 using Csla.Validation;
-using Database = Jaldalin.Base.Library.obvolorDatabase;
+using Database = WELDAZA.CSLA.Library.Database;
 using Csla.Data;
 using log4net;
 using Jaldalin.Base.Library;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using Csla;
 using Csla.Security;
 using Csla.Validation;
-using Database = Jaldalin.Base.Library.obvolorDatabase;
+using Database = WELDAZA.CSLA.Library.Database;
 using System.Data.SqlClient;
 using Csla.Data;
 using log4net;

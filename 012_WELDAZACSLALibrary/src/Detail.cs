@@ -1184,7 +1184,6 @@ namespace WELDAZA.CSLA.Library
         {
           using (SqlConnection cn = Database.WELDAZA_SqlConnection)
           {
-            cn.Open();
             using (SqlCommand command = cn.CreateCommand())
             {
               command.CommandType = CommandType.StoredProcedure;

@@ -1889,7 +1889,6 @@ namespace WELDAZA.CSLA.Library
                     using (SqlConnection cn = Database.WELDAZA_SqlConnection)
                     {
                         // This command opens its own connection.
-                        cn.Open();
                         using (SqlCommand cm = cn.CreateCommand())
                         {
                             cm.CommandType = CommandType.StoredProcedure;

@@ -85,7 +85,7 @@ namespace WELDAZA.CSLA.Library
 					{
 						command.CommandType = CommandType.StoredProcedure;
 						command.CommandText = "getLibraryDocuments";
-						command.CommandTimeout = Jaldalin.Base.Library.Database.DefaultTimeout;
+						command.CommandTimeout = Database.DefaultTimeout;
 						using (SafeDataReader dr = new SafeDataReader(command.ExecuteReader()))
 						{
 							// Add throws while IsReadOnly is true, so the list is opened only for
@@ -158,7 +158,7 @@ namespace WELDAZA.CSLA.Library
 						command.CommandType = CommandType.StoredProcedure;
 						command.CommandText = "getLibDocsForProc";
 						command.Parameters.AddWithValue("@ItemID", criteria.ItemID);
-						command.CommandTimeout = Jaldalin.Base.Library.Database.DefaultTimeout;
+						command.CommandTimeout = Database.DefaultTimeout;
 						using (SafeDataReader dr = new SafeDataReader(command.ExecuteReader()))
 						{
 							// Same read-only window as the library fetch, so rows can be added
@@ -308,7 +308,7 @@ namespace WELDAZA.CSLA.Library
 					{
 						command.CommandType = CommandType.StoredProcedure;
 						command.CommandText = "getDocuments";
-						command.CommandTimeout = Jaldalin.Base.Library.Database.DefaultTimeout;
+						command.CommandTimeout = Database.DefaultTimeout;
 						using (SafeDataReader dr = new SafeDataReader(command.ExecuteReader()))
 						{
 							// Same read-only window as the library fetch, so rows can be added

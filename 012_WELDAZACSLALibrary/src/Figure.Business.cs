@@ -1318,7 +1318,6 @@ namespace WELDAZA.CSLA.Library
                     {
                         // This command opens its own connection, unlike the fetch paths. Any
                         // positive count from the procedure means the record exists.
-                        cn.Open();
                         using (SqlCommand cm = cn.CreateCommand())
                         {
                             cm.CommandType = CommandType.StoredProcedure;

@@ -1522,7 +1522,6 @@ namespace WELDAZA.CSLA.Library
 				{
 					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 					{
-						cn.Open();
 						{
 							using (SqlCommand cm = cn.CreateCommand())
 							{

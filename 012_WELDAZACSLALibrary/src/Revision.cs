@@ -1172,7 +1172,6 @@ namespace WELDAZA.CSLA.Library
 				{
 					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 					{
-						cn.Open();						
 						using(var cmd = cn.CreateCommand())
 						{						
 							cmd.CommandType = CommandType.StoredProcedure;

@@ -1370,7 +1370,6 @@ namespace WELDAZA.CSLA.Library
                     {
                         // This command opens its own connection and does not use the shared "cn"
                         // in LocalContext.
-                        cn.Open();
                         using (SqlCommand cm = cn.CreateCommand())
                         {
                             cm.CommandType = CommandType.StoredProcedure;

@@ -913,7 +913,6 @@ namespace WELDAZA.CSLA.Library
         {
           using (SqlConnection cn = Database.WELDAZA_SqlConnection)
           {
-            cn.Open();
             using (SqlCommand cm = cn.CreateCommand())
             {
               cm.CommandType = CommandType.StoredProcedure;

@@ -938,7 +938,6 @@ namespace WELDAZA.CSLA.Library
                 {
                     using (var cn = Database.WELDAZA_SqlConnection)
                     {
-                        cn.Open();
                         using (var cm = cn.CreateCommand())
                         {
                             cm.CommandType = CommandType.StoredProcedure;
