@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Jaldalin.Base.Library;
+using Jaldalin.Controls.Library;
 using log4net;
 using System.Drawing;
 

@@ -4,12 +4,6 @@ using System.Text.RegularExpressions;
 
 namespace Jaldalin.Controls.Library
 {
-    public enum E_FieldToEdit
-    {
-        StepText,
-        Text,
-        Number
-    }
 
     public class displayTextElement
     {
