@@ -14,7 +14,6 @@ using log4net;
 
 namespace WELDAZA.CSLA.Library
 {
-    public delegate void RoleInfoEvent(RoleInfo tmp);
     /// <summary>
     /// Summary description for Role.<br />
     /// This is a generated <see cref="RoleInfo"/> business object.
