@@ -1,0 +1,759 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Csla;
+using Csla.Data;
+using Csla.Validation;
+
+namespace WELDAZA.CSLA.Library
+{
+	/// <summary>
+	/// ItemAudit Generated Class
+	/// </summary>
+	[Serializable()]
+	public partial class ItemAudit : BusinessBase<ItemAudit>, IDisposable, IVEHasBrokenRules
+	{
+		#region Log4Net
+		private static readonly log4net.ILog _MyLog = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+		#endregion
+		#region Cache Helpers
+		private static List<ItemAudit> _CacheList = new List<ItemAudit>();
+		protected static void AddToCache(ItemAudit tmp)
+		{
+			if (!_CacheList.Contains(tmp)) _CacheList.Add(tmp);
+		}
+		protected static void RemoveFromCache(ItemAudit tmp)
+		{
+			while (_CacheList.Contains(tmp)) _CacheList.Remove(tmp);
+		}
+		private static Dictionary<string, List<ItemAudit>> _CacheByPrimaryKey = new Dictionary<string, List<ItemAudit>>();
+		private static void ConvertListToDictionary()
+		{
+			List<ItemAudit> remove = new List<ItemAudit>();
+			foreach (ItemAudit tmp in _CacheList)
+			{
+				if (!_CacheByPrimaryKey.ContainsKey(tmp.AuditID.ToString()))
+					_CacheByPrimaryKey[tmp.AuditID.ToString()] = new List<ItemAudit>();
+				_CacheByPrimaryKey[tmp.AuditID.ToString()].Add(tmp);
+				remove.Add(tmp);
+			}
+			foreach (ItemAudit tmp in remove)
+				RemoveFromCache(tmp);
+		}
+		protected static ItemAudit GetCachedByPrimaryKey(long auditID)
+		{
+			ConvertListToDictionary();
+			string key = auditID.ToString();
+			if (_CacheByPrimaryKey.ContainsKey(key)) return _CacheByPrimaryKey[key][0];
+			return null;
+		}
+		private void RemoveFromDictionaries()
+		{
+			RemoveFromCache(this);
+			string key = this.AuditID.ToString();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+			{
+				List<ItemAudit> lst = _CacheByPrimaryKey[key];
+				while (lst.Contains(this)) lst.Remove(this);
+				if (lst.Count == 0) _CacheByPrimaryKey.Remove(key);
+			}
+		}
+		#endregion
+		#region Business Methods
+		private string _ErrorMessage = string.Empty;
+		public string ErrorMessage
+		{
+			get { return _ErrorMessage; }
+		}
+		private long _AuditID;
+		[System.ComponentModel.DataObjectField(true, true)]
+		public long AuditID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("AuditID", true);
+				return _AuditID;
+			}
+		}
+		private int _ItemID;
+		public int ItemID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ItemID", true);
+				return _ItemID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				CanWriteProperty("ItemID", true);
+				if (_ItemID != value)
+				{
+					_ItemID = value;
+					PropertyHasChanged();
+				}
+			}
+		}
+		private int? _PreviousID;
+		public int? PreviousID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("PreviousID", true);
+				return _PreviousID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				CanWriteProperty("PreviousID", true);
+				if (_PreviousID != value)
+				{
+					_PreviousID = value;
+					PropertyHasChanged();
+				}
+			}
+		}
+		private int _ContentID;
+		public int ContentID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentID", true);
+				return _ContentID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				CanWriteProperty("ContentID", true);
+				if (_ContentID != value)
+				{
+					_ContentID = value;
+					PropertyHasChanged();
+				}
+			}
+		}
+		private DateTime _DTS = new DateTime();
+		public DateTime DTS
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("DTS", true);
+				return _DTS;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				CanWriteProperty("DTS", true);
+				if (_DTS != value)
+				{
+					_DTS = value;
+					PropertyHasChanged();
+				}
+			}
+		}
+		private string _UserID = string.Empty;
+		public string UserID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("UserID", true);
+				return _UserID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				CanWriteProperty("UserID", true);
+				if (value == null) value = string.Empty;
+				if (_UserID != value)
+				{
+					_UserID = value;
+					PropertyHasChanged();
+				}
+			}
+		}
+		private int _DeleteStatus;
+		public int DeleteStatus
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("DeleteStatus", true);
+				return _DeleteStatus;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				CanWriteProperty("DeleteStatus", true);
+				if (_DeleteStatus != value)
+				{
+					_DeleteStatus = value;
+					PropertyHasChanged();
+				}
+			}
+		}
+		public override bool IsDirty
+		{
+			get { return base.IsDirty || IsDirtyList(new List<object>()); }
+		}
+		public bool IsDirtyList(List<object> list)
+		{
+			if (base.IsDirty || list.Contains(this))
+				return base.IsDirty;
+			list.Add(this);
+			return base.IsDirty;
+		}
+		public override bool IsValid
+		{
+			get { return IsValidList(new List<object>()); }
+		}
+		public bool IsValidList(List<object> list)
+		{
+			if (list.Contains(this))
+				return (IsNew && !IsDirty) || base.IsValid;
+			list.Add(this);
+			return ((IsNew && !IsDirty) || base.IsValid);
+		}
+		protected override object GetIdValue()
+		{
+			return MyItemAuditUnique;
+		}
+		#endregion
+		#region ValidationRules
+		[NonSerialized]
+		private bool _CheckingBrokenRules = false;
+		public IVEHasBrokenRules HasBrokenRules
+		{
+			get
+			{
+				if (_CheckingBrokenRules) return null;
+				if ((IsDirty || !IsNew) && BrokenRulesCollection.Count > 0) return this;
+				try
+				{
+					_CheckingBrokenRules = true;
+					IVEHasBrokenRules hasBrokenRules = null;
+					return hasBrokenRules;
+				}
+				finally
+				{
+					_CheckingBrokenRules = false;
+				}
+			}
+		}
+		public BrokenRulesCollection BrokenRules
+		{
+			get
+			{
+				IVEHasBrokenRules hasBrokenRules = HasBrokenRules;
+				if (this.Equals(hasBrokenRules)) return BrokenRulesCollection;
+				return (hasBrokenRules != null ? hasBrokenRules.BrokenRules : null);
+			}
+		}
+		protected override void AddBusinessRules()
+		{
+			ValidationRules.AddRule(CommonRules.StringRequired, "UserID");
+			ValidationRules.AddRule(CommonRules.StringMaxLength, new CommonRules.MaxLengthRuleArgs("UserID", 100));
+			_ItemAuditExtension.AddValidationRules(ValidationRules);
+		}
+		protected override void AddInstanceBusinessRules()
+		{
+			_ItemAuditExtension.AddInstanceValidationRules(ValidationRules);
+		}
+		#endregion
+		#region Authorization Rules
+		protected override void AddAuthorizationRules()
+		{
+			_ItemAuditExtension.AddAuthorizationRules(AuthorizationRules);
+		}
+		protected override void AddInstanceAuthorizationRules()
+		{
+			_ItemAuditExtension.AddInstanceAuthorizationRules(AuthorizationRules);
+		}
+		public static bool CanAddObject() { return true; }
+		public static bool CanGetObject() { return true; }
+		public static bool CanDeleteObject() { return true; }
+		public static bool CanEditObject() { return true; }
+		#endregion
+		#region Factory Methods
+		private static int _ItemAuditUnique = 0;
+		private static int ItemAuditUnique { get { return ++_ItemAuditUnique; } }
+		private int _MyItemAuditUnique = ItemAuditUnique;
+		public int MyItemAuditUnique { get { return _MyItemAuditUnique; } }
+		#region Code to track count of number not disposed
+		private bool _Disposed = false;
+		private int _CountWhenCreated = IncrementCountCreated;
+		private static int IncrementCountCreated { get { return ++_CountCreated; } }
+		private static int _CountCreated = 0;
+		private static int _CountDisposed = 0;
+		private static int _CountFinalized = 0;
+		public static int CountCreated { get { return _CountCreated; } }
+		public static int CountNotDisposed { get { return _CountCreated - _CountDisposed; } }
+		public static int CountNotFinalized { get { return _CountCreated - _CountFinalized; } }
+		~ItemAudit() { ++_CountFinalized; }
+		#endregion
+		protected ItemAudit()
+		{
+			/* require use of factory methods */
+			AddToCache(this);
+		}
+		public void Dispose()
+		{
+			if (_Disposed) return;
+			_CountDisposed++;
+			_Disposed = true;
+			RemoveFromDictionaries();
+		}
+		public static ItemAudit New()
+		{
+			if (!CanAddObject())
+				throw new System.Security.SecurityException("User not authorized to add a ItemAudit");
+			try
+			{
+				return DataPortal.Create<ItemAudit>();
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on ItemAudit.New", ex);
+			}
+		}
+		public static ItemAudit New(int itemID, int? previousID, int contentID, DateTime dts, string userID, int deleteStatus)
+		{
+			ItemAudit tmp = ItemAudit.New();
+			tmp.ItemID = itemID;
+			tmp.PreviousID = previousID;
+			tmp.ContentID = contentID;
+			tmp.DTS = dts;
+			tmp.UserID = userID;
+			tmp.DeleteStatus = deleteStatus;
+			return tmp;
+		}
+		public static ItemAudit MakeItemAudit(int itemID, int? previousID, int contentID, DateTime dts, string userID, int deleteStatus)
+		{
+			ItemAudit tmp = ItemAudit.New(itemID, previousID, contentID, dts, userID, deleteStatus);
+			if (tmp.IsSavable)
+				tmp = tmp.Save();
+			else
+			{
+				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
+				tmp._ErrorMessage = "Failed Validation:";
+				foreach (Csla.Validation.BrokenRule br in brc)
+					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
+			}
+			return tmp;
+		}
+		public static ItemAudit Get(long auditID)
+		{
+			if (!CanGetObject())
+				throw new System.Security.SecurityException("User not authorized to view a ItemAudit");
+			try
+			{
+				ItemAudit tmp = GetCachedByPrimaryKey(auditID);
+				if (tmp == null)
+				{
+					tmp = DataPortal.Fetch<ItemAudit>(new PKCriteria(auditID));
+					AddToCache(tmp);
+				}
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					tmp = null;
+				}
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on ItemAudit.Get", ex);
+			}
+		}
+		public static ItemAudit Get(SafeDataReader dr)
+		{
+			if (dr.Read()) return new ItemAudit(dr);
+			return null;
+		}
+		internal ItemAudit(SafeDataReader dr)
+		{
+			ReadData(dr);
+		}
+		public static void Delete(long auditID)
+		{
+			if (!CanDeleteObject())
+				throw new System.Security.SecurityException("User not authorized to remove a ItemAudit");
+			try
+			{
+				DataPortal.Delete(new PKCriteria(auditID));
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on ItemAudit.Delete", ex);
+			}
+		}
+		public override ItemAudit Save()
+		{
+			if (IsDeleted && !CanDeleteObject())
+				throw new System.Security.SecurityException("User not authorized to remove a ItemAudit");
+			else if (IsNew && !CanAddObject())
+				throw new System.Security.SecurityException("User not authorized to add a ItemAudit");
+			else if (!CanEditObject())
+				throw new System.Security.SecurityException("User not authorized to update a ItemAudit");
+			try
+			{
+				ItemAudit itemAudit = base.Save();
+				RemoveFromDictionaries();
+				AddToCache(itemAudit);
+				ItemAuditInfo.Refresh(itemAudit);
+				return itemAudit;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on CSLA Save", ex);
+			}
+		}
+		#endregion
+		#region Data Access Portal
+		[Serializable()]
+		protected class PKCriteria
+		{
+			private long _AuditID;
+			public long AuditID
+			{ get { return _AuditID; } }
+			public PKCriteria(long auditID)
+			{
+				_AuditID = auditID;
+			}
+		}
+		[RunLocal()]
+		private void DataPortal_Create()
+		{
+			_DTS = _ItemAuditExtension.DefaultDTS;
+			_UserID = _ItemAuditExtension.DefaultUserID;
+			ValidationRules.CheckRules();
+		}
+		private void ReadData(SafeDataReader dr)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.ReadData", GetHashCode());
+			try
+			{
+				_AuditID = dr.GetInt64("AuditID");
+				_ItemID = dr.GetInt32("ItemID");
+				_PreviousID = (int?)dr.GetValue("PreviousID");
+				_ContentID = dr.GetInt32("ContentID");
+				_DTS = dr.GetDateTime("DTS");
+				_UserID = dr.GetString("UserID");
+				_DeleteStatus = dr.GetInt32("DeleteStatus");
+				MarkOld();
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.ReadData", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ItemAudit.ReadData", ex);
+			}
+		}
+		private void DataPortal_Fetch(PKCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					ApplicationContext.LocalContext["cn"] = cn;
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "getItemAudit";
+						cm.Parameters.AddWithValue("@AuditID", criteria.AuditID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+					// removing of item only needed for local data portal
+					if (ApplicationContext.ExecutionLocation == ApplicationContext.ExecutionLocations.Client)
+						ApplicationContext.LocalContext.Remove("cn");
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ItemAudit.DataPortal_Fetch", ex);
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		protected override void DataPortal_Insert()
+		{
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					ApplicationContext.LocalContext["cn"] = cn;
+					SQLInsert();
+					// removing of item only needed for local data portal
+					if (ApplicationContext.ExecutionLocation == ApplicationContext.ExecutionLocations.Client)
+						ApplicationContext.LocalContext.Remove("cn");
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.DataPortal_Insert", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ItemAudit.DataPortal_Insert", ex);
+			}
+			finally
+			{
+				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.DataPortal_Insert", GetHashCode());
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		internal void SQLInsert()
+		{
+			if (!this.IsDirty) return;
+			try
+			{
+				SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
+				using (SqlCommand cm = cn.CreateCommand())
+				{
+					cm.CommandType = CommandType.StoredProcedure;
+					cm.CommandText = "addItemAudit";
+					// Input All Fields - Except Calculated Columns
+					cm.Parameters.AddWithValue("@ItemID", _ItemID);
+					cm.Parameters.AddWithValue("@PreviousID", _PreviousID);
+					cm.Parameters.AddWithValue("@ContentID", _ContentID);
+					if (_DTS.Year >= 1753 && _DTS.Year <= 9999) cm.Parameters.AddWithValue("@DTS", _DTS);
+					cm.Parameters.AddWithValue("@UserID", _UserID);
+					cm.Parameters.AddWithValue("@DeleteStatus", _DeleteStatus);
+					// Output Calculated Columns
+					SqlParameter param_AuditID = new SqlParameter("@newAuditID", SqlDbType.BigInt);
+					param_AuditID.Direction = ParameterDirection.Output;
+					cm.Parameters.Add(param_AuditID);
+					cm.ExecuteNonQuery();
+					// Save all values being returned from the Procedure
+					_AuditID = (long)cm.Parameters["@newAuditID"].Value;
+				}
+				MarkOld();
+				// update child objects
+				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.SQLInsert", GetHashCode());
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.SQLInsert", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ItemAudit.SQLInsert", ex);
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		public static void Add(SqlConnection cn, ref long auditID, int itemID, int? previousID, int contentID, DateTime dts, string userID, int deleteStatus)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.Add", 0);
+			try
+			{
+				using (SqlCommand cm = cn.CreateCommand())
+				{
+					cm.CommandType = CommandType.StoredProcedure;
+					cm.CommandText = "addItemAudit";
+					// Input All Fields - Except Calculated Columns
+					cm.Parameters.AddWithValue("@ItemID", itemID);
+					cm.Parameters.AddWithValue("@PreviousID", previousID);
+					cm.Parameters.AddWithValue("@ContentID", contentID);
+					if (dts.Year >= 1753 && dts.Year <= 9999) cm.Parameters.AddWithValue("@DTS", dts);
+					cm.Parameters.AddWithValue("@UserID", userID);
+					cm.Parameters.AddWithValue("@DeleteStatus", deleteStatus);
+					// Output Calculated Columns
+					SqlParameter param_AuditID = new SqlParameter("@newAuditID", SqlDbType.BigInt);
+					param_AuditID.Direction = ParameterDirection.Output;
+					cm.Parameters.Add(param_AuditID);
+					cm.ExecuteNonQuery();
+					// Save all values being returned from the Procedure
+					auditID = (long)cm.Parameters["@newAuditID"].Value;
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.Add", ex);
+				throw new DbCslaException("ItemAudit.Add", ex);
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		protected override void DataPortal_Update()
+		{
+			if (!IsDirty) return; // If not dirty - nothing to do
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.DataPortal_Update", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					ApplicationContext.LocalContext["cn"] = cn;
+					SQLUpdate();
+					// removing of item only needed for local data portal
+					if (ApplicationContext.ExecutionLocation == ApplicationContext.ExecutionLocations.Client)
+						ApplicationContext.LocalContext.Remove("cn");
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.DataPortal_Update", ex);
+				_ErrorMessage = ex.Message;
+				if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		internal void SQLUpdate()
+		{
+			if (!IsDirty) return; // If not dirty - nothing to do
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.SQLUpdate", GetHashCode());
+			try
+			{
+				SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
+				if (base.IsDirty)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "updateItemAudit";
+						// All Fields including Calculated Fields
+						cm.Parameters.AddWithValue("@AuditID", _AuditID);
+						cm.Parameters.AddWithValue("@ItemID", _ItemID);
+						cm.Parameters.AddWithValue("@PreviousID", _PreviousID);
+						cm.Parameters.AddWithValue("@ContentID", _ContentID);
+						if (_DTS.Year >= 1753 && _DTS.Year <= 9999) cm.Parameters.AddWithValue("@DTS", _DTS);
+						cm.Parameters.AddWithValue("@UserID", _UserID);
+						cm.Parameters.AddWithValue("@DeleteStatus", _DeleteStatus);
+						// Output Calculated Columns
+						cm.ExecuteNonQuery();
+					}
+				}
+				MarkOld();
+				// use the open connection to update child objects
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.SQLUpdate", ex);
+				_ErrorMessage = ex.Message;
+				if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+			}
+		}
+		internal void Update()
+		{
+			if (!this.IsDirty) return;
+			if (base.IsDirty)
+			{
+				SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
+				if (IsNew)
+					ItemAudit.Add(cn, ref _AuditID, _ItemID, _PreviousID, _ContentID, _DTS, _UserID, _DeleteStatus);
+				else
+					ItemAudit.Update(cn, ref _AuditID, _ItemID, _PreviousID, _ContentID, _DTS, _UserID, _DeleteStatus);
+				MarkOld();
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		public static void Update(SqlConnection cn, ref long auditID, int itemID, int? previousID, int contentID, DateTime dts, string userID, int deleteStatus)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.Update", 0);
+			try
+			{
+				using (SqlCommand cm = cn.CreateCommand())
+				{
+					cm.CommandType = CommandType.StoredProcedure;
+					cm.CommandText = "updateItemAudit";
+					// Input All Fields - Except Calculated Columns
+					cm.Parameters.AddWithValue("@AuditID", auditID);
+					cm.Parameters.AddWithValue("@ItemID", itemID);
+					cm.Parameters.AddWithValue("@PreviousID", previousID);
+					cm.Parameters.AddWithValue("@ContentID", contentID);
+					if (dts.Year >= 1753 && dts.Year <= 9999) cm.Parameters.AddWithValue("@DTS", dts);
+					cm.Parameters.AddWithValue("@UserID", userID);
+					cm.Parameters.AddWithValue("@DeleteStatus", deleteStatus);
+					cm.ExecuteNonQuery();
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.Update", ex);
+				throw new DbCslaException("ItemAudit.Update", ex);
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		protected override void DataPortal_DeleteSelf()
+		{
+			DataPortal_Delete(new PKCriteria(_AuditID));
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		private void DataPortal_Delete(PKCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.DataPortal_Delete", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "deleteItemAudit";
+						cm.Parameters.AddWithValue("@AuditID", criteria.AuditID);
+						cm.ExecuteNonQuery();
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.DataPortal_Delete", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ItemAudit.DataPortal_Delete", ex);
+			}
+		}
+		[Transactional(TransactionalTypes.TransactionScope)]
+		public static void Remove(SqlConnection cn, long auditID)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ItemAudit.Remove", 0);
+			try
+			{
+				using (SqlCommand cm = cn.CreateCommand())
+				{
+					cm.CommandType = CommandType.StoredProcedure;
+					cm.CommandText = "deleteItemAudit";
+					// Input PK Fields
+					cm.Parameters.AddWithValue("@AuditID", auditID);
+					cm.ExecuteNonQuery();
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemAudit.Remove", ex);
+				throw new DbCslaException("ItemAudit.Remove", ex);
+			}
+		}
+		#endregion
+		#region extension
+		[Serializable()]
+		private class extensionBase
+		{
+			public virtual DateTime DefaultDTS { get { return DateTime.Now; } }
+			public virtual string DefaultUserID { get { return Jaldalin.Base.Library.ObvolorSettings.UserID; } }
+			public virtual void AddAuthorizationRules(Csla.Security.AuthorizationRules rules) { }
+			public virtual void AddInstanceAuthorizationRules(Csla.Security.AuthorizationRules rules) { }
+			public virtual void AddValidationRules(Csla.Validation.ValidationRules rules) { }
+			public virtual void AddInstanceValidationRules(Csla.Validation.ValidationRules rules) { }
+		}
+		[Serializable()]
+		private class ItemAuditExtension : extensionBase
+		{
+		}
+		private ItemAuditExtension _ItemAuditExtension = new ItemAuditExtension();
+		#endregion
+	}
+}
