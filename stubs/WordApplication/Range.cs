@@ -172,8 +172,10 @@ namespace WordApplication
         }
 
         /// <summary>
-        /// Moves by paragraphs (4), lines (5) or screens (7, a page of lines). With Extend the end
-        /// moves and the start stays; otherwise the selection ends up empty at the new place.
+        /// Moves by paragraphs (4), lines (5) or screens (7, a page of lines): down to the start of
+        /// the next, up to the start of the current one or, from there, of the previous. With
+        /// Extend the end moves (the start, going up) and the other stays; otherwise the selection
+        /// ends up empty at the new place.
         /// </summary>
         public int MoveDown(object Unit = null, object Count = null, object Extend = null)
         {
@@ -190,10 +192,13 @@ namespace WordApplication
             int times = count == null ? 1 : Convert.ToInt32(count);
             int position = direction > 0 ? End : Start;
             string text = Doc.Text.ToString();
-            int moved = 0;
+            bool paragraph = unit != null && Convert.ToInt32(unit) == 4;
+            // Without Extend, a selection of paragraphs first collapses to the end it moves from,
+            // and that counts as the first move.
+            int moved = paragraph && !Application.IsTrue(extend) && Start != End ? 1 : 0;
             for (; moved < times; moved++)
             {
-                int next = unit != null && Convert.ToInt32(unit) == 4
+                int next = paragraph
                     ? NextParagraph(text, position, direction)
                     : NextLine(position, direction, unit != null && Convert.ToInt32(unit) == 7);
                 if (next == position) break;
@@ -219,9 +224,8 @@ namespace WordApplication
                 int mark = text.IndexOf('\r', position);
                 return mark < 0 || mark + 1 >= text.Length ? position : mark + 1;
             }
-            if (position == 0) return 0;
-            int previous = text.LastIndexOf('\r', position - 1 - (position > 0 && text[position - 1] == '\r' ? 1 : 0));
-            return previous + 1;
+            int before = position - 1 - (position > 0 && text[position - 1] == '\r' ? 1 : 0);
+            return before < 0 ? 0 : text.LastIndexOf('\r', before) + 1;
         }
 
         private int NextLine(int position, int direction, bool screen)
