@@ -13,6 +13,7 @@ using System.Xml.Schema;
 using System.Xml.XPath;
 using System.Runtime.InteropServices;
 using Org.Mentalis.Files;
+using Utils;
 #endregion
 
 namespace ctlXMLEditLib

@@ -42,6 +42,7 @@ namespace RODBInterface
         private string dbServerPath = "";
         private string dbServerUserName = "";
         private string dbServerPassword = "";
+        private string dbOdbcDriver = ""; //ODBC driver for the server, from ROAPP.INI; none means OLE DB
 
         /// <summary>
         /// Constructor that intializes the database class.  The database type and location
@@ -52,8 +53,12 @@ namespace RODBInterface
         {
             //******Build the connection string to the database location******
             this.BuildConnectionString(RODirectoyPath);
-            DBE_OLEDB = new OLEDB_DBEncap(); //Microsoft OleDB encapsulation of class
-            DBE = DBE_OLEDB;
+            if(dbOdbcDriver != "")
+                DBE = new ODBC_DBEncap(); //ODBC encapsulation of class
+            else {
+                DBE_OLEDB = new OLEDB_DBEncap(); //Microsoft OleDB encapsulation of class
+                DBE = DBE_OLEDB;
+            }
             //Store a constructed connection to the database file
             try {   DBE.Connection(this.strDatabaseConnectionCommand); }
             catch (Exception ex) { MessageBox.Show(ex.Message, "Setup of OLEDB/ODBC"); }
@@ -78,6 +83,7 @@ namespace RODBInterface
             dbServerPath = rdrini.ReadString("Database Server", "Path", ROdir);
             dbServerUserName = rdrini.ReadString("Database Server", "UserID", "");
             dbServerPassword = rdrini.ReadString("Database Server", "Password", "");
+            dbOdbcDriver = rdrini.ReadString("Database Server", "ODBC Driver", "");
             userpass uinfo;
             if(dbProviderType.Equals((int)DB_PROVIDER.ACCESS))
             {
@@ -113,6 +119,12 @@ namespace RODBInterface
         public void BuildConnectionString(string DataConnectionPath)
         {
             this.GetDbServerInfo(DataConnectionPath);
+            //SQL Server through an ODBC driver: Path is the server, "host,port" or "host"
+            if(dbProviderType.Equals((int)DB_PROVIDER.SQL_SERVER) && dbOdbcDriver != "")
+                strDatabaseConnectionCommand = "Driver={" + dbOdbcDriver + "};Server=" + dbServerPath.Split(',')[0] +
+                                                (dbServerPath.Contains(",") ? ";Port=" + dbServerPath.Split(',')[1] : "") +
+                                                ";UID=" + dbServerUserName + ";PWD=" + dbServerPassword + ";Database=WELDAZA RO;";
+            else
             //if SQL Server Driver get from User INI
             if(dbProviderType.Equals((int)DB_PROVIDER.SQL_SERVER))
                 strDatabaseConnectionCommand =  "Provider=SQLOLEDB;Persist Security Info=False;User ID=" + 

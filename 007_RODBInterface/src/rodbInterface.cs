@@ -3,7 +3,7 @@ using System.Xml;
 using System.Collections;
 using Org.Mentalis.Files;
 using System.IO;
-using ROField;
+using ROFields;
 
 namespace RODBInterface
 {

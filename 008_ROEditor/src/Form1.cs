@@ -10,7 +10,7 @@ using System.Xml;
 using System.Xml.Schema;
 using ctlXMLEditLib;
 using RODBInterface;
-using ROFST;
+using ROFST_FILE;
 using Jaldalin.Base.Library;
 using Org.Mentalis.Files;
 
@@ -2292,9 +2292,9 @@ namespace ROEditor
 				string setData    = null;
 				roListView.Clear();
 				bool monitem = true;
-				// only for RO_Root display the fields in use
+				// the root lists only groups; a group's fields in use give the columns
 				ArrayList fldList = null;
-				if(selele.Name == "RO_Root")
+				if(selele.Name != "RO_Root")
 				{
 					ArrayList allfieldlist = myrodb.RODB_GetFields(selele, 0);
 					fldList               = (ArrayList) myrodb.RODB_GetFieldsInUse(selele, allfieldlist, "FieldsInUse", ref setData, true);

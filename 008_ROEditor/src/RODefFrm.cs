@@ -777,7 +777,7 @@ namespace ROEditor
 		}
 
 		/// <summary>
-		/// Rebuilds MenuTitle for the direct child groups of mnuele that already have children and
+		/// Rebuilds MenuTitle for the direct child ROs of mnuele that already have children and
 		/// a title, and writes each one. Returns false at the first write that fails.
 		/// </summary>
 		private bool ProcessRROMenuChange(RODBInterface.ObvolorXmlElement mnuele, string newtmpl)
@@ -789,7 +789,7 @@ namespace ROEditor
 				if (xcrNode is RODBInterface.ObvolorXmlElement)	// determine if it is Obvolor 
 				{
 					RODBInterface.ObvolorXmlElement tmpvlnelem = (RODBInterface.ObvolorXmlElement)xcrNode;
-					if (tmpvlnelem.Name == "obvolorGroup")	// Is this a group (obvolorGroup)?
+					if (tmpvlnelem.Name != "obvolorGroup")	// Is this an RO (not an obvolorGroup)?
 					{
 						int n = xcrNode.ChildNodes.Count;
 						string tmptext = ((XmlElement)tmpvlnelem).GetAttribute("MenuTitle");

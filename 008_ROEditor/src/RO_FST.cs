@@ -48,9 +48,9 @@ namespace ROEditor
       bool ret=true;
 
       FstDir	= System.IO.Directory.GetCurrentDirectory();
-      FstPath	= FstDir+ "\\RO.FST";
-      FstOld	= FstDir+ "\\ROFST.Old";
-      FstNew	= FstDir+ "\\ROFST.New";
+      FstPath	= Path.Combine(FstDir, "RO.FST");
+      FstOld	= Path.Combine(FstDir, "ROFST.Old");
+      FstNew	= Path.Combine(FstDir, "ROFST.New");
 
       try // to open new FST file
       {
@@ -81,7 +81,7 @@ namespace ROEditor
 
         if (OrphanedRecords.Length > 0)
         {
-          System.IO.StreamWriter sw = new System.IO.StreamWriter(ObvolorSettings.TemporaryFolder + @"\" + "Orphaned RO Records.txt");
+          System.IO.StreamWriter sw = new System.IO.StreamWriter(Path.Combine(ObvolorSettings.TemporaryFolder, "Orphaned RO Records.txt"));
           sw.Write(OrphanedRecords.ToString());
           sw.Close();
           MessageBox.Show("The file Orphaned RO Records.txt has been created", "Warning - Orphan RO Record");
