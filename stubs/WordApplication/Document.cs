@@ -44,7 +44,7 @@ namespace WordApplication
         {
             _App = app;
             _FullName = fullName;
-            string content = File.Exists(fullName) ? File.ReadAllText(fullName) : "";
+            string content = File.ReadAllText(fullName);
             content = content.Replace("\r\n", "\r").Replace('\n', '\r');
             if (!content.EndsWith("\r")) content += "\r";
             Replace(0, 0, content, new CharFormat { Color = ColorAutomatic });

@@ -363,8 +363,8 @@ namespace WordApplication
         }
 
         /// <summary>
-        /// The arguments given replace the settings. Replace 1 replaces the match found, and 2
-        /// every match, with ReplaceWith. Returns whether text was found.
+        /// The arguments given replace the settings; the callers replace what is found themselves,
+        /// so ReplaceWith and Replace are not taken. Returns whether text was found.
         /// </summary>
         public bool Execute(object FindText = null, object MatchCase = null, object MatchWholeWord = null,
             object MatchWildcards = null, object MatchSoundsLike = null, object MatchAllWordForms = null,
@@ -377,24 +377,14 @@ namespace WordApplication
             if (MatchWholeWord != null) this.MatchWholeWord = Application.IsTrue(MatchWholeWord);
             if (MatchWildcards != null) this.MatchWildcards = Application.IsTrue(MatchWildcards);
             if (Wrap != null) this.Wrap = Wrap;
-            Regex regex = new Regex(this.MatchWildcards ? WildcardPattern(Text) : Special(Regex.Escape(Text)),
+            Regex regex = new Regex(this.MatchWildcards ? WildcardPattern(Text) : Regex.Escape(Special(Text)),
                 this.MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
             if (this.MatchWholeWord) regex = new Regex(@"\b" + regex + @"\b", regex.Options);
-            int replace = Replace == null ? 0 : Convert.ToInt32(Replace);
-            string replaceWith = ReplaceWith == null ? "" : Special(ReplaceWith.ToString());
-            bool found = false;
-            Match match;
-            while ((match = Next(regex)) != null)
-            {
-                found = true;
-                _Range.Start = match.Index;
-                _Range.End = match.Index + match.Length;
-                if (replace == 0) break;
-                _Range.Text = replaceWith;
-                _Range.Start = _Range.End;
-                if (replace == 1) break;
-            }
-            return found;
+            Match match = Next(regex);
+            if (match == null) return false;
+            _Range.Start = match.Index;
+            _Range.End = match.Index + match.Length;
+            return true;
         }
 
         /// <summary>
