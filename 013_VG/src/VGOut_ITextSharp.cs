@@ -14,11 +14,11 @@ namespace VG
     public class VGOut_ITextSharp : IVGOutput
     {
         /// <summary>
-        /// Both font lookups run once, when the type is first used. If a registry key is missing,
-        /// OpenSubKey returns null, the chained call throws, and the type cannot be initialised.
+        /// Both font lookups run once, when the type is first used. If a registry key is missing
+        /// (off Windows), they are null.
         /// </summary>
-        static RegistryKey _FontKey = Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Microsoft").OpenSubKey("Windows NT").OpenSubKey("CurrentVersion").OpenSubKey("Fonts");
-        static string _FontFolder = (string)Registry.CurrentUser.OpenSubKey("Software").OpenSubKey("Microsoft").OpenSubKey("Windows").OpenSubKey("CurrentVersion").OpenSubKey("Explorer").OpenSubKey("Shell Folders").GetValue("Fonts");
+        static RegistryKey _FontKey = Registry.LocalMachine.OpenSubKey("Software")?.OpenSubKey("Microsoft")?.OpenSubKey("Windows NT")?.OpenSubKey("CurrentVersion")?.OpenSubKey("Fonts");
+        static string _FontFolder = (string)Registry.CurrentUser.OpenSubKey("Software")?.OpenSubKey("Microsoft")?.OpenSubKey("Windows")?.OpenSubKey("CurrentVersion")?.OpenSubKey("Explorer")?.OpenSubKey("Shell Folders")?.GetValue("Fonts");
         private PdfContentByte _VGOutput;
 
         public int DebugStatus
@@ -70,7 +70,7 @@ namespace VG
         private void SetStrokeData(Pen pn)
         {
             _VGOutput.SetLineWidth(pn.Width);
-            _VGOutput.SetColorStroke(new iTextSharp.text.Color(pn.Color.R, pn.Color.G, pn.Color.B, pn.Color.A));
+            _VGOutput.SetColorStroke(new iTextSharp.text.BaseColor(pn.Color.R, pn.Color.G, pn.Color.B, pn.Color.A));
         }
 
 
@@ -89,17 +89,25 @@ namespace VG
         {
             _VGOutput.SaveState();
             SetStrokeData(pn);
-            // The height is negated for the same reason as in DrawRectangle: the flipped corner is
-            // the top, and the box must extend down.
-            _VGOutput.Ellipse(cx, ScaleY(cy), dx, -dy);
+            // Ellipse takes two corners: (cx, cy) is the top-left one and dx, dy the size of the
+            // box, as for Graphics.DrawEllipse.
+            _VGOutput.Ellipse(cx, ScaleY(cy), cx + dx, ScaleY(cy + dy));
             _VGOutput.Stroke();
             _VGOutput.RestoreState();
         }
 
         public void DrawImage(Bitmap bm, RectangleF rectf)
         {
-            // The state push and pop leave the page unchanged, so no image is written here.
             _VGOutput.SaveState();
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                bm.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                iTextSharp.text.Image image = iTextSharp.text.Image.GetInstance(ms.ToArray());
+                image.ScaleAbsolute(rectf.Width, rectf.Height);
+                // An image is placed by its bottom-left corner, so it hangs down from the flipped top.
+                image.SetAbsolutePosition(rectf.X, ScaleY(rectf.Y) - rectf.Height);
+                _VGOutput.AddImage(image);
+            }
             _VGOutput.RestoreState();
         }
 
@@ -173,7 +181,9 @@ namespace VG
             // first time a font name is requested.
             if (!iTextSharp.text.FontFactory.IsRegistered(fontName))
             {
-                string[] nms = FontKey.GetValueNames();
+                // Without the registry (off Windows) the system's font folders are scanned.
+                if (FontKey == null) FontFactory.RegisterDirectories();
+                string[] nms = FontKey?.GetValueNames() ?? new string[0];
                 for (int indx = 0; indx < nms.Length; indx++)
                 {
                     string nm = nms[indx];

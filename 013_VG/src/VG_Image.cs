@@ -58,6 +58,7 @@ namespace VG
             // Positions always use the portrait layout, whatever the page orientation.
             rectf.X = ToPoints(pg.LeftMargin + cx);
             rectf.Y = ToPoints(pg.TopMargin + cy);
+            vgOutput.DrawImage(bm, rectf);
         }
     }
 }

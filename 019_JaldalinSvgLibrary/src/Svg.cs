@@ -23,23 +23,23 @@ namespace Jaldalin.Svg.Library
 	{
 		#region Debug
 		/// <summary>
-		/// Both values are read once, when the type is first used, and every subkey in each chain
-		/// must exist.
+		/// Both values are read once, when the type is first used. Without the registry's keys
+		/// (off Windows) FontKey is null and FontFolder is FontFind.FontDir.
 		/// </summary>
 		private static RegistryKey _FontKey =
 			Registry.LocalMachine.OpenSubKey("Software")
-			.OpenSubKey("Microsoft")
-			.OpenSubKey("Windows NT")
-			.OpenSubKey("CurrentVersion")
-			.OpenSubKey("Fonts");
+			?.OpenSubKey("Microsoft")
+			?.OpenSubKey("Windows NT")
+			?.OpenSubKey("CurrentVersion")
+			?.OpenSubKey("Fonts");
 		private static string _FontFolder =
 			   (string)Registry.CurrentUser.OpenSubKey("Software")
-			   .OpenSubKey("Microsoft")
-			   .OpenSubKey("Windows")
-			   .OpenSubKey("CurrentVersion")
-			   .OpenSubKey("Explorer")
-			   .OpenSubKey("Shell Folders")
-			   .GetValue("Fonts");
+			   ?.OpenSubKey("Microsoft")
+			   ?.OpenSubKey("Windows")
+			   ?.OpenSubKey("CurrentVersion")
+			   ?.OpenSubKey("Explorer")
+			   ?.OpenSubKey("Shell Folders")
+			   ?.GetValue("Fonts") ?? FontFind.FontDir;
 
 		private static int _StackTraceSkip = 1;
 		private static DateTime _LastTime = DateTime.Now; private static DateTime _StartTime = DateTime.Now;
@@ -67,7 +67,8 @@ namespace Jaldalin.Svg.Library
 		}
 		/// <summary>
 		/// Draws the children of the group registered as macroDef, with the origin moved to (x, y)
-		/// in points. y counts from the top: on a drawing 792 pt high, y = 72 becomes 720.
+		/// in points. y counts up from the bottom, as on the PDF page: on a drawing 792 pt high,
+		/// y = 72 becomes 720 from the top.
 		/// </summary>
 		public void DrawMacro(string macroDef, float x, float y, PdfContentByte cb)
 		{
@@ -191,16 +192,17 @@ namespace Jaldalin.Svg.Library
 		public static Font GetFont(string fontName, float size, int style, Color color)
 		{
 			RegisterFont(fontName);
-			return FontFactory.GetFont(fontName, BaseFont.IDENTITY_H, BaseFont.EMBEDDED, size, style, new iTextSharp.text.Color(color));
+			return FontFactory.GetFont(fontName, BaseFont.IDENTITY_H, BaseFont.EMBEDDED, size, style, new iTextSharp.text.BaseColor(color));
 		}
 		/// <summary>
 		/// Does nothing if the name is already registered. Otherwise it registers every installed
 		/// font whose registry value name starts with fontName, so longer names that begin with it
-		/// are registered too.
+		/// are registered too. Without the registry (off Windows) JaldalinPdf.RegisterFont does it.
 		/// </summary>
 		public static void RegisterFont(string fontName)
 		{
-			if (!FontFactory.IsRegistered(fontName))
+			if (FontKey == null) JaldalinPdf.RegisterFont(fontName);
+			else if (!FontFactory.IsRegistered(fontName))
 			{
 				foreach (string s in FontKey.GetValueNames())
 				{

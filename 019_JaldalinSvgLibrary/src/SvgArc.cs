@@ -114,15 +114,15 @@ namespace Jaldalin.Svg.Library
 			SetupInheritance(myParent.MyInheritedSettings);
 			if (FillColor != Color.Transparent)
 			{
-				cb.SetColorFill(new iTextSharp.text.Color(FillColor));
+				cb.SetColorFill(new iTextSharp.text.BaseColor(FillColor));
 				
 			}
 			if (OutlineWidth.Value != 0 && OutlineColor != Color.Empty)
 			{
 				cb.SetLineWidth(scale.M(OutlineWidth));
-				cb.SetColorStroke(new iTextSharp.text.Color(OutlineColor));
+				cb.SetColorStroke(new iTextSharp.text.BaseColor(OutlineColor));
 			}
-			cb.Ellipse(scale.X(CX - Radius), scale.Y(cb, CY - Radius), scale.M(Radius * 2), scale.M(Radius * 2));
+			cb.Ellipse(scale.X(CX - Radius), scale.Y(cb, CY - Radius), scale.X(CX + Radius), scale.Y(cb, CY + Radius));
 			// Gets the same two conditions that chose which colors were set, so it only strokes or
 			// fills what was configured.
 			SvgITextLibrary.StrokeAndFill(cb, OutlineWidth.Value != 0 && OutlineColor != Color.Empty, FillColor != Color.Transparent);
@@ -139,15 +139,15 @@ namespace Jaldalin.Svg.Library
 			SetupInheritance(myParent.MyInheritedSettings);
 			if (FillColor != Color.Transparent)
 			{
-				tmp.SetColorFill(new iTextSharp.text.Color(FillColor));
+				tmp.SetColorFill(new iTextSharp.text.BaseColor(FillColor));
 
 			}
 			if (OutlineWidth.Value != 0 && OutlineColor != Color.Empty)
 			{
 				tmp.SetLineWidth(scale.M(OutlineWidth));
-				tmp.SetColorStroke(new iTextSharp.text.Color(OutlineColor));
+				tmp.SetColorStroke(new iTextSharp.text.BaseColor(OutlineColor));
 			}
-			tmp.Ellipse(scale.X(CX - Radius), scale.Y(CY - Radius), scale.M(Radius*2), scale.M(Radius*2));
+			tmp.Ellipse(scale.X(CX - Radius), scale.Y(CY - Radius), scale.X(CX + Radius), scale.Y(CY + Radius));
 			SvgITextLibrary.StrokeAndFill(tmp, OutlineWidth.Value != 0 && OutlineColor != Color.Empty, FillColor != Color.Transparent);
 			tmp.RestoreState();
 		}

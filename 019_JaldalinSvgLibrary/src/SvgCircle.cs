@@ -60,11 +60,11 @@ namespace Jaldalin.Svg.Library
 			bool haveFill = FillColor != Color.Transparent;
 			bool haveStroke = OutlineWidth.Value != 0 && OutlineColor != System.Drawing.Color.Empty;
 			if (haveFill)
-				cb.SetColorFill(new iTextSharp.text.Color(FillColor));
+				cb.SetColorFill(new iTextSharp.text.BaseColor(FillColor));
 			if (haveStroke)
 			{
 				cb.SetLineWidth(scale.M(OutlineWidth));
-				cb.SetColorStroke(new iTextSharp.text.Color(OutlineColor));
+				cb.SetColorStroke(new iTextSharp.text.BaseColor(OutlineColor));
 			}
 			float left=scale.X(CX - Radius);
 			float top=scale.Y(cb, CY - Radius);
@@ -82,11 +82,11 @@ namespace Jaldalin.Svg.Library
 			bool haveFill = FillColor != Color.Transparent;
 			bool haveStroke = OutlineWidth.Value != 0 && OutlineColor != System.Drawing.Color.Empty;
 			if (haveFill)
-				tmp.SetColorFill(new iTextSharp.text.Color(FillColor));
+				tmp.SetColorFill(new iTextSharp.text.BaseColor(FillColor));
 			if (haveStroke)
 			{
 				tmp.SetLineWidth(scale.M(OutlineWidth));
-				tmp.SetColorStroke(new iTextSharp.text.Color(OutlineColor));
+				tmp.SetColorStroke(new iTextSharp.text.BaseColor(OutlineColor));
 			}
 			tmp.Ellipse(scale.X(CX - Radius), scale.Y(CY - Radius), scale.X(CX + Radius), scale.Y(CY + Radius));
 			SvgITextLibrary.StrokeAndFill(tmp, haveStroke, haveFill);

@@ -49,6 +49,9 @@ namespace Jaldalin.Svg.Library
                         Jaldalin.Base.Library.ProfileTimer.Pop(sw4);
                     }
                 }
+                // A name that no installed file carries (Arial off Windows) gets the family that
+                // stands in for it.
+                if (!FontFactory.IsRegistered(fontName)) FontFind.RegisterSubstitute(fontName);
                 // Only the final outcome counts: a font missed in an earlier folder but found by a
                 // later scan is not reported as missing.
                 if (!FontFactory.IsRegistered(fontName))
@@ -64,16 +67,35 @@ namespace Jaldalin.Svg.Library
             }
             Jaldalin.Base.Library.ProfileTimer.Pop(sw1);
         }
-        public static Microsoft.Win32.RegistryKey FontKey { get { return _FontKey; } } private static Microsoft.Win32.RegistryKey _FontKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Microsoft").OpenSubKey("Windows NT").OpenSubKey("CurrentVersion").OpenSubKey("Fonts");
-        public static string FontFolder { get { return _FontFolder; } } static string _FontFolder = (string)Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software").OpenSubKey("Microsoft").OpenSubKey("Windows").OpenSubKey("CurrentVersion").OpenSubKey("Explorer").OpenSubKey("Shell Folders").GetValue("Fonts");
+        public static Microsoft.Win32.RegistryKey FontKey { get { return _FontKey; } } private static Microsoft.Win32.RegistryKey _FontKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software")?.OpenSubKey("Microsoft")?.OpenSubKey("Windows NT")?.OpenSubKey("CurrentVersion")?.OpenSubKey("Fonts");
+        public static string FontFolder { get { return _FontFolder; } } static string _FontFolder = (string)Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software")?.OpenSubKey("Microsoft")?.OpenSubKey("Windows")?.OpenSubKey("CurrentVersion")?.OpenSubKey("Explorer")?.OpenSubKey("Shell Folders")?.GetValue("Fonts");
         public static iTextSharp.text.Font GetFont(string fontName, int size, int style)
-        { RegisterFont(fontName); return FontFactory.GetFont(fontName, "Identity-H", true, size / 2, style); }
+        { RegisterFont(fontName); return FontFactory.GetFont(fontName, "Identity-H", true, size / 2f, style); }
         public static iTextSharp.text.Font GetFont(System.Drawing.Font font)
         { RegisterFont(font.Name); int fiStyle = (font.Bold ? 1 : 0) + (font.Italic ? 2 : 0); return FontFactory.GetFont(font.Name, "Identity-H", true, font.Size, fiStyle); }
     }
 
     internal static class SvgITextLibrary 
     {
+        /// <summary>
+        /// Applies a System.Drawing matrix to the content byte's transformation.
+        /// </summary>
+        public static void Transform(this PdfContentByte cb, System.Drawing.Drawing2D.Matrix m)
+        {
+            float[] e = m.Elements;
+            cb.ConcatCtm(e[0], e[1], e[2], e[3], e[4], e[5]);
+        }
+        /// <summary>
+        /// An iTextSharp image of a System.Drawing image, handed over in the given file format.
+        /// </summary>
+        public static Image GetImage(System.Drawing.Image image, System.Drawing.Imaging.ImageFormat format)
+        {
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                image.Save(ms, format);
+                return Image.GetInstance(ms.ToArray());
+            }
+        }
         public static void StrokeAndFill(PdfContentByte cb, bool stroke, bool fill) 
         {
             // The two flags are packed into one number: stroke is 1 and fill is 2, so both gives

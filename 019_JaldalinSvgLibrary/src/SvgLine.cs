@@ -64,7 +64,7 @@ namespace Jaldalin.Svg.Library
             if (haveStroke)
             {
                 cb.SetLineWidth(LineWidth.Value);
-                cb.SetColorStroke(new iTextSharp.text.Color(LineColor));
+                cb.SetColorStroke(new iTextSharp.text.BaseColor(LineColor));
             }
             cb.SetLineCap(PdfContentByte.LINE_CAP_ROUND);
             if (myParent is SvgGroup && (myParent as SvgGroup).Description.ToUpper() == "ABSOLUTE")
@@ -89,7 +89,7 @@ namespace Jaldalin.Svg.Library
             if (haveStroke)
             {
                 tmp.SetLineWidth(scale.M(LineWidth));
-                tmp.SetColorStroke(new iTextSharp.text.Color(LineColor));
+                tmp.SetColorStroke(new iTextSharp.text.BaseColor(LineColor));
             }
             tmp.MoveTo(scale.X(X1), scale.Y(Y1));
             tmp.LineTo(scale.X(X2), scale.Y(Y2));

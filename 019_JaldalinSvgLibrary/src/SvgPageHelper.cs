@@ -263,7 +263,7 @@ namespace Jaldalin.Svg.Library
     {
         private PdfContentByte _ContentByte;
         private string _Text;
-        private iTextSharp.text.Color _Color;
+        private iTextSharp.text.BaseColor _Color;
         private PdfPatternPainter _PatternPainter;
         private BaseFont _Basefont;
         private float _Fontsize;
@@ -277,7 +277,7 @@ namespace Jaldalin.Svg.Library
         {
             _ContentByte = contentByte;
             _Text = text;
-            _Color = new iTextSharp.text.Color(color);
+            _Color = new iTextSharp.text.BaseColor(color);
             _Opacity = opacity;
         }
 
@@ -347,7 +347,7 @@ namespace Jaldalin.Svg.Library
                     }
 
                     // PNG keeps the alpha channel.
-                    _WatermarkImage = iTextSharp.text.Image.GetInstance(bmp, System.Drawing.Imaging.ImageFormat.Png);
+                    _WatermarkImage = SvgITextLibrary.GetImage(bmp, System.Drawing.Imaging.ImageFormat.Png);
                     _WatermarkImage.SetAbsolutePosition(72, 72);
                     // Rotation is in radians.
                     _WatermarkImage.Rotation = angley;

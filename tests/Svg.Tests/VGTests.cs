@@ -1,0 +1,69 @@
+using System.Drawing;
+using System.IO;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using VG;
+using Xunit;
+using Color = System.Drawing.Color;
+
+namespace Jaldalin.Svg.Library.Tests
+{
+	public class VGTests
+	{
+		/// <summary>
+		/// One element of each kind, in twips (a twentieth of a point) on a page without margins.
+		/// </summary>
+		private static void DrawPlot(IVGOutput output)
+		{
+			Page pg = new Page(true, 0, 0);
+			new VG_Line(0, 2000, 4000, 2000, 40, pg).Draw(output);
+			new VG_Rect(4000, 4000, 2000, 1000, 20, pg).Draw(output);
+			new VG_Ellipse(1000, 4000, 2000, 1000, 20, pg).Draw(output);
+			new VG_Arc(1000, 6000, 2000, 2000, 0, 90, 20, pg).Draw(output);
+			new VG_Text(4000, 6000, 12, "Plot", "Arial", "", "", "", pg).Draw(output);
+			VG_Image image = new VG_Image(6000, 1000, 1, PdfText.ImageFile(Color.Red, 100));
+			image.pg = pg;
+			image.Draw(output);
+		}
+
+		[Fact]
+		public void Plot_IsDrawnToGraphics()
+		{
+			using (Bitmap bmp = new Bitmap(400, 400))
+			{
+				using (Graphics g = Graphics.FromImage(bmp))
+				{
+					g.Clear(Color.White);
+					DrawPlot(new VGOut_Graphics(g));
+				}
+				Assert.True(SvgTests.DarkPixels(bmp, new System.Drawing.Rectangle(100, 99, 1, 3)) > 0);
+				Assert.True(SvgTests.DarkPixels(bmp, new System.Drawing.Rectangle(250, 199, 1, 3)) > 0);
+				Assert.True(SvgTests.DarkPixels(bmp, new System.Drawing.Rectangle(49, 223, 3, 5)) > 0);
+				Assert.True(SvgTests.DarkPixels(bmp, new System.Drawing.Rectangle(148, 348, 3, 5)) > 0);
+				Assert.True(SvgTests.DarkPixels(bmp, new System.Drawing.Rectangle(200, 288, 40, 14)) > 10);
+				Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(310, 60).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void Plot_IsDrawnToPdf()
+		{
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			DrawPlot(new VGOut_ITextSharp(writer.DirectContent));
+			doc.Close();
+
+			PdfReader reader = new PdfReader(ms.ToArray());
+			Assert.Equal(1, reader.NumberOfPages);
+			Assert.Contains(new float[] { 200, 692 }, PdfText.Operands(reader, 1, "l"));
+			Assert.Contains(new float[] { 200, 592, 100, -50 }, PdfText.Operands(reader, 1, "re"));
+			// The ellipse and the arc start at angle 0, the right end of their boxes' middles.
+			Assert.Contains(new float[] { 150, 567 }, PdfText.Operands(reader, 1, "m"));
+			Assert.Contains(new float[] { 150, 442 }, PdfText.Operands(reader, 1, "m"));
+			Assert.Equal("Plot\n", PdfText.Read(reader, 1));
+			Assert.Contains(new float[] { 24, 0, 0, 24, 300, 718 }, PdfText.Operands(reader, 1, "cm"));
+		}
+	}
+}
