@@ -46,11 +46,6 @@ namespace WordApplication
             get { return ActiveDocument.Selection; }
         }
 
-        public Window ActiveWindow
-        {
-            get { return ActiveDocument.ActiveWindow; }
-        }
-
         /// <summary>
         /// Closes every document, saving them only when asked to.
         /// </summary>
@@ -79,11 +74,6 @@ namespace WordApplication
         internal Documents(Application app)
         {
             _App = app;
-        }
-
-        public int Count
-        {
-            get { return Items.Count; }
         }
 
         public Document Open(object FileName, object ConfirmConversions, object ReadOnly, object AddToRecentFiles)

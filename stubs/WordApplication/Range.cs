@@ -87,11 +87,6 @@ namespace WordApplication
             get { return Doc.ParagraphFormat; }
         }
 
-        public Find Find
-        {
-            get { return new Find(this); }
-        }
-
         public Paragraphs Paragraphs
         {
             get { return new Paragraphs(this); }
@@ -132,6 +127,11 @@ namespace WordApplication
         public Style Style
         {
             get { return new Style(); }
+        }
+
+        public Find Find
+        {
+            get { return new Find(this); }
         }
 
         internal override CharFormat InsertFormat
@@ -337,15 +337,15 @@ namespace WordApplication
     }
 
     /// <summary>
-    /// Finds text after a selection (or within a range) and selects what it finds. With
+    /// Finds text after the selection and selects what it finds. With
     /// MatchWildcards the pattern is read in the word processor's wildcard form; otherwise "^p"
     /// stands for a paragraph mark and "^t" for a tab. Formats are not searched.
     /// </summary>
     public class Find
     {
-        private readonly Range _Range;
+        private readonly Selection _Range;
 
-        internal Find(Range range)
+        internal Find(Selection range)
         {
             _Range = range;
         }
@@ -388,17 +388,14 @@ namespace WordApplication
         }
 
         /// <summary>
-        /// A selection is searched from its end (its start when empty), a range from its start
-        /// within it (to the document's end when empty). wdFindContinue (1) then goes on from the
-        /// document's start.
+        /// The search runs from the selection's end to the document's end; wdFindContinue (1)
+        /// then goes on from the document's start.
         /// </summary>
         private Match Next(Regex regex)
         {
             string text = _Range.Doc.Text.ToString();
-            bool selection = _Range is Selection;
-            int from = selection && _Range.Start != _Range.End ? _Range.End : _Range.Start;
-            int to = selection || _Range.Start == _Range.End ? text.Length : _Range.End;
-            Match match = regex.Match(text.Substring(0, to), from);
+            int from = _Range.End;
+            Match match = regex.Match(text, from);
             if (!match.Success && Convert.ToInt32(Wrap) == 1 && from > 0)
                 match = regex.Match(text.Substring(0, from), 0);
             return match.Success ? match : null;

@@ -48,14 +48,6 @@ namespace LBWordLibrary
       }
     }
 
-    public string FullName
-    {
-      get
-      {
-        return GetProperty("FullName").ToString();
-      }
-    }
-
     public LBRange Range(int Start, int End)
     {
       return new LBRange(InvokeMethod("Range", Start, End));
@@ -156,19 +148,9 @@ namespace LBWordLibrary
         true, true, false, Missing.Value);
     }
 
-    public void Save()
-    {
-      InvokeMethod("Save");
-    }
-
     public void Close()
     {
       InvokeMethod("Close", Missing.Value, Missing.Value, Missing.Value);
-    }
-
-    public void Close(object SaveChanges, object OriginalFormat, object RouteDocument)
-    {
-      InvokeMethod("Close", SaveChanges, OriginalFormat, RouteDocument);
     }
   }
 

@@ -58,14 +58,6 @@ namespace LBWordLibrary
       }
     }
 
-    public LBFind Find
-    {
-      get
-      {
-        return new LBFind(GetProperty("Find"));
-      }
-    }
-
     /// <summary>
     /// Returns the raw late-bound value; callers cast it to the type of the info kind.
     /// </summary>
