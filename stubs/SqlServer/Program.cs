@@ -3,7 +3,7 @@
 //
 // COMMAND LINE
 //   dotnet stubs/SqlServer/bin/Debug/SqlServer.dll --port <N> --data <folder> [--db "<Name>=<folder>"]...
-//     --port  the TCP port it listens on, on 127.0.0.1.
+//     --port  the TCP port it listens on, on 127.0.0.1; 0 takes a free one (tests read it from the line printed below).
 //     --data  the folder of the SQLite files, one per database: "<Name>.sqlite" (folder made if missing).
 //     --db    a database (the connection's Initial Catalog) and its folder of SQL files; repeat for each database.
 //             "<Name>" alone is a database with no SQL files. Relative folders start at the current directory.
@@ -70,7 +70,7 @@ namespace SqlServer
 	{
 		static int Main(string[] args)
 		{
-			int port = 0;
+			int port = -1;
 			string data = null;
 			for (int i = 0; i + 1 < args.Length; i += 2)
 			{
@@ -82,10 +82,10 @@ namespace SqlServer
 						string[] kv = args[i + 1].Split('=', 2);
 						Databases.Folders[kv[0]] = kv.Length > 1 ? Path.GetFullPath(kv[1]) : null;
 						break;
-					default: port = 0; i = args.Length; break;
+					default: port = -1; i = args.Length; break;
 				}
 			}
-			if (port == 0 || data == null)
+			if (port < 0 || data == null)
 			{
 				Console.Error.WriteLine("usage: SqlServer --port <N> --data <folder> [--db \"<Name>=<folder>\"]...");
 				return 2;
@@ -94,7 +94,7 @@ namespace SqlServer
 			Directory.CreateDirectory(Databases.Data);
 			var listener = new TcpListener(IPAddress.Loopback, port);
 			listener.Start();
-			Console.WriteLine("listening on 127.0.0.1:" + port);
+			Console.WriteLine("listening on 127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
 			while (true)
 			{
 				var client = listener.AcceptTcpClient();
@@ -116,6 +116,7 @@ namespace SqlServer
 		/// <summary>An open connection to the database, or null when there is no such database.</summary>
 		public static SqliteConnection Open(string name)
 		{
+			name = Folders.Keys.FirstOrDefault(k => k.Equals(name, StringComparison.OrdinalIgnoreCase)) ?? name;
 			string file = File(name);
 			lock (Lock)
 			{

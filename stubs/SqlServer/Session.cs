@@ -192,17 +192,26 @@ namespace SqlServer
 			var r = new TdsReader(p, SkipHeaders(p));
 			while (!r.End)
 			{
-				ushort len = r.U16();
-				string name = len == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "sp_prepare") : r.Chars(len);
-				r.U16();
+				string name = null;
 				var prms = new List<Param>();
-				while (!r.End && p[r.Pos] != 0x80 && p[r.Pos] != 0xFF)
+				try
 				{
-					var q = new Param { Name = r.BVarChar() };
-					q.Output = (r.U8() & 1) != 0;
-					q.Type = TdsType.Read(r);
-					q.Value = q.Type.ReadValue(r);
-					prms.Add(q);
+					ushort len = r.U16();
+					name = len == 0xFFFF ? (r.U16() == 10 ? "sp_executesql" : "sp_prepare") : r.Chars(len);
+					r.U16();
+					while (!r.End && p[r.Pos] != 0x80 && p[r.Pos] != 0xFF)
+					{
+						var q = new Param { Name = r.BVarChar() };
+						q.Output = (r.U8() & 1) != 0;
+						q.Type = TdsType.Read(r);
+						q.Value = q.Type.ReadValue(r);
+						prms.Add(q);
+					}
+				}
+				catch (Exception ex)
+				{
+					Guarded(w, TdsWriter.DoneProc, name, () => throw ex);
+					return;
 				}
 				if (!r.End) r.U8();
 				name = name.Split('.').Last().Trim('[', ']');

@@ -16,6 +16,7 @@ namespace SqlServer
 		public int MaxLen;
 		public byte Precision, Scale;
 		public uint UserType;
+		public bool NoValue;
 		public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 }; // SQL_Latin1_General_CP1_CI_AS
 
 		public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, MoneyN = 0x6E, DateTimN = 0x6F, Guid = 0x24, DecimalN = 0x6A, NumericN = 0x6C,
@@ -45,7 +46,7 @@ namespace SqlServer
 			byte code = r.U8();
 			switch (code)
 			{
-				case 0x1F: return new TdsType(NVarChar, 8000); // NULLTYPE
+				case 0x1F: return new TdsType(NVarChar, 8000) { NoValue = true }; // NULLTYPE: no value follows
 				case 0x30: return new TdsType(IntN, 1);
 				case 0x34: return new TdsType(IntN, 2);
 				case 0x38: return new TdsType(IntN, 4);
@@ -74,7 +75,8 @@ namespace SqlServer
 		public object ReadValue(TdsReader r)
 		{
 			byte[] b;
-			if (IsPlp) b = r.Plp();
+			if (NoValue) b = null;
+			else if (IsPlp) b = r.Plp();
 			else if (ShortLen) { int n = r.U16(); b = n == 0xFFFF ? null : r.Bytes(n); }
 			else if (LongLen) { uint n = r.U32(); b = n == 0xFFFFFFFF ? null : r.Bytes((int)n); }
 			else { int n = r.U8(); b = n == 0 ? null : r.Bytes(n); }
