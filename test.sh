@@ -13,7 +13,7 @@ log=$(mktemp)
 rc=0
 "${run[@]}" 2>&1 | tee "$log" || rc=$?
 # The plain closing line: totals over every assembly.
-grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" "$log" | tr -dc '0-9,\n' |
+grep -oE "Total: *[0-9]+, Errors: *[0-9]+, Failed: *[0-9]+, Skipped: *[0-9]+" "$log" | tr -dc '0-9,\n' |
   awk -F, '{t+=$1; e+=$2; f+=$3; s+=$4} END {printf "%d passed, %d failed, %d skipped\n", t-e-f-s, f+e, s}'
 rm -f "$log"
 exit $rc
