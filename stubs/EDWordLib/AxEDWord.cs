@@ -62,7 +62,7 @@ namespace AxEDWordLib
             CloseDoc();
             if (_Application == null) _Application = CreateApplication();
             object documents = Invoke(_Application, "Documents", BindingFlags.GetProperty);
-            _Document = Invoke(documents, "Open", BindingFlags.InvokeMethod, fileName);
+            _Document = Invoke(documents, "Open", BindingFlags.InvokeMethod, fileName, false, false, false);
             ShowText();
         }
 
@@ -80,7 +80,12 @@ namespace AxEDWordLib
             if (_TextChanged)
             {
                 object range = ContentRange();
-                if (range != null) Invoke(range, "Text", BindingFlags.SetProperty, _Text.Text.Replace("\n", "\r"));
+                if (range != null)
+                {
+                    // a document ends with its last paragraph mark
+                    string text = _Text.Text.Replace("\n", "\r");
+                    Invoke(range, "Text", BindingFlags.SetProperty, text.EndsWith("\r") ? text : text + "\r");
+                }
             }
             Invoke(_Document, "Save", BindingFlags.InvokeMethod);
             _TextChanged = false;
@@ -164,7 +169,7 @@ namespace AxEDWordLib
         {
             Type type = _Document.GetType();
             if (type.GetProperty("Content") != null) return Invoke(_Document, "Content", BindingFlags.GetProperty);
-            if (type.GetMethod("Range") != null) return Invoke(_Document, "Range", BindingFlags.InvokeMethod);
+            if (type.GetMethod("Range") != null) return Invoke(_Document, "Range", BindingFlags.InvokeMethod, null, null);
             return null;
         }
 

@@ -19,17 +19,6 @@ namespace Itenso.Rtf.Parser
         public int Value;
         public string Text;
         public byte[] Data;
-        public override string ToString()
-        {
-            switch (Kind)
-            {
-                case RtfTokenKind.GroupBegin: return "{";
-                case RtfTokenKind.GroupEnd: return "}";
-                case RtfTokenKind.Tag: return "\\" + Name + (HasValue ? Value.ToString() : "");
-                case RtfTokenKind.Binary: return "\\bin" + Data.Length;
-                default: return Text;
-            }
-        }
     }
 
     public static class RtfParser
