@@ -16,10 +16,10 @@
 //   seed.sql                 run once after it: the rows a new database holds.
 //   procedures/<Name>.sql    one stored procedure: file name = procedure name + ".sql" (case ignored). Read at each call, so an
 //                            edit counts at once; schema and seed count only for a new file (delete the .sqlite file to redo it).
-//   Foreign keys are enforced, as SQL Server does.
+//   Foreign keys are enforced, as SQL Server does. Type names as SQL Server's, but "(max)" is no SQLite: write nvarchar, varbinary.
 //
 // A PROCEDURE FILE
-//   Statements end with ';'. Parameters are written @Name and bound by name, case ignored; one the caller did not send is NULL.
+//   Statements end with ';' (SET NOCOUNT ON; and other SET options are ignored). Parameters are written @Name and bound by name, case ignored; one the caller did not send is NULL.
 //   Each statement that returns columns is one result set for the caller, in order (NextResult); INSERT, UPDATE and DELETE
 //   give their row counts (ExecuteNonQuery). A statement that fails stops the procedure: the caller gets a SqlException with
 //   its message. raiserror('message') fails on purpose, e.g. SELECT raiserror('The row was changed') WHERE changes() = 0;
@@ -47,14 +47,17 @@
 //   whole numbers -> int, or bigint when one is out of int's range; other numbers -> float; blobs -> varbinary;
 //   text -> datetime when every value looks like 'yyyy-MM-dd HH:mm[:ss[.fff]]', else nvarchar.
 //   A column alias may name the type after a colon, which is then dropped from the name: MAX(AuditID) AS [AuditID:bigint].
-//   So a bigint key is declared bigint and numbered by its add procedure, e.g. (SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ...).
+//   A bigint key (e.g. AuditID) is declared "bigint PRIMARY KEY" and numbered by its add procedure:
+//       INSERT INTO ContentAudits (AuditID, ...) VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ContentAudits), ...);
 //   Values bound from parameters: whole numbers and bit -> integer, float -> real, strings -> text, byte[] -> blob,
 //   datetime -> text 'yyyy-MM-dd HH:mm:ss.fff' (the form datetime columns hold).
 //
 // SQL TEXT (batches, as the RO editor sends them): SQLite's dialect, with these T-SQL forms turned into SQLite's:
 //   SELECT ... INTO <new> FROM ... (CREATE TABLE <new> AS SELECT ...);  UPDATE <t> SET <t>.<col> = ... (the "<t>." dropped);
 //   N'...' strings;  BEGIN/COMMIT/ROLLBACK TRAN[SACTION];  USE <database>;  SET <option> ... (ignored).
-//   sp_executesql (SqlCommand text with parameters) runs the same way.
+//   sp_executesql (SqlCommand text with parameters) runs the same way. SqlConnection.BeginTransaction, Commit and Rollback work.
+//   A pooled connection taken again is reset: its open transaction is rolled back and its database is the login's again.
+//   Errors are also written to standard error, with the database and procedure.
 using System;
 using System.Collections.Generic;
 using System.IO;

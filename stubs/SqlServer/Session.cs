@@ -226,6 +226,7 @@ namespace SqlServer
 			catch (Exception ex)
 			{
 				var e = ex as SqlError;
+				Console.Error.WriteLine("SqlServer stand-in: " + _db + (proc == null ? "" : " " + proc) + ": " + ex.Message);
 				w.Message(true, e?.Number ?? 50000, 1, 16, ex.Message, proc, 1);
 				w.WriteDone(done, TdsWriter.DoneError | TdsWriter.DoneMore, 0, 0);
 			}
