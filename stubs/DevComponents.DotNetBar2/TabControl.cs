@@ -1,0 +1,224 @@
+// Stand-in for DevComponents DotNetBar: the tab control with its tab items and tab panels, on the
+// Windows Forms tab control. A tab item names a panel (a tab page); the tabs show in the order of
+// Tabs, hidden items drop out, and a user's click on a tab raises the item's Click.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    public class TabItem : Component
+    {
+        private string _Text;
+        private bool _Visible = true;
+        private Control _AttachedControl;
+        internal TabControl Owner;
+        internal string ToolTipText;
+
+        public TabItem() { }
+        public TabItem(IContainer container) { container.Add(this); }
+
+        public string Name { get; set; }
+        public string Text { get { return _Text; } set { _Text = value; RefreshPage(); } }
+        public bool Visible { get { return _Visible; } set { _Visible = value; ArrangeOwner(); } }
+        public Control AttachedControl { get { return _AttachedControl; } set { _AttachedControl = value; RefreshPage(); ArrangeOwner(); } }
+        public bool IsSelected { get { return Owner != null && Owner.SelectedTab == this; } }
+        public event EventHandler Click;
+
+        /// <summary>Selects the tab and raises Click, as a user's click would.</summary>
+        public void PerformClick()
+        {
+            if (Owner != null) Owner.SelectedTab = this;
+            OnClick();
+        }
+
+        internal void OnClick()
+        {
+            if (Click != null) Click(this, EventArgs.Empty);
+        }
+
+        internal TabPage Page { get { return _AttachedControl as TabPage; } }
+
+        internal void RefreshPage()
+        {
+            TabPage page = Page;
+            if (page == null) return;
+            page.Text = _Text;
+            page.ToolTipText = ToolTipText;
+        }
+
+        private void ArrangeOwner()
+        {
+            if (Owner != null) Owner.ArrangeTabs();
+        }
+    }
+
+    public class TabsCollection : IEnumerable<TabItem>
+    {
+        private readonly List<TabItem> _List = new List<TabItem>();
+        private readonly TabControl _Owner;
+        internal TabsCollection(TabControl owner) { _Owner = owner; }
+        public int Count { get { return _List.Count; } }
+        public TabItem this[int index] { get { return _List[index]; } }
+        public void Add(TabItem item)
+        {
+            _List.Add(item);
+            item.Owner = _Owner;
+            _Owner.ArrangeTabs();
+        }
+        internal int IndexOf(TabItem item) { return _List.IndexOf(item); }
+        public IEnumerator<TabItem> GetEnumerator() { return _List.GetEnumerator(); }
+        IEnumerator IEnumerable.GetEnumerator() { return _List.GetEnumerator(); }
+    }
+
+    /// <summary>The panel that a tab item shows, a tab page.</summary>
+    public class TabControlPanel : TabPage
+    {
+        private readonly PanelStyle _Style = new PanelStyle();
+        private TabItem _TabItem;
+        public PanelStyle Style { get { return _Style; } }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public Color DisabledBackColor { get; set; }
+        public TabItem TabItem
+        {
+            get { return _TabItem; }
+            set { _TabItem = value; if (value != null && value.AttachedControl == this) value.RefreshPage(); }
+        }
+    }
+
+    public class TabControl : System.Windows.Forms.TabControl, ISupportInitialize
+    {
+        private readonly TabsCollection _Tabs;
+        private bool _Initializing;
+        private bool _TabsVisible = true;
+        private TabItem _PendingTab;
+        private int _PendingIndex = -1;
+
+        public TabControl()
+        {
+            _Tabs = new TabsCollection(this);
+            ShowToolTips = true;
+        }
+
+        public TabsCollection Tabs { get { return _Tabs; } }
+        public Font SelectedTabFont { get; set; }
+        public bool CanReorderTabs { get; set; }
+        public bool CloseButtonOnTabsAlwaysDisplayed { get; set; }
+        public eTabCloseButtonPosition CloseButtonPosition { get; set; }
+        public bool ShowFocusRectangle { get; set; }
+        public eTabStripStyle Style { get; set; }
+        public eTabLayoutType TabLayoutType { get; set; }
+        public bool ThemeAware { get; set; }
+
+        /// <summary>False hides the row of tabs; the code then changes panels through SelectedTab.</summary>
+        public bool TabsVisible
+        {
+            get { return _TabsVisible; }
+            set
+            {
+                _TabsVisible = value;
+                if (value) return;
+                Appearance = TabAppearance.FlatButtons;
+                ItemSize = new Size(0, 1);
+                SizeMode = TabSizeMode.Fixed;
+            }
+        }
+
+        public new TabItem SelectedTab
+        {
+            get { return ItemOf(base.SelectedTab); }
+            set
+            {
+                if (value != null && value.Page != null && TabPages.Contains(value.Page))
+                    base.SelectedTab = value.Page;
+                else
+                    _PendingTab = value;
+            }
+        }
+
+        public int SelectedTabIndex
+        {
+            get { return _Tabs.IndexOf(SelectedTab); }
+            set
+            {
+                if (value >= 0 && value < _Tabs.Count) SelectedTab = _Tabs[value];
+                else _PendingIndex = value;
+            }
+        }
+
+        private TabItem ItemOf(TabPage page)
+        {
+            if (page == null) return null;
+            foreach (TabItem item in _Tabs)
+                if (item.Page == page) return item;
+            return null;
+        }
+
+        /// <summary>Shows the pages of the visible tab items, in the order of Tabs.</summary>
+        internal void ArrangeTabs()
+        {
+            if (_Initializing) return;
+            List<TabPage> wanted = new List<TabPage>();
+            foreach (TabItem item in _Tabs)
+                if (item.Visible && item.Page != null && !wanted.Contains(item.Page)) wanted.Add(item.Page);
+            foreach (TabPage page in TabPages)
+                if (ItemOf(page) == null) wanted.Add(page);
+            bool same = wanted.Count == TabPages.Count;
+            for (int i = 0; same && i < wanted.Count; i++) same = TabPages[i] == wanted[i];
+            if (!same)
+            {
+                TabPage selected = base.SelectedTab;
+                SuspendLayout();
+                TabPages.Clear();
+                foreach (TabPage page in wanted) TabPages.Add(page);
+                if (selected != null && TabPages.Contains(selected)) base.SelectedTab = selected;
+                ResumeLayout();
+            }
+            if (_PendingTab != null && _PendingTab.Page != null && TabPages.Contains(_PendingTab.Page))
+            {
+                base.SelectedTab = _PendingTab.Page;
+                _PendingTab = null;
+            }
+            if (_PendingIndex >= 0 && _PendingIndex < _Tabs.Count)
+            {
+                int index = _PendingIndex;
+                _PendingIndex = -1;
+                SelectedTabIndex = index;
+            }
+        }
+
+        /// <summary>A click on a tab raises that tab item's Click.</summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            for (int i = 0; i < TabCount; i++)
+            {
+                if (!GetTabRect(i).Contains(e.Location)) continue;
+                TabItem item = ItemOf(TabPages[i]);
+                if (item != null) item.OnClick();
+                break;
+            }
+        }
+
+        protected override Control.ControlCollection CreateControlsInstance()
+        {
+            return new PanelsCollection(this);
+        }
+
+        /// <summary>Takes the tab pages; other controls put in by designer code (a hidden menu bar) are left out.</summary>
+        private class PanelsCollection : System.Windows.Forms.TabControl.ControlCollection
+        {
+            public PanelsCollection(TabControl owner) : base(owner) { }
+            public override void Add(Control value)
+            {
+                if (value is TabPage) base.Add(value);
+            }
+        }
+
+        void ISupportInitialize.BeginInit() { _Initializing = true; }
+        void ISupportInitialize.EndInit() { _Initializing = false; ArrangeTabs(); }
+    }
+}
