@@ -398,7 +398,7 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Annotation.New", ex);
 			}
 		}
-		public static Annotation New(Item myItem, AnnotationType myAnnotationType, string rtfText, string searchText, string config, DateTime dts, string userID)
+		public static Annotation New(Item myItem, AnnotationType myAnnotationType, string rtfText, string searchText, string config)
 		{
 			Annotation tmp = Annotation.New();
 			tmp.MyItem = myItem;
@@ -406,13 +406,11 @@ namespace WELDAZA.CSLA.Library
 			tmp.RtfText = rtfText;
 			tmp.SearchText = searchText;
 			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
 			return tmp;
 		}
-		public static Annotation MakeAnnotation(Item myItem, AnnotationType myAnnotationType, string rtfText, string searchText, string config, DateTime dts, string userID)
+		public static Annotation MakeAnnotation(Item myItem, AnnotationType myAnnotationType, string rtfText, string searchText, string config)
 		{
-			Annotation tmp = Annotation.New(myItem, myAnnotationType, rtfText, searchText, config, dts, userID);
+			Annotation tmp = Annotation.New(myItem, myAnnotationType, rtfText, searchText, config);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -844,58 +842,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int annotationID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(annotationID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Annotation.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _AnnotationID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int annotationID)
-			{
-				_AnnotationID = annotationID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Annotation.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsAnnotation";
-							cm.Parameters.AddWithValue("@AnnotationID", _AnnotationID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Annotation.DataPortal_Execute", ex);
-					throw new DbCslaException("Annotation.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -913,5 +859,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private AnnotationExtension _AnnotationExtension = new AnnotationExtension();
 		#endregion
+	}
+	public class AnnotationConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is Annotation)
+			{
+				// Return the ToString value
+				return ((Annotation)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

@@ -388,34 +388,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on AnnotationAudit.New", ex);
 			}
 		}
-		public static AnnotationAudit New(int annotationID, int itemID, int typeID, string rtfText, string searchText, string config, DateTime dts, string userID, int deleteStatus)
-		{
-			AnnotationAudit tmp = AnnotationAudit.New();
-			tmp.AnnotationID = annotationID;
-			tmp.ItemID = itemID;
-			tmp.TypeID = typeID;
-			tmp.RtfText = rtfText;
-			tmp.SearchText = searchText;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			tmp.DeleteStatus = deleteStatus;
-			return tmp;
-		}
-		public static AnnotationAudit MakeAnnotationAudit(int annotationID, int itemID, int typeID, string rtfText, string searchText, string config, DateTime dts, string userID, int deleteStatus)
-		{
-			AnnotationAudit tmp = AnnotationAudit.New(annotationID, itemID, typeID, rtfText, searchText, config, dts, userID, deleteStatus);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static AnnotationAudit Get(long auditID)
 		{
 			if (!CanGetObject())
@@ -836,5 +808,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private AnnotationAuditExtension _AnnotationAuditExtension = new AnnotationAuditExtension();
 		#endregion
+	}
+	public class AnnotationAuditConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is AnnotationAudit)
+			{
+				// Return the ToString value
+				return ((AnnotationAudit)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

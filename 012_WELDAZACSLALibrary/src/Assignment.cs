@@ -419,21 +419,18 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Assignment.New", ex);
 			}
 		}
-		public static Assignment New(Group myGroup, Role myRole, Folder myFolder, string startDate, string endDate, DateTime dts, string usrID)
+		public static Assignment New(Group myGroup, Role myRole, Folder myFolder, string endDate)
 		{
 			Assignment tmp = Assignment.New();
 			tmp.MyGroup = myGroup;
 			tmp.MyRole = myRole;
 			tmp.MyFolder = myFolder;
-			tmp.StartDate = startDate;
 			tmp.EndDate = endDate;
-			tmp.DTS = dts;
-			tmp.UsrID = usrID;
 			return tmp;
 		}
-		public static Assignment MakeAssignment(Group myGroup, Role myRole, Folder myFolder, string startDate, string endDate, DateTime dts, string usrID)
+		public static Assignment MakeAssignment(Group myGroup, Role myRole, Folder myFolder, string endDate)
 		{
-			Assignment tmp = Assignment.New(myGroup, myRole, myFolder, startDate, endDate, dts, usrID);
+			Assignment tmp = Assignment.New(myGroup, myRole, myFolder, endDate);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -664,7 +661,7 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
-		public static byte[] Add(SqlConnection cn, ref int aid, Group myGroup, Role myRole, Folder myFolder, string startDate, string endDate, DateTime dts, string usrID)
+		public static byte[] Add(SqlConnection cn, ref int aid, Group myGroup, Role myRole, Folder myFolder, SmartDate startDate, SmartDate endDate, DateTime dts, string usrID)
 		{
 			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Assignment.Add", 0);
 			try
@@ -677,8 +674,8 @@ namespace WELDAZA.CSLA.Library
 					cm.Parameters.AddWithValue("@GID", myGroup.GID);
 					cm.Parameters.AddWithValue("@RID", myRole.RID);
 					cm.Parameters.AddWithValue("@FolderID", myFolder.FolderID);
-					cm.Parameters.AddWithValue("@StartDate", new SmartDate(startDate).DBValue);
-					cm.Parameters.AddWithValue("@EndDate", new SmartDate(endDate).DBValue);
+					cm.Parameters.AddWithValue("@StartDate", startDate.DBValue);
+					cm.Parameters.AddWithValue("@EndDate", endDate.DBValue);
 					if (dts.Year >= 1753 && dts.Year <= 9999) cm.Parameters.AddWithValue("@DTS", dts);
 					cm.Parameters.AddWithValue("@UsrID", usrID);
 					// Output Calculated Columns
@@ -776,14 +773,14 @@ namespace WELDAZA.CSLA.Library
 			{
 				SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
 				if (IsNew)
-					_LastChanged = Assignment.Add(cn, ref _AID, _MyGroup, _MyRole, _MyFolder, _StartDate, _EndDate, _DTS, _UsrID);
+					_LastChanged = Assignment.Add(cn, ref _AID, _MyGroup, _MyRole, _MyFolder, new SmartDate(_StartDate), new SmartDate(_EndDate), _DTS, _UsrID);
 				else
-					_LastChanged = Assignment.Update(cn, ref _AID, _GID, _RID, _FolderID, _StartDate, _EndDate, _DTS, _UsrID, ref _LastChanged);
+					_LastChanged = Assignment.Update(cn, ref _AID, _GID, _RID, _FolderID, new SmartDate(_StartDate), new SmartDate(_EndDate), _DTS, _UsrID, ref _LastChanged);
 				MarkOld();
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
-		public static byte[] Update(SqlConnection cn, ref int aid, int gid, int rid, int folderID, string startDate, string endDate, DateTime dts, string usrID, ref byte[] lastChanged)
+		public static byte[] Update(SqlConnection cn, ref int aid, int gid, int rid, int folderID, SmartDate startDate, SmartDate endDate, DateTime dts, string usrID, ref byte[] lastChanged)
 		{
 			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Assignment.Update", 0);
 			try
@@ -797,8 +794,8 @@ namespace WELDAZA.CSLA.Library
 					cm.Parameters.AddWithValue("@GID", gid);
 					cm.Parameters.AddWithValue("@RID", rid);
 					cm.Parameters.AddWithValue("@FolderID", folderID);
-					cm.Parameters.AddWithValue("@StartDate", new SmartDate(startDate).DBValue);
-					cm.Parameters.AddWithValue("@EndDate", new SmartDate(endDate).DBValue);
+					cm.Parameters.AddWithValue("@StartDate", startDate.DBValue);
+					cm.Parameters.AddWithValue("@EndDate", endDate.DBValue);
 					if (dts.Year >= 1753 && dts.Year <= 9999) cm.Parameters.AddWithValue("@DTS", dts);
 					cm.Parameters.AddWithValue("@UsrID", usrID);
 					cm.Parameters.AddWithValue("@LastChanged", lastChanged);
@@ -865,58 +862,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Assignment.Remove", ex);
 				throw new DbCslaException("Assignment.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int aid)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(aid));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Assignment.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _AID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int aid)
-			{
-				_AID = aid;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Assignment.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsAssignment";
-							cm.Parameters.AddWithValue("@AID", _AID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Assignment.DataPortal_Execute", ex);
-					throw new DbCslaException("Assignment.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

@@ -356,30 +356,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Association.New", ex);
 			}
 		}
-		public static Association New(DocVersion myDocVersion, ROFst myROFst, string config, DateTime dts, string userID)
-		{
-			Association tmp = Association.New();
-			tmp.MyDocVersion = myDocVersion;
-			tmp.MyROFst = myROFst;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			return tmp;
-		}
-		public static Association MakeAssociation(DocVersion myDocVersion, ROFst myROFst, string config, DateTime dts, string userID)
-		{
-			Association tmp = Association.New(myDocVersion, myROFst, config, dts, userID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static Association Get(int associationID)
 		{
 			if (!CanGetObject())
@@ -787,58 +763,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Association.Remove", ex);
 				throw new DbCslaException("Association.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int associationID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(associationID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Association.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _AssociationID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int associationID)
-			{
-				_AssociationID = associationID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Association.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsAssociation";
-							cm.Parameters.AddWithValue("@AssociationID", _AssociationID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Association.DataPortal_Execute", ex);
-					throw new DbCslaException("Association.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

@@ -486,32 +486,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Content.New", ex);
 			}
 		}
-		public static Content New(string number, string text, int? type, Format myFormat, string config, DateTime dts, string userID)
-		{
-			Content tmp = Content.New();
-			tmp.Number = number;
-			tmp.Text = text;
-			tmp.Type = type;
-			tmp.MyFormat = myFormat;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			return tmp;
-		}
-		public static Content MakeContent(string number, string text, int? type, Format myFormat, string config, DateTime dts, string userID)
-		{
-			Content tmp = Content.New(number, text, type, myFormat, config, dts, userID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static Content Get(int contentID)
 		{
 			if (!CanGetObject())
@@ -946,58 +920,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int contentID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(contentID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Content.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _ContentID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int contentID)
-			{
-				_ContentID = contentID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Content.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsContent";
-							cm.Parameters.AddWithValue("@ContentID", _ContentID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Content.DataPortal_Execute", ex);
-					throw new DbCslaException("Content.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -1015,5 +937,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private ContentExtension _ContentExtension = new ContentExtension();
 		#endregion
+	}
+	public class ContentConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is Content)
+			{
+				// Return the ToString value
+				return ((Content)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

@@ -377,31 +377,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on DROUsage.New", ex);
 			}
 		}
-		public static DROUsage New(Document myDocument, string roid, string config, DateTime dts, string userID, RODb myRODb)
-		{
-			DROUsage tmp = DROUsage.New();
-			tmp.MyDocument = myDocument;
-			tmp.ROID = roid;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			tmp.MyRODb = myRODb;
-			return tmp;
-		}
-		public static DROUsage MakeDROUsage(Document myDocument, string roid, string config, DateTime dts, string userID, RODb myRODb)
-		{
-			DROUsage tmp = DROUsage.New(myDocument, roid, config, dts, userID, myRODb);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static DROUsage Get(int droUsageID)
 		{
 			if (!CanGetObject())
@@ -814,58 +789,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("DROUsage.Remove", ex);
 				throw new DbCslaException("DROUsage.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int droUsageID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(droUsageID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on DROUsage.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _DROUsageID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int droUsageID)
-			{
-				_DROUsageID = droUsageID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] DROUsage.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsDROUsage";
-							cm.Parameters.AddWithValue("@DROUsageID", _DROUsageID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("DROUsage.DataPortal_Execute", ex);
-					throw new DbCslaException("DROUsage.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

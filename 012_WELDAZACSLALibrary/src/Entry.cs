@@ -80,6 +80,17 @@ namespace WELDAZA.CSLA.Library
 				return _ContentID;
 			}
 		}
+		private Content _MyContent;
+		public Content MyContent
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("MyContent", true);
+				if (_MyContent == null && _ContentID != 0) _MyContent = Content.Get(_ContentID);
+				return _MyContent;
+			}
+		}
 		private int _DocID;
 		private Document _MyDocument;
 		public int DocID
@@ -288,17 +299,19 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Entry.New", ex);
 			}
 		}
-		public static Entry New(Document myDocument, DateTime dts, string userID)
+		public static Entry New(Content myContent, Document myDocument, DateTime dts, string userID)
 		{
 			Entry tmp = Entry.New();
+			tmp._MyContent = myContent;
+			tmp._ContentID = myContent.ContentID;
 			tmp.MyDocument = myDocument;
 			tmp.DTS = dts;
 			tmp.UserID = userID;
 			return tmp;
 		}
-		public static Entry MakeEntry(Document myDocument, DateTime dts, string userID)
+		public static Entry MakeEntry(Content myContent, Document myDocument, DateTime dts, string userID)
 		{
-			Entry tmp = Entry.New(myDocument, dts, userID);
+			Entry tmp = Entry.New(myContent, myDocument, dts, userID);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -514,7 +527,7 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
-		public static byte[] Add(SqlConnection cn, int contentID, Document myDocument, DateTime dts, string userID)
+		public static byte[] Add(SqlConnection cn, Content myContent, Document myDocument, DateTime dts, string userID)
 		{
 			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Entry.Add", 0);
 			try
@@ -524,7 +537,7 @@ namespace WELDAZA.CSLA.Library
 					cm.CommandType = CommandType.StoredProcedure;
 					cm.CommandText = "addEntry";
 					// Input All Fields - Except Calculated Columns
-					cm.Parameters.AddWithValue("@ContentID", contentID);
+					cm.Parameters.AddWithValue("@ContentID", myContent.ContentID);
 					cm.Parameters.AddWithValue("@DocID", myDocument.DocID);
 					if (dts.Year >= 1753 && dts.Year <= 9999) cm.Parameters.AddWithValue("@DTS", dts);
 					cm.Parameters.AddWithValue("@UserID", userID);
@@ -613,14 +626,14 @@ namespace WELDAZA.CSLA.Library
 			{
 				SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
 				if (IsNew)
-					_LastChanged = Entry.Add(cn, _ContentID, _MyDocument, _DTS, _UserID);
+					_LastChanged = Entry.Add(cn, MyContent, _MyDocument, _DTS, _UserID);
 				else
 					_LastChanged = Entry.Update(cn, _ContentID, _DocID, _DTS, _UserID, ref _LastChanged);
 				MarkOld();
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
-		public static byte[] Update(SqlConnection cn, int contentID, int docID, DateTime dts, string userID, ref byte[] lastChanged)
+		public static byte[] Update(SqlConnection cn, Content myContent, int docID, DateTime dts, string userID, ref byte[] lastChanged)
 		{
 			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Entry.Update", 0);
 			try
@@ -701,58 +714,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int contentID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(contentID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Entry.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _ContentID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int contentID)
-			{
-				_ContentID = contentID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Entry.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsEntry";
-							cm.Parameters.AddWithValue("@ContentID", _ContentID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Entry.DataPortal_Execute", ex);
-					throw new DbCslaException("Entry.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -770,5 +731,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private EntryExtension _EntryExtension = new EntryExtension();
 		#endregion
+	}
+	public class EntryConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is Entry)
+			{
+				// Return the ToString value
+				return ((Entry)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

@@ -381,32 +381,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Format.New", ex);
 			}
 		}
-		public static Format New(Format myParent, string name, string description, string data, string genMac, DateTime dts, string userID)
-		{
-			Format tmp = Format.New();
-			tmp.MyParent = myParent;
-			tmp.Name = name;
-			tmp.Description = description;
-			tmp.Data = data;
-			tmp.GenMac = genMac;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			return tmp;
-		}
-		public static Format MakeFormat(Format myParent, string name, string description, string data, string genMac, DateTime dts, string userID)
-		{
-			Format tmp = Format.New(myParent, name, description, data, genMac, dts, userID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static Format Get(int formatID)
 		{
 			if (!CanGetObject())
@@ -825,58 +799,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int formatID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(formatID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Format.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _FormatID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int formatID)
-			{
-				_FormatID = formatID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Format.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsFormat";
-							cm.Parameters.AddWithValue("@FormatID", _FormatID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Format.DataPortal_Execute", ex);
-					throw new DbCslaException("Format.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -894,5 +816,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private FormatExtension _FormatExtension = new FormatExtension();
 		#endregion
+	}
+	public class FormatConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is Format)
+			{
+				// Return the ToString value
+				return ((Format)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

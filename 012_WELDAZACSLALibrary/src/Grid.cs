@@ -80,6 +80,17 @@ namespace WELDAZA.CSLA.Library
 				return _ContentID;
 			}
 		}
+		private Content _MyContent;
+		public Content MyContent
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("MyContent", true);
+				if (_MyContent == null && _ContentID != 0) _MyContent = Content.Get(_ContentID);
+				return _MyContent;
+			}
+		}
 		private string _Data = string.Empty;
 		public string Data
 		{
@@ -288,18 +299,20 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Grid.New", ex);
 			}
 		}
-		public static Grid New(string data, string config, DateTime dts, string userID)
+		public static Grid New(Content myContent, string data, string config, DateTime dts, string userID)
 		{
 			Grid tmp = Grid.New();
+			tmp._MyContent = myContent;
+			tmp._ContentID = myContent.ContentID;
 			tmp.Data = data;
 			tmp.Config = config;
 			tmp.DTS = dts;
 			tmp.UserID = userID;
 			return tmp;
 		}
-		public static Grid MakeGrid(string data, string config, DateTime dts, string userID)
+		public static Grid MakeGrid(Content myContent, string data, string config, DateTime dts, string userID)
 		{
-			Grid tmp = Grid.New(data, config, dts, userID);
+			Grid tmp = Grid.New(myContent, data, config, dts, userID);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -702,58 +715,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Grid.Remove", ex);
 				throw new DbCslaException("Grid.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int contentID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(contentID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Grid.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _ContentID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int contentID)
-			{
-				_ContentID = contentID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Grid.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsGrid";
-							cm.Parameters.AddWithValue("@ContentID", _ContentID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Grid.DataPortal_Execute", ex);
-					throw new DbCslaException("Grid.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

@@ -347,32 +347,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on GridAudit.New", ex);
 			}
 		}
-		public static GridAudit New(int contentID, string data, string config, DateTime dts, string userID, int deleteStatus, long contentAuditID)
-		{
-			GridAudit tmp = GridAudit.New();
-			tmp.ContentID = contentID;
-			tmp.Data = data;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			tmp.DeleteStatus = deleteStatus;
-			tmp.ContentAuditID = contentAuditID;
-			return tmp;
-		}
-		public static GridAudit MakeGridAudit(int contentID, string data, string config, DateTime dts, string userID, int deleteStatus, long contentAuditID)
-		{
-			GridAudit tmp = GridAudit.New(contentID, data, config, dts, userID, deleteStatus, contentAuditID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static GridAudit Get(long auditID)
 		{
 			if (!CanGetObject())
@@ -783,5 +757,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private GridAuditExtension _GridAuditExtension = new GridAuditExtension();
 		#endregion
+	}
+	public class GridAuditConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is GridAudit)
+			{
+				// Return the ToString value
+				return ((GridAudit)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

@@ -317,19 +317,17 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Group.New", ex);
 			}
 		}
-		public static Group New(string groupName, int? groupType, string config, DateTime dts, string usrID)
+		public static Group New(string groupName, int? groupType, string config)
 		{
 			Group tmp = Group.New();
 			tmp.GroupName = groupName;
 			tmp.GroupType = groupType;
 			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UsrID = usrID;
 			return tmp;
 		}
-		public static Group MakeGroup(string groupName, int? groupType, string config, DateTime dts, string usrID)
+		public static Group MakeGroup(string groupName, int? groupType, string config)
 		{
-			Group tmp = Group.New(groupName, groupType, config, dts, usrID);
+			Group tmp = Group.New(groupName, groupType, config);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -747,58 +745,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int gid)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(gid));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Group.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _GID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int gid)
-			{
-				_GID = gid;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Group.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsGroup";
-							cm.Parameters.AddWithValue("@GID", _GID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Group.DataPortal_Execute", ex);
-					throw new DbCslaException("Group.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -816,5 +762,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private GroupExtension _GroupExtension = new GroupExtension();
 		#endregion
+	}
+	public class GroupConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is Group)
+			{
+				// Return the ToString value
+				return ((Group)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

@@ -354,29 +354,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Item.New", ex);
 			}
 		}
-		public static Item New(Item myPrevious, Content myContent, DateTime dts, string userID)
-		{
-			Item tmp = Item.New();
-			tmp.MyPrevious = myPrevious;
-			tmp.MyContent = myContent;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			return tmp;
-		}
-		public static Item MakeItem(Item myPrevious, Content myContent, DateTime dts, string userID)
-		{
-			Item tmp = Item.New(myPrevious, myContent, dts, userID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static Item Get(int itemID)
 		{
 			if (!CanGetObject())
@@ -783,58 +760,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Item.Remove", ex);
 				throw new DbCslaException("Item.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int itemID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(itemID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Item.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _ItemID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int itemID)
-			{
-				_ItemID = itemID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Item.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsItem";
-							cm.Parameters.AddWithValue("@ItemID", _ItemID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Item.DataPortal_Execute", ex);
-					throw new DbCslaException("Item.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

@@ -325,31 +325,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on ItemAudit.New", ex);
 			}
 		}
-		public static ItemAudit New(int itemID, int? previousID, int contentID, DateTime dts, string userID, int deleteStatus)
-		{
-			ItemAudit tmp = ItemAudit.New();
-			tmp.ItemID = itemID;
-			tmp.PreviousID = previousID;
-			tmp.ContentID = contentID;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			tmp.DeleteStatus = deleteStatus;
-			return tmp;
-		}
-		public static ItemAudit MakeItemAudit(int itemID, int? previousID, int contentID, DateTime dts, string userID, int deleteStatus)
-		{
-			ItemAudit tmp = ItemAudit.New(itemID, previousID, contentID, dts, userID, deleteStatus);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static ItemAudit Get(long auditID)
 		{
 			if (!CanGetObject())
@@ -755,5 +730,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private ItemAuditExtension _ItemAuditExtension = new ItemAuditExtension();
 		#endregion
+	}
+	public class ItemAuditConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is ItemAudit)
+			{
+				// Return the ToString value
+				return ((ItemAudit)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

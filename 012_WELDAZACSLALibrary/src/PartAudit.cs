@@ -325,31 +325,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on PartAudit.New", ex);
 			}
 		}
-		public static PartAudit New(int contentID, int fromType, int itemID, DateTime dts, string userID, int deleteStatus)
-		{
-			PartAudit tmp = PartAudit.New();
-			tmp.ContentID = contentID;
-			tmp.FromType = fromType;
-			tmp.ItemID = itemID;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			tmp.DeleteStatus = deleteStatus;
-			return tmp;
-		}
-		public static PartAudit MakePartAudit(int contentID, int fromType, int itemID, DateTime dts, string userID, int deleteStatus)
-		{
-			PartAudit tmp = PartAudit.New(contentID, fromType, itemID, dts, userID, deleteStatus);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static PartAudit Get(long auditID)
 		{
 			if (!CanGetObject())
@@ -755,5 +730,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private PartAuditExtension _PartAuditExtension = new PartAuditExtension();
 		#endregion
+	}
+	public class PartAuditConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is PartAudit)
+			{
+				// Return the ToString value
+				return ((PartAudit)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

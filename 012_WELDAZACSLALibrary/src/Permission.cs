@@ -436,35 +436,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Permission.New", ex);
 			}
 		}
-		public static Permission New(Role myRole, int permLevel, int versionType, int permValue, int permAD, string startDate, string endDate, string config, DateTime dts, string usrID)
-		{
-			Permission tmp = Permission.New();
-			tmp.MyRole = myRole;
-			tmp.PermLevel = permLevel;
-			tmp.VersionType = versionType;
-			tmp.PermValue = permValue;
-			tmp.PermAD = permAD;
-			tmp.StartDate = startDate;
-			tmp.EndDate = endDate;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UsrID = usrID;
-			return tmp;
-		}
-		public static Permission MakePermission(Role myRole, int permLevel, int versionType, int permValue, int permAD, string startDate, string endDate, string config, DateTime dts, string usrID)
-		{
-			Permission tmp = Permission.New(myRole, permLevel, versionType, permValue, permAD, startDate, endDate, config, dts, usrID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static Permission Get(int pid)
 		{
 			if (!CanGetObject())
@@ -896,58 +867,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Permission.Remove", ex);
 				throw new DbCslaException("Permission.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int pid)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(pid));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Permission.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _PID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int pid)
-			{
-				_PID = pid;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Permission.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsPermission";
-							cm.Parameters.AddWithValue("@PID", _PID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Permission.DataPortal_Execute", ex);
-					throw new DbCslaException("Permission.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

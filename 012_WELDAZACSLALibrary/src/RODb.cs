@@ -339,20 +339,18 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on RODb.New", ex);
 			}
 		}
-		public static RODb New(string roName, string folderPath, string dbConnectionString, string config, DateTime dts, string userID)
+		public static RODb New(string roName, string folderPath, string dbConnectionString, string config)
 		{
 			RODb tmp = RODb.New();
 			tmp.ROName = roName;
 			tmp.FolderPath = folderPath;
 			tmp.DBConnectionString = dbConnectionString;
 			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
 			return tmp;
 		}
-		public static RODb MakeRODb(string roName, string folderPath, string dbConnectionString, string config, DateTime dts, string userID)
+		public static RODb MakeRODb(string roName, string folderPath, string dbConnectionString, string config)
 		{
-			RODb tmp = RODb.New(roName, folderPath, dbConnectionString, config, dts, userID);
+			RODb tmp = RODb.New(roName, folderPath, dbConnectionString, config);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -775,58 +773,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int roDbID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(roDbID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on RODb.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _RODbID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int roDbID)
-			{
-				_RODbID = roDbID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] RODb.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsRODb";
-							cm.Parameters.AddWithValue("@RODbID", _RODbID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("RODb.DataPortal_Execute", ex);
-					throw new DbCslaException("RODb.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -844,5 +790,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private RODbExtension _RODbExtension = new RODbExtension();
 		#endregion
+	}
+	public class RODbConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is RODb)
+			{
+				// Return the ToString value
+				return ((RODb)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

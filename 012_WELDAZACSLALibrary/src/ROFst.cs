@@ -334,30 +334,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on ROFst.New", ex);
 			}
 		}
-		public static ROFst New(RODb myRODb, byte[] roLookup, string config, DateTime dts, string userID)
-		{
-			ROFst tmp = ROFst.New();
-			tmp.MyRODb = myRODb;
-			tmp.ROLookup = roLookup;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			return tmp;
-		}
-		public static ROFst MakeROFst(RODb myRODb, byte[] roLookup, string config, DateTime dts, string userID)
-		{
-			ROFst tmp = ROFst.New(myRODb, roLookup, config, dts, userID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static ROFst Get(int roFstID)
 		{
 			if (!CanGetObject())
@@ -766,58 +742,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int roFstID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(roFstID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on ROFst.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _ROFstID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int roFstID)
-			{
-				_ROFstID = roFstID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ROFst.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsROFst";
-							cm.Parameters.AddWithValue("@ROFstID", _ROFstID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("ROFst.DataPortal_Execute", ex);
-					throw new DbCslaException("ROFst.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -835,5 +759,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private ROFstExtension _ROFstExtension = new ROFstExtension();
 		#endregion
+	}
+	public class ROFstConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is ROFst)
+			{
+				// Return the ToString value
+				return ((ROFst)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

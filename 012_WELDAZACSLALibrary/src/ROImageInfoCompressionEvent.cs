@@ -7,7 +7,9 @@ namespace WELDAZA.CSLA.Library
     {
         Initialize = 0,
         Update = 1,
-        Complete = 2
+        Complete = 2,
+        Copy = 3,
+        Progress = 4
     }
     public delegate void ROImageInfoCompressionEvent(object sender, ROImageInfoCompressionEventArgs args);
 }

@@ -377,31 +377,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on RoUsage.New", ex);
 			}
 		}
-		public static RoUsage New(Content myContent, string roid, string config, DateTime dts, string userID, RODb myRODb)
-		{
-			RoUsage tmp = RoUsage.New();
-			tmp.MyContent = myContent;
-			tmp.ROID = roid;
-			tmp.Config = config;
-			tmp.DTS = dts;
-			tmp.UserID = userID;
-			tmp.MyRODb = myRODb;
-			return tmp;
-		}
-		public static RoUsage MakeRoUsage(Content myContent, string roid, string config, DateTime dts, string userID, RODb myRODb)
-		{
-			RoUsage tmp = RoUsage.New(myContent, roid, config, dts, userID, myRODb);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static RoUsage Get(int roUsageID)
 		{
 			if (!CanGetObject())
@@ -817,58 +792,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int roUsageID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(roUsageID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on RoUsage.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _ROUsageID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int roUsageID)
-			{
-				_ROUsageID = roUsageID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] RoUsage.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsRoUsage";
-							cm.Parameters.AddWithValue("@ROUsageID", _ROUsageID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("RoUsage.DataPortal_Execute", ex);
-					throw new DbCslaException("RoUsage.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -886,5 +809,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private RoUsageExtension _RoUsageExtension = new RoUsageExtension();
 		#endregion
+	}
+	public class RoUsageConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is RoUsage)
+			{
+				// Return the ToString value
+				return ((RoUsage)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

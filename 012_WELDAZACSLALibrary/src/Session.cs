@@ -332,31 +332,6 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Session.New", ex);
 			}
 		}
-		public static Session New(string userID, DateTime dtsDtart, DateTime? dtsEnd, DateTime dtsActivity, string machineName, int processID)
-		{
-			Session tmp = Session.New();
-			tmp.UserID = userID;
-			tmp.DTSDtart = dtsDtart;
-			tmp.DTSEnd = dtsEnd;
-			tmp.DTSActivity = dtsActivity;
-			tmp.MachineName = machineName;
-			tmp.ProcessID = processID;
-			return tmp;
-		}
-		public static Session MakeSession(string userID, DateTime dtsDtart, DateTime? dtsEnd, DateTime dtsActivity, string machineName, int processID)
-		{
-			Session tmp = Session.New(userID, dtsDtart, dtsEnd, dtsActivity, machineName, processID);
-			if (tmp.IsSavable)
-				tmp = tmp.Save();
-			else
-			{
-				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
-				tmp._ErrorMessage = "Failed Validation:";
-				foreach (Csla.Validation.BrokenRule br in brc)
-					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
-			}
-			return tmp;
-		}
 		public static Session Get(int sessionID)
 		{
 			if (!CanGetObject())
@@ -767,58 +742,6 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
-		#region Exists
-		public static bool Exists(int sessionID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(sessionID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Session.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _SessionID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int sessionID)
-			{
-				_SessionID = sessionID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Session.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsSession";
-							cm.Parameters.AddWithValue("@SessionID", _SessionID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Session.DataPortal_Execute", ex);
-					throw new DbCslaException("Session.DataPortal_Execute", ex);
-				}
-			}
-		}
-		#endregion
 		#region extension
 		[Serializable()]
 		private class extensionBase
@@ -835,5 +758,17 @@ namespace WELDAZA.CSLA.Library
 		}
 		private SessionExtension _SessionExtension = new SessionExtension();
 		#endregion
+	}
+	public class SessionConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is Session)
+			{
+				// Return the ToString value
+				return ((Session)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
 	}
 }

@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.ComponentModel;
 using Csla;
+using Csla.Validation;
 using Csla.Data;
 using log4net;
 using System.Reflection;

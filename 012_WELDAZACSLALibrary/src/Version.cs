@@ -396,21 +396,20 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Version.New", ex);
 			}
 		}
-		public static Version New(Revision myRevision, Stage myStage, byte[] pdf, byte[] summaryPDF, string approvedXML, DateTime dts, string userID)
+		public static Version New(Revision myRevision, Stage myStage, byte[] pdf, byte[] summaryPDF, DateTime dts, string userID)
 		{
 			Version tmp = Version.New();
 			tmp.MyRevision = myRevision;
 			tmp.MyStage = myStage;
 			tmp.PDF = pdf;
 			tmp.SummaryPDF = summaryPDF;
-			tmp.ApprovedXML = approvedXML;
 			tmp.DTS = dts;
 			tmp.UserID = userID;
 			return tmp;
 		}
-		public static Version MakeVersion(Revision myRevision, Stage myStage, byte[] pdf, byte[] summaryPDF, string approvedXML, DateTime dts, string userID)
+		public static Version MakeVersion(Revision myRevision, Stage myStage, byte[] pdf, byte[] summaryPDF, DateTime dts, string userID)
 		{
-			Version tmp = Version.New(myRevision, myStage, pdf, summaryPDF, approvedXML, dts, userID);
+			Version tmp = Version.New(myRevision, myStage, pdf, summaryPDF, dts, userID);
 			if (tmp.IsSavable)
 				tmp = tmp.Save();
 			else
@@ -839,58 +838,6 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Version.Remove", ex);
 				throw new DbCslaException("Version.Remove", ex);
-			}
-		}
-		#endregion
-		#region Exists
-		public static bool Exists(int versionID)
-		{
-			ExistsCommand result;
-			try
-			{
-				result = DataPortal.Execute<ExistsCommand>(new ExistsCommand(versionID));
-				return result.Exists;
-			}
-			catch (Exception ex)
-			{
-				throw new DbCslaException("Error on Version.Exists", ex);
-			}
-		}
-		[Serializable()]
-		private class ExistsCommand : CommandBase
-		{
-			private int _VersionID;
-			private bool _exists;
-			public bool Exists
-			{
-				get { return _exists; }
-			}
-			public ExistsCommand(int versionID)
-			{
-				_VersionID = versionID;
-			}
-			protected override void DataPortal_Execute()
-			{
-				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Version.DataPortal_Execute", GetHashCode());
-				try
-				{
-					using (SqlConnection cn = Database.WELDAZA_SqlConnection)
-					{
-						using (SqlCommand cm = cn.CreateCommand())
-						{
-							cm.CommandType = CommandType.StoredProcedure;
-							cm.CommandText = "existsVersion";
-							cm.Parameters.AddWithValue("@VersionID", _VersionID);
-							int count = (int)cm.ExecuteScalar();
-							_exists = (count > 0);
-						}
-					}
-				}
-				catch (Exception ex)
-				{
-					if (_MyLog.IsErrorEnabled) _MyLog.Error("Version.DataPortal_Execute", ex);
-					throw new DbCslaException("Version.DataPortal_Execute", ex);
-				}
 			}
 		}
 		#endregion

@@ -1,0 +1,4 @@
+namespace WELDAZA.CSLA.Library
+{
+    public delegate void AssignmentInfoEvent(object sender);
+}

@@ -1,0 +1,546 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Csla;
+using Csla.Data;
+using Csla.Validation;
+
+namespace WELDAZA.CSLA.Library
+{
+	public delegate void ContentInfoEvent(object sender);
+	/// <summary>
+	/// ContentInfo Generated Class
+	/// </summary>
+	[Serializable()]
+	[TypeConverter(typeof(ContentInfoConverter))]
+	public partial class ContentInfo : ReadOnlyBase<ContentInfo>, IDisposable
+	{
+		public event ContentInfoEvent Changed;
+		private void OnChange()
+		{
+			if (Changed != null) Changed(this);
+		}
+		#region Log4Net
+		private static readonly log4net.ILog _MyLog = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+		#endregion
+		#region Cache Helpers
+		private static List<ContentInfo> _CacheList = new List<ContentInfo>();
+		protected static void AddToCache(ContentInfo tmp)
+		{
+			if (!_CacheList.Contains(tmp)) _CacheList.Add(tmp);
+		}
+		protected static void RemoveFromCache(ContentInfo tmp)
+		{
+			while (_CacheList.Contains(tmp)) _CacheList.Remove(tmp);
+		}
+		private static Dictionary<string, List<ContentInfo>> _CacheByPrimaryKey = new Dictionary<string, List<ContentInfo>>();
+		private static void ConvertListToDictionary()
+		{
+			List<ContentInfo> remove = new List<ContentInfo>();
+			foreach (ContentInfo tmp in _CacheList)
+			{
+				if (!_CacheByPrimaryKey.ContainsKey(tmp.ContentID.ToString()))
+					_CacheByPrimaryKey[tmp.ContentID.ToString()] = new List<ContentInfo>();
+				_CacheByPrimaryKey[tmp.ContentID.ToString()].Add(tmp);
+				remove.Add(tmp);
+			}
+			foreach (ContentInfo tmp in remove)
+				RemoveFromCache(tmp);
+		}
+		protected static ContentInfo GetCachedByPrimaryKey(int contentID)
+		{
+			ConvertListToDictionary();
+			string key = contentID.ToString();
+			if (_CacheByPrimaryKey.ContainsKey(key)) return _CacheByPrimaryKey[key][0];
+			return null;
+		}
+		private void RemoveFromDictionaries()
+		{
+			RemoveFromCache(this);
+			string key = this.ContentID.ToString();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+			{
+				List<ContentInfo> lst = _CacheByPrimaryKey[key];
+				while (lst.Contains(this)) lst.Remove(this);
+				if (lst.Count == 0) _CacheByPrimaryKey.Remove(key);
+			}
+		}
+		#endregion
+		internal static void AddList(ContentInfoList lst)
+		{
+			foreach (ContentInfo tmp in lst) AddToCache(tmp);
+		}
+		#region Business Methods
+		private string _ErrorMessage = string.Empty;
+		public string ErrorMessage
+		{
+			get { return _ErrorMessage; }
+		}
+		private int _ContentID;
+		[System.ComponentModel.DataObjectField(true, true)]
+		public int ContentID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentID", true);
+				return _ContentID;
+			}
+		}
+		private string _Number = string.Empty;
+		public string Number
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("Number", true);
+				return _Number;
+			}
+		}
+		private string _Text = string.Empty;
+		public string Text
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("Text", true);
+				return _Text;
+			}
+		}
+		private int? _Type;
+		public int? Type
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("Type", true);
+				return _Type;
+			}
+		}
+		private int? _FormatID;
+		private FormatInfo _MyFormat;
+		public int? FormatID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("FormatID", true);
+				if (_MyFormat != null) _FormatID = _MyFormat.FormatID;
+				return _FormatID;
+			}
+		}
+		public FormatInfo MyFormat
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("MyFormat", true);
+				if (_MyFormat == null && _FormatID != null) _MyFormat = FormatInfo.Get((int)_FormatID);
+				return _MyFormat;
+			}
+		}
+		private string _Config = string.Empty;
+		public string Config
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("Config", true);
+				return _Config;
+			}
+		}
+		private DateTime _DTS = new DateTime();
+		public DateTime DTS
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("DTS", true);
+				return _DTS;
+			}
+		}
+		private string _UserID = string.Empty;
+		public string UserID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("UserID", true);
+				return _UserID;
+			}
+		}
+		private int _ContentItemsCount = 0;
+		public int ContentItemsCount
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentItemsCount", true);
+				if (_ContentItemsCount < 0) _ContentItemsCount = ContentItems.Count;
+				return _ContentItemsCount;
+			}
+		}
+		private ItemInfoList _ContentItems = null;
+		[TypeConverter(typeof(ItemInfoListConverter))]
+		public ItemInfoList ContentItems
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentItems", true);
+				if (_ContentItemsCount < 0 || (_ContentItemsCount > 0 && _ContentItems == null)) _ContentItems = ItemInfoList.GetByContentID(_ContentID);
+				if (_ContentItemsCount < 0) _ContentItemsCount = _ContentItems.Count;
+				return _ContentItems;
+			}
+		}
+		public void RefreshContentItems()
+		{
+			_ContentItemsCount = -1;
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
+				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
+					tmp._ContentItemsCount = -1; // This will cause the data to be requeried
+		}
+		private int _ContentPartsCount = 0;
+		public int ContentPartsCount
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentPartsCount", true);
+				if (_ContentPartsCount < 0) _ContentPartsCount = ContentParts.Count;
+				return _ContentPartsCount;
+			}
+		}
+		private PartInfoList _ContentParts = null;
+		[TypeConverter(typeof(PartInfoListConverter))]
+		public PartInfoList ContentParts
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentParts", true);
+				if (_ContentPartsCount < 0 || (_ContentPartsCount > 0 && _ContentParts == null)) _ContentParts = PartInfoList.GetByContentID(_ContentID);
+				if (_ContentPartsCount < 0) _ContentPartsCount = _ContentParts.Count;
+				return _ContentParts;
+			}
+		}
+		public void RefreshContentParts()
+		{
+			_ContentPartsCount = -1;
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
+				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
+					tmp._ContentPartsCount = -1; // This will cause the data to be requeried
+		}
+		private int _ContentRoUsagesCount = 0;
+		public int ContentRoUsagesCount
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentRoUsagesCount", true);
+				if (_ContentRoUsagesCount < 0) _ContentRoUsagesCount = ContentRoUsages.Count;
+				return _ContentRoUsagesCount;
+			}
+		}
+		private RoUsageInfoList _ContentRoUsages = null;
+		[TypeConverter(typeof(RoUsageInfoListConverter))]
+		public RoUsageInfoList ContentRoUsages
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentRoUsages", true);
+				if (_ContentRoUsagesCount < 0 || (_ContentRoUsagesCount > 0 && _ContentRoUsages == null)) _ContentRoUsages = RoUsageInfoList.GetByContentID(_ContentID);
+				if (_ContentRoUsagesCount < 0) _ContentRoUsagesCount = _ContentRoUsages.Count;
+				return _ContentRoUsages;
+			}
+		}
+		public void RefreshContentRoUsages()
+		{
+			_ContentRoUsagesCount = -1;
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
+				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
+					tmp._ContentRoUsagesCount = -1; // This will cause the data to be requeried
+		}
+		private int _ContentTransitionsCount = 0;
+		public int ContentTransitionsCount
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentTransitionsCount", true);
+				if (_ContentTransitionsCount < 0) _ContentTransitionsCount = ContentTransitions.Count;
+				return _ContentTransitionsCount;
+			}
+		}
+		private TransitionInfoList _ContentTransitions = null;
+		[TypeConverter(typeof(TransitionInfoListConverter))]
+		public TransitionInfoList ContentTransitions
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentTransitions", true);
+				if (_ContentTransitionsCount < 0 || (_ContentTransitionsCount > 0 && _ContentTransitions == null)) _ContentTransitions = TransitionInfoList.GetByFromID(_ContentID);
+				if (_ContentTransitionsCount < 0) _ContentTransitionsCount = _ContentTransitions.Count;
+				return _ContentTransitions;
+			}
+		}
+		public void RefreshContentTransitions()
+		{
+			_ContentTransitionsCount = -1;
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
+				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
+					tmp._ContentTransitionsCount = -1; // This will cause the data to be requeried
+		}
+		private int _ContentDetailsCount = 0;
+		public int ContentDetailsCount
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentDetailsCount", true);
+				if (_ContentDetailsCount < 0) _ContentDetailsCount = ContentDetails.Count;
+				return _ContentDetailsCount;
+			}
+		}
+		private DetailInfoList _ContentDetails = null;
+		[TypeConverter(typeof(DetailInfoListConverter))]
+		public DetailInfoList ContentDetails
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("ContentDetails", true);
+				if (_ContentDetailsCount < 0 || (_ContentDetailsCount > 0 && _ContentDetails == null)) _ContentDetails = DetailInfoList.GetByContentID(_ContentID);
+				if (_ContentDetailsCount < 0) _ContentDetailsCount = _ContentDetails.Count;
+				return _ContentDetails;
+			}
+		}
+		public void RefreshContentDetails()
+		{
+			_ContentDetailsCount = -1;
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
+				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
+					tmp._ContentDetailsCount = -1; // This will cause the data to be requeried
+		}
+		public override string ToString()
+		{
+			return string.Format("{0} - {1}", _Number, _Text);
+		}
+		protected override object GetIdValue()
+		{
+			return MyContentInfoUnique;
+		}
+		#endregion
+		#region Factory Methods
+		private static int _ContentInfoUnique = 0;
+		private static int ContentInfoUnique { get { return ++_ContentInfoUnique; } }
+		private int _MyContentInfoUnique = ContentInfoUnique;
+		public int MyContentInfoUnique { get { return _MyContentInfoUnique; } }
+		#region Code to track count of number not disposed
+		private bool _Disposed = false;
+		private int _CountWhenCreated = IncrementCountCreated;
+		private static int IncrementCountCreated { get { return ++_CountCreated; } }
+		private static int _CountCreated = 0;
+		private static int _CountDisposed = 0;
+		private static int _CountFinalized = 0;
+		public static int CountCreated { get { return _CountCreated; } }
+		public static int CountNotDisposed { get { return _CountCreated - _CountDisposed; } }
+		public static int CountNotFinalized { get { return _CountCreated - _CountFinalized; } }
+		~ContentInfo() { ++_CountFinalized; }
+		#endregion
+		protected ContentInfo()
+		{
+			/* require use of factory methods */
+			AddToCache(this);
+		}
+		public void Dispose()
+		{
+			if (_Disposed) return;
+			_CountDisposed++;
+			_Disposed = true;
+			RemoveFromDictionaries();
+		}
+		private Content _Editable;
+		private IVEHasBrokenRules HasBrokenRules
+		{
+			get
+			{
+				IVEHasBrokenRules hasBrokenRules = null;
+				if (_Editable != null)
+					hasBrokenRules = _Editable.HasBrokenRules;
+				return hasBrokenRules;
+			}
+		}
+		public Content Get()
+		{
+			return _Editable = Content.Get(_ContentID);
+		}
+		public static void Refresh(Content tmp)
+		{
+			string key = tmp.ContentID.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (ContentInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(tmp);
+		}
+		protected virtual void RefreshFields(Content tmp)
+		{
+			_Number = tmp.Number;
+			_Text = tmp.Text;
+			_Type = tmp.Type;
+			_FormatID = tmp.FormatID;
+			_MyFormat = null;
+			_Config = tmp.Config;
+			_DTS = tmp.DTS;
+			_UserID = tmp.UserID;
+			_ContentInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
+		public static ContentInfo Get(int contentID)
+		{
+			try
+			{
+				ContentInfo tmp = GetCachedByPrimaryKey(contentID);
+				if (tmp == null)
+				{
+					tmp = DataPortal.Fetch<ContentInfo>(new PKCriteria(contentID));
+					AddToCache(tmp);
+				}
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose(); // Clean-up ContentInfo
+					tmp = null;
+				}
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on ContentInfo.Get", ex);
+			}
+		}
+		#endregion
+		#region Data Access Portal
+		internal ContentInfo(SafeDataReader dr)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ContentInfo.Constructor", GetHashCode());
+			try
+			{
+				ReadData(dr);
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ContentInfo.Constructor", ex);
+				throw new DbCslaException("ContentInfo.Constructor", ex);
+			}
+		}
+		[Serializable()]
+		protected class PKCriteria
+		{
+			private int _ContentID;
+			public int ContentID
+			{ get { return _ContentID; } }
+			public PKCriteria(int contentID)
+			{
+				_ContentID = contentID;
+			}
+		}
+		private void ReadData(SafeDataReader dr)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ContentInfo.ReadData", GetHashCode());
+			try
+			{
+				_ContentID = dr.GetInt32("ContentID");
+				_Number = dr.GetString("Number");
+				_Text = dr.GetString("Text");
+				_Type = (int?)dr.GetValue("Type");
+				_FormatID = (int?)dr.GetValue("FormatID");
+				_Config = dr.GetString("Config");
+				_DTS = dr.GetDateTime("DTS");
+				_UserID = dr.GetString("UserID");
+				_ContentItemsCount = dr.GetInt32("ItemCount");
+				_ContentPartsCount = dr.GetInt32("PartCount");
+				_ContentRoUsagesCount = dr.GetInt32("RoUsageCount");
+				_ContentTransitionsCount = dr.GetInt32("TransitionCount");
+				_ContentDetailsCount = dr.GetInt32("DetailCount");
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ContentInfo.ReadData", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ContentInfo.ReadData", ex);
+			}
+		}
+		private void DataPortal_Fetch(PKCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ContentInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					ApplicationContext.LocalContext["cn"] = cn;
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "getContent";
+						cm.Parameters.AddWithValue("@ContentID", criteria.ContentID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+					// removing of item only needed for local data portal
+					if (ApplicationContext.ExecutionLocation == ApplicationContext.ExecutionLocations.Client)
+						ApplicationContext.LocalContext.Remove("cn");
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ContentInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ContentInfo.DataPortal_Fetch", ex);
+			}
+		}
+		#endregion
+		#region extension
+		[Serializable()]
+		private class extensionBase
+		{
+			public virtual void Refresh(ContentInfo tmp) { }
+		}
+		[Serializable()]
+		private class ContentInfoExtension : extensionBase
+		{
+		}
+		private ContentInfoExtension _ContentInfoExtension = new ContentInfoExtension();
+		#endregion
+	}
+	public class ContentInfoConverter : ExpandableObjectConverter
+	{
+		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+		{
+			if (destType == typeof(string) && value is ContentInfo)
+			{
+				// Return the ToString value
+				return ((ContentInfo)value).ToString();
+			}
+			return base.ConvertTo(context, culture, value, destType);
+		}
+	}
+}

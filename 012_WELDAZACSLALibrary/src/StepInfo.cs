@@ -1,0 +1,62 @@
+using System;
+using Csla;
+using Csla.Data;
+
+namespace WELDAZA.CSLA.Library
+{
+    /// <summary>
+    /// Step type business object (read only root object).
+    /// </summary>
+    [Serializable()]
+    public class StepInfo : ItemInfo, IVEDrillDownReadOnly
+    {
+        [NonSerialized]
+        private StepConfig _StepConfig;
+        public StepConfig StepConfig
+        {
+            get
+            {
+                if (_StepConfig == null)
+                    _StepConfig = new StepConfig(this);
+                return _StepConfig;
+            }
+        }
+        public ConfigDynamicTypeDescriptor MyConfig
+        {
+            get { return this.StepConfig; }
+            set { _StepConfig = null; }
+        }
+        public StepInfo(SafeDataReader dr) : base(dr, true) { }
+        public static StepInfo Get(int itemID)
+        {
+            try
+            {
+                StepInfo item = GetCachedByPrimaryKey(itemID);
+                if (item == null)
+                {
+                    item = DataPortal.Fetch<StepInfo>(new ItemInfo.PKCriteria(itemID));
+                    AddToCache(item);
+                }
+                if (item.ErrorMessage == "No Record Found")
+                    item = null;
+                return item;
+            }
+            catch (Exception ex)
+            {
+                throw new DbCslaException("Error on Item.Get", ex);
+            }
+        }
+        protected static StepInfo GetCachedByPrimaryKey(int itemID)
+        {
+            ConvertListToDictionary();
+            string cacheKey = itemID.ToString();
+            if (_CacheByPrimaryKey.ContainsKey(cacheKey))
+            {
+                foreach (ItemInfo obj in _CacheByPrimaryKey[cacheKey])
+                    if (obj is StepInfo)
+                        return obj as StepInfo;
+            }
+            return null;
+        }
+    }
+}
