@@ -179,11 +179,11 @@ namespace VG
         {
             // Registration is skipped once the name is known, so the registry is scanned only the
             // first time a font name is requested.
-            if (!iTextSharp.text.FontFactory.IsRegistered(fontName))
+            // Without the registry (off Windows) the fullest copy, JaldalinPdf.RegisterFont, does it.
+            if (FontKey == null) Jaldalin.Svg.Library.JaldalinPdf.RegisterFont(fontName);
+            else if (!iTextSharp.text.FontFactory.IsRegistered(fontName))
             {
-                // Without the registry (off Windows) the system's font folders are scanned.
-                if (FontKey == null) FontFactory.RegisterDirectories();
-                string[] nms = FontKey?.GetValueNames() ?? new string[0];
+                string[] nms = FontKey.GetValueNames();
                 for (int indx = 0; indx < nms.Length; indx++)
                 {
                     string nm = nms[indx];
