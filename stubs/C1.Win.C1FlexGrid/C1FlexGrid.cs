@@ -4,9 +4,9 @@
 // control: the first Rows.Fixed rows and Cols.Fixed columns are its headers (frozen, not
 // edited), merged ranges are painted as one cell, and the view's editing and selection raise the
 // grid's events (StartEdit, SetupEditor, ChangeEdit, ValidateEdit, LeaveEdit, AfterEdit,
-// SelChange). Bound to a list (DataSource), the rows below the fixed ones are the list's items,
-// each column shows the item property named by the column's Name, edits are written to the
-// item, and the current row moves the list's position.
+// ComboCloseUp, SelChange). Bound to a list (DataSource), the rows below the fixed ones are the
+// list's items, each column shows the item property named by the column's Name, edits are
+// written to the item, and the current row moves the list's position.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -82,7 +82,7 @@ namespace C1.Win.C1FlexGrid
         public event ValidateEditEventHandler ValidateEdit;
         public event RowColEventHandler LeaveEdit;
         public event RowColEventHandler AfterEdit;
-        /// <summary>Raised when the list of a combo cell closes; this grid's cells are edited in text boxes, so it has no combo cells and never raises it.</summary>
+        /// <summary>Raised when the drop-down of a cell's editor closes (the calendar of a date cell).</summary>
         public event RowColEventHandler ComboCloseUp;
         public event EventHandler SelChange;
         public event OwnerDrawCellEventHandler OwnerDrawCell;
@@ -573,7 +573,7 @@ namespace C1.Win.C1FlexGrid
             {
                 if (_View.IsCurrentCellInEditMode) _View.CancelEdit();
                 while (_View.ColumnCount < _Cols.Count)
-                    _View.Columns.Add(new DataGridViewTextBoxColumn { SortMode = DataGridViewColumnSortMode.NotSortable });
+                    _View.Columns.Add(new DataGridViewTextBoxColumn { SortMode = DataGridViewColumnSortMode.NotSortable, MinimumWidth = 2, CellTemplate = new GridCell() });
                 int rows = _Cols.Count == 0 ? 0 : _Rows.Count;
                 if (_View.RowCount > rows) _View.RowCount = rows;
                 while (_View.ColumnCount > _Cols.Count) _View.Columns.RemoveAt(_View.ColumnCount - 1);
@@ -603,11 +603,13 @@ namespace C1.Win.C1FlexGrid
                     if (column.Visible) last = c;
                 }
                 if (_ExtendLastCol && last >= 0) _View.Columns[last].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-                _View.RowTemplate.Height = Math.Max(3, _Rows.DefaultSize);
+                _View.RowTemplate.MinimumHeight = 2;
+                _View.RowTemplate.Height = Math.Max(2, _Rows.DefaultSize);
                 for (int r = 0; r < _View.RowCount && r < _Rows.Count; r++)
                 {
                     DataGridViewRow view = _View.Rows[r];
-                    view.Height = Math.Max(3, _Rows[r].HeightDisplay);
+                    view.MinimumHeight = 2;
+                    view.Height = Math.Max(2, _Rows[r].HeightDisplay);
                     view.Frozen = r < _Rows.Fixed;
                 }
             }
