@@ -730,6 +730,7 @@ namespace RODBInterface
             sCMD += " where (RecType = " + (uint)RECORD_TYPE.IS_GROUP + " or RecType = " +
                                 (uint)RECORD_TYPE.IS_VALUERECORD + ") AND ParentID <> '00000002' ORDER BY ParentID,RecID ASC";
             HybridDictionary grptable = new HybridDictionary();
+            string grprecid = node.GetAttribute("RecID");
             grptable.Add(node.GetAttribute("RecID").ToString(), node);
             prog.BarMax = 
                 RODB_GetNumberOfGroupRecords(rtbl);
@@ -749,6 +750,7 @@ namespace RODBInterface
                 string parid = DBE.GetString(2);
                 string apd = DBE.GetString(3);
                 string recinfo = DBE.GetString(5);
+                if(recid.Equals(grprecid)) continue; //the group's own record is not a child
                 if(parid.Equals(node.GetAttribute(("RecID")))) //RecordID is the same as the parent
                     node.SetAttribute("ChildLoaded","True");
                 else {

@@ -122,7 +122,8 @@ namespace ROEditor
 			grp.InnerText = new ROField(null, null, null, 0).MakeFieldName(tbGroup.Text);
 			grp.SetAttribute("MenuTitle", tbGroup.Text);
 			grp.SetAttribute("Table", tbl);
-			grp.SetAttribute("RecID", myrodb.RODB_GetNextRecId(tbl));
+			// The new table's next-id record starts at 00000001: that id is the group record's.
+			grp.SetAttribute("RecID", "00000001");
 			grp.SetAttribute("ParentID", "00000000");
 			if (!myrodb.RODB_InsertGroup(grp))
 				return;

@@ -90,15 +90,25 @@ namespace ROEditor.Tests
 			Priv.Get<TextBox>(def, "tbRetVal").Text = "<Value>";
 			Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name>";
 			Priv.Click(def, "btnOK_Click");
-			GroupDefFrm gd = new GroupDefFrm(elem, DB(f), g.Text, -1);
-			TextBox val = Priv.Get<TextBox>(gd, "tbValue");
-			val.Text = "<Name>";
-			val.Modified = true;
-			TextBox pre = Priv.Get<TextBox>(gd, "tbPrefix");
-			pre.Text = "SP-";
-			pre.Modified = true;
-			Priv.Click(gd, "btnOK_Click");
+			AccPageID(f, g, "<Name>", "SP-");
 			return g;
+		}
+
+		/// <summary>RO ▸ Properties of a group: a new accessory page id value and prefix, typed in.</summary>
+		public static void AccPageID(Form1 f, TreeNode g, string value, string prefix)
+		{
+			Select(f, g);
+			Dialogs.OnDialog = dlg =>
+			{
+				TextBox val = Priv.Get<TextBox>(dlg, "tbValue");
+				val.Text = value;
+				val.Modified = true;
+				TextBox pre = Priv.Get<TextBox>(dlg, "tbPrefix");
+				pre.Text = prefix;
+				pre.Modified = true;
+				Priv.Click(dlg, "btnOK_Click");
+			};
+			Priv.Click(f, "menuROProperties_Click");
 		}
 
 		public static ctlXMLEditLib.ctlXMLEdit Edit(Form1 f) { return Priv.Get<ctlXMLEditLib.ctlXMLEdit>(f, "ctlXMLEdit2"); }

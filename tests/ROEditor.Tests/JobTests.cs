@@ -1,31 +1,369 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using RODBInterface;
+using ROFields;
+using ROFST_FILE;
 using Xunit;
 
 namespace ROEditor.Tests
 {
+	/// <summary>
+	/// The RO editor's jobs, each on a fresh RO database of the SQL Server stand-in, reached through
+	/// ROAPP.INI, FreeTDS and ODBC as the editor reaches it.
+	/// </summary>
 	public class JobTests : IDisposable
 	{
 		RODatabase db = new RODatabase();
 
 		public void Dispose() { db.Dispose(); }
 
+		static XmlElement El(TreeNode n) { return (XmlElement)n.Tag; }
+
 		[Fact]
 		public void OpensTheDatabaseAndShowsTheTopGroups()
 		{
 			using (Form1 f = Editor.Open(db))
-				Editor.DefinedGroup(f, "Setpoints");
+			{
+				Assert.Equal("Referenced Objects", Editor.Root(f).Text);
+				Assert.Equal(0, Editor.Root(f).Nodes.Count);
+				Editor.NewGroup(f, "Setpoints");
+				Editor.NewGroup(f, "Graphics");
+			}
+			using (Form1 f = Editor.Open(db))
+				Assert.Equal(new[] { "Graphics", "Setpoints" }, Editor.Root(f).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void CreatesATopLevelGroupWithItsOwnTable()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Assert.Equal("RO000001", El(g).GetAttribute("Table"));
+				Assert.Equal("RO000002", Editor.DB(f).RODB_GetNextGroupTable());
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				XmlElement g = El(Editor.Node(Editor.Root(f), "Setpoints"));
+				Assert.Equal("SP-", g.GetAttribute("AccPageIDPrefix"));
+				Assert.Equal("<Name>", g.GetAttribute("MenuItem"));
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void ExpandsAGroupAndListsItsROs()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.NewRO(f, g, "SP2", "200");
+			}
 			using (Form1 f = Editor.Open(db))
 			{
 				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
-				Assert.NotNull(g);
-				Assert.Equal("SP-", ((XmlElement)g.Tag).GetAttribute("AccPageIDPrefix"));
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal(new[] { "SP1", "SP2" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+				Editor.Select(f, g);
+				ListView list = Priv.Get<ListView>(f, "roListView");
+				Assert.Equal(new[] { "Name", "Value" }, list.Columns.Cast<ColumnHeader>().Select(c => c.Text).ToArray());
+				Assert.Equal("200", list.Items.Cast<ListViewItem>().First(i => i.Text == "SP2").SubItems[1].Text);
 			}
 			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void CreatesASubgroupFromTheSubgroupDefinition()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1);
+				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
+				Editor.Use(def, "System");
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
+				Priv.Click(def, "btnOK_Click");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuNewGroup_Click");
+				Editor.Type(f, "System", "Reactor Coolant");
+				Editor.Toolbar(f, "Save");
+				Assert.NotNull(Editor.Node(g, "Reactor Coolant"));
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal("obvolorGroup", El(Editor.Node(g, "Reactor Coolant")).Name);
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void CreatesAnROFromItsGroupsFields()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				TreeNode ro = Editor.NewRO(f, g, "SP1", "100");
+				Assert.Equal("Setpoints", El(ro).Name);
+				Assert.Equal("SP1", El(ro).GetAttribute("AccPageID"));
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal("100", El(Editor.Node(g, "SP1"))["Value"].InnerText);
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void EditsAndSavesAnRO()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				TreeNode ro = Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, ro);
+				Editor.Type(f, "Name", "SP9");
+				Editor.Toolbar(f, "Save");
+				Assert.Equal("SP9", ro.Text);
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal("SP9", El(Editor.Node(g, "SP9")).GetAttribute("AccPageID"));
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void RefusesAnROWhoseMenuTitleIsTaken()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.AccPageID(f, g, "<Value>", "SP-");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.NewRO(f, g, "SP1", "200");
+				Assert.Contains("\"Menu\" values must be unique", Dialogs.Messages.Single());
+				Assert.Equal(1, g.Nodes.Count);
+			}
+		}
+
+		[Fact]
+		public void SaveAsDuplicateRestoreAndCancel()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				TreeNode ro = Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, ro);
+				Editor.Type(f, "Value", "999");
+				Editor.Toolbar(f, "Restore");
+				Assert.Equal("100", ((TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Value"]).Text);
+				Editor.Toolbar(f, "Duplicate");
+				Editor.Type(f, "Name", "SP2");
+				Editor.Toolbar(f, "Save");
+				Assert.Equal(new[] { "SP1", "SP2" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+				Editor.Type(f, "Name", "SP3");
+				Editor.Toolbar(f, "Save As");
+				Assert.Equal(3, g.Nodes.Count);
+				Editor.Type(f, "Value", "1");
+				Editor.Toolbar(f, "Cancel");
+				Assert.Null(Editor.Edit(f));
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal(new[] { "SP1", "SP2", "SP3" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+				Assert.Equal("100", El(Editor.Node(g, "SP1"))["Value"].InnerText);
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void DeletesAnROAndAGroup()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, Editor.NewRO(f, g, "SP2", "200"));
+				Priv.Click(f, "menuRODelete_Click");
+				Assert.Equal(new[] { "SP1" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+				Editor.NewGroup(f, "Graphics");
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal(1, g.Nodes.Count);
+				Editor.Select(f, Editor.Node(Editor.Root(f), "Graphics"));
+				Priv.Click(f, "menuRODelete_Click");
+			}
+			using (Form1 f = Editor.Open(db))
+				Assert.Equal(new[] { "Setpoints" }, Editor.Root(f).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void GroupPropertiesRenameEveryROsAccessoryPageID()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.NewRO(f, g, "SP2", "200");
+				Editor.AccPageID(f, g, "V<Value>", "SET-");
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				Assert.Equal("SET-", El(g).GetAttribute("AccPageIDPrefix"));
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal("V200", El(Editor.Node(g, "SP2")).GetAttribute("AccPageID"));
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void RODefinitionChangesTheMenuTitles()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				RODefFrm def = new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1);
+				Assert.Equal(new[] { "Name", "Value" }, Priv.Get<ListBox>(def, "lboxInUse").Items.Cast<string>().ToArray());
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name,6> = <Value>";
+				Priv.Click(def, "btnOK_Click");
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal("SP1    = 100", g.Nodes[0].Text);
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
+		public void DefinesEachFieldType()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.NewGroup(f, "Setpoints");
+				ObvolorXmlElement elem = (ObvolorXmlElement)g.Tag;
+				RODefFrm def = new RODefFrm(elem, Editor.DB(f), "FieldsInUse", "Setpoints", -1);
+				Editor.NewField(def, "Name", "rbSingleLine", Editor.Length("20"));
+				Editor.NewField(def, "Notes", "rbVariableTxt", Editor.Length("200"));
+				Editor.NewField(def, "Limits", "rbTable", Editor.Length("300"));
+				Editor.NewField(def, "Curve", "rbXYPlot", Editor.Length("300"));
+				Editor.NewField(def, "Drawing", "rbImage", null);
+				Editor.NewField(def, "Setting", "rbCombination", dlg =>
+				{
+					Priv.Get<CheckBox>(dlg, "cbFixed").Checked = true;
+					Priv.Get<TextBox>(dlg, "tbFixed").Text = "12";
+					Priv.Get<CheckBox>(dlg, "cbTable").Checked = true;
+					Priv.Get<TextBox>(dlg, "tbTable").Text = "100";
+					Priv.Click(dlg, "btnOK_Click");
+				});
+				ArrayList flds = Editor.DB(f).RODB_GetFields(elem, 2);
+				Assert.Equal(new[] { "Curve:8", "Drawing:32", "Limits:10", "Name:1", "Notes:2", "Setting:128" },
+					flds.Cast<ROField>().Select(x => x.GetFieldname + ":" + x.GetFieldType).OrderBy(x => x).ToArray());
+				// Editing a field's length rewrites its definition.
+				ROField name = flds.Cast<ROField>().First(x => x.GetFieldname == "Name");
+				Dialogs.OnDialog = Editor.Length("25");
+				Priv.Click(new FieldTypeDefFrm(name, Editor.DB(f), elem, 2, flds, new ArrayList()), "btnContinue_Click");
+				Assert.Contains("<xsd:maxLength value=\"25\"", Editor.DB(f).RODB_GetSchemaPiece(name.GetMasterRecID, "ROMaster"));
+			}
+			Assert.Equal(new[] { "Referenced Object Definition: Update Generic definition?" }, Dialogs.Messages.ToArray());
+		}
+
+		[Fact]
+		public void CreatesROFSTThatTheFileClassesReadBack()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.NewRO(f, g, "SP2", "200");
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			Assert.Equal(new[] { "Create RO.FST file: New RO.FST file created successfully." }, Dialogs.Messages.ToArray());
+			using (BinaryReader br = new BinaryReader(File.OpenRead(Path.Combine(db.Dir, "RO.FST"))))
+			{
+				FST_FileHeader hdr = new FST_FileHeader();
+				hdr.Read(br);
+				Assert.Equal(20, hdr.hSize);
+				br.BaseStream.Seek(hdr.dboffset, SeekOrigin.Begin);
+				br.ReadUInt32();
+				Assert.Equal(1, br.ReadUInt16());
+				ROFST_DbInfo dbi = new ROFST_DbInfo();
+				dbi.ReadValues(br);
+				Assert.Equal(1, dbi.dbiID);
+				Assert.Equal(1, dbi.dbiType);
+				Assert.Equal("Setpoints", ZString(br));
+				Assert.Equal("SP-", ZString(br));
+				// The id index leads to each RO record: id, parent, -1, type, value, accessory page id.
+				br.BaseStream.Seek(dbi.dbiIL, SeekOrigin.Begin);
+				string[] values = new string[2];
+				for (int i = 0; i < (dbi.dbiAL - dbi.dbiIL) / 8; i++)
+				{
+					uint id = br.ReadUInt32();
+					uint off = br.ReadUInt32();
+					long back = br.BaseStream.Position;
+					br.BaseStream.Seek(off, SeekOrigin.Begin);
+					Assert.Equal(id, br.ReadUInt32());
+					br.ReadUInt32();
+					if (br.ReadInt16() == -1)
+					{
+						Assert.Equal(1, br.ReadUInt16());
+						string val = ZString(br);
+						values[ZString(br) == "SP1" ? 0 : 1] = val;
+					}
+					br.BaseStream.Seek(back, SeekOrigin.Begin);
+				}
+				Assert.Equal(new[] { "100", "200" }, values);
+				Assert.Equal(3, dbi.dbiAW);
+			}
+		}
+
+		static string ZString(BinaryReader br)
+		{
+			StringBuilder sb = new StringBuilder();
+			for (byte b = br.ReadByte(); b != 0; b = br.ReadByte()) sb.Append((char)b);
+			return sb.ToString();
+		}
+
+		[Fact]
+		public void ShowsTheAboutBox()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				string title = null;
+				Dialogs.OnDialog = dlg => { title = dlg.Text; dlg.Close(); };
+				Priv.Click(f, "menuHelpAbout_Click");
+				Assert.Equal("About", title);
+			}
 		}
 	}
 }
