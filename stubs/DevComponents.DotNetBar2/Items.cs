@@ -2,7 +2,6 @@
 // Windows Forms tool-strip item (a menu entry, a label, a progress bar) that a user can click, and
 // its sub-items as the entries of its drop-down.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -10,7 +9,7 @@ using System.Windows.Forms;
 namespace DevComponents.DotNetBar
 {
     /// <summary>The sub-items of an item, or the items of a bar; the owner is told of each change.</summary>
-    public class SubItemsCollection : IEnumerable<BaseItem>
+    public class SubItemsCollection
     {
         private readonly List<BaseItem> _List = new List<BaseItem>();
         private readonly Action _Changed;
@@ -20,8 +19,7 @@ namespace DevComponents.DotNetBar
         public void Add(BaseItem item) { _List.Add(item); _Changed(); }
         public void AddRange(BaseItem[] items) { _List.AddRange(items); _Changed(); }
         public void Clear() { _List.Clear(); _Changed(); }
-        public IEnumerator<BaseItem> GetEnumerator() { return _List.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _List.GetEnumerator(); }
+        internal List<BaseItem> Items { get { return _List; } }
 
         /// <summary>Puts the tool-strip items of these items into a menu or a strip.</summary>
         internal void FillStrip(ToolStripItemCollection target)
@@ -204,7 +202,7 @@ namespace DevComponents.DotNetBar
         internal override void AddStripItems(ToolStripItemCollection target)
         {
             if (!Visible) return;
-            foreach (BaseItem item in SubItems)
+            foreach (BaseItem item in SubItems.Items)
                 item.AddStripItems(target);
         }
     }

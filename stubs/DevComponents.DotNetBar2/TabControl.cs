@@ -2,7 +2,6 @@
 // Windows Forms tab control. A tab item names a panel (a tab page); the tabs show in the order of
 // Tabs, hidden items drop out, and a user's click on a tab raises the item's Click.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -56,12 +55,12 @@ namespace DevComponents.DotNetBar
         }
     }
 
-    public class TabsCollection : IEnumerable<TabItem>
+    public class TabsCollection
     {
         private readonly List<TabItem> _List = new List<TabItem>();
         private readonly TabControl _Owner;
         internal TabsCollection(TabControl owner) { _Owner = owner; }
-        public int Count { get { return _List.Count; } }
+        internal int Count { get { return _List.Count; } }
         public TabItem this[int index] { get { return _List[index]; } }
         public void Add(TabItem item)
         {
@@ -70,8 +69,7 @@ namespace DevComponents.DotNetBar
             _Owner.ArrangeTabs();
         }
         internal int IndexOf(TabItem item) { return _List.IndexOf(item); }
-        public IEnumerator<TabItem> GetEnumerator() { return _List.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return _List.GetEnumerator(); }
+        internal List<TabItem> Items { get { return _List; } }
     }
 
     /// <summary>The panel that a tab item shows, a tab page.</summary>
@@ -95,6 +93,7 @@ namespace DevComponents.DotNetBar
         private bool _Initializing;
         private bool _TabsVisible = true;
         private TabItem _PendingTab;
+        private TabItem _PressedTab;
         private int _PendingIndex = -1;
 
         public TabControl()
@@ -152,7 +151,7 @@ namespace DevComponents.DotNetBar
         private TabItem ItemOf(TabPage page)
         {
             if (page == null) return null;
-            foreach (TabItem item in _Tabs)
+            foreach (TabItem item in _Tabs.Items)
                 if (item.Page == page) return item;
             return null;
         }
@@ -162,7 +161,7 @@ namespace DevComponents.DotNetBar
         {
             if (_Initializing) return;
             List<TabPage> wanted = new List<TabPage>();
-            foreach (TabItem item in _Tabs)
+            foreach (TabItem item in _Tabs.Items)
                 if (item.Visible && item.Page != null && !wanted.Contains(item.Page)) wanted.Add(item.Page);
             foreach (TabPage page in TabPages)
                 if (ItemOf(page) == null) wanted.Add(page);
@@ -190,17 +189,26 @@ namespace DevComponents.DotNetBar
             }
         }
 
-        /// <summary>A click on a tab raises that tab item's Click.</summary>
-        protected override void OnMouseClick(MouseEventArgs e)
+        /// <summary>A click on a tab (pressed and released on it) raises that tab item's Click.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseClick(e);
+            _PressedTab = TabAt(e.Location);
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            TabItem item = TabAt(e.Location);
+            if (item != null && item == _PressedTab) item.OnClick();
+            _PressedTab = null;
+        }
+
+        private TabItem TabAt(Point location)
+        {
             for (int i = 0; i < TabCount; i++)
-            {
-                if (!GetTabRect(i).Contains(e.Location)) continue;
-                TabItem item = ItemOf(TabPages[i]);
-                if (item != null) item.OnClick();
-                break;
-            }
+                if (GetTabRect(i).Contains(location)) return ItemOf(TabPages[i]);
+            return null;
         }
 
         protected override Control.ControlCollection CreateControlsInstance()
