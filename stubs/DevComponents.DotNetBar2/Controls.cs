@@ -59,13 +59,25 @@ namespace DevComponents.DotNetBar
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            HookShortcuts();
+        }
+
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            HookShortcuts();
+        }
+
+        /// <summary>Watches the keys of the button's form (the button may be put on it late, inside a user control).</summary>
+        private void HookShortcuts()
+        {
             Form form = FindForm();
             if (_Shortcuts.Count == 0 || form == null || form == _ShortcutForm) return;
             _ShortcutForm = form;
             form.KeyPreview = true;
             form.KeyDown += delegate (object sender, KeyEventArgs ke)
             {
-                if (Enabled && Visible && _Shortcuts.Contains((eShortcut)ke.KeyData))
+                if (Enabled && Visible && FindForm() == form && _Shortcuts.Contains((eShortcut)ke.KeyData))
                 {
                     ke.Handled = true;
                     PerformClick();
@@ -324,11 +336,25 @@ namespace DevComponents.DotNetBar.Controls
         }
     }
 
+    /// <summary>A progress bar that, with TextVisible, writes its Text over the bar.</summary>
     public class ProgressBarX : ProgressBar
     {
+        private const int WM_PAINT = 0x000F;
         private readonly ElementStyle _BackgroundStyle = new ElementStyle();
+        private bool _TextVisible;
         public ElementStyle BackgroundStyle { get { return _BackgroundStyle; } }
-        public bool TextVisible { get; set; }
+        public bool TextVisible { get { return _TextVisible; } set { _TextVisible = value; Invalidate(); } }
+
+        public override string Text { get { return base.Text; } set { base.Text = value; Invalidate(); } }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg != WM_PAINT || !_TextVisible || string.IsNullOrEmpty(Text)) return;
+            using (Graphics g = CreateGraphics())
+                TextRenderer.DrawText(g, Text, Font, ClientRectangle, SystemColors.ControlText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+        }
     }
 
     public class DataGridViewX : DataGridView

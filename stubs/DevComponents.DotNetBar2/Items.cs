@@ -166,6 +166,7 @@ namespace DevComponents.DotNetBar
     {
         private int _Maximum = 100;
         private int _Value;
+        private bool _TextVisible;
 
         public int Maximum { get { return _Maximum; } set { _Maximum = value; RefreshStripItem(); } }
         public int Value
@@ -179,20 +180,45 @@ namespace DevComponents.DotNetBar
                 if (ValueChanged != null) ValueChanged(this, EventArgs.Empty);
             }
         }
-        public bool TextVisible { get; set; }
+        public bool TextVisible { get { return _TextVisible; } set { _TextVisible = value; RefreshStripItem(); } }
         public eProgressBarItemColor ColorTable { get; set; }
         public event EventHandler ValueChanged;
 
-        protected override ToolStripItem CreateStripItem() { return new ToolStripProgressBar(); }
+        protected override ToolStripItem CreateStripItem() { return new ProgressStripItem(); }
 
         protected override void Refresh(ToolStripItem stripItem)
         {
             base.Refresh(stripItem);
-            ToolStripProgressBar bar = (ToolStripProgressBar)stripItem;
-            bar.Maximum = Math.Max(_Maximum, 0);
-            bar.Value = Math.Max(0, Math.Min(_Value, bar.Maximum));
-            // A tool-strip progress bar draws no text, so the text shows as its tooltip.
-            bar.ToolTipText = Text;
+            ProgressStripItem bar = (ProgressStripItem)stripItem;
+            bar.Maximum = _Maximum;
+            bar.Value = _Value;
+            bar.TextVisible = TextVisible;
+            bar.Invalidate();
+        }
+
+        /// <summary>A tool-strip progress bar that can also show its text.</summary>
+        private class ProgressStripItem : ToolStripItem
+        {
+            internal int Maximum;
+            internal int Value;
+            internal bool TextVisible;
+
+            public ProgressStripItem() { AutoSize = false; Size = new Size(200, 18); }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                Rectangle r = new Rectangle(1, 2, Width - 3, Height - 5);
+                e.Graphics.FillRectangle(SystemBrushes.Window, r);
+                if (Maximum > 0)
+                {
+                    int filled = (int)((long)r.Width * Math.Max(0, Math.Min(Value, Maximum)) / Maximum);
+                    e.Graphics.FillRectangle(SystemBrushes.Highlight, r.X, r.Y, filled, r.Height);
+                }
+                e.Graphics.DrawRectangle(SystemPens.ControlDark, r);
+                if (TextVisible && !string.IsNullOrEmpty(Text))
+                    TextRenderer.DrawText(e.Graphics, Text, Font, r, SystemColors.ControlText,
+                        TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            }
         }
     }
 
