@@ -1492,7 +1492,7 @@ namespace ctlXMLEditLib
 			}
 
 			// are we on a network?  Get the local name without a pathname.
-			int backslashAt = testfile.LastIndexOf("\\");
+			int backslashAt = testfile.LastIndexOf(Path.DirectorySeparatorChar);
 			string localname;
 			if( backslashAt > 0 )
 				localname = testfile.Substring(backslashAt + 1, testfile.Length - backslashAt - 1);

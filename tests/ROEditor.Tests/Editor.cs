@@ -82,7 +82,7 @@ namespace ROEditor.Tests
 			TreeNode g = NewGroup(f, name);
 			Select(f, g);
 			ObvolorXmlElement elem = (ObvolorXmlElement)g.Tag;
-			RODefFrm def = new RODefFrm(elem, DB(f), "FieldsInUse", name, -1);
+			RODefFrm def = Dialogs.Keep(new RODefFrm(elem, DB(f), "FieldsInUse", name, -1));
 			NewField(def, "Name", "rbSingleLine", Length("20"));
 			NewField(def, "Value", "rbSingleLine", Length("10"));
 			Use(def, "Name");

@@ -86,7 +86,7 @@ namespace ROEditor.Tests
 			using (Form1 f = Editor.Open(db))
 			{
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
-				RODefFrm def = new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1);
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
 				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
 				Editor.Use(def, "System");
 				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
@@ -250,7 +250,7 @@ namespace ROEditor.Tests
 			{
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
 				Editor.NewRO(f, g, "SP1", "100");
-				RODefFrm def = new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1);
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
 				Assert.Equal(new[] { "Name", "Value" }, Priv.Get<ListBox>(def, "lboxInUse").Items.Cast<string>().ToArray());
 				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name,6> = <Value>";
 				Priv.Click(def, "btnOK_Click");
@@ -272,7 +272,7 @@ namespace ROEditor.Tests
 			{
 				TreeNode g = Editor.NewGroup(f, "Setpoints");
 				ObvolorXmlElement elem = (ObvolorXmlElement)g.Tag;
-				RODefFrm def = new RODefFrm(elem, Editor.DB(f), "FieldsInUse", "Setpoints", -1);
+				RODefFrm def = Dialogs.Keep(new RODefFrm(elem, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
 				Editor.NewField(def, "Name", "rbSingleLine", Editor.Length("20"));
 				Editor.NewField(def, "Notes", "rbVariableTxt", Editor.Length("200"));
 				Editor.NewField(def, "Limits", "rbTable", Editor.Length("300"));
@@ -292,8 +292,19 @@ namespace ROEditor.Tests
 				// Editing a field's length rewrites its definition.
 				ROField name = flds.Cast<ROField>().First(x => x.GetFieldname == "Name");
 				Dialogs.OnDialog = Editor.Length("25");
-				Priv.Click(new FieldTypeDefFrm(name, Editor.DB(f), elem, 2, flds, new ArrayList()), "btnContinue_Click");
+				Priv.Click(Dialogs.Keep(new FieldTypeDefFrm(name, Editor.DB(f), elem, 2, flds, new ArrayList())), "btnContinue_Click");
 				Assert.Contains("<xsd:maxLength value=\"25\"", Editor.DB(f).RODB_GetSchemaPiece(name.GetMasterRecID, "ROMaster"));
+				// An RO's form has a box for each, a Find File button for the image, a choice for the combination.
+				foreach (string fld in new[] { "Name", "Notes", "Limits", "Curve", "Drawing", "Setting" })
+					Editor.Use(def, fld);
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name>";
+				Priv.Click(def, "btnOK_Click");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuNewRefObj_Click");
+				Assert.Equal(new[] { "Curve", "Image_Filename", "Image_Height", "Image_Width", "Limits", "Name", "Notes", "Settinga", "Settingc" },
+					Priv.Get<Hashtable>(Editor.Edit(f), "myHT").Keys.Cast<string>().OrderBy(k => k).ToArray());
+				Assert.True(Priv.Get<Button>(Editor.Edit(f), "btnFindFile").Visible);
+				Assert.Equal("Setting", Editor.Edit(f).Controls.OfType<GroupBox>().Single().Text);
 			}
 			Assert.Equal(new[] { "Referenced Object Definition: Update Generic definition?" }, Dialogs.Messages.ToArray());
 		}

@@ -94,10 +94,21 @@ namespace ROEditor.Tests
 			timer.Start();
 		}
 
+		/// <summary>A window the test makes itself, disposed with the rest at Stop.</summary>
+		public static T Keep<T>(T f) where T : Form
+		{
+			seen.Add(f);
+			return f;
+		}
+
+		/// <summary>Stops answering and disposes the windows the code left undisposed.</summary>
 		public static void Stop()
 		{
 			if (timer != null) timer.Stop();
 			timer = null;
+			foreach (Form f in seen.Concat(Application.OpenForms.Cast<Form>()).ToList())
+				if (!f.IsDisposed) f.Dispose();
+			seen.Clear();
 		}
 	}
 
