@@ -153,18 +153,18 @@ namespace DevComponents.AdvTree
         public new event AdvTreeNodeEventHandler AfterCollapse;
         public new event AdvTreeNodeCancelEventHandler BeforeExpand;
 
+        /// <summary>A node that a user checks is selected first, as a click on it would.</summary>
         protected override void OnBeforeCheck(TreeViewCancelEventArgs e)
         {
             Node node = e.Node as Node;
             if (e.Action != TreeViewAction.Unknown && node != null && (!node.CheckBoxVisible || !node.Enabled)) e.Cancel = true;
             base.OnBeforeCheck(e);
+            if (!e.Cancel && e.Action != TreeViewAction.Unknown && base.SelectedNode != e.Node) base.SelectedNode = e.Node;
         }
 
-        /// <summary>A node that a user checks also becomes the selected node.</summary>
         protected override void OnAfterCheck(TreeViewEventArgs e)
         {
             base.OnAfterCheck(e);
-            if (e.Action != TreeViewAction.Unknown && e.Node != null) base.SelectedNode = e.Node;
             if (AfterCheck != null) AfterCheck(this, new AdvTreeCellEventArgs());
         }
 
