@@ -164,15 +164,14 @@ namespace DevComponents.DotNetBar
             {
                 if (_Expanded == value) return;
                 _Expanded = value;
-                bool sideways = Dock == DockStyle.Left || Dock == DockStyle.Right;
                 if (!value)
                 {
-                    _ExpandedSize = sideways ? Width : Height;
-                    if (sideways) Width = TitleHeight; else Height = TitleHeight;
+                    _ExpandedSize = Sideways ? Width : Height;
+                    if (Sideways) Width = TitleHeight; else Height = TitleHeight;
                 }
                 else if (_ExpandedSize > 0)
                 {
-                    if (sideways) Width = _ExpandedSize; else Height = _ExpandedSize;
+                    if (Sideways) Width = _ExpandedSize; else Height = _ExpandedSize;
                 }
                 Invalidate();
                 if (ExpandedChanged != null) ExpandedChanged(this, new ExpandedChangeEventArgs());
@@ -180,6 +179,17 @@ namespace DevComponents.DotNetBar
         }
 
         private Rectangle TitleBounds { get { return new Rectangle(0, 0, Width, TitleHeight); } }
+
+        /// <summary>A panel docked left or right folds sideways.</summary>
+        private bool Sideways { get { return Dock == DockStyle.Left || Dock == DockStyle.Right; } }
+
+        /// <summary>A folded panel keeps its title's size; a size given meanwhile is the one it unfolds to.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (!_Expanded && Sideways && width != TitleHeight) { _ExpandedSize = width; width = TitleHeight; }
+            else if (!_Expanded && !Sideways && height != TitleHeight) { _ExpandedSize = height; height = TitleHeight; }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
 
         /// <summary>The child controls lie below the title.</summary>
         public override Rectangle DisplayRectangle
