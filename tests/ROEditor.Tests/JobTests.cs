@@ -370,10 +370,10 @@ namespace ROEditor.Tests
 		{
 			using (Form1 f = Editor.Open(db))
 			{
-				string title = null;
-				Dialogs.OnDialog = dlg => { title = dlg.Text; dlg.Close(); };
+				string[] shown = null;
+				Dialogs.OnDialog = dlg => { shown = new[] { dlg.Text, dlg.Controls["lblProgName"].Text, dlg.Controls["lblUserID"].Text }; dlg.Close(); };
 				Priv.Click(f, "menuHelpAbout_Click");
-				Assert.Equal("About", title);
+				Assert.Equal(new[] { "About RO Editor", "Referenced Object Editor", "User ID: " + Environment.UserName.ToUpper() }, shown);
 			}
 		}
 	}
