@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Data;
 using Csla.Validation;
 using log4net;

@@ -15,6 +15,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.ObjectModel;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Data;
 using System.Security.Principal;
 using Csla.Security;

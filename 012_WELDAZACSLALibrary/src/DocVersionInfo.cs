@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Data;
 using System.Windows.Forms;
 using System.Collections;

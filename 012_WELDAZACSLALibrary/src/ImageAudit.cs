@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Security;
 using Csla.Validation;
 using Csla.Data;

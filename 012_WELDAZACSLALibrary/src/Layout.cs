@@ -120,6 +120,8 @@ namespace WELDAZA.CSLA.Library
         {
             get { return LazyLoad(ref _CenterToStepThenPage, "@CenterToStepThenPage"); }
         }
+        private LazyLoad<float?> _TopRow;
+        public float? TopRow { get { return LazyLoad(ref _TopRow, "@TopRow"); } }
 
     }
 

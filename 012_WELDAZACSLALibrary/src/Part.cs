@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Data;
 using Csla.Security;
 using Csla.Validation;

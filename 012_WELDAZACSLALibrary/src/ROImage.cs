@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlClient;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Data;
 using Csla.Validation;
 using Microsoft.Win32.SafeHandles;

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Core;
 using Csla.Data;
 using Csla.Security;

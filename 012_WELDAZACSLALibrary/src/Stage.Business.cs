@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.ComponentModel;
 using Csla;
+using ApplicationContext = Csla.ApplicationContext;
 using Csla.Data;
 using System.Collections.Specialized;
 using System.Reflection;
