@@ -256,6 +256,26 @@ namespace WELDAZA.CSLA.Library
 			_AnnotationInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
+		public static void Refresh(AnnotationTypeAnnotation tmp)
+		{
+			string key = tmp.AnnotationID.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (AnnotationInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(tmp);
+		}
+		protected virtual void RefreshFields(AnnotationTypeAnnotation tmp)
+		{
+			_ItemID = tmp.ItemID;
+			_MyItem = null;
+			_RtfText = tmp.RtfText;
+			_SearchText = tmp.SearchText;
+			_Config = tmp.Config;
+			_DTS = tmp.DTS;
+			_UserID = tmp.UserID;
+			_AnnotationInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
 		public static AnnotationInfo Get(int annotationID)
 		{
 			try

@@ -131,15 +131,15 @@ namespace WELDAZA.CSLA.Library
 				return _UserID;
 			}
 		}
-		private int _AnnotationTypeAnnotationsCount = 0;
-		public int AnnotationTypeAnnotationsCount
+		private int _AnnotationTypeAnnotationCount = 0;
+		public int AnnotationTypeAnnotationCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("AnnotationTypeAnnotationsCount", true);
-				if (_AnnotationTypeAnnotationsCount < 0) _AnnotationTypeAnnotationsCount = AnnotationTypeAnnotations.Count;
-				return _AnnotationTypeAnnotationsCount;
+				CanReadProperty("AnnotationTypeAnnotationCount", true);
+				if (_AnnotationTypeAnnotationCount < 0) _AnnotationTypeAnnotationCount = AnnotationTypeAnnotations.Count;
+				return _AnnotationTypeAnnotationCount;
 			}
 		}
 		private AnnotationInfoList _AnnotationTypeAnnotations = null;
@@ -150,18 +150,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("AnnotationTypeAnnotations", true);
-				if (_AnnotationTypeAnnotationsCount < 0 || (_AnnotationTypeAnnotationsCount > 0 && _AnnotationTypeAnnotations == null)) _AnnotationTypeAnnotations = AnnotationInfoList.GetByTypeID(_TypeID);
-				if (_AnnotationTypeAnnotationsCount < 0) _AnnotationTypeAnnotationsCount = _AnnotationTypeAnnotations.Count;
+				if (_AnnotationTypeAnnotationCount < 0 || (_AnnotationTypeAnnotationCount > 0 && _AnnotationTypeAnnotations == null)) _AnnotationTypeAnnotations = AnnotationInfoList.GetByTypeID(_TypeID);
+				if (_AnnotationTypeAnnotationCount < 0) _AnnotationTypeAnnotationCount = _AnnotationTypeAnnotations.Count;
 				return _AnnotationTypeAnnotations;
 			}
 		}
 		public void RefreshAnnotationTypeAnnotations()
 		{
-			_AnnotationTypeAnnotationsCount = -1;
+			_AnnotationTypeAnnotationCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_TypeID.ToString()))
 				foreach (AnnotationTypeInfo tmp in _CacheByPrimaryKey[_TypeID.ToString()])
-					tmp._AnnotationTypeAnnotationsCount = -1; // This will cause the data to be requeried
+					tmp._AnnotationTypeAnnotationCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -291,7 +291,7 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
-				_AnnotationTypeAnnotationsCount = dr.GetInt32("AnnotationCount");
+				_AnnotationTypeAnnotationCount = dr.GetInt32("AnnotationCount");
 			}
 			catch (Exception ex)
 			{

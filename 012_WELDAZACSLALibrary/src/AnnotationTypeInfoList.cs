@@ -159,6 +159,11 @@ namespace WELDAZA.CSLA.Library
 			return pds;
 		}
 		#endregion
+		public static void Refresh()
+		{
+			_AnnotationTypeInfoList = null;
+			Get();
+		}
 	} // Class
 	#region Property Descriptor
 	/// <summary>

@@ -161,15 +161,15 @@ namespace WELDAZA.CSLA.Library
 				return _UsrID;
 			}
 		}
-		private int _ConnectionFoldersCount = 0;
-		public int ConnectionFoldersCount
+		private int _ConnectionFolderCount = 0;
+		public int ConnectionFolderCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ConnectionFoldersCount", true);
-				if (_ConnectionFoldersCount < 0) _ConnectionFoldersCount = ConnectionFolders.Count;
-				return _ConnectionFoldersCount;
+				CanReadProperty("ConnectionFolderCount", true);
+				if (_ConnectionFolderCount < 0) _ConnectionFolderCount = ConnectionFolders.Count;
+				return _ConnectionFolderCount;
 			}
 		}
 		private FolderInfoList _ConnectionFolders = null;
@@ -180,18 +180,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ConnectionFolders", true);
-				if (_ConnectionFoldersCount < 0 || (_ConnectionFoldersCount > 0 && _ConnectionFolders == null)) _ConnectionFolders = FolderInfoList.GetByDBID(_DBID);
-				if (_ConnectionFoldersCount < 0) _ConnectionFoldersCount = _ConnectionFolders.Count;
+				if (_ConnectionFolderCount < 0 || (_ConnectionFolderCount > 0 && _ConnectionFolders == null)) _ConnectionFolders = FolderInfoList.GetByDBID(_DBID);
+				if (_ConnectionFolderCount < 0) _ConnectionFolderCount = _ConnectionFolders.Count;
 				return _ConnectionFolders;
 			}
 		}
 		public void RefreshConnectionFolders()
 		{
-			_ConnectionFoldersCount = -1;
+			_ConnectionFolderCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_DBID.ToString()))
 				foreach (ConnectionInfo tmp in _CacheByPrimaryKey[_DBID.ToString()])
-					tmp._ConnectionFoldersCount = -1; // This will cause the data to be requeried
+					tmp._ConnectionFolderCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -327,7 +327,7 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UsrID = dr.GetString("UsrID");
-				_ConnectionFoldersCount = dr.GetInt32("FolderCount");
+				_ConnectionFolderCount = dr.GetInt32("FolderCount");
 			}
 			catch (Exception ex)
 			{

@@ -241,14 +241,14 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		private byte[] _LastChanged = new byte[8];
-		private int _ContentItemsCount = 0;
-		public int ContentItemsCount
+		private int _ContentItemCount = 0;
+		public int ContentItemCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentItemsCount", true);
-				return _ContentItemsCount;
+				CanReadProperty("ContentItemCount", true);
+				return _ContentItemCount;
 			}
 		}
 		private ContentItems _ContentItems = null;
@@ -259,24 +259,24 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentItems", true);
-				if (_ContentItemsCount < 0 || (_ContentItemsCount > 0 && _ContentItems == null)) _ContentItems = ContentItems.GetByContentID(_ContentID);
-				if (_ContentItemsCount < 0) _ContentItemsCount = _ContentItems == null ? 0 : _ContentItems.Count;
+				if (_ContentItemCount < 0 || (_ContentItemCount > 0 && _ContentItems == null)) _ContentItems = ContentItems.GetByContentID(_ContentID);
+				if (_ContentItemCount < 0) _ContentItemCount = _ContentItems == null ? 0 : _ContentItems.Count;
 				if (_ContentItems == null) _ContentItems = ContentItems.New();
 				return _ContentItems;
 			}
 		}
 		public void Reset_ContentItems()
 		{
-			_ContentItemsCount = -1;
+			_ContentItemCount = -1;
 		}
-		private int _ContentPartsCount = 0;
-		public int ContentPartsCount
+		private int _ContentPartCount = 0;
+		public int ContentPartCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentPartsCount", true);
-				return _ContentPartsCount;
+				CanReadProperty("ContentPartCount", true);
+				return _ContentPartCount;
 			}
 		}
 		private ContentParts _ContentParts = null;
@@ -287,24 +287,24 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentParts", true);
-				if (_ContentPartsCount < 0 || (_ContentPartsCount > 0 && _ContentParts == null)) _ContentParts = ContentParts.GetByContentID(_ContentID);
-				if (_ContentPartsCount < 0) _ContentPartsCount = _ContentParts == null ? 0 : _ContentParts.Count;
+				if (_ContentPartCount < 0 || (_ContentPartCount > 0 && _ContentParts == null)) _ContentParts = ContentParts.GetByContentID(_ContentID);
+				if (_ContentPartCount < 0) _ContentPartCount = _ContentParts == null ? 0 : _ContentParts.Count;
 				if (_ContentParts == null) _ContentParts = ContentParts.New();
 				return _ContentParts;
 			}
 		}
 		public void Reset_ContentParts()
 		{
-			_ContentPartsCount = -1;
+			_ContentPartCount = -1;
 		}
-		private int _ContentRoUsagesCount = 0;
-		public int ContentRoUsagesCount
+		private int _ContentRoUsageCount = 0;
+		public int ContentRoUsageCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentRoUsagesCount", true);
-				return _ContentRoUsagesCount;
+				CanReadProperty("ContentRoUsageCount", true);
+				return _ContentRoUsageCount;
 			}
 		}
 		private ContentRoUsages _ContentRoUsages = null;
@@ -315,24 +315,24 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentRoUsages", true);
-				if (_ContentRoUsagesCount < 0 || (_ContentRoUsagesCount > 0 && _ContentRoUsages == null)) _ContentRoUsages = ContentRoUsages.GetByContentID(_ContentID);
-				if (_ContentRoUsagesCount < 0) _ContentRoUsagesCount = _ContentRoUsages == null ? 0 : _ContentRoUsages.Count;
+				if (_ContentRoUsageCount < 0 || (_ContentRoUsageCount > 0 && _ContentRoUsages == null)) _ContentRoUsages = ContentRoUsages.GetByContentID(_ContentID);
+				if (_ContentRoUsageCount < 0) _ContentRoUsageCount = _ContentRoUsages == null ? 0 : _ContentRoUsages.Count;
 				if (_ContentRoUsages == null) _ContentRoUsages = ContentRoUsages.New();
 				return _ContentRoUsages;
 			}
 		}
 		public void Reset_ContentRoUsages()
 		{
-			_ContentRoUsagesCount = -1;
+			_ContentRoUsageCount = -1;
 		}
-		private int _ContentTransitionsCount = 0;
-		public int ContentTransitionsCount
+		private int _ContentTransitionCount = 0;
+		public int ContentTransitionCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentTransitionsCount", true);
-				return _ContentTransitionsCount;
+				CanReadProperty("ContentTransitionCount", true);
+				return _ContentTransitionCount;
 			}
 		}
 		private ContentTransitions _ContentTransitions = null;
@@ -343,15 +343,15 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentTransitions", true);
-				if (_ContentTransitionsCount < 0 || (_ContentTransitionsCount > 0 && _ContentTransitions == null)) _ContentTransitions = ContentTransitions.GetByContentID(_ContentID);
-				if (_ContentTransitionsCount < 0) _ContentTransitionsCount = _ContentTransitions == null ? 0 : _ContentTransitions.Count;
+				if (_ContentTransitionCount < 0 || (_ContentTransitionCount > 0 && _ContentTransitions == null)) _ContentTransitions = ContentTransitions.GetByContentID(_ContentID);
+				if (_ContentTransitionCount < 0) _ContentTransitionCount = _ContentTransitions == null ? 0 : _ContentTransitions.Count;
 				if (_ContentTransitions == null) _ContentTransitions = ContentTransitions.New();
 				return _ContentTransitions;
 			}
 		}
 		public void Reset_ContentTransitions()
 		{
-			_ContentTransitionsCount = -1;
+			_ContentTransitionCount = -1;
 		}
 		public override bool IsDirty
 		{
@@ -486,6 +486,32 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Content.New", ex);
 			}
 		}
+		public static Content New(string number, string text, int? type, Format myFormat, string config, DateTime dts, string userID)
+		{
+			Content tmp = Content.New();
+			tmp.Number = number;
+			tmp.Text = text;
+			tmp.Type = type;
+			tmp.MyFormat = myFormat;
+			tmp.Config = config;
+			tmp.DTS = dts;
+			tmp.UserID = userID;
+			return tmp;
+		}
+		public static Content MakeContent(string number, string text, int? type, Format myFormat, string config, DateTime dts, string userID)
+		{
+			Content tmp = Content.New(number, text, type, myFormat, config, dts, userID);
+			if (tmp.IsSavable)
+				tmp = tmp.Save();
+			else
+			{
+				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
+				tmp._ErrorMessage = "Failed Validation:";
+				foreach (Csla.Validation.BrokenRule br in brc)
+					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
+			}
+			return tmp;
+		}
 		public static Content Get(int contentID)
 		{
 			if (!CanGetObject())
@@ -588,10 +614,10 @@ namespace WELDAZA.CSLA.Library
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
 				dr.GetBytes("LastChanged", 0, _LastChanged, 0, 8);
-				_ContentItemsCount = dr.GetInt32("ItemCount");
-				_ContentPartsCount = dr.GetInt32("PartCount");
-				_ContentRoUsagesCount = dr.GetInt32("RoUsageCount");
-				_ContentTransitionsCount = dr.GetInt32("TransitionCount");
+				_ContentItemCount = dr.GetInt32("ItemCount");
+				_ContentPartCount = dr.GetInt32("PartCount");
+				_ContentRoUsageCount = dr.GetInt32("RoUsageCount");
+				_ContentTransitionCount = dr.GetInt32("TransitionCount");
 				MarkOld();
 			}
 			catch (Exception ex)
@@ -937,6 +963,38 @@ namespace WELDAZA.CSLA.Library
 		}
 		private ContentExtension _ContentExtension = new ContentExtension();
 		#endregion
+		private ZContent _MyZContent;
+		public ZContent MyZContent
+		{
+			get
+			{
+				if (_MyZContent == null && ZContent.Exists(_ContentID)) _MyZContent = ZContent.Get(_ContentID);
+				return _MyZContent;
+			}
+		}
+		/// <summary>
+		/// Replaces the visible text of the transition link to tran with its resolved text.
+		/// </summary>
+		public void FixTransitionText(TransitionInfo tran)
+		{
+			string transText = tran.ResolvePathTo(tran.MyContent.ContentItems[0].ActiveFormat, tran.MyContent.ContentItems[0], tran.TranType, tran.MyItemToID, tran.MyItemRangeID);
+			string lookFor = string.Format(@"<START\][^<]*?#Link:Transition[^:]*?:{0} {1}( [0-9]+)?\[END>", tran.TranType, tran.TransitionID);
+			string newText = Text;
+			System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(newText, lookFor);
+			if (m.Success)
+			{
+				// the link text sits between the start token's \v and the #Link marker
+				int vStart = newText.IndexOf(@"\v", m.Index);
+				int linkStart = newText.IndexOf("#Link:", m.Index);
+				if (vStart >= 0 && vStart < linkStart)
+				{
+					int textStart = newText.IndexOf(' ', vStart) + 1;
+					int textEnd = newText.LastIndexOf(@"\v", linkStart);
+					if (textStart > 0 && textEnd > textStart && newText.Substring(textStart, textEnd - textStart) != transText)
+						Text = newText.Substring(0, textStart) + transText + newText.Substring(textEnd);
+				}
+			}
+		}
 	}
 	public class ContentConverter : ExpandableObjectConverter
 	{

@@ -173,15 +173,15 @@ namespace WELDAZA.CSLA.Library
 				return _UserID;
 			}
 		}
-		private int _ContentItemsCount = 0;
-		public int ContentItemsCount
+		private int _ContentItemCount = 0;
+		public int ContentItemCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentItemsCount", true);
-				if (_ContentItemsCount < 0) _ContentItemsCount = ContentItems.Count;
-				return _ContentItemsCount;
+				CanReadProperty("ContentItemCount", true);
+				if (_ContentItemCount < 0) _ContentItemCount = ContentItems.Count;
+				return _ContentItemCount;
 			}
 		}
 		private ItemInfoList _ContentItems = null;
@@ -192,28 +192,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentItems", true);
-				if (_ContentItemsCount < 0 || (_ContentItemsCount > 0 && _ContentItems == null)) _ContentItems = ItemInfoList.GetByContentID(_ContentID);
-				if (_ContentItemsCount < 0) _ContentItemsCount = _ContentItems.Count;
+				if (_ContentItemCount < 0 || (_ContentItemCount > 0 && _ContentItems == null)) _ContentItems = ItemInfoList.GetByContentID(_ContentID);
+				if (_ContentItemCount < 0) _ContentItemCount = _ContentItems.Count;
 				return _ContentItems;
 			}
 		}
 		public void RefreshContentItems()
 		{
-			_ContentItemsCount = -1;
+			_ContentItemCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
 				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
-					tmp._ContentItemsCount = -1; // This will cause the data to be requeried
+					tmp._ContentItemCount = -1; // This will cause the data to be requeried
 		}
-		private int _ContentPartsCount = 0;
-		public int ContentPartsCount
+		private int _ContentPartCount = 0;
+		public int ContentPartCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentPartsCount", true);
-				if (_ContentPartsCount < 0) _ContentPartsCount = ContentParts.Count;
-				return _ContentPartsCount;
+				CanReadProperty("ContentPartCount", true);
+				if (_ContentPartCount < 0) _ContentPartCount = ContentParts.Count;
+				return _ContentPartCount;
 			}
 		}
 		private PartInfoList _ContentParts = null;
@@ -224,28 +224,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentParts", true);
-				if (_ContentPartsCount < 0 || (_ContentPartsCount > 0 && _ContentParts == null)) _ContentParts = PartInfoList.GetByContentID(_ContentID);
-				if (_ContentPartsCount < 0) _ContentPartsCount = _ContentParts.Count;
+				if (_ContentPartCount < 0 || (_ContentPartCount > 0 && _ContentParts == null)) _ContentParts = PartInfoList.GetByContentID(_ContentID);
+				if (_ContentPartCount < 0) _ContentPartCount = _ContentParts.Count;
 				return _ContentParts;
 			}
 		}
 		public void RefreshContentParts()
 		{
-			_ContentPartsCount = -1;
+			_ContentPartCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
 				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
-					tmp._ContentPartsCount = -1; // This will cause the data to be requeried
+					tmp._ContentPartCount = -1; // This will cause the data to be requeried
 		}
-		private int _ContentRoUsagesCount = 0;
-		public int ContentRoUsagesCount
+		private int _ContentRoUsageCount = 0;
+		public int ContentRoUsageCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentRoUsagesCount", true);
-				if (_ContentRoUsagesCount < 0) _ContentRoUsagesCount = ContentRoUsages.Count;
-				return _ContentRoUsagesCount;
+				CanReadProperty("ContentRoUsageCount", true);
+				if (_ContentRoUsageCount < 0) _ContentRoUsageCount = ContentRoUsages.Count;
+				return _ContentRoUsageCount;
 			}
 		}
 		private RoUsageInfoList _ContentRoUsages = null;
@@ -256,28 +256,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentRoUsages", true);
-				if (_ContentRoUsagesCount < 0 || (_ContentRoUsagesCount > 0 && _ContentRoUsages == null)) _ContentRoUsages = RoUsageInfoList.GetByContentID(_ContentID);
-				if (_ContentRoUsagesCount < 0) _ContentRoUsagesCount = _ContentRoUsages.Count;
+				if (_ContentRoUsageCount < 0 || (_ContentRoUsageCount > 0 && _ContentRoUsages == null)) _ContentRoUsages = RoUsageInfoList.GetByContentID(_ContentID);
+				if (_ContentRoUsageCount < 0) _ContentRoUsageCount = _ContentRoUsages.Count;
 				return _ContentRoUsages;
 			}
 		}
 		public void RefreshContentRoUsages()
 		{
-			_ContentRoUsagesCount = -1;
+			_ContentRoUsageCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
 				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
-					tmp._ContentRoUsagesCount = -1; // This will cause the data to be requeried
+					tmp._ContentRoUsageCount = -1; // This will cause the data to be requeried
 		}
-		private int _ContentTransitionsCount = 0;
-		public int ContentTransitionsCount
+		private int _ContentTransitionCount = 0;
+		public int ContentTransitionCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentTransitionsCount", true);
-				if (_ContentTransitionsCount < 0) _ContentTransitionsCount = ContentTransitions.Count;
-				return _ContentTransitionsCount;
+				CanReadProperty("ContentTransitionCount", true);
+				if (_ContentTransitionCount < 0) _ContentTransitionCount = ContentTransitions.Count;
+				return _ContentTransitionCount;
 			}
 		}
 		private TransitionInfoList _ContentTransitions = null;
@@ -288,28 +288,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentTransitions", true);
-				if (_ContentTransitionsCount < 0 || (_ContentTransitionsCount > 0 && _ContentTransitions == null)) _ContentTransitions = TransitionInfoList.GetByFromID(_ContentID);
-				if (_ContentTransitionsCount < 0) _ContentTransitionsCount = _ContentTransitions.Count;
+				if (_ContentTransitionCount < 0 || (_ContentTransitionCount > 0 && _ContentTransitions == null)) _ContentTransitions = TransitionInfoList.GetByFromID(_ContentID);
+				if (_ContentTransitionCount < 0) _ContentTransitionCount = _ContentTransitions.Count;
 				return _ContentTransitions;
 			}
 		}
 		public void RefreshContentTransitions()
 		{
-			_ContentTransitionsCount = -1;
+			_ContentTransitionCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
 				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
-					tmp._ContentTransitionsCount = -1; // This will cause the data to be requeried
+					tmp._ContentTransitionCount = -1; // This will cause the data to be requeried
 		}
-		private int _ContentDetailsCount = 0;
-		public int ContentDetailsCount
+		private int _ContentDetailCount = 0;
+		public int ContentDetailCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ContentDetailsCount", true);
-				if (_ContentDetailsCount < 0) _ContentDetailsCount = ContentDetails.Count;
-				return _ContentDetailsCount;
+				CanReadProperty("ContentDetailCount", true);
+				if (_ContentDetailCount < 0) _ContentDetailCount = ContentDetails.Count;
+				return _ContentDetailCount;
 			}
 		}
 		private DetailInfoList _ContentDetails = null;
@@ -320,18 +320,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ContentDetails", true);
-				if (_ContentDetailsCount < 0 || (_ContentDetailsCount > 0 && _ContentDetails == null)) _ContentDetails = DetailInfoList.GetByContentID(_ContentID);
-				if (_ContentDetailsCount < 0) _ContentDetailsCount = _ContentDetails.Count;
+				if (_ContentDetailCount < 0 || (_ContentDetailCount > 0 && _ContentDetails == null)) _ContentDetails = DetailInfoList.GetByContentID(_ContentID);
+				if (_ContentDetailCount < 0) _ContentDetailCount = _ContentDetails.Count;
 				return _ContentDetails;
 			}
 		}
 		public void RefreshContentDetails()
 		{
-			_ContentDetailsCount = -1;
+			_ContentDetailCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_ContentID.ToString()))
 				foreach (ContentInfo tmp in _CacheByPrimaryKey[_ContentID.ToString()])
-					tmp._ContentDetailsCount = -1; // This will cause the data to be requeried
+					tmp._ContentDetailCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -468,11 +468,11 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
-				_ContentItemsCount = dr.GetInt32("ItemCount");
-				_ContentPartsCount = dr.GetInt32("PartCount");
-				_ContentRoUsagesCount = dr.GetInt32("RoUsageCount");
-				_ContentTransitionsCount = dr.GetInt32("TransitionCount");
-				_ContentDetailsCount = dr.GetInt32("DetailCount");
+				_ContentItemCount = dr.GetInt32("ItemCount");
+				_ContentPartCount = dr.GetInt32("PartCount");
+				_ContentRoUsageCount = dr.GetInt32("RoUsageCount");
+				_ContentTransitionCount = dr.GetInt32("TransitionCount");
+				_ContentDetailCount = dr.GetInt32("DetailCount");
 			}
 			catch (Exception ex)
 			{
@@ -530,6 +530,12 @@ namespace WELDAZA.CSLA.Library
 		}
 		private ContentInfoExtension _ContentInfoExtension = new ContentInfoExtension();
 		#endregion
+		public static string FormatByteArray(byte[] bytes)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder("0x");
+			foreach (byte b in bytes) sb.Append(b.ToString("X2"));
+			return sb.ToString();
+		}
 	}
 	public class ContentInfoConverter : ExpandableObjectConverter
 	{

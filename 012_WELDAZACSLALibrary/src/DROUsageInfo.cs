@@ -245,6 +245,25 @@ namespace WELDAZA.CSLA.Library
 			_DROUsageInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
+		public static void Refresh(DocumentDROUsage tmp)
+		{
+			string key = tmp.DROUsageID.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (DROUsageInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(tmp);
+		}
+		protected virtual void RefreshFields(DocumentDROUsage tmp)
+		{
+			_ROID = tmp.ROID;
+			_Config = tmp.Config;
+			_DTS = tmp.DTS;
+			_UserID = tmp.UserID;
+			_RODbID = tmp.RODbID;
+			_MyRODb = null;
+			_DROUsageInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
 		public static DROUsageInfo Get(int droUsageID)
 		{
 			try

@@ -161,15 +161,15 @@ namespace WELDAZA.CSLA.Library
 				return _FileExtension;
 			}
 		}
-		private int _DocumentDROUsagesCount = 0;
-		public int DocumentDROUsagesCount
+		private int _DocumentDROUsageCount = 0;
+		public int DocumentDROUsageCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("DocumentDROUsagesCount", true);
-				if (_DocumentDROUsagesCount < 0) _DocumentDROUsagesCount = DocumentDROUsages.Count;
-				return _DocumentDROUsagesCount;
+				CanReadProperty("DocumentDROUsageCount", true);
+				if (_DocumentDROUsageCount < 0) _DocumentDROUsageCount = DocumentDROUsages.Count;
+				return _DocumentDROUsageCount;
 			}
 		}
 		private DROUsageInfoList _DocumentDROUsages = null;
@@ -180,28 +180,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("DocumentDROUsages", true);
-				if (_DocumentDROUsagesCount < 0 || (_DocumentDROUsagesCount > 0 && _DocumentDROUsages == null)) _DocumentDROUsages = DROUsageInfoList.GetByDocID(_DocID);
-				if (_DocumentDROUsagesCount < 0) _DocumentDROUsagesCount = _DocumentDROUsages.Count;
+				if (_DocumentDROUsageCount < 0 || (_DocumentDROUsageCount > 0 && _DocumentDROUsages == null)) _DocumentDROUsages = DROUsageInfoList.GetByDocID(_DocID);
+				if (_DocumentDROUsageCount < 0) _DocumentDROUsageCount = _DocumentDROUsages.Count;
 				return _DocumentDROUsages;
 			}
 		}
 		public void RefreshDocumentDROUsages()
 		{
-			_DocumentDROUsagesCount = -1;
+			_DocumentDROUsageCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_DocID.ToString()))
 				foreach (DocumentInfo tmp in _CacheByPrimaryKey[_DocID.ToString()])
-					tmp._DocumentDROUsagesCount = -1; // This will cause the data to be requeried
+					tmp._DocumentDROUsageCount = -1; // This will cause the data to be requeried
 		}
-		private int _DocumentEntriesCount = 0;
-		public int DocumentEntriesCount
+		private int _DocumentEntryCount = 0;
+		public int DocumentEntryCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("DocumentEntriesCount", true);
-				if (_DocumentEntriesCount < 0) _DocumentEntriesCount = DocumentEntries.Count;
-				return _DocumentEntriesCount;
+				CanReadProperty("DocumentEntryCount", true);
+				if (_DocumentEntryCount < 0) _DocumentEntryCount = DocumentEntries.Count;
+				return _DocumentEntryCount;
 			}
 		}
 		private EntryInfoList _DocumentEntries = null;
@@ -212,28 +212,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("DocumentEntries", true);
-				if (_DocumentEntriesCount < 0 || (_DocumentEntriesCount > 0 && _DocumentEntries == null)) _DocumentEntries = EntryInfoList.GetByDocID(_DocID);
-				if (_DocumentEntriesCount < 0) _DocumentEntriesCount = _DocumentEntries.Count;
+				if (_DocumentEntryCount < 0 || (_DocumentEntryCount > 0 && _DocumentEntries == null)) _DocumentEntries = EntryInfoList.GetByDocID(_DocID);
+				if (_DocumentEntryCount < 0) _DocumentEntryCount = _DocumentEntries.Count;
 				return _DocumentEntries;
 			}
 		}
 		public void RefreshDocumentEntries()
 		{
-			_DocumentEntriesCount = -1;
+			_DocumentEntryCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_DocID.ToString()))
 				foreach (DocumentInfo tmp in _CacheByPrimaryKey[_DocID.ToString()])
-					tmp._DocumentEntriesCount = -1; // This will cause the data to be requeried
+					tmp._DocumentEntryCount = -1; // This will cause the data to be requeried
 		}
-		private int _DocumentPdfsCount = 0;
-		public int DocumentPdfsCount
+		private int _DocumentPdfCount = 0;
+		public int DocumentPdfCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("DocumentPdfsCount", true);
-				if (_DocumentPdfsCount < 0) _DocumentPdfsCount = DocumentPdfs.Count;
-				return _DocumentPdfsCount;
+				CanReadProperty("DocumentPdfCount", true);
+				if (_DocumentPdfCount < 0) _DocumentPdfCount = DocumentPdfs.Count;
+				return _DocumentPdfCount;
 			}
 		}
 		private PdfInfoList _DocumentPdfs = null;
@@ -244,18 +244,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("DocumentPdfs", true);
-				if (_DocumentPdfsCount < 0 || (_DocumentPdfsCount > 0 && _DocumentPdfs == null)) _DocumentPdfs = PdfInfoList.GetByDocID(_DocID);
-				if (_DocumentPdfsCount < 0) _DocumentPdfsCount = _DocumentPdfs.Count;
+				if (_DocumentPdfCount < 0 || (_DocumentPdfCount > 0 && _DocumentPdfs == null)) _DocumentPdfs = PdfInfoList.GetByDocID(_DocID);
+				if (_DocumentPdfCount < 0) _DocumentPdfCount = _DocumentPdfs.Count;
 				return _DocumentPdfs;
 			}
 		}
 		public void RefreshDocumentPdfs()
 		{
-			_DocumentPdfsCount = -1;
+			_DocumentPdfCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_DocID.ToString()))
 				foreach (DocumentInfo tmp in _CacheByPrimaryKey[_DocID.ToString()])
-					tmp._DocumentPdfsCount = -1; // This will cause the data to be requeried
+					tmp._DocumentPdfCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -391,9 +391,9 @@ namespace WELDAZA.CSLA.Library
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
 				_FileExtension = dr.GetString("FileExtension");
-				_DocumentDROUsagesCount = dr.GetInt32("DROUsageCount");
-				_DocumentEntriesCount = dr.GetInt32("EntryCount");
-				_DocumentPdfsCount = dr.GetInt32("PdfCount");
+				_DocumentDROUsageCount = dr.GetInt32("DROUsageCount");
+				_DocumentEntryCount = dr.GetInt32("EntryCount");
+				_DocumentPdfCount = dr.GetInt32("PdfCount");
 			}
 			catch (Exception ex)
 			{

@@ -633,7 +633,7 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
-		public static byte[] Update(SqlConnection cn, Content myContent, int docID, DateTime dts, string userID, ref byte[] lastChanged)
+		public static byte[] Update(SqlConnection cn, int contentID, int docID, DateTime dts, string userID, ref byte[] lastChanged)
 		{
 			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Entry.Update", 0);
 			try

@@ -198,6 +198,21 @@ namespace WELDAZA.CSLA.Library
 			_EntryInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
+		public static void Refresh(DocumentEntry tmp)
+		{
+			string key = tmp.ContentID.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (EntryInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(tmp);
+		}
+		protected virtual void RefreshFields(DocumentEntry tmp)
+		{
+			_DTS = tmp.DTS;
+			_UserID = tmp.UserID;
+			_EntryInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
 		public static EntryInfo Get(int contentID)
 		{
 			try
@@ -312,5 +327,15 @@ namespace WELDAZA.CSLA.Library
 		}
 		private EntryInfoExtension _EntryInfoExtension = new EntryInfoExtension();
 		#endregion
+		private ContentInfo _MyContent;
+		public ContentInfo MyContent
+		{
+			get
+			{
+				CanReadProperty("MyContent", true);
+				if (_MyContent == null && _ContentID != 0) _MyContent = ContentInfo.Get(_ContentID);
+				return _MyContent;
+			}
+		}
 	}
 }

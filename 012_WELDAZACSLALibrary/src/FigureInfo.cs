@@ -233,6 +233,24 @@ namespace WELDAZA.CSLA.Library
 			_FigureInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
+		public static void Refresh(ROImageFigure tmp)
+		{
+			string key = tmp.FigureID.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (FigureInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(tmp);
+		}
+		protected virtual void RefreshFields(ROImageFigure tmp)
+		{
+			_ROFstID = tmp.ROFstID;
+			_MyROFst = null;
+			_Config = tmp.Config;
+			_DTS = tmp.DTS;
+			_UserID = tmp.UserID;
+			_FigureInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
 		public static FigureInfo Get(int figureID)
 		{
 			try

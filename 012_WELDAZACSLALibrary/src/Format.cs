@@ -15,7 +15,7 @@ namespace WELDAZA.CSLA.Library
 	/// Format Generated Class
 	/// </summary>
 	[Serializable()]
-	public partial class Format : BusinessBase<Format>, IDisposable, IVEHasBrokenRules
+	public partial class Format : BusinessBase<Format>, IDisposable, IVEHasBrokenRules, IFormatOrFormatInfo
 	{
 		#region Log4Net
 		private static readonly log4net.ILog _MyLog = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
@@ -816,6 +816,29 @@ namespace WELDAZA.CSLA.Library
 		}
 		private FormatExtension _FormatExtension = new FormatExtension();
 		#endregion
+		public string FullName
+		{
+			get
+			{
+				// the names from the base format down to this one
+				if (_ParentID == _FormatID || MyParent == null) return _Name;
+				return MyParent.FullName + "/" + _Name;
+			}
+		}
+		public IFormatOrFormatInfo MyIParent
+		{
+			get { return (_ParentID == _FormatID) ? null : MyParent; }
+		}
+		[NonSerialized]
+		private PlantFormat _PlantFormat;
+		public PlantFormat PlantFormat
+		{
+			get
+			{
+				if (_PlantFormat == null) _PlantFormat = new PlantFormat(this);
+				return _PlantFormat;
+			}
+		}
 	}
 	public class FormatConverter : ExpandableObjectConverter
 	{

@@ -16,7 +16,7 @@ namespace WELDAZA.CSLA.Library
 	/// </summary>
 	[Serializable()]
 	[TypeConverter(typeof(FormatInfoConverter))]
-	public partial class FormatInfo : ReadOnlyBase<FormatInfo>, IDisposable
+	public partial class FormatInfo : ReadOnlyBase<FormatInfo>, IDisposable, IFormatOrFormatInfo
 	{
 		public event FormatInfoEvent Changed;
 		private void OnChange()
@@ -172,15 +172,15 @@ namespace WELDAZA.CSLA.Library
 				return _UserID;
 			}
 		}
-		private int _FormatDocVersionsCount = 0;
-		public int FormatDocVersionsCount
+		private int _FormatDocVersionCount = 0;
+		public int FormatDocVersionCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("FormatDocVersionsCount", true);
-				if (_FormatDocVersionsCount < 0) _FormatDocVersionsCount = FormatDocVersions.Count;
-				return _FormatDocVersionsCount;
+				CanReadProperty("FormatDocVersionCount", true);
+				if (_FormatDocVersionCount < 0) _FormatDocVersionCount = FormatDocVersions.Count;
+				return _FormatDocVersionCount;
 			}
 		}
 		private DocVersionInfoList _FormatDocVersions = null;
@@ -191,28 +191,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("FormatDocVersions", true);
-				if (_FormatDocVersionsCount < 0 || (_FormatDocVersionsCount > 0 && _FormatDocVersions == null)) _FormatDocVersions = DocVersionInfoList.GetByFormatID(_FormatID);
-				if (_FormatDocVersionsCount < 0) _FormatDocVersionsCount = _FormatDocVersions.Count;
+				if (_FormatDocVersionCount < 0 || (_FormatDocVersionCount > 0 && _FormatDocVersions == null)) _FormatDocVersions = DocVersionInfoList.GetByFormatID(_FormatID);
+				if (_FormatDocVersionCount < 0) _FormatDocVersionCount = _FormatDocVersions.Count;
 				return _FormatDocVersions;
 			}
 		}
 		public void RefreshFormatDocVersions()
 		{
-			_FormatDocVersionsCount = -1;
+			_FormatDocVersionCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_FormatID.ToString()))
 				foreach (FormatInfo tmp in _CacheByPrimaryKey[_FormatID.ToString()])
-					tmp._FormatDocVersionsCount = -1; // This will cause the data to be requeried
+					tmp._FormatDocVersionCount = -1; // This will cause the data to be requeried
 		}
-		private int _FormatFoldersCount = 0;
-		public int FormatFoldersCount
+		private int _FormatFolderCount = 0;
+		public int FormatFolderCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("FormatFoldersCount", true);
-				if (_FormatFoldersCount < 0) _FormatFoldersCount = FormatFolders.Count;
-				return _FormatFoldersCount;
+				CanReadProperty("FormatFolderCount", true);
+				if (_FormatFolderCount < 0) _FormatFolderCount = FormatFolders.Count;
+				return _FormatFolderCount;
 			}
 		}
 		private FolderInfoList _FormatFolders = null;
@@ -223,18 +223,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("FormatFolders", true);
-				if (_FormatFoldersCount < 0 || (_FormatFoldersCount > 0 && _FormatFolders == null)) _FormatFolders = FolderInfoList.GetByFormatID(_FormatID);
-				if (_FormatFoldersCount < 0) _FormatFoldersCount = _FormatFolders.Count;
+				if (_FormatFolderCount < 0 || (_FormatFolderCount > 0 && _FormatFolders == null)) _FormatFolders = FolderInfoList.GetByFormatID(_FormatID);
+				if (_FormatFolderCount < 0) _FormatFolderCount = _FormatFolders.Count;
 				return _FormatFolders;
 			}
 		}
 		public void RefreshFormatFolders()
 		{
-			_FormatFoldersCount = -1;
+			_FormatFolderCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_FormatID.ToString()))
 				foreach (FormatInfo tmp in _CacheByPrimaryKey[_FormatID.ToString()])
-					tmp._FormatFoldersCount = -1; // This will cause the data to be requeried
+					tmp._FormatFolderCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -371,8 +371,8 @@ namespace WELDAZA.CSLA.Library
 				_GenMac = dr.GetString("GenMac");
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
-				_FormatDocVersionsCount = dr.GetInt32("DocVersionCount");
-				_FormatFoldersCount = dr.GetInt32("FolderCount");
+				_FormatDocVersionCount = dr.GetInt32("DocVersionCount");
+				_FormatFolderCount = dr.GetInt32("FolderCount");
 			}
 			catch (Exception ex)
 			{
@@ -430,6 +430,37 @@ namespace WELDAZA.CSLA.Library
 		}
 		private FormatInfoExtension _FormatInfoExtension = new FormatInfoExtension();
 		#endregion
+		public string FullName
+		{
+			get
+			{
+				// the names from the base format down to this one
+				if (_ParentID == _FormatID || MyParent == null) return _Name;
+				return MyParent.FullName + "/" + _Name;
+			}
+		}
+		public IFormatOrFormatInfo MyIParent
+		{
+			get { return (_ParentID == _FormatID) ? null : MyParent; }
+		}
+		[NonSerialized]
+		private PlantFormat _PlantFormat;
+		public PlantFormat PlantFormat
+		{
+			get
+			{
+				if (_PlantFormat == null) _PlantFormat = new PlantFormat(this);
+				return _PlantFormat;
+			}
+		}
+		public Format GetJustFormat()
+		{
+			return Format.Get(_FormatID);
+		}
+		public StepSectionLayoutData MyStepSectionLayoutData
+		{
+			get { return PlantFormat.FormatData.SectData.StepSectionData.StepSectionLayoutData; }
+		}
 	}
 	public class FormatInfoConverter : ExpandableObjectConverter
 	{

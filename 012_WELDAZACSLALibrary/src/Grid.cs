@@ -636,7 +636,7 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
-		public static byte[] Update(SqlConnection cn, Content myContent, string data, string config, DateTime dts, string userID, ref byte[] lastChanged)
+		public static byte[] Update(SqlConnection cn, int contentID, string data, string config, DateTime dts, string userID, ref byte[] lastChanged)
 		{
 			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Grid.Update", 0);
 			try

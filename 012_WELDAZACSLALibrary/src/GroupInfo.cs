@@ -140,15 +140,15 @@ namespace WELDAZA.CSLA.Library
 				return _UsrID;
 			}
 		}
-		private int _GroupAssignmentsCount = 0;
-		public int GroupAssignmentsCount
+		private int _GroupAssignmentCount = 0;
+		public int GroupAssignmentCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("GroupAssignmentsCount", true);
-				if (_GroupAssignmentsCount < 0) _GroupAssignmentsCount = GroupAssignments.Count;
-				return _GroupAssignmentsCount;
+				CanReadProperty("GroupAssignmentCount", true);
+				if (_GroupAssignmentCount < 0) _GroupAssignmentCount = GroupAssignments.Count;
+				return _GroupAssignmentCount;
 			}
 		}
 		private AssignmentInfoList _GroupAssignments = null;
@@ -159,28 +159,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("GroupAssignments", true);
-				if (_GroupAssignmentsCount < 0 || (_GroupAssignmentsCount > 0 && _GroupAssignments == null)) _GroupAssignments = AssignmentInfoList.GetByGID(_GID);
-				if (_GroupAssignmentsCount < 0) _GroupAssignmentsCount = _GroupAssignments.Count;
+				if (_GroupAssignmentCount < 0 || (_GroupAssignmentCount > 0 && _GroupAssignments == null)) _GroupAssignments = AssignmentInfoList.GetByGID(_GID);
+				if (_GroupAssignmentCount < 0) _GroupAssignmentCount = _GroupAssignments.Count;
 				return _GroupAssignments;
 			}
 		}
 		public void RefreshGroupAssignments()
 		{
-			_GroupAssignmentsCount = -1;
+			_GroupAssignmentCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_GID.ToString()))
 				foreach (GroupInfo tmp in _CacheByPrimaryKey[_GID.ToString()])
-					tmp._GroupAssignmentsCount = -1; // This will cause the data to be requeried
+					tmp._GroupAssignmentCount = -1; // This will cause the data to be requeried
 		}
-		private int _GroupMembershipsCount = 0;
-		public int GroupMembershipsCount
+		private int _GroupMembershipCount = 0;
+		public int GroupMembershipCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("GroupMembershipsCount", true);
-				if (_GroupMembershipsCount < 0) _GroupMembershipsCount = GroupMemberships.Count;
-				return _GroupMembershipsCount;
+				CanReadProperty("GroupMembershipCount", true);
+				if (_GroupMembershipCount < 0) _GroupMembershipCount = GroupMemberships.Count;
+				return _GroupMembershipCount;
 			}
 		}
 		private MembershipInfoList _GroupMemberships = null;
@@ -191,18 +191,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("GroupMemberships", true);
-				if (_GroupMembershipsCount < 0 || (_GroupMembershipsCount > 0 && _GroupMemberships == null)) _GroupMemberships = MembershipInfoList.GetByGID(_GID);
-				if (_GroupMembershipsCount < 0) _GroupMembershipsCount = _GroupMemberships.Count;
+				if (_GroupMembershipCount < 0 || (_GroupMembershipCount > 0 && _GroupMemberships == null)) _GroupMemberships = MembershipInfoList.GetByGID(_GID);
+				if (_GroupMembershipCount < 0) _GroupMembershipCount = _GroupMemberships.Count;
 				return _GroupMemberships;
 			}
 		}
 		public void RefreshGroupMemberships()
 		{
-			_GroupMembershipsCount = -1;
+			_GroupMembershipCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_GID.ToString()))
 				foreach (GroupInfo tmp in _CacheByPrimaryKey[_GID.ToString()])
-					tmp._GroupMembershipsCount = -1; // This will cause the data to be requeried
+					tmp._GroupMembershipCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -334,8 +334,8 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UsrID = dr.GetString("UsrID");
-				_GroupAssignmentsCount = dr.GetInt32("AssignmentCount");
-				_GroupMembershipsCount = dr.GetInt32("MembershipCount");
+				_GroupAssignmentCount = dr.GetInt32("AssignmentCount");
+				_GroupMembershipCount = dr.GetInt32("MembershipCount");
 			}
 			catch (Exception ex)
 			{

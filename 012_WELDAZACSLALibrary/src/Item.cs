@@ -189,14 +189,14 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		private byte[] _LastChanged = new byte[8];
-		private int _ItemAnnotationsCount = 0;
-		public int ItemAnnotationsCount
+		private int _ItemAnnotationCount = 0;
+		public int ItemAnnotationCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("ItemAnnotationsCount", true);
-				return _ItemAnnotationsCount;
+				CanReadProperty("ItemAnnotationCount", true);
+				return _ItemAnnotationCount;
 			}
 		}
 		private ItemAnnotations _ItemAnnotations = null;
@@ -207,15 +207,15 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("ItemAnnotations", true);
-				if (_ItemAnnotationsCount < 0 || (_ItemAnnotationsCount > 0 && _ItemAnnotations == null)) _ItemAnnotations = ItemAnnotations.GetByItemID(_ItemID);
-				if (_ItemAnnotationsCount < 0) _ItemAnnotationsCount = _ItemAnnotations == null ? 0 : _ItemAnnotations.Count;
+				if (_ItemAnnotationCount < 0 || (_ItemAnnotationCount > 0 && _ItemAnnotations == null)) _ItemAnnotations = ItemAnnotations.GetByItemID(_ItemID);
+				if (_ItemAnnotationCount < 0) _ItemAnnotationCount = _ItemAnnotations == null ? 0 : _ItemAnnotations.Count;
 				if (_ItemAnnotations == null) _ItemAnnotations = ItemAnnotations.New();
 				return _ItemAnnotations;
 			}
 		}
 		public void Reset_ItemAnnotations()
 		{
-			_ItemAnnotationsCount = -1;
+			_ItemAnnotationCount = -1;
 		}
 		public override bool IsDirty
 		{
@@ -354,6 +354,29 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("Error on Item.New", ex);
 			}
 		}
+		public static Item New(Item myPrevious, Content myContent, DateTime dts, string userID)
+		{
+			Item tmp = Item.New();
+			tmp.MyPrevious = myPrevious;
+			tmp.MyContent = myContent;
+			tmp.DTS = dts;
+			tmp.UserID = userID;
+			return tmp;
+		}
+		public static Item MakeItem(Item myPrevious, Content myContent, DateTime dts, string userID)
+		{
+			Item tmp = Item.New(myPrevious, myContent, dts, userID);
+			if (tmp.IsSavable)
+				tmp = tmp.Save();
+			else
+			{
+				Csla.Validation.BrokenRulesCollection brc = tmp.ValidationRules.GetBrokenRules();
+				tmp._ErrorMessage = "Failed Validation:";
+				foreach (Csla.Validation.BrokenRule br in brc)
+					tmp._ErrorMessage += "\r\n\tFailure: " + br.RuleName;
+			}
+			return tmp;
+		}
 		public static Item Get(int itemID)
 		{
 			if (!CanGetObject())
@@ -453,7 +476,7 @@ namespace WELDAZA.CSLA.Library
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
 				dr.GetBytes("LastChanged", 0, _LastChanged, 0, 8);
-				_ItemAnnotationsCount = dr.GetInt32("AnnotationCount");
+				_ItemAnnotationCount = dr.GetInt32("AnnotationCount");
 				MarkOld();
 			}
 			catch (Exception ex)
@@ -779,6 +802,77 @@ namespace WELDAZA.CSLA.Library
 		{
 		}
 		private ItemExtension _ItemExtension = new ItemExtension();
+		#endregion
+		#region MakeNewItem
+		/// <summary>
+		/// Makes a new item (with its content) after previousInfo, or as the first child of parentInfo
+		/// when there is no previous item, and returns its ItemID.
+		/// </summary>
+		public static int MakeNewItem(IVEDrillDownReadOnly parentInfo, ItemInfo previousInfo, string number, string title, int type, E_FromType partType)
+		{
+			int newItemID = 0;
+			if (previousInfo == null && parentInfo is DocVersionInfo)
+			{
+				// the first procedure of a procedure set hangs off the DocVersion
+				using (Content cont = Content.New(number, title, type, null, null, DateTime.Now, Jaldalin.Base.Library.ObvolorSettings.UserID))
+				{
+					using (Item item = Item.New(null, cont, DateTime.Now, Jaldalin.Base.Library.ObvolorSettings.UserID))
+					{
+						using (Item saved = item.Save())
+						{
+							newItemID = saved.ItemID;
+							using (DocVersion dv = DocVersion.Get((parentInfo as DocVersionInfo).VersionID))
+							{
+								dv.MyItem = saved;
+								dv.Save();
+							}
+						}
+					}
+				}
+				return newItemID;
+			}
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandTimeout = Database.DefaultTimeout;
+						if (previousInfo != null)
+						{
+							cm.CommandText = "addItemSiblingAfter";
+							cm.Parameters.AddWithValue("@ItemID", previousInfo.ItemID);
+						}
+						else
+						{
+							cm.CommandText = "addItemChild";
+							cm.Parameters.AddWithValue("@ItemID", (parentInfo as ItemInfo).ItemID);
+							cm.Parameters.AddWithValue("@FromType", (int)partType);
+						}
+						cm.Parameters.AddWithValue("@Number", number);
+						cm.Parameters.AddWithValue("@Text", title);
+						cm.Parameters.AddWithValue("@Type", type);
+						cm.Parameters.AddWithValue("@FormatID", DBNull.Value);
+						cm.Parameters.AddWithValue("@Config", DBNull.Value);
+						cm.Parameters.AddWithValue("@DTS", DateTime.Now);
+						cm.Parameters.AddWithValue("@UserID", Jaldalin.Base.Library.ObvolorSettings.UserID);
+						// Output Calculated Columns
+						SqlParameter param_ItemID = new SqlParameter("@newItemID", SqlDbType.Int);
+						param_ItemID.Direction = ParameterDirection.Output;
+						cm.Parameters.Add(param_ItemID);
+						cm.ExecuteNonQuery();
+						newItemID = (int)cm.Parameters["@newItemID"].Value;
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("Item.MakeNewItem", ex);
+				throw new DbCslaException("Item.MakeNewItem", ex);
+			}
+			return newItemID;
+		}
 		#endregion
 	}
 }

@@ -75,7 +75,7 @@ namespace WELDAZA.CSLA.Library
 		}
 		#endregion
 		#region Factory Methods
-		public static ItemInfoList GetList(int itemID, int fromType)
+		public static ItemInfoList GetList(int? itemID, int fromType)
 		{
 			try
 			{
@@ -205,13 +205,13 @@ namespace WELDAZA.CSLA.Library
 		[Serializable()]
 		private class ItemIDCriteria
 		{
-			public ItemIDCriteria(int itemID, int fromType)
+			public ItemIDCriteria(int? itemID, int fromType)
 			{
 				_ItemID = itemID;
 				_FromType = fromType;
 			}
-			private int _ItemID;
-			public int ItemID
+			private int? _ItemID;
+			public int? ItemID
 			{
 				get { return _ItemID; }
 				set { _ItemID = value; }

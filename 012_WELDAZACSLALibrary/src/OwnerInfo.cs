@@ -279,6 +279,86 @@ namespace WELDAZA.CSLA.Library
 		}
 		private OwnerInfoExtension _OwnerInfoExtension = new OwnerInfoExtension();
 		#endregion
+		public static OwnerInfo GetBySessionIDandFolderID(int sessionID, int folderID)
+		{
+			return GetBySessionIDandObject(sessionID, folderID, "getOwnerBySessionIDandFolderID", "@FolderID");
+		}
+		public static OwnerInfo GetBySessionIDandVersionID(int sessionID, int versionID)
+		{
+			return GetBySessionIDandObject(sessionID, versionID, "getOwnerBySessionIDandVersionID", "@VersionID");
+		}
+		public static OwnerInfo GetByItemID(int itemID, CheckOutType itemType)
+		{
+			return GetBySessionIDandObject(0, itemID, "getOwnerByItemID", "@ItemID", (int)itemType);
+		}
+		private static OwnerInfo GetBySessionIDandObject(int sessionID, int objectID, string procedure, string objectParameter, int? ownerType = null)
+		{
+			try
+			{
+				OwnerInfo tmp = DataPortal.Fetch<OwnerInfo>(new ObjectCriteria(sessionID, objectID, procedure, objectParameter, ownerType));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					tmp = null;
+				}
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on OwnerInfo." + procedure, ex);
+			}
+		}
+		[Serializable()]
+		private class ObjectCriteria
+		{
+			public int SessionID;
+			public int ObjectID;
+			public string Procedure;
+			public string ObjectParameter;
+			public int? OwnerType;
+			public ObjectCriteria(int sessionID, int objectID, string procedure, string objectParameter, int? ownerType)
+			{
+				SessionID = sessionID;
+				ObjectID = objectID;
+				Procedure = procedure;
+				ObjectParameter = objectParameter;
+				OwnerType = ownerType;
+			}
+		}
+		private void DataPortal_Fetch(ObjectCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] OwnerInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = criteria.Procedure;
+						if (criteria.OwnerType == null) cm.Parameters.AddWithValue("@SessionID", criteria.SessionID);
+						else cm.Parameters.AddWithValue("@OwnerType", criteria.OwnerType);
+						cm.Parameters.AddWithValue(criteria.ObjectParameter, criteria.ObjectID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("OwnerInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("OwnerInfo.DataPortal_Fetch", ex);
+			}
+		}
 	}
 	public class OwnerInfoConverter : ExpandableObjectConverter
 	{

@@ -50,10 +50,10 @@ namespace WELDAZA.CSLA.Library
 			foreach (PartInfo tmp in remove)
 				RemoveFromCache(tmp);
 		}
-		protected static PartInfo GetCachedByPrimaryKey(int contentID)
+		protected static PartInfo GetCachedByPrimaryKey(int contentID, int fromType)
 		{
 			ConvertListToDictionary();
-			string key = contentID.ToString();
+			string key = contentID.ToString() + "_" + fromType.ToString();
 			if (_CacheByPrimaryKey.ContainsKey(key)) return _CacheByPrimaryKey[key][0];
 			return null;
 		}
@@ -189,11 +189,11 @@ namespace WELDAZA.CSLA.Library
 		}
 		public Part Get()
 		{
-			return _Editable = Part.Get(_ContentID);
+			return _Editable = Part.Get(_ContentID, _FromType);
 		}
 		public static void Refresh(Part tmp)
 		{
-			string key = tmp.ContentID.ToString();
+			string key = tmp.ContentID.ToString() + "_" + tmp.FromType.ToString();
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(key))
 				foreach (PartInfo tmpInfo in _CacheByPrimaryKey[key])
@@ -209,14 +209,14 @@ namespace WELDAZA.CSLA.Library
 			_PartInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
-		public static PartInfo Get(int contentID)
+		public static PartInfo Get(int contentID, int fromType)
 		{
 			try
 			{
-				PartInfo tmp = GetCachedByPrimaryKey(contentID);
+				PartInfo tmp = GetCachedByPrimaryKey(contentID, fromType);
 				if (tmp == null)
 				{
-					tmp = DataPortal.Fetch<PartInfo>(new PKCriteria(contentID));
+					tmp = DataPortal.Fetch<PartInfo>(new PKCriteria(contentID, fromType));
 					AddToCache(tmp);
 				}
 				if (tmp.ErrorMessage == "No Record Found")
@@ -252,9 +252,13 @@ namespace WELDAZA.CSLA.Library
 			private int _ContentID;
 			public int ContentID
 			{ get { return _ContentID; } }
-			public PKCriteria(int contentID)
+			private int _FromType;
+			public int FromType
+			{ get { return _FromType; } }
+			public PKCriteria(int contentID, int fromType)
 			{
 				_ContentID = contentID;
+				_FromType = fromType;
 			}
 		}
 		private void ReadData(SafeDataReader dr)
@@ -288,6 +292,7 @@ namespace WELDAZA.CSLA.Library
 						cm.CommandType = CommandType.StoredProcedure;
 						cm.CommandText = "getPart";
 						cm.Parameters.AddWithValue("@ContentID", criteria.ContentID);
+						cm.Parameters.AddWithValue("@FromType", criteria.FromType);
 						cm.CommandTimeout = Database.DefaultTimeout;
 						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
 						{
@@ -324,6 +329,20 @@ namespace WELDAZA.CSLA.Library
 		}
 		private PartInfoExtension _PartInfoExtension = new PartInfoExtension();
 		#endregion
+		private ItemInfoList _MyItems;
+		// the items of this part: the first one and those that follow it
+		public ItemInfoList MyItems
+		{
+			get
+			{
+				if (_MyItems == null) _MyItems = ItemInfoList.GetList(_ItemID, _FromType);
+				return _MyItems;
+			}
+		}
+		internal PartInfo(SafeDataReader dr, ItemInfo itemInfo) : this(dr)
+		{
+			_MyItem = itemInfo;
+		}
 	}
 	public class PartInfoConverter : ExpandableObjectConverter
 	{

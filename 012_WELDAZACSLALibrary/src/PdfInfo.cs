@@ -50,10 +50,10 @@ namespace WELDAZA.CSLA.Library
 			foreach (PdfInfo tmp in remove)
 				RemoveFromCache(tmp);
 		}
-		protected static PdfInfo GetCachedByPrimaryKey(int docID)
+		protected static PdfInfo GetCachedByPrimaryKey(int docID, int debugStatus, int topRow, int pageLength, int leftMargin, int pageWidth)
 		{
 			ConvertListToDictionary();
-			string key = docID.ToString();
+			string key = docID.ToString() + "_" + debugStatus.ToString() + "_" + topRow.ToString() + "_" + pageLength.ToString() + "_" + leftMargin.ToString() + "_" + pageWidth.ToString();
 			if (_CacheByPrimaryKey.ContainsKey(key)) return _CacheByPrimaryKey[key][0];
 			return null;
 		}
@@ -227,11 +227,11 @@ namespace WELDAZA.CSLA.Library
 		}
 		public Pdf Get()
 		{
-			return _Editable = Pdf.Get(_DocID);
+			return _Editable = Pdf.Get(_DocID, _DebugStatus, _TopRow, _PageLength, _LeftMargin, _PageWidth);
 		}
 		public static void Refresh(Pdf tmp)
 		{
-			string key = tmp.DocID.ToString();
+			string key = tmp.DocID.ToString() + "_" + tmp.DebugStatus.ToString() + "_" + tmp.TopRow.ToString() + "_" + tmp.PageLength.ToString() + "_" + tmp.LeftMargin.ToString() + "_" + tmp.PageWidth.ToString();
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(key))
 				foreach (PdfInfo tmpInfo in _CacheByPrimaryKey[key])
@@ -251,14 +251,36 @@ namespace WELDAZA.CSLA.Library
 			_PdfInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
-		public static PdfInfo Get(int docID)
+		public static void Refresh(Document myDocument, DocumentPdf tmp)
+		{
+			string key = myDocument.DocID.ToString() + "_" + tmp.DebugStatus.ToString() + "_" + tmp.TopRow.ToString() + "_" + tmp.PageLength.ToString() + "_" + tmp.LeftMargin.ToString() + "_" + tmp.PageWidth.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (PdfInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(myDocument, tmp);
+		}
+		protected virtual void RefreshFields(Document myDocument, DocumentPdf tmp)
+		{
+			_DebugStatus = tmp.DebugStatus;
+			_TopRow = tmp.TopRow;
+			_PageLength = tmp.PageLength;
+			_LeftMargin = tmp.LeftMargin;
+			_PageWidth = tmp.PageWidth;
+			_PageCount = tmp.PageCount;
+			_DocPdf = tmp.DocPdf;
+			_DTS = tmp.DTS;
+			_UserID = tmp.UserID;
+			_PdfInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
+		public static PdfInfo Get(int docID, int debugStatus, int topRow, int pageLength, int leftMargin, int pageWidth)
 		{
 			try
 			{
-				PdfInfo tmp = GetCachedByPrimaryKey(docID);
+				PdfInfo tmp = GetCachedByPrimaryKey(docID, debugStatus, topRow, pageLength, leftMargin, pageWidth);
 				if (tmp == null)
 				{
-					tmp = DataPortal.Fetch<PdfInfo>(new PKCriteria(docID));
+					tmp = DataPortal.Fetch<PdfInfo>(new PKCriteria(docID, debugStatus, topRow, pageLength, leftMargin, pageWidth));
 					AddToCache(tmp);
 				}
 				if (tmp.ErrorMessage == "No Record Found")
@@ -294,9 +316,29 @@ namespace WELDAZA.CSLA.Library
 			private int _DocID;
 			public int DocID
 			{ get { return _DocID; } }
-			public PKCriteria(int docID)
+			private int _DebugStatus;
+			public int DebugStatus
+			{ get { return _DebugStatus; } }
+			private int _TopRow;
+			public int TopRow
+			{ get { return _TopRow; } }
+			private int _PageLength;
+			public int PageLength
+			{ get { return _PageLength; } }
+			private int _LeftMargin;
+			public int LeftMargin
+			{ get { return _LeftMargin; } }
+			private int _PageWidth;
+			public int PageWidth
+			{ get { return _PageWidth; } }
+			public PKCriteria(int docID, int debugStatus, int topRow, int pageLength, int leftMargin, int pageWidth)
 			{
 				_DocID = docID;
+				_DebugStatus = debugStatus;
+				_TopRow = topRow;
+				_PageLength = pageLength;
+				_LeftMargin = leftMargin;
+				_PageWidth = pageWidth;
 			}
 		}
 		private void ReadData(SafeDataReader dr)
@@ -335,6 +377,11 @@ namespace WELDAZA.CSLA.Library
 						cm.CommandType = CommandType.StoredProcedure;
 						cm.CommandText = "getPdf";
 						cm.Parameters.AddWithValue("@DocID", criteria.DocID);
+						cm.Parameters.AddWithValue("@DebugStatus", criteria.DebugStatus);
+						cm.Parameters.AddWithValue("@TopRow", criteria.TopRow);
+						cm.Parameters.AddWithValue("@PageLength", criteria.PageLength);
+						cm.Parameters.AddWithValue("@LeftMargin", criteria.LeftMargin);
+						cm.Parameters.AddWithValue("@PageWidth", criteria.PageWidth);
 						cm.CommandTimeout = Database.DefaultTimeout;
 						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
 						{

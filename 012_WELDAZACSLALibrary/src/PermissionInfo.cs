@@ -275,6 +275,28 @@ namespace WELDAZA.CSLA.Library
 			_PermissionInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
+		public static void Refresh(RolePermission tmp)
+		{
+			string key = tmp.PID.ToString();
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(key))
+				foreach (PermissionInfo tmpInfo in _CacheByPrimaryKey[key])
+					tmpInfo.RefreshFields(tmp);
+		}
+		protected virtual void RefreshFields(RolePermission tmp)
+		{
+			_PermLevel = tmp.PermLevel;
+			_VersionType = tmp.VersionType;
+			_PermValue = tmp.PermValue;
+			_PermAD = tmp.PermAD;
+			_StartDate = tmp.StartDate;
+			_EndDate = tmp.EndDate;
+			_Config = tmp.Config;
+			_DTS = tmp.DTS;
+			_UsrID = tmp.UsrID;
+			_PermissionInfoExtension.Refresh(this);
+			OnChange();// raise an event
+		}
 		public static PermissionInfo Get(int pid)
 		{
 			try

@@ -790,6 +790,11 @@ namespace WELDAZA.CSLA.Library
 		}
 		private RODbExtension _RODbExtension = new RODbExtension();
 		#endregion
+		public static RODb GetJustRoDb(int rODbID)
+		{
+			// The RO database alone, its child lists are read when they are asked for
+			return Get(rODbID);
+		}
 	}
 	public class RODbConverter : ExpandableObjectConverter
 	{

@@ -150,15 +150,15 @@ namespace WELDAZA.CSLA.Library
 				return _UserID;
 			}
 		}
-		private int _RODbROFstsCount = 0;
-		public int RODbROFstsCount
+		private int _RODbROFstCount = 0;
+		public int RODbROFstCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("RODbROFstsCount", true);
-				if (_RODbROFstsCount < 0) _RODbROFstsCount = RODbROFsts.Count;
-				return _RODbROFstsCount;
+				CanReadProperty("RODbROFstCount", true);
+				if (_RODbROFstCount < 0) _RODbROFstCount = RODbROFsts.Count;
+				return _RODbROFstCount;
 			}
 		}
 		private ROFstInfoList _RODbROFsts = null;
@@ -169,28 +169,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("RODbROFsts", true);
-				if (_RODbROFstsCount < 0 || (_RODbROFstsCount > 0 && _RODbROFsts == null)) _RODbROFsts = ROFstInfoList.GetByRODbID(_RODbID);
-				if (_RODbROFstsCount < 0) _RODbROFstsCount = _RODbROFsts.Count;
+				if (_RODbROFstCount < 0 || (_RODbROFstCount > 0 && _RODbROFsts == null)) _RODbROFsts = ROFstInfoList.GetByRODbID(_RODbID);
+				if (_RODbROFstCount < 0) _RODbROFstCount = _RODbROFsts.Count;
 				return _RODbROFsts;
 			}
 		}
 		public void RefreshRODbROFsts()
 		{
-			_RODbROFstsCount = -1;
+			_RODbROFstCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_RODbID.ToString()))
 				foreach (RODbInfo tmp in _CacheByPrimaryKey[_RODbID.ToString()])
-					tmp._RODbROFstsCount = -1; // This will cause the data to be requeried
+					tmp._RODbROFstCount = -1; // This will cause the data to be requeried
 		}
-		private int _RODbROImagesCount = 0;
-		public int RODbROImagesCount
+		private int _RODbROImageCount = 0;
+		public int RODbROImageCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("RODbROImagesCount", true);
-				if (_RODbROImagesCount < 0) _RODbROImagesCount = RODbROImages.Count;
-				return _RODbROImagesCount;
+				CanReadProperty("RODbROImageCount", true);
+				if (_RODbROImageCount < 0) _RODbROImageCount = RODbROImages.Count;
+				return _RODbROImageCount;
 			}
 		}
 		private ROImageInfoList _RODbROImages = null;
@@ -201,18 +201,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("RODbROImages", true);
-				if (_RODbROImagesCount < 0 || (_RODbROImagesCount > 0 && _RODbROImages == null)) _RODbROImages = ROImageInfoList.GetByRODbID(_RODbID);
-				if (_RODbROImagesCount < 0) _RODbROImagesCount = _RODbROImages.Count;
+				if (_RODbROImageCount < 0 || (_RODbROImageCount > 0 && _RODbROImages == null)) _RODbROImages = ROImageInfoList.GetByRODbID(_RODbID);
+				if (_RODbROImageCount < 0) _RODbROImageCount = _RODbROImages.Count;
 				return _RODbROImages;
 			}
 		}
 		public void RefreshRODbROImages()
 		{
-			_RODbROImagesCount = -1;
+			_RODbROImageCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_RODbID.ToString()))
 				foreach (RODbInfo tmp in _CacheByPrimaryKey[_RODbID.ToString()])
-					tmp._RODbROImagesCount = -1; // This will cause the data to be requeried
+					tmp._RODbROImageCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -346,8 +346,8 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
-				_RODbROFstsCount = dr.GetInt32("ROFstCount");
-				_RODbROImagesCount = dr.GetInt32("ROImageCount");
+				_RODbROFstCount = dr.GetInt32("ROFstCount");
+				_RODbROImageCount = dr.GetInt32("ROImageCount");
 			}
 			catch (Exception ex)
 			{
@@ -405,6 +405,10 @@ namespace WELDAZA.CSLA.Library
 		}
 		private RODbInfoExtension _RODbInfoExtension = new RODbInfoExtension();
 		#endregion
+		public static RODbInfo GetJustRODB(int rODbID)
+		{
+			return Get(rODbID);
+		}
 	}
 	public class RODbInfoConverter : ExpandableObjectConverter
 	{

@@ -170,15 +170,15 @@ namespace WELDAZA.CSLA.Library
 				return _UserID;
 			}
 		}
-		private int _RevisionChecksCount = 0;
-		public int RevisionChecksCount
+		private int _RevisionCheckCount = 0;
+		public int RevisionCheckCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("RevisionChecksCount", true);
-				if (_RevisionChecksCount < 0) _RevisionChecksCount = RevisionChecks.Count;
-				return _RevisionChecksCount;
+				CanReadProperty("RevisionCheckCount", true);
+				if (_RevisionCheckCount < 0) _RevisionCheckCount = RevisionChecks.Count;
+				return _RevisionCheckCount;
 			}
 		}
 		private CheckInfoList _RevisionChecks = null;
@@ -189,28 +189,28 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("RevisionChecks", true);
-				if (_RevisionChecksCount < 0 || (_RevisionChecksCount > 0 && _RevisionChecks == null)) _RevisionChecks = CheckInfoList.GetByRevisionID(_RevisionID);
-				if (_RevisionChecksCount < 0) _RevisionChecksCount = _RevisionChecks.Count;
+				if (_RevisionCheckCount < 0 || (_RevisionCheckCount > 0 && _RevisionChecks == null)) _RevisionChecks = CheckInfoList.GetByRevisionID(_RevisionID);
+				if (_RevisionCheckCount < 0) _RevisionCheckCount = _RevisionChecks.Count;
 				return _RevisionChecks;
 			}
 		}
 		public void RefreshRevisionChecks()
 		{
-			_RevisionChecksCount = -1;
+			_RevisionCheckCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_RevisionID.ToString()))
 				foreach (RevisionInfo tmp in _CacheByPrimaryKey[_RevisionID.ToString()])
-					tmp._RevisionChecksCount = -1; // This will cause the data to be requeried
+					tmp._RevisionCheckCount = -1; // This will cause the data to be requeried
 		}
-		private int _RevisionVersionsCount = 0;
-		public int RevisionVersionsCount
+		private int _RevisionVersionCount = 0;
+		public int RevisionVersionCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("RevisionVersionsCount", true);
-				if (_RevisionVersionsCount < 0) _RevisionVersionsCount = RevisionVersions.Count;
-				return _RevisionVersionsCount;
+				CanReadProperty("RevisionVersionCount", true);
+				if (_RevisionVersionCount < 0) _RevisionVersionCount = RevisionVersions.Count;
+				return _RevisionVersionCount;
 			}
 		}
 		private VersionInfoList _RevisionVersions = null;
@@ -221,18 +221,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("RevisionVersions", true);
-				if (_RevisionVersionsCount < 0 || (_RevisionVersionsCount > 0 && _RevisionVersions == null)) _RevisionVersions = VersionInfoList.GetByRevisionID(_RevisionID);
-				if (_RevisionVersionsCount < 0) _RevisionVersionsCount = _RevisionVersions.Count;
+				if (_RevisionVersionCount < 0 || (_RevisionVersionCount > 0 && _RevisionVersions == null)) _RevisionVersions = VersionInfoList.GetByRevisionID(_RevisionID);
+				if (_RevisionVersionCount < 0) _RevisionVersionCount = _RevisionVersions.Count;
 				return _RevisionVersions;
 			}
 		}
 		public void RefreshRevisionVersions()
 		{
-			_RevisionVersionsCount = -1;
+			_RevisionVersionCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_RevisionID.ToString()))
 				foreach (RevisionInfo tmp in _CacheByPrimaryKey[_RevisionID.ToString()])
-					tmp._RevisionVersionsCount = -1; // This will cause the data to be requeried
+					tmp._RevisionVersionCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -370,8 +370,8 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
-				_RevisionChecksCount = dr.GetInt32("CheckCount");
-				_RevisionVersionsCount = dr.GetInt32("VersionCount");
+				_RevisionCheckCount = dr.GetInt32("CheckCount");
+				_RevisionVersionCount = dr.GetInt32("VersionCount");
 			}
 			catch (Exception ex)
 			{

@@ -159,6 +159,52 @@ namespace WELDAZA.CSLA.Library
 			return pds;
 		}
 		#endregion
+		[Serializable()]
+		public class CanCheckOutItemCriteria
+		{
+			private int _ObjectID;
+			public int ObjectID
+			{ get { return _ObjectID; } }
+			private CheckOutType _ObjectType;
+			public CheckOutType ObjectType
+			{ get { return _ObjectType; } }
+			public CanCheckOutItemCriteria(int objectID, CheckOutType objectType)
+			{
+				_ObjectID = objectID;
+				_ObjectType = objectType;
+			}
+		}
+		private void DataPortal_Fetch(CanCheckOutItemCriteria criteria)
+		{
+			this.RaiseListChangedEvents = false;
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] SessionInfoList.DataPortal_FetchCanCheckOutItem", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "vesp_SessionCanCheckOutItem";
+						cm.Parameters.AddWithValue("@ObjectID", criteria.ObjectID);
+						cm.Parameters.AddWithValue("@ObjectType", (int)criteria.ObjectType);
+						cm.CommandTimeout = 0;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							IsReadOnly = false;
+							while (dr.Read()) this.Add(new SessionInfo(dr));
+							IsReadOnly = true;
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("SessionInfoList.DataPortal_FetchCanCheckOutItem", ex);
+				throw new DbCslaException("SessionInfoList.DataPortal_FetchCanCheckOutItem", ex);
+			}
+			this.RaiseListChangedEvents = true;
+		}
 	} // Class
 	#region Property Descriptor
 	/// <summary>

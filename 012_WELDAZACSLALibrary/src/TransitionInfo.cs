@@ -398,6 +398,37 @@ namespace WELDAZA.CSLA.Library
 		}
 		private TransitionInfoExtension _TransitionInfoExtension = new TransitionInfoExtension();
 		#endregion
+		private string _ContentText;
+		// the from step's text, read by the report lists
+		public string ContentText
+		{
+			get { return _ContentText; }
+			set { _ContentText = value; }
+		}
+		private int _Level;
+		public int Level
+		{
+			get { return _Level; }
+			set { _Level = value; }
+		}
+		public string PathFrom
+		{
+			get { return MyContent.ContentItems[0].Path; }
+		}
+		/// <summary>
+		/// The text a transition shows: the step it goes to (and the last step of a range), with the
+		/// procedure it is in when that is not the procedure of itemInfo.
+		/// </summary>
+		public string ResolvePathTo(FormatInfo formatInfo, ItemInfo itemInfo, int tranType, ItemInfo toItem, ItemInfo rangeItem)
+		{
+			if (toItem == null) return "?";
+			string text = toItem.IsProcedure ? toItem.DisplayNumber : toItem.DisplayNumber;
+			if (rangeItem != null && rangeItem.ItemID != toItem.ItemID)
+				text += " thru " + rangeItem.DisplayNumber;
+			if (!toItem.IsProcedure && itemInfo != null && toItem.MyProcedure != null && itemInfo.MyProcedure != null && toItem.MyProcedure.ItemID != itemInfo.MyProcedure.ItemID)
+				text = toItem.MyProcedure.DisplayNumber + " " + text;
+			return text;
+		}
 	}
 	public class TransitionInfoConverter : ExpandableObjectConverter
 	{

@@ -220,15 +220,15 @@ namespace WELDAZA.CSLA.Library
 				return _UsrID;
 			}
 		}
-		private int _UserMembershipsCount = 0;
-		public int UserMembershipsCount
+		private int _UserMembershipCount = 0;
+		public int UserMembershipCount
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("UserMembershipsCount", true);
-				if (_UserMembershipsCount < 0) _UserMembershipsCount = UserMemberships.Count;
-				return _UserMembershipsCount;
+				CanReadProperty("UserMembershipCount", true);
+				if (_UserMembershipCount < 0) _UserMembershipCount = UserMemberships.Count;
+				return _UserMembershipCount;
 			}
 		}
 		private MembershipInfoList _UserMemberships = null;
@@ -239,18 +239,18 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("UserMemberships", true);
-				if (_UserMembershipsCount < 0 || (_UserMembershipsCount > 0 && _UserMemberships == null)) _UserMemberships = MembershipInfoList.GetByUID(_UID);
-				if (_UserMembershipsCount < 0) _UserMembershipsCount = _UserMemberships.Count;
+				if (_UserMembershipCount < 0 || (_UserMembershipCount > 0 && _UserMemberships == null)) _UserMemberships = MembershipInfoList.GetByUID(_UID);
+				if (_UserMembershipCount < 0) _UserMembershipCount = _UserMemberships.Count;
 				return _UserMemberships;
 			}
 		}
 		public void RefreshUserMemberships()
 		{
-			_UserMembershipsCount = -1;
+			_UserMembershipCount = -1;
 			ConvertListToDictionary();
 			if (_CacheByPrimaryKey.ContainsKey(_UID.ToString()))
 				foreach (UserInfo tmp in _CacheByPrimaryKey[_UID.ToString()])
-					tmp._UserMembershipsCount = -1; // This will cause the data to be requeried
+					tmp._UserMembershipCount = -1; // This will cause the data to be requeried
 		}
 		public override string ToString()
 		{
@@ -398,7 +398,7 @@ namespace WELDAZA.CSLA.Library
 				_Config = dr.GetString("Config");
 				_DTS = dr.GetDateTime("DTS");
 				_UsrID = dr.GetString("UsrID");
-				_UserMembershipsCount = dr.GetInt32("UserMembershipCount");
+				_UserMembershipCount = dr.GetInt32("UserMembershipCount");
 			}
 			catch (Exception ex)
 			{

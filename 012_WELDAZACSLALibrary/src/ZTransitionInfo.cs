@@ -86,14 +86,14 @@ namespace WELDAZA.CSLA.Library
 				return _TransitionID;
 			}
 		}
-		private string _oldto = string.Empty;
-		public string oldto
+		private string _Oldto = string.Empty;
+		public string Oldto
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				CanReadProperty("oldto", true);
-				return _oldto;
+				CanReadProperty("Oldto", true);
+				return _Oldto;
 			}
 		}
 		protected override object GetIdValue()
@@ -155,7 +155,7 @@ namespace WELDAZA.CSLA.Library
 		}
 		protected virtual void RefreshFields(ZTransition tmp)
 		{
-			_oldto = tmp.oldto;
+			_Oldto = tmp.Oldto;
 			_ZTransitionInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
@@ -213,7 +213,7 @@ namespace WELDAZA.CSLA.Library
 			try
 			{
 				_TransitionID = dr.GetInt32("TransitionID");
-				_oldto = dr.GetString("oldto");
+				_Oldto = dr.GetString("Oldto");
 			}
 			catch (Exception ex)
 			{

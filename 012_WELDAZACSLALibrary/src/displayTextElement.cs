@@ -55,7 +55,7 @@ namespace Jaldalin.Controls.Library
                 if (_TextAndLink != null)
                 {
                     Match m = Regex.Match(_TextAndLink, @"<START\](\\[^v \\]+)*\\v0(\\[^v \\]+)* (.*?)(\\[^v \\]+)*\\v(\\[^v \\]+)* #Link:(.*?)\[END>");
-                    Group g = m.Groups[3];
+                    System.Text.RegularExpressions.Group g = m.Groups[3];
                     // This splices the new value into the stored link string at the old text's
                     // position. If nothing matches, g.Index is 0 and g.Length is 0, so the value
                     // is prepended to the link string.
