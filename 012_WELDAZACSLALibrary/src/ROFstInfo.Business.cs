@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Jaldalin.Base.Library;
+
+namespace WELDAZA.CSLA.Library
+{
+	/// <summary>
+	/// The RO.FST jobs of an ROFstInfo: its lookup, loading an RO.FST file of an RO database into
+	/// the database (with the images its ROs name), and refreshing a procedure set's RO values
+	/// from a newer file.
+	/// </summary>
+	public partial class ROFstInfo
+	{
+		#region Lookup
+		[NonSerialized]
+		private ROFSTLookup _ROFSTLookup;
+		/// <summary>
+		/// The lookup of this RO.FST for a procedure set; its unit-specific values are those of dvi.
+		/// </summary>
+		public ROFSTLookup GetROFSTLookup(DocVersionInfo dvi)
+		{
+			if (_ROFSTLookup == null || _ROFSTLookup.MyDocVersionInfo != dvi)
+				_ROFSTLookup = new ROFSTLookup(_ROLookup, dvi);
+			return _ROFSTLookup;
+		}
+		public ROFSTLookup ROFSTLookup
+		{
+			get { return GetROFSTLookup(null); }
+		}
+		/// <summary>
+		/// True when the RO database dbiID of this RO.FST is the procedure set's setpoint database.
+		/// </summary>
+		public bool IsSetpointDB(int dbiID, DocVersionInfo dvi)
+		{
+			return GetROFSTLookup(dvi).IsSetpointDB(dbiID, dvi);
+		}
+		#endregion
+		#region Events
+		[NonSerialized]
+		private ROFstInfoROTableUpdateEvent _ROTableUpdate;
+		/// <summary>
+		/// Asked for the new grid of a table RO whose value changed: returns its search text, then
+		/// its grid XML.
+		/// </summary>
+		public event ROFstInfoROTableUpdateEvent ROTableUpdate
+		{
+			add { _ROTableUpdate += value; }
+			remove { _ROTableUpdate -= value; }
+		}
+		public List<string> OnROTableUpdate(object sender, ROFstInfoROTableUpdateEventArgs args)
+		{
+			if (_ROTableUpdate != null) return _ROTableUpdate(sender, args);
+			return null;
+		}
+		#endregion
+		#region Images
+		/// <summary>
+		/// An image of the RO folder that this RO.FST names but the database lacks: it is stored
+		/// (compressed, as ROImageInfo.Decompress reads it) and joined to this RO.FST as a figure.
+		/// </summary>
+		public ROImageInfo GetROImageByFilename(string fileName, ItemInfo myItemInfo)
+		{
+			using (ROFst rofst = Get())
+			{
+				ROImage roImage = AddImage(rofst, MyRODb, fileName);
+				if (roImage == null) return null;
+				int imageID = roImage.ImageID;
+				roImage.Dispose();
+				return ROImageInfo.Get(imageID);
+			}
+		}
+		// Stores the image file of the RO folder (once per file date) and the figure that joins it
+		// to the RO.FST. Null when the file is missing.
+		private static ROImage AddImage(ROFst rofst, RODbInfo rodbInfo, string fileName)
+		{
+			FileInfo fi = new FileInfo(rodbInfo.FolderPath + "\\" + fileName);
+			if (!fi.Exists) return null;
+			DateTime dts = fi.LastWriteTimeUtc;
+			ROImage roImage = ROImage.GetByRODbID_FileName_DTS(rodbInfo.RODbID, fileName, dts);
+			if (roImage == null)
+			{
+				byte[] content = File.ReadAllBytes(fi.FullName);
+				ROImageConfig cfg = new ROImageConfig();
+				cfg.Image_Size = content.Length.ToString();
+				using (RODb rodb = rodbInfo.Get())
+					roImage = ROImage.MakeROImage(rodb, fileName, ROImageInfo.Compress(content), cfg.ToString(), dts, ObvolorSettings.UserID);
+			}
+			if (Figure.GetByROFstID_ImageID(rofst.ROFstID, roImage.ImageID) == null)
+				Figure.MakeFigure(rofst, roImage, null).Dispose();
+			return roImage;
+		}
+		// The image of every image RO (type 8: file name, class, height and width on lines of
+		// their own) is stored with this RO.FST.
+		private static void LoadFigures(ROFst rofst, RODbInfo rodbInfo, ROFSTLookup lookup, ROFstInfoProgressBarRefresh progressBarRefresh)
+		{
+			List<ROFSTLookup.rochild> images = lookup.GetRoChildrenByType(8);
+			List<string> done = new List<string>();
+			for (int i = 0; i < images.Count; i++)
+			{
+				string fileName = images[i].value.Split('\n')[0];
+				if (progressBarRefresh != null) progressBarRefresh(i + 1, images.Count, "Loading Images");
+				if (fileName == "" || done.Contains(fileName.ToUpper())) continue;
+				done.Add(fileName.ToUpper());
+				ROImage roImage = AddImage(rofst, rodbInfo, fileName);
+				if (roImage != null) roImage.Dispose();
+			}
+		}
+		#endregion
+		#region Loading and refreshing
+		/// <summary>
+		/// The file of the latest RO values in the RO folder of rodbInfo.
+		/// </summary>
+		private static string ROFstPath(RODbInfo rodbInfo)
+		{
+			return rodbInfo.FolderPath + "\\ro.fst";
+		}
+		// The ROFst of this RO database that holds exactly these bytes; a new one (with its images)
+		// when none does.
+		private static ROFst GetOrAddROFst(RODbInfo rodbInfo, byte[] roLookup, DateTime dts, ROFstInfoProgressBarRefresh progressBarRefresh)
+		{
+			foreach (ROFstInfo tmp in ROFstInfoList.GetBySize(rodbInfo.RODbID, roLookup.Length))
+				if (SameBytes(tmp.ROLookup, roLookup)) return tmp.Get();
+			ROFst rofst = ROFst.New();
+			using (RODb rodb = rodbInfo.Get())
+				rofst.MyRODb = rodb;
+			rofst.ROLookup = roLookup;
+			rofst.DTS = dts;
+			rofst.UserID = ObvolorSettings.UserID;
+			rofst = rofst.Save();
+			LoadFigures(rofst, rodbInfo, new ROFSTLookup(roLookup, null), progressBarRefresh);
+			rodbInfo.RefreshRODbROFsts();
+			return rofst;
+		}
+		private static bool SameBytes(byte[] a, byte[] b)
+		{
+			if (a == null || b == null || a.Length != b.Length) return false;
+			for (int i = 0; i < a.Length; i++)
+				if (a[i] != b[i]) return false;
+			return true;
+		}
+		/// <summary>
+		/// Loads the RO.FST of the RO folder of rodbInfo and joins it to the procedure set docver
+		/// (saved by the caller). Null when the folder holds no RO.FST.
+		/// </summary>
+		public static ROFstInfo AddRoFst(RODbInfo rodbInfo, DocVersion docver, ROFstInfoProgressBarRefresh progressBarRefresh)
+		{
+			string path = ROFstPath(rodbInfo);
+			if (!File.Exists(path)) return null;
+			if (progressBarRefresh != null) progressBarRefresh(0, 100, "Loading RO.FST");
+			using (ROFst rofst = GetOrAddROFst(rodbInfo, File.ReadAllBytes(path), new FileInfo(path).LastWriteTimeUtc, progressBarRefresh))
+			{
+				docver.DocVersionAssociations.Add(rofst);
+				if (progressBarRefresh != null) progressBarRefresh(100, 100, "RO.FST Loaded");
+				return ROFstInfo.Get(rofst.ROFstID);
+			}
+		}
+		/// <summary>
+		/// The file in which the RO value changes of a refresh of dvi are written.
+		/// </summary>
+		public static string ROUpdateResultsPath(DocVersionInfo dvi)
+		{
+			return string.Format("{0}\\RO Update Results for {1}.txt", ObvolorSettings.TemporaryFolder, dvi.VersionID);
+		}
+		/// <summary>
+		/// Loads the newer RO.FST of the RO folder (fstPath, or ro.fst there when null), points the
+		/// association dva of docver at it, and fixes the text of every step that uses an RO whose
+		/// value changed or that is gone. Returns the RO.FST now in use.
+		/// </summary>
+		public static ROFstInfo RefreshROFst(RODbInfo rdi, DocVersionAssociation dva, DocVersion docver, ROFstInfo origROFst, ROFstInfoProgressBarRefresh progressBarRefresh, string fstPath)
+		{
+			string path = fstPath ?? ROFstPath(rdi);
+			byte[] roLookup = File.ReadAllBytes(path);
+			DocVersionInfo dvi = docver.MyDocVersionInfo;
+			if (SameBytes(roLookup, origROFst.ROLookup)) return origROFst;
+			docver.ROfstLastCompleted = false;
+			ROFstInfo newROFstInfo;
+			using (ROFst rofst = GetOrAddROFst(rdi, roLookup, new FileInfo(path).LastWriteTimeUtc, progressBarRefresh))
+			{
+				dva.MyROFst = rofst;
+				docver.Save();
+				newROFstInfo = ROFstInfo.Get(rofst.ROFstID);
+			}
+			dvi.RefreshDocVersionAssociations();
+			origROFst.RefreshROFstAssociations();
+			newROFstInfo.RefreshROFstAssociations();
+			ROFSTLookup oldLookup = new ROFSTLookup(origROFst.ROLookup, dvi);
+			ROFSTLookup newLookup = newROFstInfo.GetROFSTLookup(dvi);
+			List<string> done = new List<string>();
+			RoUsageInfoList usages = RoUsageInfoList.GetByDocVersion(dvi);
+			int count = 0;
+			foreach (RoUsageInfo usage in usages)
+			{
+				if (progressBarRefresh != null) progressBarRefresh(++count, usages.Count, "Updating RO Values");
+				string roid = usage.ROID;
+				if (usage.RODbID != rdi.RODbID || done.Contains(roid)) continue;
+				done.Add(roid);
+				string oldValue = oldLookup.GetRoValue(roid);
+				string newValue = newLookup.GetRoValue(roid);
+				if (oldValue == newValue) continue;
+				string command = newValue == "?" ? "Deleted" : "Changed";
+				string desc = string.Format("{0} - was '{1}'", oldLookup.GetROTitle(roid), oldValue);
+				foreach (RoUsageInfo affected in RoUsageInfoList.GetAffected(rdi.RODbID, roid, desc, command, dvi.VersionID.ToString()))
+					foreach (ItemInfo item in affected.MyContent.ContentItems)
+						item.UpdateROText();
+			}
+			docver.ROfstLastCompleted = true;
+			docver.Save();
+			if (progressBarRefresh != null) progressBarRefresh(100, 100, "RO Values Updated");
+			return newROFstInfo;
+		}
+		#endregion
+	}
+}
