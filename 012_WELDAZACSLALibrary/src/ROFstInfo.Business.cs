@@ -86,8 +86,8 @@ namespace WELDAZA.CSLA.Library
 				using (RODb rodb = rodbInfo.Get())
 					roImage = ROImage.MakeROImage(rodb, fileName, ROImageInfo.Compress(content), cfg.ToString(), dts, ObvolorSettings.UserID);
 			}
-			if (Figure.GetByROFstID_ImageID(rofst.ROFstID, roImage.ImageID) == null)
-				Figure.MakeFigure(rofst, roImage, null).Dispose();
+			Figure figure = Figure.GetByROFstID_ImageID(rofst.ROFstID, roImage.ImageID) ?? Figure.MakeFigure(rofst, roImage, null);
+			figure.Dispose();
 			return roImage;
 		}
 		// The image of every image RO (type 8: file name, class, height and width on lines of
