@@ -255,9 +255,33 @@ namespace DevComponents.DotNetBar
 
 namespace DevComponents.DotNetBar.Controls
 {
-    /// <summary>A titled group of controls.</summary>
+    /// <summary>
+    /// A titled group of controls. The designer places the children inside the frame, below the title,
+    /// so those not docked are moved by the group box's inner offset once the group is created.
+    /// </summary>
     public class GroupPanel : GroupBox
     {
+        private readonly HashSet<Control> _Placed = new HashSet<Control>();
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            PlaceInsideFrame();
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (IsHandleCreated) PlaceInsideFrame();
+        }
+
+        private void PlaceInsideFrame()
+        {
+            Point offset = DisplayRectangle.Location;
+            foreach (Control child in Controls)
+                if (child.Dock == DockStyle.None && _Placed.Add(child)) child.Location += new Size(offset);
+        }
+
         private readonly ElementStyle _Style = new ElementStyle();
         private readonly ElementStyle _StyleMouseDown = new ElementStyle();
         private readonly ElementStyle _StyleMouseOver = new ElementStyle();
