@@ -78,6 +78,8 @@ namespace WELDAZA.CSLA.Library
         /// <summary>
         /// Adjust bottom last row to include bottom next row
         /// </summary>
-        PSAdjBngRow = 0x4000
+        PSAdjBngRow = 0x4000,
+        CenterOverflow = 0x8000,
+        RightOverflow = 0x10000
     }
 }

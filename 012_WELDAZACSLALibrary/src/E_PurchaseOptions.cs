@@ -89,6 +89,11 @@ namespace WELDAZA.CSLA.Library
       /// <summary>
 	    /// The user can utilize auto place keeper
 	    /// </summary>
-	    AutoPlacekeeper =	0x8000
+	    AutoPlacekeeper =	0x8000,
+	    ProduceAsCASCollection = 0x10000,
+	    Mod1 = 0x20000,
+	    Mod2 = 0x40000,
+	    UnChecked1 = 0x80000,
+	    UnChecked2 = 0x100000
   }
 }

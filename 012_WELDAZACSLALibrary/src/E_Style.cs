@@ -68,6 +68,10 @@ namespace WELDAZA.CSLA.Library
         /// Keep high level box items together when the section change.
         /// KLUDGE.. this needed to not effect other high level box items.
         /// </summary>
-        KeepRNOSubStyle = 0x80000000
+        KeepRNOSubStyle = 0x80000000,
+        Regular = 0,
+        Italic = Italics,
+        ScreenItalic = 0x1,
+        ePortFixedSmall = 0x2
     }
 }
