@@ -244,8 +244,7 @@ namespace RODBInterface
 					}
 					else
 						type |= db.RODB_GetFieldType(this, table, namer.MakeFieldName(name));
-					if (nd == null) { }
-					else if (fld.GetFieldType == (uint)FieldTypes.Image)
+					if (nd != null && fld.GetFieldType == (uint)FieldTypes.Image)
 					{
 						foreach (string part in new string[] { "Image_Filename", "Image_Height", "Image_Width" })
 						{
@@ -254,7 +253,7 @@ namespace RODBInterface
 							sb.Append("\r\n");
 						}
 					}
-					else
+					else if (nd != null)
 						sb.Append(nd.InnerText);
 				}
 				start = tmpl.IndexOf('<', end);

@@ -95,11 +95,13 @@ namespace ROEditor.Tests
 		}
 
 		/// <summary>RO ▸ Properties of a group: a new accessory page id value and prefix, typed in.</summary>
-		public static void AccPageID(Form1 f, TreeNode g, string value, string prefix)
+		public static void AccPageID(Form1 f, TreeNode g, string value, string prefix, string rename = null)
 		{
 			Select(f, g);
 			Dialogs.OnDialog = dlg =>
 			{
+				if (rename != null)
+					Priv.Get<TextBox>(dlg, "tbGroup").Text = rename;
 				TextBox val = Priv.Get<TextBox>(dlg, "tbValue");
 				val.Text = value;
 				val.Modified = true;

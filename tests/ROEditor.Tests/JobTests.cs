@@ -230,11 +230,12 @@ namespace ROEditor.Tests
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
 				Editor.NewRO(f, g, "SP1", "100");
 				Editor.NewRO(f, g, "SP2", "200");
-				Editor.AccPageID(f, g, "V<Value>", "SET-");
+				Editor.AccPageID(f, g, "V<Value>", "SET-", "Set Points");
+				Assert.Equal("Set Points", g.Text);
 			}
 			using (Form1 f = Editor.Open(db))
 			{
-				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				TreeNode g = Editor.Node(Editor.Root(f), "Set Points");
 				Assert.Equal("SET-", El(g).GetAttribute("AccPageIDPrefix"));
 				g.Expand();
 				Application.DoEvents();
