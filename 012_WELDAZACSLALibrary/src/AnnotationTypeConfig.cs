@@ -55,4 +55,14 @@ namespace WELDAZA.CSLA.Library
             return s;
         }
     }
+    public partial class AnnotationTypeInfo
+    {
+        /// <summary>
+        /// The annotation type's Config, read afresh on each access.
+        /// </summary>
+        public AnnotationTypeConfig AnnotationTypeConfig
+        {
+            get { return new AnnotationTypeConfig(this); }
+        }
+    }
 }

@@ -62,4 +62,14 @@ namespace WELDAZA.CSLA.Library
             return s;
         }
     }
+    public partial class DocumentInfo
+    {
+        /// <summary>
+        /// The document's Config, read afresh on each access.
+        /// </summary>
+        public DocumentConfig DocumentConfig
+        {
+            get { return new DocumentConfig(this); }
+        }
+    }
 }
