@@ -1,0 +1,2 @@
+-- deleteAllPdfs: forgets every cached PDF of a document.
+DELETE FROM Pdfs WHERE DocID = @DocID;

@@ -1,0 +1,2 @@
+-- deleteAssignment: deletes one Assignment row (rows that belong to it go with it: ON DELETE CASCADE).
+DELETE FROM Assignments WHERE AID = @AID;

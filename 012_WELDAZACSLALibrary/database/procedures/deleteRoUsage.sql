@@ -1,0 +1,2 @@
+-- deleteRoUsage: deletes one RoUsage row (rows that belong to it go with it: ON DELETE CASCADE).
+DELETE FROM RoUsages WHERE ROUsageID = @ROUsageID;

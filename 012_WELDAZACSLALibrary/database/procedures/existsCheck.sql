@@ -1,0 +1,2 @@
+-- existsCheck: the number of Check rows with this key (ExecuteScalar > 0).
+SELECT COUNT(*) FROM Checks WHERE CheckID = @CheckID;

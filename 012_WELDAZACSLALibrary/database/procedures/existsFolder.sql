@@ -1,0 +1,2 @@
+-- existsFolder: the number of Folder rows with this key (ExecuteScalar > 0).
+SELECT COUNT(*) FROM Folders WHERE FolderID = @FolderID;

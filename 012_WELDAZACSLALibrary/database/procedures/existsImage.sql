@@ -1,0 +1,2 @@
+-- existsImage: the number of Image rows with this key (ExecuteScalar > 0).
+SELECT COUNT(*) FROM Images WHERE ContentID = @ContentID;

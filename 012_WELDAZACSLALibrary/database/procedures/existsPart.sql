@@ -1,0 +1,2 @@
+-- existsPart: the number of Part rows with this key (ExecuteScalar > 0).
+SELECT COUNT(*) FROM Parts WHERE ContentID = @ContentID AND FromType = @FromType;

@@ -1,0 +1,2 @@
+-- getAnnotation: one Annotation row by its key, with its counts and parent columns.
+SELECT * FROM vAnnotations WHERE AnnotationID = @AnnotationID;

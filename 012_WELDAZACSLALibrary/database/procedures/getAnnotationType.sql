@@ -1,0 +1,3 @@
+-- getAnnotationType: the annotation type, then its annotations (two result sets).
+SELECT * FROM vAnnotationTypes WHERE TypeID = @TypeID;
+SELECT * FROM vAnnotations WHERE TypeID = @TypeID ORDER BY AnnotationID;

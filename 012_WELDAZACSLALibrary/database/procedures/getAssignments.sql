@@ -1,0 +1,2 @@
+-- getAssignments: every Assignments row, with its counts and parent columns.
+SELECT * FROM vAssignments ORDER BY AID;

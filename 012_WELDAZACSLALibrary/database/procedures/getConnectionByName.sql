@@ -1,0 +1,2 @@
+-- getConnectionByName: the connection of this name.
+SELECT * FROM vConnections WHERE Name = @Name;

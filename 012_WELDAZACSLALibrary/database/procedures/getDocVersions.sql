@@ -1,0 +1,2 @@
+-- getDocVersions: every DocVersions row, with its counts and parent columns.
+SELECT * FROM vDocVersions ORDER BY VersionID;

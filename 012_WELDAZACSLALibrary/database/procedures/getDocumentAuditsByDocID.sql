@@ -1,0 +1,2 @@
+-- getDocumentAuditsByDocID: the rows whose DocID is given, with their counts and parent columns.
+SELECT * FROM vDocumentAudits WHERE DocID = @DocID ORDER BY AuditID DESC;

@@ -1,0 +1,2 @@
+-- getEntryAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+SELECT * FROM vEntryAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;

@@ -1,0 +1,2 @@
+-- getFiguresByROFstID: the rows whose ROFstID is given, with their counts and parent columns.
+SELECT * FROM vFigures WHERE ROFstID = @ROFstID ORDER BY FigureID;

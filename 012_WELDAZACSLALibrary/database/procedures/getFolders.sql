@@ -1,0 +1,2 @@
+-- getFolders: every Folders row, with its counts and parent columns.
+SELECT * FROM vFolders ORDER BY FolderID;

@@ -1,0 +1,2 @@
+-- getGridAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+SELECT * FROM vGridAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;

@@ -1,0 +1,2 @@
+-- getItemAudits: every ItemAudits row, with its counts and parent columns.
+SELECT * FROM vItemAudits ORDER BY AuditID;

@@ -1,0 +1,2 @@
+-- getPartAudits: every PartAudits row, with its counts and parent columns.
+SELECT * FROM vPartAudits ORDER BY AuditID;

@@ -1,0 +1,2 @@
+-- getPartAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+SELECT * FROM vPartAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;

@@ -1,0 +1,8 @@
+-- getPastedAffectedTransitions: the transitions held by the contents of a pasted item's subtree (their text is redone).
+WITH RECURSIVE sub(ItemID, Level) AS (
+  SELECT @ItemID, 0
+  UNION ALL SELECT p.ItemID, s.Level + 1 FROM sub s JOIN Items i ON i.ItemID = s.ItemID JOIN Parts p ON p.ContentID = i.ContentID
+  UNION ALL SELECT n.ItemID, s.Level FROM sub s JOIN Items n ON n.PreviousID = s.ItemID WHERE s.Level > 0
+)
+SELECT * FROM vTransitions WHERE FromID IN (SELECT i.ContentID FROM sub s JOIN Items i ON i.ItemID = s.ItemID)
+ORDER BY TransitionID;

@@ -1,0 +1,2 @@
+-- getRoUsages: every RoUsages row, with its counts and parent columns.
+SELECT * FROM vRoUsages ORDER BY ROUsageID;

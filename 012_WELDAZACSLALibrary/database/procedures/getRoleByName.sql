@@ -1,0 +1,2 @@
+-- getRoleByName: the role of this name.
+SELECT * FROM vRoles WHERE Name = @Name;

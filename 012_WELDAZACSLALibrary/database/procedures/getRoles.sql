@@ -1,0 +1,2 @@
+-- getRoles: every Roles row, with its counts and parent columns.
+SELECT * FROM vRoles ORDER BY RID;

@@ -1,0 +1,2 @@
+-- getSessions: every Sessions row, with its counts and parent columns.
+SELECT * FROM vSessions ORDER BY SessionID;

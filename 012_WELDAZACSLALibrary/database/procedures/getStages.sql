@@ -1,0 +1,2 @@
+-- getStages: every Stages row, with its counts and parent columns.
+SELECT * FROM vStages ORDER BY StageID;

@@ -1,0 +1,10 @@
+-- getTransitionsToProc: the transitions from outside a procedure to the procedure or an item below it.
+WITH RECURSIVE sub(ItemID, Level) AS (
+  SELECT @ItemID, 0
+  UNION ALL SELECT p.ItemID, s.Level + 1 FROM sub s JOIN Items i ON i.ItemID = s.ItemID JOIN Parts p ON p.ContentID = i.ContentID
+  UNION ALL SELECT n.ItemID, s.Level FROM sub s JOIN Items n ON n.PreviousID = s.ItemID WHERE s.Level > 0
+)
+SELECT * FROM vTransitions
+WHERE (ToID IN (SELECT ItemID FROM sub) OR RangeID IN (SELECT ItemID FROM sub))
+  AND FromID NOT IN (SELECT i.ContentID FROM sub s JOIN Items i ON i.ItemID = s.ItemID)
+ORDER BY TransitionID;

@@ -1,0 +1,2 @@
+-- getUsers: every Users row, with its counts and parent columns.
+SELECT * FROM vUsers ORDER BY UID;

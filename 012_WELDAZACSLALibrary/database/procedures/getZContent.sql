@@ -1,0 +1,2 @@
+-- getZContent: one ZContent row by its key, with its counts and parent columns.
+SELECT * FROM vZContents WHERE ContentID = @ContentID;

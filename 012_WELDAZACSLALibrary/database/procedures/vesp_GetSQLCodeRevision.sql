@@ -1,0 +1,2 @@
+-- vesp_GetSQLCodeRevision: the date this database's procedures were last revised (set by the seed).
+SELECT SQLCodeRevision FROM DatabaseInfo;

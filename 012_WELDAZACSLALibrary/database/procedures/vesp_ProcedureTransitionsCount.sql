@@ -1,0 +1,9 @@
+-- vesp_ProcedureTransitionsCount: how many transitions from outside a procedure point into it (ExecuteScalar).
+WITH RECURSIVE sub(ItemID, Level) AS (
+  SELECT @ItemID, 0
+  UNION ALL SELECT p.ItemID, s.Level + 1 FROM sub s JOIN Items i ON i.ItemID = s.ItemID JOIN Parts p ON p.ContentID = i.ContentID
+  UNION ALL SELECT n.ItemID, s.Level FROM sub s JOIN Items n ON n.PreviousID = s.ItemID WHERE s.Level > 0
+)
+SELECT COUNT(*) FROM Transitions
+WHERE (ToID IN (SELECT ItemID FROM sub) OR RangeID IN (SELECT ItemID FROM sub))
+  AND FromID NOT IN (SELECT i.ContentID FROM sub s JOIN Items i ON i.ItemID = s.ItemID);
