@@ -321,41 +321,114 @@ namespace ROEditor.Tests
 				Priv.Click(f, "menuToolsROFST_Click");
 			}
 			Assert.Equal(new[] { "Create RO.FST file: New RO.FST file created successfully." }, Dialogs.Messages.ToArray());
+			FstDb dbi = ReadFST().Single();
+			Assert.Equal(1, dbi.Info.dbiID);
+			Assert.Equal(1, dbi.Info.dbiType);
+			Assert.Equal(3, dbi.Info.dbiAW);
+			Assert.Equal("Setpoints", dbi.Title);
+			Assert.Equal("SP-", dbi.Prefix);
+			Assert.Equal(new[] { "SP1 1 100", "SP2 1 200" }, dbi.ROs);
+		}
+
+		[Fact]
+		public void ROFSTKeepsImagesAndTheChosenFormOfACombination()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Editor.NewField(def, "Drawing", "rbImage", null);
+				Editor.NewField(def, "Setting", "rbCombination", dlg =>
+				{
+					Priv.Get<CheckBox>(dlg, "cbFixed").Checked = true;
+					Priv.Get<TextBox>(dlg, "tbFixed").Text = "12";
+					Priv.Get<CheckBox>(dlg, "cbTable").Checked = true;
+					Priv.Get<TextBox>(dlg, "tbTable").Text = "100";
+					Priv.Click(dlg, "btnOK_Click");
+				});
+				Editor.Use(def, "Drawing");
+				Editor.Use(def, "Setting");
+				Priv.Get<TextBox>(def, "tbRetVal").Text = "<Setting>";
+				Priv.Click(def, "btnOK_Click");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuNewRefObj_Click");
+				Editor.Type(f, "Name", "SP1");
+				Editor.Type(f, "Value", "7");
+				Editor.Type(f, "Image_Filename", "plot.png");
+				Editor.Type(f, "Image_Height", "10");
+				Editor.Type(f, "Image_Width", "20");
+				Editor.Edit(f).Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "Table").Checked = true;
+				Editor.Type(f, "Settingc", "T1");
+				Editor.Toolbar(f, "Save");
+				Priv.Click(f, "menuToolsROFST_Click");
+				// The table form was chosen: type 2.
+				Assert.Equal(new[] { "SP1 2 T1" }, ReadFST().Single().ROs);
+				def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Priv.Get<TextBox>(def, "tbRetVal").Text = "<Drawing>";
+				Priv.Click(def, "btnOK_Click");
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			// An image: its file, its class (none), height and width in hex, one a line.
+			Assert.Equal(new[] { "SP1 8 plot.png\\n00000000\\n000a\\n0014" }, ReadFST().Single().ROs);
+			Assert.True(File.Exists(Path.Combine(db.Dir, "ROFST.Old")));
+		}
+
+		class FstDb
+		{
+			public ROFST_DbInfo Info = new ROFST_DbInfo();
+			public string Title, Prefix;
+			public string[] ROs;
+		}
+
+		/// <summary>
+		/// RO.FST read as the main program reads it: the header leads to the DB-info block, each
+		/// DB's id index to its RO records (id, parent, -1, type, value, accessory page id), here
+		/// given as "accpageid type value", sorted.
+		/// </summary>
+		FstDb[] ReadFST()
+		{
 			using (BinaryReader br = new BinaryReader(File.OpenRead(Path.Combine(db.Dir, "RO.FST"))))
 			{
 				FST_FileHeader hdr = new FST_FileHeader();
 				hdr.Read(br);
-				Assert.Equal(20, hdr.hSize);
+				Assert.Equal(hdr.GetStructSize(), hdr.hSize);
 				br.BaseStream.Seek(hdr.dboffset, SeekOrigin.Begin);
 				br.ReadUInt32();
-				Assert.Equal(1, br.ReadUInt16());
-				ROFST_DbInfo dbi = new ROFST_DbInfo();
-				dbi.ReadValues(br);
-				Assert.Equal(1, dbi.dbiID);
-				Assert.Equal(1, dbi.dbiType);
-				Assert.Equal("Setpoints", ZString(br));
-				Assert.Equal("SP-", ZString(br));
-				// The id index leads to each RO record: id, parent, -1, type, value, accessory page id.
-				br.BaseStream.Seek(dbi.dbiIL, SeekOrigin.Begin);
-				string[] values = new string[2];
-				for (int i = 0; i < (dbi.dbiAL - dbi.dbiIL) / 8; i++)
+				FstDb[] dbs = new FstDb[br.ReadUInt16()];
+				for (int i = 0; i < dbs.Length; i++)
 				{
-					uint id = br.ReadUInt32();
-					uint off = br.ReadUInt32();
-					long back = br.BaseStream.Position;
-					br.BaseStream.Seek(off, SeekOrigin.Begin);
-					Assert.Equal(id, br.ReadUInt32());
-					br.ReadUInt32();
-					if (br.ReadInt16() == -1)
-					{
-						Assert.Equal(1, br.ReadUInt16());
-						string val = ZString(br);
-						values[ZString(br) == "SP1" ? 0 : 1] = val;
-					}
-					br.BaseStream.Seek(back, SeekOrigin.Begin);
+					dbs[i] = new FstDb();
+					dbs[i].Info.ReadValues(br);
 				}
-				Assert.Equal(new[] { "100", "200" }, values);
-				Assert.Equal(3, dbi.dbiAW);
+				foreach (FstDb d in dbs)
+				{
+					d.Title = ZString(br);
+					d.Prefix = ZString(br);
+				}
+				foreach (FstDb d in dbs)
+				{
+					System.Collections.Generic.List<string> ros = new System.Collections.Generic.List<string>();
+					br.BaseStream.Seek(d.Info.dbiIL, SeekOrigin.Begin);
+					for (int i = 0; i < (d.Info.dbiAL - d.Info.dbiIL) / 8; i++)
+					{
+						uint id = br.ReadUInt32();
+						uint off = br.ReadUInt32();
+						long back = br.BaseStream.Position;
+						br.BaseStream.Seek(off, SeekOrigin.Begin);
+						Assert.Equal(id, br.ReadUInt32());
+						br.ReadUInt32();
+						if (br.ReadInt16() == -1)
+						{
+							ushort type = br.ReadUInt16();
+							string val = ZString(br).Replace("\n", "\\n");
+							ros.Add(ZString(br) + " " + type + " " + val);
+						}
+						br.BaseStream.Seek(back, SeekOrigin.Begin);
+					}
+					ros.Sort();
+					d.ROs = ros.ToArray();
+				}
+				return dbs;
 			}
 		}
 
