@@ -380,6 +380,9 @@ namespace WELDAZA.CSLA.Library
       }
     }
 
+    private LazyLoad<int?> _NumLines;
+    public int? NumLines { get { return LazyLoad(ref this._NumLines, "@NumLines"); } }
+
     /// <summary>
     /// Gets The value for Font
     /// Lazily loads Child Font

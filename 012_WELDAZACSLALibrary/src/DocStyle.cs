@@ -310,6 +310,9 @@ namespace WELDAZA.CSLA.Library
             get { return LazyLoad(ref _ComponentList, "@ComponentList"); }
         }
 
+        private LazyLoad<bool> _SupplementalInformation;
+        public bool SupplementalInformation { get { return LazyLoad(ref _SupplementalInformation, "@SupplementalInformation"); } }
+
         [Category("Miscellaneous")]
         [Description("Page Style")]
         [DisplayName("Page Style")]

@@ -63,7 +63,7 @@ namespace WELDAZA.CSLA.Library
         private string Xp_LookInAncestor(object sender, XMLPropertiesArgs args)
         {
             if (!args.AncestorLookup && !ParentLookup) return string.Empty;
-            FolderInfo fi = (_DocVersion != null) ? _DocVersion.MyDocVersionInfo.MyFolder : _DocVersionInfo.MyFolder;
+            FolderInfo fi = (_DocVersion != null) ? (_DocVersion.MyFolder == null ? null : _DocVersion.MyFolder.MyFolderInfo) : _DocVersionInfo.MyFolder;
             while (fi != null)
             {
                 string val = fi.FolderConfig.GetValue(args.Group, args.Item);
