@@ -114,7 +114,8 @@ namespace WELDAZA.CSLA.Library
 						sel.Range.Font.Color = (LBWdColor)(OverrideColor.R + (OverrideColor.G << 8) + (OverrideColor.B << 16));
 					sel.ParagraphFormat.LineSpacingRule = LBWdLineSpacing.wdLineSpaceExactly;
 					sel.ParagraphFormat.LineSpacing = 12f;
-					myItemInfo.MSWordPageCount = document.Length;
+					// The section's page count, read back as ItemInfo.MSWordPageCount when its Pdf is stored.
+					if (sc != null) sc.Section_NumPages = document.Length.ToString();
 					string pdfFile = string.Format("{0}\\Doc_{1}.pdf", ObvolorSettings.TemporaryFolder, doc.DocID);
 					pdfFile = app.CreatePDF(pdfFile, openPdf, DebugStatus);
 					app.ActiveDocument.Close();

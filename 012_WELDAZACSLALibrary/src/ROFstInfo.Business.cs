@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Jaldalin.Base.Library;
 
 namespace WELDAZA.CSLA.Library
@@ -184,30 +185,69 @@ namespace WELDAZA.CSLA.Library
 			dvi.RefreshDocVersionAssociations();
 			origROFst.RefreshROFstAssociations();
 			newROFstInfo.RefreshROFstAssociations();
-			ROFSTLookup oldLookup = new ROFSTLookup(origROFst.ROLookup, dvi);
-			ROFSTLookup newLookup = newROFstInfo.GetROFSTLookup(dvi);
-			List<string> done = new List<string>();
+			// Steps keep the value as the RO.FST stores it; unit-specific parts are filled in when shown.
+			ROFSTLookup oldLookup = new ROFSTLookup(origROFst.ROLookup, null);
+			ROFSTLookup newLookup = new ROFSTLookup(roLookup, null);
 			RoUsageInfoList usages = RoUsageInfoList.GetByDocVersion(dvi);
 			int count = 0;
 			foreach (RoUsageInfo usage in usages)
 			{
 				if (progressBarRefresh != null) progressBarRefresh(++count, usages.Count, "Updating RO Values");
-				string roid = usage.ROID;
-				if (usage.RODbID != rdi.RODbID || done.Contains(roid)) continue;
-				done.Add(roid);
-				string oldValue = oldLookup.GetRoValue(roid);
-				string newValue = newLookup.GetRoValue(roid);
-				if (oldValue == newValue) continue;
-				string command = newValue == "?" ? "Deleted" : "Changed";
-				string desc = string.Format("{0} - was '{1}'", oldLookup.GetROTitle(roid), oldValue);
-				foreach (RoUsageInfo affected in RoUsageInfoList.GetAffected(rdi.RODbID, roid, desc, command, dvi.VersionID.ToString()))
-					foreach (ItemInfo item in affected.MyContent.ContentItems)
-						item.UpdateROText();
+				if (usage.RODbID != rdi.RODbID) continue;
+				string oldValue = oldLookup.GetRoValue(usage.ROID);
+				string newValue = newLookup.GetRoValue(usage.ROID);
+				// A value that is gone ("?") is left in the text as it was.
+				if (oldValue != newValue && newValue != "?")
+					FixContent(usage, oldValue, newValue, newLookup.GetRoChild12(usage.ROID).type, origROFst);
 			}
 			docver.ROfstLastCompleted = true;
 			docver.Save();
 			if (progressBarRefresh != null) progressBarRefresh(100, 100, "RO Values Updated");
 			return newROFstInfo;
+		}
+		// The shown value of each link of this usage in its step's text becomes newValue; the grid
+		// of a table RO is rebuilt by the ROTableUpdate handlers of origROFst. Each step of the
+		// content is reported through ContentInfo.StaticContentInfoChange.
+		private static void FixContent(RoUsageInfo usage, string oldValue, string newValue, int roType, ROFstInfo origROFst)
+		{
+			string rtfValue = ToRtfText(newValue);
+			Regex regLink = new Regex(@"(?<before><START\](\\[^v \\]+)*\\v0(\\[^v '?{}~\\]+)* )(?<value>(?:(?!<START\]).)*?)(?<after>\\v(\\[^v \\]+)* #Link:ReferencedObject:" + usage.ROUsageID + @" .*?\[END>)", RegexOptions.Singleline);
+			using (Content content = Content.Get(usage.ContentID))
+			{
+				string text = regLink.Replace(content.Text, delegate(Match m) { return m.Groups["before"].Value + rtfValue + m.Groups["after"].Value; });
+				if (roType == 2)
+				{
+					using (Grid grid = Grid.Get(usage.ContentID))
+					{
+						List<string> grid2 = grid == null ? null : origROFst.OnROTableUpdate(content, new ROFstInfoROTableUpdateEventArgs(newValue, grid.Data));
+						if (grid2 != null)
+						{
+							text = grid2[0];
+							grid.Data = grid2[1];
+							grid.Save();
+						}
+					}
+				}
+				if (text == content.Text) return;
+				content.Text = text;
+				content.DTS = DateTime.Now;
+				content.UserID = ObvolorSettings.UserID;
+				content.Save();
+			}
+			foreach (ItemInfo item in usage.MyContent.ContentItems)
+				ContentInfo.OnStaticContentInfoChange(item, new StaticContentInfoEventArgs(oldValue, newValue, "RO"));
+		}
+		// Backslashes and braces escaped, characters beyond ASCII as \uN?.
+		private static string ToRtfText(string value)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (char c in value)
+			{
+				if (c == '\\' || c == '{' || c == '}') sb.Append('\\').Append(c);
+				else if (c > 127) sb.AppendFormat("\\u{0}?", (int)c);
+				else sb.Append(c);
+			}
+			return sb.ToString();
 		}
 		#endregion
 	}
