@@ -28,8 +28,8 @@ namespace WELDAZA.CSLA.Library
             LoadXml(data == null || data.Trim() == string.Empty ? "<PlantFormat/>" : data);
         }
         /// <summary>
-        /// Absolute path of an element, with [@Index=..], [@Type=..] or [@Name=..] on elements that
-        /// carry one, so that the same item is found in the parent format.
+        /// Absolute path of an element, with [@Index=..], [@Type=..] or [@Name=..] on elements below
+        /// the top two levels that carry one, so that the same item is found in the parent format.
         /// </summary>
         private static string PathTo(XmlNode xn)
         {
@@ -37,7 +37,7 @@ namespace WELDAZA.CSLA.Library
             for (XmlNode n = xn; n != null && n.NodeType == XmlNodeType.Element; n = n.ParentNode)
             {
                 XmlElement xe = (XmlElement)n;
-                string key = (n.ParentNode is XmlDocument) ? null : xe.HasAttribute("Index") ? "Index" : xe.HasAttribute("Type") ? "Type" : xe.HasAttribute("Name") ? "Name" : null;
+                string key = (n.ParentNode is XmlDocument || n.ParentNode.ParentNode is XmlDocument) ? null : xe.HasAttribute("Index") ? "Index" : xe.HasAttribute("Type") ? "Type" : xe.HasAttribute("Name") ? "Name" : null;
                 string step = (key == null) ? xe.Name : string.Format("{0}[@{1}='{2}']", xe.Name, key, xe.GetAttribute(key));
                 sb.Insert(0, "/" + step);
             }
