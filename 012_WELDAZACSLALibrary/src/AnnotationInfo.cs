@@ -394,6 +394,94 @@ namespace WELDAZA.CSLA.Library
 		}
 		private AnnotationInfoExtension _AnnotationInfoExtension = new AnnotationInfoExtension();
 		#endregion
+		public static event AnnotationInfoEvent InfoChanged;
+		private void RefreshFrom(AnnotationInfo tmp)
+		{
+			_ItemID = tmp._ItemID;
+			_MyItem = null;
+			_TypeID = tmp._TypeID;
+			_MyAnnotationType = null;
+			_RtfText = tmp._RtfText;
+			_SearchText = tmp._SearchText;
+			_Config = tmp._Config;
+			_DTS = tmp._DTS;
+			_UserID = tmp._UserID;
+			OnChange();
+		}
+		/// <summary>
+		/// Puts the audited version back in place and hands back the record as it is now.
+		/// </summary>
+		public static AnnotationInfo RestoreAnnotation(AnnotationAuditInfo audit)
+		{
+			try
+			{
+				AnnotationInfo tmp = DataPortal.Fetch<AnnotationInfo>(new RestoreCriteria(audit.AuditID, "vesp_RestoreAnnotationAudit"));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				ConvertListToDictionary();
+				string key = tmp.AnnotationID.ToString();
+				foreach (AnnotationInfo other in _CacheByPrimaryKey[key].ToArray())
+					if (other != tmp) other.RefreshFrom(tmp);
+				if (InfoChanged != null) InfoChanged(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on AnnotationInfo.RestoreAnnotation", ex);
+			}
+		}
+		[Serializable()]
+		private class RestoreCriteria
+		{
+			private long _AuditID;
+			public long AuditID
+			{ get { return _AuditID; } }
+			private string _Procedure;
+			public string Procedure
+			{ get { return _Procedure; } }
+			public RestoreCriteria(long auditID, string procedure)
+			{
+				_AuditID = auditID;
+				_Procedure = procedure;
+			}
+		}
+		private void DataPortal_Fetch(RestoreCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] AnnotationInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = criteria.Procedure;
+						cm.Parameters.AddWithValue("@AuditID", criteria.AuditID);
+						cm.Parameters.AddWithValue("@UserID", Jaldalin.Base.Library.ObvolorSettings.UserID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("AnnotationInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("AnnotationInfo.DataPortal_Fetch", ex);
+			}
+		}
 	}
 	public class AnnotationInfoConverter : ExpandableObjectConverter
 	{

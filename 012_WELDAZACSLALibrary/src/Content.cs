@@ -995,6 +995,17 @@ namespace WELDAZA.CSLA.Library
 				}
 			}
 		}
+		private Grid _MyGrid;
+		[NonSerialized]
+		private bool _GridLooked = false;
+		public Grid MyGrid
+		{
+			get
+			{
+				if (_MyGrid == null && !_GridLooked) { _MyGrid = Grid.Get(_ContentID); _GridLooked = true; }
+				return _MyGrid;
+			}
+		}
 	}
 	public class ContentConverter : ExpandableObjectConverter
 	{

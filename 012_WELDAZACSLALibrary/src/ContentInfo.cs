@@ -536,6 +536,176 @@ namespace WELDAZA.CSLA.Library
 			foreach (byte b in bytes) sb.Append(b.ToString("X2"));
 			return sb.ToString();
 		}
+		public static event ContentInfoEvent InfoChanged;
+		public static event StaticContentInfoEvent StaticContentInfoChange;
+		internal static void OnStaticContentInfoChange(object sender, StaticContentInfoEventArgs args)
+		{
+			if (StaticContentInfoChange != null) StaticContentInfoChange(sender, args);
+		}
+		private void RefreshFrom(ContentInfo tmp)
+		{
+			_Number = tmp._Number;
+			_Text = tmp._Text;
+			_Type = tmp._Type;
+			_FormatID = tmp._FormatID;
+			_MyFormat = null;
+			_Config = tmp._Config;
+			_DTS = tmp._DTS;
+			_UserID = tmp._UserID;
+			_MyGrid = null;
+			_GridLooked = false;
+			_MyImage = null;
+			_ImageLooked = false;
+			OnChange();
+		}
+		/// <summary>
+		/// Puts the audited version back in place and hands back the record as it is now.
+		/// </summary>
+		public static ContentInfo RestoreContent(ContentAuditInfo audit, ROFstInfo myROFst)
+		{
+			try
+			{
+				ContentInfo tmp = DataPortal.Fetch<ContentInfo>(new RestoreCriteria(audit.AuditID, "vesp_RestoreContentAudit"));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				ConvertListToDictionary();
+				string key = tmp.ContentID.ToString();
+				foreach (ContentInfo other in _CacheByPrimaryKey[key].ToArray())
+					if (other != tmp) other.RefreshFrom(tmp);
+				if (InfoChanged != null) InfoChanged(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on ContentInfo.RestoreContent", ex);
+			}
+		}
+		/// <summary>
+		/// Puts the audited version back in place and hands back the record as it is now.
+		/// </summary>
+		public static ContentInfo RestoreImage(ImageAuditInfo audit)
+		{
+			try
+			{
+				ContentInfo tmp = DataPortal.Fetch<ContentInfo>(new RestoreCriteria(audit.AuditID, "vesp_RestoreImageAudit"));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				ConvertListToDictionary();
+				string key = tmp.ContentID.ToString();
+				foreach (ContentInfo other in _CacheByPrimaryKey[key].ToArray())
+					if (other != tmp) other.RefreshFrom(tmp);
+				if (InfoChanged != null) InfoChanged(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on ContentInfo.RestoreImage", ex);
+			}
+		}
+		[Serializable()]
+		private class RestoreCriteria
+		{
+			private long _AuditID;
+			public long AuditID
+			{ get { return _AuditID; } }
+			private string _Procedure;
+			public string Procedure
+			{ get { return _Procedure; } }
+			public RestoreCriteria(long auditID, string procedure)
+			{
+				_AuditID = auditID;
+				_Procedure = procedure;
+			}
+		}
+		private void DataPortal_Fetch(RestoreCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] ContentInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = criteria.Procedure;
+						cm.Parameters.AddWithValue("@AuditID", criteria.AuditID);
+						cm.Parameters.AddWithValue("@UserID", Jaldalin.Base.Library.ObvolorSettings.UserID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ContentInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("ContentInfo.DataPortal_Fetch", ex);
+			}
+		}
+		private EntryInfo _MyEntry;
+		public EntryInfo MyEntry
+		{
+			get
+			{
+				if (_MyEntry == null && ContentEntryCount > 0) _MyEntry = EntryInfoList.GetByContentID(_ContentID)[0];
+				return _MyEntry;
+			}
+		}
+		public int ContentEntryCount
+		{
+			get
+			{
+				if (_ContentEntryCount < 0) _ContentEntryCount = EntryInfoList.GetByContentID(_ContentID).Count;
+				return _ContentEntryCount;
+			}
+		}
+		private int _ContentEntryCount = -1;
+		private GridInfo _MyGrid;
+		private bool _GridLooked = false;
+		public GridInfo MyGrid
+		{
+			get
+			{
+				if (_MyGrid == null && !_GridLooked) { _MyGrid = GridInfo.Get(_ContentID); _GridLooked = true; }
+				return _MyGrid;
+			}
+		}
+		private ImageInfo _MyImage;
+		private bool _ImageLooked = false;
+		public ImageInfo MyImage
+		{
+			get
+			{
+				if (_MyImage == null && !_ImageLooked) { _MyImage = ImageInfo.Get(_ContentID); _ImageLooked = true; }
+				return _MyImage;
+			}
+		}
+		private ZContentInfo _MyZContent;
+		private bool _ZContentLooked = false;
+		public ZContentInfo MyZContent
+		{
+			get
+			{
+				if (_MyZContent == null && !_ZContentLooked) { _MyZContent = ZContentInfo.Get(_ContentID); _ZContentLooked = true; }
+				return _MyZContent;
+			}
+		}
 	}
 	public class ContentInfoConverter : ExpandableObjectConverter
 	{

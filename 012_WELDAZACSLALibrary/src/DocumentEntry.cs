@@ -38,6 +38,17 @@ namespace WELDAZA.CSLA.Library
 				return _ContentID;
 			}
 		}
+		private Content _MyContent;
+		public Content MyContent
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				CanReadProperty("MyContent", true);
+				if (_MyContent == null && _ContentID != 0) _MyContent = Content.Get(_ContentID);
+				return _MyContent;
+			}
+		}
 		private DateTime _DTS = new DateTime();
 		public DateTime DTS
 		{

@@ -451,6 +451,11 @@ namespace WELDAZA.CSLA.Library
 		}
 		private DocumentInfoExtension _DocumentInfoExtension = new DocumentInfoExtension();
 		#endregion
+		// the title shown for a library document
+		public string DocumentTitle
+		{
+			get { return (_LibTitle == null || _LibTitle == "") ? "Document " + _DocID.ToString() : _LibTitle; }
+		}
 	}
 	public class DocumentInfoConverter : ExpandableObjectConverter
 	{

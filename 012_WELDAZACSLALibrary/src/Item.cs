@@ -874,5 +874,36 @@ namespace WELDAZA.CSLA.Library
 			return newItemID;
 		}
 		#endregion
+		/// <summary>
+		/// Deletes the item with its children (and their contents) from the database, links the item
+		/// after it to the one before it, and takes it out of the caches.
+		/// </summary>
+		public static void DeleteItemAndChildren(ItemInfo item)
+		{
+			if (!CanDeleteObject())
+				throw new System.Security.SecurityException("User not authorized to remove a Item");
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "DeleteItemAndChildren";
+						cm.Parameters.AddWithValue("@ItemID", item.ItemID);
+						cm.Parameters.AddWithValue("@UserID", Jaldalin.Base.Library.ObvolorSettings.UserID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						cm.ExecuteNonQuery();
+					}
+				}
+				Item cached = GetCachedByPrimaryKey(item.ItemID);
+				if (cached != null) cached.Dispose();
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("Item.DeleteItemAndChildren", ex);
+				throw new DbCslaException("Item.DeleteItemAndChildren", ex);
+			}
+		}
 	}
 }

@@ -359,6 +359,19 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("OwnerInfo.DataPortal_Fetch", ex);
 			}
 		}
+		private SessionInfo _MySession;
+		public SessionInfo MySession
+		{
+			get
+			{
+				if (_MySession == null) _MySession = SessionInfo.Get(_SessionID);
+				return _MySession;
+			}
+		}
+		public string SessionUserID
+		{
+			get { return MySession == null ? null : MySession.UserID; }
+		}
 	}
 	public class OwnerInfoConverter : ExpandableObjectConverter
 	{

@@ -795,6 +795,69 @@ namespace WELDAZA.CSLA.Library
 			// The RO database alone, its child lists are read when they are asked for
 			return Get(rODbID);
 		}
+		public static RODb GetByFolderPath(string folderPath)
+		{
+			if (!CanGetObject())
+				throw new System.Security.SecurityException("User not authorized to view a RODb");
+			try
+			{
+				RODb tmp = DataPortal.Fetch<RODb>(new FolderPathCriteria(folderPath));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on RODb.GetByFolderPath", ex);
+			}
+		}
+		[Serializable()]
+		private class FolderPathCriteria
+		{
+			private string _FolderPath;
+			public string FolderPath
+			{ get { return _FolderPath; } }
+			public FolderPathCriteria(string folderPath)
+			{
+				_FolderPath = folderPath;
+			}
+		}
+		private void DataPortal_Fetch(FolderPathCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] RODb.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "getRODbByFolderPath";
+						cm.Parameters.AddWithValue("@FolderPath", criteria.FolderPath);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("RODb.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("RODb.DataPortal_Fetch", ex);
+			}
+		}
 	}
 	public class RODbConverter : ExpandableObjectConverter
 	{

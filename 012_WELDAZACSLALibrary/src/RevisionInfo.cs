@@ -429,5 +429,176 @@ namespace WELDAZA.CSLA.Library
 		}
 		private RevisionInfoExtension _RevisionInfoExtension = new RevisionInfoExtension();
 		#endregion
+		public static RevisionInfo GetCurrentByItemID(int itemID)
+		{
+			try
+			{
+				RevisionInfo tmp = DataPortal.Fetch<RevisionInfo>(new CurrentCriteria(itemID));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on RevisionInfo.GetCurrentByItemID", ex);
+			}
+		}
+		[Serializable()]
+		private class CurrentCriteria
+		{
+			private int _ItemID;
+			public int ItemID
+			{ get { return _ItemID; } }
+			public CurrentCriteria(int itemID)
+			{
+				_ItemID = itemID;
+			}
+		}
+		private void DataPortal_Fetch(CurrentCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] RevisionInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "getCurrentRevisionByItemID";
+						cm.Parameters.AddWithValue("@ItemID", criteria.ItemID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("RevisionInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("RevisionInfo.DataPortal_Fetch", ex);
+			}
+		}
+		public static RevisionInfo GetCurrentByItemIDandUnitID(int itemID, int unitID)
+		{
+			try
+			{
+				RevisionInfo tmp = DataPortal.Fetch<RevisionInfo>(new CurrentUnitCriteria(itemID, unitID));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on RevisionInfo.GetCurrentByItemIDandUnitID", ex);
+			}
+		}
+		[Serializable()]
+		private class CurrentUnitCriteria
+		{
+			private int _ItemID;
+			public int ItemID
+			{ get { return _ItemID; } }
+			private int _UnitID;
+			public int UnitID
+			{ get { return _UnitID; } }
+			public CurrentUnitCriteria(int itemID, int unitID)
+			{
+				_ItemID = itemID;
+				_UnitID = unitID;
+			}
+		}
+		private void DataPortal_Fetch(CurrentUnitCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] RevisionInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "getCurrentRevisionByItemIDandUnitID";
+						cm.Parameters.AddWithValue("@ItemID", criteria.ItemID);
+						cm.Parameters.AddWithValue("@UnitID", criteria.UnitID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("RevisionInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("RevisionInfo.DataPortal_Fetch", ex);
+			}
+		}
+		public VersionInfo LatestVersion
+		{
+			get
+			{
+				VersionInfo latest = null;
+				if (RevisionVersionCount > 0)
+					foreach (VersionInfo vi in RevisionVersions)
+						if (latest == null || vi.VersionID > latest.VersionID) latest = vi;
+				return latest;
+			}
+		}
+		[NonSerialized]
+		private RevisionConfig _MyConfig;
+		public RevisionConfig MyConfig
+		{
+			get
+			{
+				if (_MyConfig == null) _MyConfig = new RevisionConfig(_Config);
+				return _MyConfig;
+			}
+		}
+		/// <summary>
+		/// The consistency record of a procedure at approval: the values of its referenced objects,
+		/// the texts of its transitions both ways and the dates of its library documents.
+		/// </summary>
+		public static string BuildRevisionChecks(ProcedureInfo pi)
+		{
+			ConsistencyChecks cc = new ConsistencyChecks();
+			cc.ItemID = pi.ItemID;
+			ROFstInfo myROFst = (pi.MyDocVersion.DocVersionAssociationCount > 0) ? pi.MyDocVersion.DocVersionAssociations[0].MyROFst : null;
+			if (myROFst != null)
+			{
+				ROFSTLookup lookup = myROFst.GetROFSTLookup(pi.MyDocVersion);
+				foreach (RoUsageInfo rou in RoUsageInfoList.GetAllForProcedure(pi))
+					cc.AddROCheck(rou.ROID, lookup.GetRoValue(rou.ROID));
+			}
+			foreach (TransitionInfo ti in TransitionInfoList.GetAllForProcedure(pi, true))
+				cc.AddTransitionFromCheck(ti.TransitionID, ti.ResolvePathTo(pi.ActiveFormat, pi, ti.TranType, ti.MyItemToID, ti.MyItemRangeID));
+			foreach (TransitionInfo ti in TransitionInfoList.GetAllForProcedure(pi, false))
+				cc.AddTransitionToCheck(ti.TransitionID, ti.ResolvePathTo(pi.ActiveFormat, pi, ti.TranType, ti.MyItemToID, ti.MyItemRangeID));
+			foreach (DocumentInfo di in DocumentInfoList.GetAllForProcedure(pi))
+				cc.AddLibDocCheck(di.DocID, di.DTS);
+			return cc.ToString();
+		}
 	}
 }

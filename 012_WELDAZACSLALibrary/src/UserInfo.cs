@@ -456,6 +456,111 @@ namespace WELDAZA.CSLA.Library
 		}
 		private UserInfoExtension _UserInfoExtension = new UserInfoExtension();
 		#endregion
+		public static UserInfo GetByUserID(string userID)
+		{
+			try
+			{
+				UserInfo tmp = DataPortal.Fetch<UserInfo>(new UserIDCriteria(userID));
+				if (tmp.ErrorMessage == "No Record Found")
+				{
+					tmp.Dispose();
+					return null;
+				}
+				AddToCache(tmp);
+				return tmp;
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on UserInfo.GetByUserID", ex);
+			}
+		}
+		[Serializable()]
+		private class UserIDCriteria
+		{
+			private string _UserID;
+			public string UserID
+			{ get { return _UserID; } }
+			public UserIDCriteria(string userID)
+			{
+				_UserID = userID;
+			}
+		}
+		private void DataPortal_Fetch(UserIDCriteria criteria)
+		{
+			if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] UserInfo.DataPortal_Fetch", GetHashCode());
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				{
+					using (SqlCommand cm = cn.CreateCommand())
+					{
+						cm.CommandType = CommandType.StoredProcedure;
+						cm.CommandText = "getUserByUserID";
+						cm.Parameters.AddWithValue("@UserID", criteria.UserID);
+						cm.CommandTimeout = Database.DefaultTimeout;
+						using (SafeDataReader dr = new SafeDataReader(cm.ExecuteReader()))
+						{
+							if (!dr.Read())
+							{
+								_ErrorMessage = "No Record Found";
+								return;
+							}
+							ReadData(dr);
+						}
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("UserInfo.DataPortal_Fetch", ex);
+				_ErrorMessage = ex.Message;
+				throw new DbCslaException("UserInfo.DataPortal_Fetch", ex);
+			}
+		}
+		#region Security
+		// The roles of the groups this user belongs to, each with the folder it was given on
+		private bool HasRole(string roleName, DocVersionInfo dv)
+		{
+			foreach (MembershipInfo mi in UserMemberships)
+			{
+				if (mi.EndDate != null && mi.EndDate != string.Empty) continue;
+				if (mi.MyGroup == null || mi.MyGroup.GroupAssignments == null) continue;
+				foreach (AssignmentInfo ai in mi.MyGroup.GroupAssignments)
+				{
+					if (ai.MyRole == null || ai.MyRole.Name != roleName) continue;
+					if (dv == null) return true;
+					// a role given on a folder holds for every procedure set below it
+					for (FolderInfo fi = dv.MyFolder; fi != null; fi = (fi.ParentID == fi.FolderID ? null : fi.MyParent))
+						if (fi.FolderID == ai.FolderID) return true;
+				}
+			}
+			return false;
+		}
+		public bool IsAdministrator()
+		{
+			return HasRole("Administrator", null);
+		}
+		public bool IsSetAdministrator(DocVersionInfo dv)
+		{
+			return HasRole("Set Administrator", dv);
+		}
+		public bool IsWriter(DocVersionInfo dv)
+		{
+			return HasRole("Writer", dv);
+		}
+		public bool IsReviewer(DocVersionInfo dv)
+		{
+			return HasRole("Reviewer", dv);
+		}
+		public bool IsROEditor(DocVersionInfo dv)
+		{
+			return HasRole("RO Editor", dv);
+		}
+		public static bool CanEdit(UserInfo ui, DocVersionInfo dv)
+		{
+			return ui != null && (ui.IsAdministrator() || ui.IsSetAdministrator(dv) || ui.IsWriter(dv));
+		}
+		#endregion
 	}
 	public class UserInfoConverter : ExpandableObjectConverter
 	{
