@@ -382,6 +382,9 @@ namespace WELDAZA.CSLA.Library
 			{
 				if (MyPrevious != null) MyPrevious.RefreshNextItems();
 				_PreviousID = tmp.PreviousID;
+				_MyPrevious = null;
+				if (MyPrevious != null) MyPrevious.RefreshNextItems();
+				_Ordinal = 0;
 			}
 			_MyPrevious = null;
 			if (_ContentID != tmp.ContentID)
@@ -486,18 +489,28 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("ItemInfo.ReadData", ex);
 			}
 		}
-		// Only the approval lists (vesp_GetAllInconsistencies, vesp_GetMoreProcedures) return this column.
+		// Only the approval lists (vesp_GetAllInconsistencies, vesp_GetMoreProcedures) return this
+		// column; whether a reader has it is found once per reader.
+		[ThreadStatic]
+		private static SafeDataReader _CheckedReader;
+		[ThreadStatic]
+		private static bool _CheckedReaderHasColumn;
 		private static string ReadOptionalString(SafeDataReader dr, string name)
 		{
-			try
+			if (dr != _CheckedReader)
 			{
-				dr.GetOrdinal(name);
+				_CheckedReader = dr;
+				try
+				{
+					dr.GetOrdinal(name);
+					_CheckedReaderHasColumn = true;
+				}
+				catch (IndexOutOfRangeException)
+				{
+					_CheckedReaderHasColumn = false;
+				}
 			}
-			catch (IndexOutOfRangeException)
-			{
-				return null;
-			}
-			return dr.GetString(name);
+			return _CheckedReaderHasColumn ? dr.GetString(name) : null;
 		}
 		private void DataPortal_Fetch(PKCriteria criteria)
 		{

@@ -27,6 +27,7 @@ namespace WELDAZA.CSLA.Library
             set { _StepConfig = null; }
         }
         public StepInfo(SafeDataReader dr) : base(dr, true) { }
+        private StepInfo() { /* require use of factory methods */ }
         public static StepInfo Get(int itemID)
         {
             try
