@@ -42,7 +42,7 @@ namespace RODBInterface
         private string dbServerPath = "";
         private string dbServerUserName = "";
         private string dbServerPassword = "";
-        private string dbOdbcDriver = ""; //ODBC driver for the server, from ROAPP.INI; none means OLE DB
+        private string dbOdbcDriver = ""; //ODBC driver for SQL Server, from ROAPP.INI; none means OLE DB
 
         /// <summary>
         /// Constructor that intializes the database class.  The database type and location
@@ -83,7 +83,8 @@ namespace RODBInterface
             dbServerPath = rdrini.ReadString("Database Server", "Path", ROdir);
             dbServerUserName = rdrini.ReadString("Database Server", "UserID", "");
             dbServerPassword = rdrini.ReadString("Database Server", "Password", "");
-            dbOdbcDriver = rdrini.ReadString("Database Server", "ODBC Driver", "");
+            if(dbProviderType.Equals((int)DB_PROVIDER.SQL_SERVER))
+                dbOdbcDriver = rdrini.ReadString("Database Server", "ODBC Driver", "");
             userpass uinfo;
             if(dbProviderType.Equals((int)DB_PROVIDER.ACCESS))
             {
@@ -120,7 +121,7 @@ namespace RODBInterface
         {
             this.GetDbServerInfo(DataConnectionPath);
             //SQL Server through an ODBC driver: Path is the server, "host,port" or "host"
-            if(dbProviderType.Equals((int)DB_PROVIDER.SQL_SERVER) && dbOdbcDriver != "")
+            if(dbOdbcDriver != "")
                 strDatabaseConnectionCommand = "Driver={" + dbOdbcDriver + "};Server=" + dbServerPath.Split(',')[0] +
                                                 (dbServerPath.Contains(",") ? ";Port=" + dbServerPath.Split(',')[1] : "") +
                                                 ";UID=" + dbServerUserName + ";PWD=" + dbServerPassword + ";Database=WELDAZA RO;";
