@@ -1051,10 +1051,14 @@ SELECT a.*,
   a.DTS AS ActionWhen
 FROM PartAudits a;
 
--- One row: the date the procedures were last revised (vesp_GetSQLCodeRevision) and whether the change manager keeps audits.
+-- One row: the date the procedures were last revised (vesp_GetSQLCodeRevision), whether the change manager keeps audits,
+-- the last DeleteStatus given to a delete, and the one that the delete now running gives every row it removes (NULL: each
+-- delete of a row takes the next number).
 CREATE TABLE DatabaseInfo (
   SQLCodeRevision datetime NOT NULL,
-  ChangeManager int NOT NULL DEFAULT 1
+  ChangeManager int NOT NULL DEFAULT 1,
+  LastDeleteID int NOT NULL DEFAULT 0,
+  CurrentDeleteID int
 );
 
 -- Work table of PasteDocVersionChild: each copied item and content with its copy's key.
@@ -1093,7 +1097,20 @@ WITH RECURSIVE t(VersionID, ProcID, ItemID, ParentID, FromType, Level, Ordinal) 
 )
 SELECT * FROM t;
 
--- Audits: every insert and change of a row is kept with DeleteStatus 0; a delete keeps the last state with a new DeleteStatus.
+-- Work tables of DeleteItemAndChildren (the items and contents it removes), MoveItem and RestoreDeletedItem (where an item goes).
+CREATE TABLE DeleteMap (
+  ItemID int NOT NULL,
+  ContentID int NOT NULL
+);
+CREATE TABLE MoveWork (
+  ItemID int NOT NULL,
+  Head int,
+  NewHead int,
+  Target int
+);
+
+-- Audits, while the change manager is on: every insert and change of a row is kept with DeleteStatus 0; a delete keeps the
+-- last state with its delete's DeleteStatus (DatabaseInfo).
 
 CREATE TRIGGER Annotations_Audit_Insert AFTER INSERT ON Annotations WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
   INSERT INTO AnnotationAudits (AuditID, AnnotationID, ItemID, TypeID, RtfText, SearchText, Config, DTS, UserID, DeleteStatus)
@@ -1106,8 +1123,9 @@ CREATE TRIGGER Annotations_Audit_Update AFTER UPDATE OF ItemID, TypeID, RtfText,
 END;
 
 CREATE TRIGGER Annotations_Audit_Delete AFTER DELETE ON Annotations WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO AnnotationAudits (AuditID, AnnotationID, ItemID, TypeID, RtfText, SearchText, Config, DTS, UserID, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM AnnotationAudits), OLD.AnnotationID, OLD.ItemID, OLD.TypeID, OLD.RtfText, OLD.SearchText, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM AnnotationAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM AnnotationAudits), OLD.AnnotationID, OLD.ItemID, OLD.TypeID, OLD.RtfText, OLD.SearchText, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;
 
 CREATE TRIGGER Contents_Audit_Insert AFTER INSERT ON Contents WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1121,8 +1139,9 @@ CREATE TRIGGER Contents_Audit_Update AFTER UPDATE OF Number, Text, Type, FormatI
 END;
 
 CREATE TRIGGER Contents_Audit_Delete AFTER DELETE ON Contents WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO ContentAudits (AuditID, ContentID, Number, Text, Type, FormatID, Config, DTS, UserID, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ContentAudits), OLD.ContentID, OLD.Number, OLD.Text, OLD.Type, OLD.FormatID, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM ContentAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ContentAudits), OLD.ContentID, OLD.Number, OLD.Text, OLD.Type, OLD.FormatID, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;
 
 CREATE TRIGGER Documents_Audit_Insert AFTER INSERT ON Documents WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1136,8 +1155,9 @@ CREATE TRIGGER Documents_Audit_Update AFTER UPDATE OF LibTitle, DocContent, DocA
 END;
 
 CREATE TRIGGER Documents_Audit_Delete AFTER DELETE ON Documents WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO DocumentAudits (AuditID, DocID, LibTitle, DocContent, DocAscii, Config, DTS, UserID, FileExtension, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM DocumentAudits), OLD.DocID, OLD.LibTitle, OLD.DocContent, OLD.DocAscii, OLD.Config, OLD.DTS, OLD.UserID, OLD.FileExtension, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM DocumentAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM DocumentAudits), OLD.DocID, OLD.LibTitle, OLD.DocContent, OLD.DocAscii, OLD.Config, OLD.DTS, OLD.UserID, OLD.FileExtension, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;
 
 CREATE TRIGGER Entries_Audit_Insert AFTER INSERT ON Entries WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1151,8 +1171,9 @@ CREATE TRIGGER Entries_Audit_Update AFTER UPDATE OF DocID, DTS, UserID ON Entrie
 END;
 
 CREATE TRIGGER Entries_Audit_Delete AFTER DELETE ON Entries WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO EntryAudits (AuditID, ContentID, DocID, DTS, UserID, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM EntryAudits), OLD.ContentID, OLD.DocID, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM EntryAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM EntryAudits), OLD.ContentID, OLD.DocID, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;
 
 CREATE TRIGGER Grids_Audit_Insert AFTER INSERT ON Grids WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1166,8 +1187,9 @@ CREATE TRIGGER Grids_Audit_Update AFTER UPDATE OF Data, Config, DTS, UserID ON G
 END;
 
 CREATE TRIGGER Grids_Audit_Delete AFTER DELETE ON Grids WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO GridAudits (AuditID, ContentID, Data, Config, DTS, UserID, DeleteStatus, ContentAuditID)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM GridAudits), OLD.ContentID, OLD.Data, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM GridAudits), (SELECT MAX(AuditID) FROM ContentAudits WHERE ContentID = OLD.ContentID));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM GridAudits), OLD.ContentID, OLD.Data, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo), (SELECT MAX(AuditID) FROM ContentAudits WHERE ContentID = OLD.ContentID));
 END;
 
 CREATE TRIGGER Images_Audit_Insert AFTER INSERT ON Images WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1181,8 +1203,9 @@ CREATE TRIGGER Images_Audit_Update AFTER UPDATE OF ImageType, FileName, Data, Co
 END;
 
 CREATE TRIGGER Images_Audit_Delete AFTER DELETE ON Images WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO ImageAudits (AuditID, ContentID, ImageType, FileName, Data, Config, DTS, UserID, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ImageAudits), OLD.ContentID, OLD.ImageType, OLD.FileName, OLD.Data, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM ImageAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ImageAudits), OLD.ContentID, OLD.ImageType, OLD.FileName, OLD.Data, OLD.Config, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;
 
 CREATE TRIGGER Items_Audit_Insert AFTER INSERT ON Items WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1196,8 +1219,9 @@ CREATE TRIGGER Items_Audit_Update AFTER UPDATE OF PreviousID, ContentID, DTS, Us
 END;
 
 CREATE TRIGGER Items_Audit_Delete AFTER DELETE ON Items WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO ItemAudits (AuditID, ItemID, PreviousID, ContentID, DTS, UserID, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ItemAudits), OLD.ItemID, OLD.PreviousID, OLD.ContentID, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM ItemAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM ItemAudits), OLD.ItemID, OLD.PreviousID, OLD.ContentID, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;
 
 CREATE TRIGGER Parts_Audit_Insert AFTER INSERT ON Parts WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
@@ -1211,6 +1235,7 @@ CREATE TRIGGER Parts_Audit_Update AFTER UPDATE OF ItemID, DTS, UserID ON Parts W
 END;
 
 CREATE TRIGGER Parts_Audit_Delete AFTER DELETE ON Parts WHEN (SELECT ChangeManager FROM DatabaseInfo) = 1 BEGIN
+  UPDATE DatabaseInfo SET LastDeleteID = LastDeleteID + 1 WHERE CurrentDeleteID IS NULL;
   INSERT INTO PartAudits (AuditID, ContentID, FromType, ItemID, DTS, UserID, DeleteStatus)
-  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM PartAudits), OLD.ContentID, OLD.FromType, OLD.ItemID, OLD.DTS, OLD.UserID, (SELECT IFNULL(MAX(DeleteStatus), 0) + 1 FROM PartAudits));
+  VALUES ((SELECT IFNULL(MAX(AuditID), 0) + 1 FROM PartAudits), OLD.ContentID, OLD.FromType, OLD.ItemID, OLD.DTS, OLD.UserID, (SELECT IFNULL(CurrentDeleteID, LastDeleteID) FROM DatabaseInfo));
 END;

@@ -10,6 +10,6 @@ WITH RECURSIVE tree(ItemID, ParentID, Level, Ordinal, FromType, ParentPath, Path
   SELECT n.ItemID, t.ParentID, t.Level, t.Ordinal + 1, t.FromType, t.ParentPath, t.ParentPath || printf('/%02d%06d', t.FromType, t.Ordinal + 1)
   FROM tree t JOIN Items n ON n.PreviousID = t.ItemID WHERE t.Level > 0
 )
-SELECT r.*, t.ParentID, t.Level, t.Ordinal, t.FromType
+SELECT r.*, t.ParentID AS [ParentID:int], t.Level AS [Level:int], t.Ordinal AS [Ordinal:int], t.FromType AS [FromType:int]
 FROM tree t JOIN vItemRows r ON r.ItemID = t.ItemID
 ORDER BY t.Path;

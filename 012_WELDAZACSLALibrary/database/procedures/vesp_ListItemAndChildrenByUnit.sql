@@ -15,7 +15,7 @@ excluded(Path) AS (
     AND instr(',' || substr(c.Config, instr(c.Config, 'Applicability="') + 15,
       instr(substr(c.Config, instr(c.Config, 'Applicability="') + 15), '"') - 1) || ',', ',' || @UnitID || ',') = 0
 )
-SELECT r.*, t.ParentID, t.Level, t.Ordinal, t.FromType
+SELECT r.*, t.ParentID AS [ParentID:int], t.Level AS [Level:int], t.Ordinal AS [Ordinal:int], t.FromType AS [FromType:int]
 FROM tree t JOIN vItemRows r ON r.ItemID = t.ItemID
 WHERE NOT EXISTS (SELECT 1 FROM excluded x WHERE t.Path = x.Path OR t.Path LIKE x.Path || '/%')
 ORDER BY t.Path;

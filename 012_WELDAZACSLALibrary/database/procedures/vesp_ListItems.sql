@@ -4,6 +4,6 @@ WITH RECURSIVE chain(ItemID, Ordinal) AS (
   UNION ALL
   SELECT n.ItemID, c.Ordinal + 1 FROM chain c JOIN Items n ON n.PreviousID = c.ItemID
 )
-SELECT r.*, @FromType AS FromType, c.Ordinal
+SELECT r.*, @FromType AS [FromType:int], c.Ordinal AS [Ordinal:int]
 FROM chain c JOIN vItemRows r ON r.ItemID = c.ItemID
 ORDER BY c.Ordinal;

@@ -1,7 +1,7 @@
 -- vesp_SearchTransitions: the items of the listed doc versions and content types that hold a transition of type @TranType
 -- (-1: any) and category @TranCategory ('' any; Internal: to its own procedure; External: to another procedure of its doc
 -- version; Outside: to another doc version).
-SELECT DISTINCT r.*, t.FromType, t.VersionID
+SELECT DISTINCT r.*, t.FromType AS [FromType:int], t.VersionID AS [VersionID:int]
 FROM vItemTree t JOIN vItemRows r ON r.ItemID = t.ItemID JOIN Transitions x ON x.FromID = r.ContentID
 LEFT JOIN vItemTree tt ON tt.ItemID = x.ToID
 WHERE (IFNULL(@DocVersionList, '') = '' OR instr(',' || @DocVersionList || ',', ',' || t.VersionID || ',') > 0)

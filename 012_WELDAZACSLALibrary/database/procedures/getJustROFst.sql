@@ -1,0 +1,2 @@
+-- getJustROFst: an RO.FST alone.
+SELECT * FROM vROFsts WHERE ROFstID = @ROFstID;

@@ -1,0 +1,5 @@
+-- vesp_RestoreContentAudit: gives a content back the text, number, type, format and config of one of its audit rows; returns it.
+UPDATE Contents SET Number = a.Number, Text = a.Text, Type = a.Type, FormatID = a.FormatID, Config = a.Config,
+  DTS = strftime('%Y-%m-%d %H:%M:%f', 'now'), UserID = @UserID
+FROM (SELECT * FROM ContentAudits WHERE AuditID = @AuditID) a WHERE Contents.ContentID = a.ContentID;
+SELECT * FROM vContents WHERE ContentID = (SELECT ContentID FROM ContentAudits WHERE AuditID = @AuditID);
