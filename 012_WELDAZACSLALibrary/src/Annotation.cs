@@ -859,6 +859,20 @@ namespace WELDAZA.CSLA.Library
 		}
 		private AnnotationExtension _AnnotationExtension = new AnnotationExtension();
 		#endregion
+		public static void DeleteAnnotation(AnnotationInfo obj)
+		{
+			if (!CanDeleteObject())
+				throw new System.Security.SecurityException("User not authorized to remove a Annotation");
+			try
+			{
+				DataPortal.Delete(new PKCriteria(obj.AnnotationID));
+				if (obj.MyItem != null) obj.MyItem.RefreshItemAnnotations();
+			}
+			catch (Exception ex)
+			{
+				throw new DbCslaException("Error on Annotation.DeleteAnnotation", ex);
+			}
+		}
 	}
 	public class AnnotationConverter : ExpandableObjectConverter
 	{

@@ -706,6 +706,14 @@ namespace WELDAZA.CSLA.Library
 				return _MyZContent;
 			}
 		}
+		public int ContentGridCount
+		{
+			get { return MyGrid == null ? 0 : 1; }
+		}
+		public int ContentImageCount
+		{
+			get { return MyImage == null ? 0 : 1; }
+		}
 	}
 	public class ContentInfoConverter : ExpandableObjectConverter
 	{

@@ -307,6 +307,10 @@ namespace WELDAZA.CSLA.Library
 			MarkNew();
 		}
 		#endregion
+		public int ROFst_RODbID
+		{
+			get { return MyROFst.RODbID; }
+		}
 	}
 	// DocVersionAssociationConverter
 	[Serializable()]

@@ -456,6 +456,22 @@ namespace WELDAZA.CSLA.Library
 		{
 			get { return (_LibTitle == null || _LibTitle == "") ? "Document " + _DocID.ToString() : _LibTitle; }
 		}
+		// The items whose content is an entry of this document
+		public ItemInfoList LibraryDocumentUsageList
+		{
+			get
+			{
+				ItemInfoList list = null;
+				if (DocumentEntryCount > 0)
+					foreach (EntryInfo ei in DocumentEntries)
+					{
+						ItemInfoList items = ItemInfoList.GetByContentID(ei.ContentID);
+						if (list == null) list = items;
+						else foreach (ItemInfo ii in items) list.AddItemInfo(ii);
+					}
+				return list;
+			}
+		}
 	}
 	public class DocumentInfoConverter : ExpandableObjectConverter
 	{

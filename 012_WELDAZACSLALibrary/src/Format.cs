@@ -839,6 +839,67 @@ namespace WELDAZA.CSLA.Library
 				return _PlantFormat;
 			}
 		}
+		public static event FormatEvent FormatLoaded;
+		private static void OnFormatLoaded(object sender, FormatEventArgs args)
+		{
+			if (FormatLoaded != null) FormatLoaded(sender, args);
+		}
+		/// <summary>
+		/// Loads the plant formats (fmtPath\\name.xml) with their macros (genmacPath\\name.svg) into
+		/// the database: a format of the same name is updated, any other is added under the base format.
+		/// </summary>
+		public static void UpdateFormats(string fmtPath, string genmacPath)
+		{
+			System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(fmtPath);
+			if (!di.Exists)
+			{
+				OnFormatLoaded(null, new FormatEventArgs("Error: " + fmtPath + " not found"));
+				return;
+			}
+			System.IO.FileInfo[] files = di.GetFiles("*.xml");
+			OnFormatLoaded(null, new FormatEventArgs(files.Length.ToString() + " Formats to Load"));
+			FormatInfoList formats = FormatInfoList.Get();
+			FormatInfo baseFormat = null;
+			foreach (FormatInfo fi in formats)
+				if (fi.ParentID == fi.FormatID) baseFormat = fi;
+			foreach (System.IO.FileInfo fi in files)
+			{
+				string name = System.IO.Path.GetFileNameWithoutExtension(fi.Name);
+				try
+				{
+					OnFormatLoaded(null, new FormatEventArgs(name));
+					string data = System.IO.File.ReadAllText(fi.FullName);
+					string genmac = null;
+					if (genmacPath != null && System.IO.File.Exists(System.IO.Path.Combine(genmacPath, name + ".svg")))
+						genmac = System.IO.File.ReadAllText(System.IO.Path.Combine(genmacPath, name + ".svg"));
+					FormatInfo existing = null;
+					foreach (FormatInfo f in formats)
+						if (f.Name == name) existing = f;
+					using (Format fmt = existing != null ? existing.Get() : Format.New())
+					{
+						if (existing == null)
+						{
+							fmt.Name = name;
+							if (baseFormat != null) fmt.MyParent = baseFormat.Get();
+						}
+						fmt.Data = data;
+						if (genmac != null) fmt.GenMac = genmac;
+						fmt.DTS = DateTime.Now;
+						fmt.UserID = Jaldalin.Base.Library.ObvolorSettings.UserID;
+						using (Format saved = fmt.Save())
+						{
+							if (existing == null && baseFormat == null) baseFormat = FormatInfo.Get(saved.FormatID);
+						}
+					}
+				}
+				catch (Exception ex)
+				{
+					if (_MyLog.IsErrorEnabled) _MyLog.Error("Format.UpdateFormats " + name, ex);
+					OnFormatLoaded(null, new FormatEventArgs("Error Loading " + name + ": " + ex.Message));
+				}
+			}
+			FormatInfoList.Reset();
+		}
 	}
 	public class FormatConverter : ExpandableObjectConverter
 	{

@@ -461,6 +461,22 @@ namespace WELDAZA.CSLA.Library
 		{
 			get { return PlantFormat.FormatData.SectData.StepSectionData.StepSectionLayoutData; }
 		}
+		// The format at the top of the format tree
+		public static PlantFormat PROMSBaseFormat
+		{
+			get
+			{
+				foreach (FormatInfo fi in FormatInfoList.Get())
+					if (fi.ParentID == fi.FormatID) return fi.PlantFormat;
+				return null;
+			}
+		}
+		// The formats are usable when the base format is there and its data reads
+		public static bool HasLatestChanges()
+		{
+			PlantFormat pf = PROMSBaseFormat;
+			return pf != null && pf.FormatData != null;
+		}
 	}
 	public class FormatInfoConverter : ExpandableObjectConverter
 	{

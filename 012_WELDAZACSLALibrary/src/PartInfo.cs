@@ -343,6 +343,10 @@ namespace WELDAZA.CSLA.Library
 		{
 			_MyItem = itemInfo;
 		}
+		public E_FromType PartType
+		{
+			get { return (E_FromType)_FromType; }
+		}
 	}
 	public class PartInfoConverter : ExpandableObjectConverter
 	{

@@ -429,6 +429,10 @@ namespace WELDAZA.CSLA.Library
 				text = toItem.MyProcedure.DisplayNumber + " " + text;
 			return text;
 		}
+		public string PathTo
+		{
+			get { return MyItemToID.Path; }
+		}
 	}
 	public class TransitionInfoConverter : ExpandableObjectConverter
 	{
