@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Xml;
 using Csla;
 using Jaldalin.Base.Library;
 
@@ -615,14 +616,38 @@ namespace WELDAZA.CSLA.Library
 		[NonSerialized]
 		private ConsistencyChecks _MyDifferences;
 		/// <summary>
-		/// What changed since the procedure was approved, as the approval lists return it.
+		/// The inconsistencies the approval lists return for a procedure: a ConsistencyChecks
+		/// document, or the transitions into it (&lt;Inconsistencies&gt;&lt;TransitionInconsistency
+		/// TransitionID=.../&gt;), each with the text it should show now. Empty when there are none.
 		/// </summary>
 		public ConsistencyChecks MyDifferences
 		{
 			get
 			{
-				if (_MyDifferences == null && !string.IsNullOrEmpty(_Inconsistencies)) _MyDifferences = ConsistencyChecks.Get(_Inconsistencies);
+				if (_MyDifferences == null)
+				{
+					if (_Inconsistencies != null && _Inconsistencies.StartsWith("<ConsistencyChecks"))
+						_MyDifferences = ConsistencyChecks.Get(_Inconsistencies);
+					else
+					{
+						_MyDifferences = new ConsistencyChecks();
+						if (!string.IsNullOrEmpty(_Inconsistencies)) AddTransitionInconsistencies(_MyDifferences, _Inconsistencies);
+					}
+				}
 				return _MyDifferences;
+			}
+		}
+		private static void AddTransitionInconsistencies(ConsistencyChecks cc, string xml)
+		{
+			XmlDocument xd = new XmlDocument();
+			xd.LoadXml(xml);
+			foreach (XmlNode xn in xd.SelectNodes("//TransitionInconsistency"))
+			{
+				int transitionID = int.Parse(xn.Attributes["TransitionID"].Value);
+				TransitionInfo tran = TransitionInfo.Get(transitionID);
+				ItemInfo from = tran == null || tran.MyContent.ContentItemCount == 0 ? null : tran.MyContent.ContentItems[0];
+				string value = from == null ? "?" : tran.ResolvePathTo(from.ActiveFormat, from, tran.TranType, tran.MyItemToID, tran.MyItemRangeID);
+				cc.TransitionConsistency.AddTransitionCheck(transitionID, value);
 			}
 		}
 		public string MyDifferencesText
