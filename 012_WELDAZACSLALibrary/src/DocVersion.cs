@@ -31,7 +31,7 @@ namespace WELDAZA.CSLA.Library
         // Only the first association is consulted. Any others do not affect the result.
         ROFstInfo rofstInfo = ROFstInfo.GetJustROFst(DocVersionAssociations[0].ROFstID);
         RODbInfo rodbInfo = RODbInfo.GetJustRODB(rofstInfo.RODbID);
-        string path = rodbInfo.FolderPath + "\\ro.fst";
+        string path = rodbInfo.FolderPath + "\\RO.FST";
         if (!File.Exists(path)) return false;
         FileInfo file = new FileInfo(path);
         // The stored DTS is compared directly with the file's UTC write time.
@@ -56,6 +56,14 @@ namespace WELDAZA.CSLA.Library
         }
         return false;   // File identical to a newer or same version as what is in the database
       }
+    }
+    /// <summary>
+    /// False while an RO value update (ROFstInfo.RefreshROFst) has not completed; kept in the config.
+    /// </summary>
+    public bool ROfstLastCompleted
+    {
+      get { return DocVersionConfig.GetValue("ROUpdate", "LastCompleted") != "False"; }
+      set { DocVersionConfig.SetValue("ROUpdate", "LastCompleted", value.ToString()); }
     }
     /// <summary>
     /// Setting this writes the field directly. It skips the write-permission check and change
