@@ -78,7 +78,7 @@ namespace WELDAZA
                 // Any other case takes the New branch below.
                 if (!System.IO.Directory.Exists(ppTxtPath.Text))
                     MessageBox.Show(ppTxtPath.Text, "Invalid Directory for RO Database");
-                else if (!System.IO.File.Exists(ppTxtPath.Text + "\\ro.fst"))
+                else if (!System.IO.File.Exists(ppTxtPath.Text + "\\RO.FST"))
                     MessageBox.Show(ppTxtPath.Text, "Ro.Fst Doesn't Exist");
                 else
                 {
@@ -168,7 +168,7 @@ namespace WELDAZA
 
                 // The index file must sit directly inside the chosen folder under the fixed name
                 // ro.fst.
-                string fstFilePath = ppTxtPath.Text + @"\ro.fst";
+                string fstFilePath = ppTxtPath.Text + @"\RO.FST";
                 if (!System.IO.File.Exists(fstFilePath))
                 {
                     MessageBox.Show("No existing ro.fst in path " + ppTxtPath.Text + ". Check for invalid path");

@@ -31,7 +31,7 @@ namespace WELDAZA
                 {
                     RODbInfo rodbi = RODbInfo.Get(d.ROFst_RODbID);
 
-                    string file = rodbi.FolderPath + "\\ro.fst";
+                    string file = rodbi.FolderPath + "\\RO.FST";
                     if (!File.Exists(file))
                     {
                         FinalProgressBarMessage = "No existing RO.FST";

@@ -218,7 +218,7 @@ namespace WELDAZA.CSLA.Library
                 if (DocVersionAssociations == null || DocVersionAssociations.Count == 0) return false;
                 ROFstInfo rofstinfo = ROFstInfo.GetJustROFst(DocVersionAssociations[0].ROFstID);
                 RODbInfo rodbinfo = RODbInfo.GetJustRODB(rofstinfo.RODbID);
-                string path = rodbinfo.FolderPath + @"\ro.fst";
+                string path = rodbinfo.FolderPath + @"\RO.FST";
                 if (!pathExists(path))
                 {
                     _MyLog.WarnFormat("RO Path '{0}' could not be found",path);
