@@ -35,6 +35,14 @@ namespace WELDAZA.CSLA.Library
         SectMenuStep = 0x0020,
         StepAllowNone = 0x0040,
         StepFirst = 0x0080,
-        StepLast = 0x0100
+        StepLast = 0x0100,
+        ToProc = 0x0200,
+        ToSets = 0x0400,
+        ToStp = 0x0800,
+        ToSStp = 0x1000,
+        ToCaution = 0x2000,
+        ToNote = 0x4000,
+        AllSS = 0x8000,
+        UserRange = 0x10000
     }
 }
