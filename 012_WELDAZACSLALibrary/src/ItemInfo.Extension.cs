@@ -806,6 +806,8 @@ namespace WELDAZA.CSLA.Library
 		protected static ItemInfo NewItemInfoFetch(int itemID, EAddpingPart addType, string number, string text, int? type, int? fromType, int? formatID, string config, DateTime dts, string userID)
 		{
 			int newItemID;
+			// a sibling is of its neighbour's type unless one is given
+			if (type == null && addType != EAddpingPart.Child) type = ItemInfo.Get(itemID).MyContent.Type;
 			try
 			{
 				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
@@ -845,6 +847,7 @@ namespace WELDAZA.CSLA.Library
 		/// </summary>
 		protected void MoveItem(IVEDrillDownReadOnly pInfo, int index)
 		{
+			ItemInfo oldNext = NextItem;
 			try
 			{
 				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
@@ -867,9 +870,21 @@ namespace WELDAZA.CSLA.Library
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemInfo.MoveItem", ex);
 				throw new DbCslaException("ItemInfo.MoveItem", ex);
 			}
+			// the moved item, and the items that followed it before and after, get their new PreviousID
 			using (Item item = Get()) Refresh(item);
-			_Ordinal = 0;
-			if (pInfo is DocVersionInfo) (pInfo as DocVersionInfo).ResetProcedures();
+			RefreshNextItems();
+			if (oldNext != null) using (Item item = Item.Get(oldNext.ItemID)) Refresh(item);
+			if (NextItem != null) using (Item item = Item.Get(NextItem.ItemID)) Refresh(item);
+			ConvertListToDictionary();
+			for (ItemInfo sibling = FirstSibling; sibling != null; sibling = sibling.NextItem)
+				if (_CacheByPrimaryKey.ContainsKey(sibling.ItemID.ToString()))
+					foreach (ItemInfo tmp in _CacheByPrimaryKey[sibling.ItemID.ToString()]) tmp._Ordinal = 0;
+			if (pInfo is DocVersionInfo)
+			{
+				// the procedure set starts at its first procedure, which may have changed
+				using (DocVersion dv = DocVersion.Get((pInfo as DocVersionInfo).VersionID)) DocVersionInfo.Refresh(dv);
+				DocVersionInfo.ResetProcedures((pInfo as DocVersionInfo).VersionID);
+			}
 			else if (pInfo is ItemInfo) (pInfo as ItemInfo).MyContent.RefreshContentParts();
 		}
 		public ItemInfo RestoreItem(ItemAuditInfo iai, ROFstInfo rofst)
