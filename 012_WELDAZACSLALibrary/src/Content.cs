@@ -972,13 +972,18 @@ namespace WELDAZA.CSLA.Library
 				return _MyZContent;
 			}
 		}
-		/// <summary>
-		/// Replaces the visible text of the transition link to tran with its resolved text.
-		/// </summary>
 		public void FixTransitionText(TransitionInfo tran)
 		{
-			string transText = tran.ResolvePathTo(tran.MyContent.ContentItems[0].ActiveFormat, tran.MyContent.ContentItems[0], tran.TranType, tran.MyItemToID, tran.MyItemRangeID);
-			string lookFor = string.Format(@"<START\][^<]*?#Link:Transition[^:]*?:{0} {1}( [0-9]+)?\[END>", tran.TranType, tran.TransitionID);
+			FixTransitionText(tran, false);
+		}
+		/// <summary>
+		/// Replaces the visible text of the transition link to tran with its resolved text; hyper
+		/// names the page, for a transition into a section that is not edited as steps.
+		/// </summary>
+		public void FixTransitionText(TransitionInfo tran, bool hyper)
+		{
+			string transText = TransitionText.GetResolvedText(tran.MyContent.ContentItems[0], tran.TranType, tran.MyItemToID, tran.MyItemRangeID, hyper);
+			string lookFor = string.Format(@"<START\][^<]*?#Link:Transition[^:]*?:{0} {1}( [0-9]+)*\[END>", tran.TranType, tran.TransitionID);
 			string newText = Text;
 			System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(newText, lookFor);
 			if (m.Success)

@@ -416,18 +416,11 @@ namespace WELDAZA.CSLA.Library
 			get { return MyContent.ContentItems[0].Path; }
 		}
 		/// <summary>
-		/// The text a transition shows: the step it goes to (and the last step of a range), with the
-		/// procedure it is in when that is not the procedure of itemInfo.
+		/// The text a transition shows, from the transition format of the item it is in.
 		/// </summary>
 		public string ResolvePathTo(FormatInfo formatInfo, ItemInfo itemInfo, int tranType, ItemInfo toItem, ItemInfo rangeItem)
 		{
-			if (toItem == null) return "?";
-			string text = toItem.IsProcedure ? toItem.DisplayNumber : toItem.DisplayNumber;
-			if (rangeItem != null && rangeItem.ItemID != toItem.ItemID)
-				text += " thru " + rangeItem.DisplayNumber;
-			if (!toItem.IsProcedure && itemInfo != null && toItem.MyProcedure != null && itemInfo.MyProcedure != null && toItem.MyProcedure.ItemID != itemInfo.MyProcedure.ItemID)
-				text = toItem.MyProcedure.DisplayNumber + " " + text;
-			return text;
+			return TransitionText.GetResolvedText(itemInfo, tranType, toItem, rangeItem, false);
 		}
 		public string PathTo
 		{
