@@ -605,6 +605,61 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		#endregion
+		#region Editor
+		private int _SearchAnnotationID;
+		/// <summary>
+		/// The annotation that an annotation search found on this item.
+		/// </summary>
+		public int SearchAnnotationID
+		{
+			get { return _SearchAnnotationID; }
+		}
+		/// <summary>
+		/// A step of an enhanced procedure set (background or deviation), whose set points back to
+		/// its source set (an Enhanced entry of Type 0).
+		/// </summary>
+		public bool IsEnhancedStep
+		{
+			get
+			{
+				if (!IsStep || MyDocVersion == null) return false;
+				foreach (DVEnhancedDocument ed in MyDocVersion.DocVersionConfig.MyEnhancedDocuments)
+					if (ed.Type == 0) return true;
+				return false;
+			}
+		}
+		public bool CanSetPlacekeeper
+		{
+			get
+			{
+				SectionConfig sc = ActiveSectionConfig;
+				return IsStep && !IsFigure && !IsRtfRaw && sc != null && sc.Section_Placekeeper == "Y";
+			}
+		}
+		/// <summary>
+		/// The text of the item's editor tab: its procedure's number, and for a section its number or title.
+		/// </summary>
+		public string TabTitle
+		{
+			get
+			{
+				ProcedureInfo proc = MyProcedure;
+				string procTitle = proc == null ? "" : (proc.DisplayNumber != "" ? proc.DisplayNumber : proc.DisplayText);
+				if (!IsSection) return procTitle;
+				return procTitle + " - " + (DisplayNumber != "" ? DisplayNumber : DisplayText);
+			}
+		}
+		public string TabToolTip
+		{
+			get
+			{
+				ProcedureInfo proc = MyProcedure;
+				string tip = proc == null ? "" : (proc.DisplayNumber + " - " + proc.DisplayText);
+				if (IsSection) tip += "\r\n" + (DisplayNumber + " " + DisplayText).Trim();
+				return tip;
+			}
+		}
+		#endregion
 		#region Approval
 		private bool _IsSelected = false;
 		public bool IsSelected

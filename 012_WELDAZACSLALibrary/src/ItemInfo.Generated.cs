@@ -480,7 +480,8 @@ namespace WELDAZA.CSLA.Library
 				_ContentID = dr.GetInt32("ContentID");
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
-				_Inconsistencies = ReadOptionalString(dr, "Inconsistencies");
+				if (HasColumn(dr, "Inconsistencies")) _Inconsistencies = dr.GetString("Inconsistencies");
+				if (HasColumn(dr, "SearchAnnotationID")) _SearchAnnotationID = dr.GetInt32("SearchAnnotationID");
 			}
 			catch (Exception ex)
 			{
@@ -489,28 +490,33 @@ namespace WELDAZA.CSLA.Library
 				throw new DbCslaException("ItemInfo.ReadData", ex);
 			}
 		}
-		// Only the approval lists (vesp_GetAllInconsistencies, vesp_GetMoreProcedures) return this
-		// column; whether a reader has it is found once per reader.
+		// Columns that only some lists return: Inconsistencies (the approval lists
+		// vesp_GetAllInconsistencies and vesp_GetMoreProcedures) and SearchAnnotationID (the
+		// annotation search); which ones a reader has is found once per reader.
 		[ThreadStatic]
 		private static SafeDataReader _CheckedReader;
 		[ThreadStatic]
-		private static bool _CheckedReaderHasColumn;
-		private static string ReadOptionalString(SafeDataReader dr, string name)
+		private static Dictionary<string, bool> _CheckedColumns;
+		private static bool HasColumn(SafeDataReader dr, string name)
 		{
 			if (dr != _CheckedReader)
 			{
 				_CheckedReader = dr;
+				_CheckedColumns = new Dictionary<string, bool>();
+			}
+			if (!_CheckedColumns.ContainsKey(name))
+			{
 				try
 				{
 					dr.GetOrdinal(name);
-					_CheckedReaderHasColumn = true;
+					_CheckedColumns[name] = true;
 				}
 				catch (IndexOutOfRangeException)
 				{
-					_CheckedReaderHasColumn = false;
+					_CheckedColumns[name] = false;
 				}
 			}
-			return _CheckedReaderHasColumn ? dr.GetString(name) : null;
+			return _CheckedColumns[name];
 		}
 		private void DataPortal_Fetch(PKCriteria criteria)
 		{
