@@ -614,6 +614,15 @@ namespace WELDAZA.CSLA.Library
 		{
 			get { return _SearchAnnotationID; }
 		}
+		private string _SearchAnnotationText = null;
+		/// <summary>
+		/// The annotation text a search result shows.
+		/// </summary>
+		public string SearchAnnotationText
+		{
+			get { return _SearchAnnotationText; }
+			set { _SearchAnnotationText = value; }
+		}
 		/// <summary>
 		/// A step of an enhanced procedure set (background or deviation), whose set points back to
 		/// its source set (an Enhanced entry of Type 0).
