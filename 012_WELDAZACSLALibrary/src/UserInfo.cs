@@ -521,10 +521,11 @@ namespace WELDAZA.CSLA.Library
 		// The roles of the groups this user belongs to, each with the folder it was given on
 		private bool HasRole(string roleName, DocVersionInfo dv)
 		{
+			if (UserMembershipCount == 0) return false;
 			foreach (MembershipInfo mi in UserMemberships)
 			{
 				if (mi.EndDate != null && mi.EndDate != string.Empty) continue;
-				if (mi.MyGroup == null || mi.MyGroup.GroupAssignments == null) continue;
+				if (mi.MyGroup == null || mi.MyGroup.GroupAssignmentCount == 0) continue;
 				foreach (AssignmentInfo ai in mi.MyGroup.GroupAssignments)
 				{
 					if (ai.MyRole == null || ai.MyRole.Name != roleName) continue;
