@@ -460,24 +460,18 @@ namespace WELDAZA.CSLA.Library
 		}
 		[NonSerialized]
 		private MetaTag _MyHeader;
+		// set by SetupTags (a subclass's SetupTags sets it through this property)
 		public MetaTag MyHeader
 		{
-			get
-			{
-				if (!_TagsSetup) SetupTags();
-				return _MyHeader;
-			}
+			get { return _MyHeader; }
 			set { _MyHeader = value; }
 		}
 		[NonSerialized]
 		private MetaTag _MyFooter;
+		// set by SetupTags (a subclass's SetupTags sets it through this property)
 		public MetaTag MyFooter
 		{
-			get
-			{
-				if (!_TagsSetup) SetupTags();
-				return _MyFooter;
-			}
+			get { return _MyFooter; }
 			set { _MyFooter = value; }
 		}
 		/// <summary>
