@@ -10,6 +10,7 @@ using WELDAZA.CSLA.Library;
 using Jaldalin.Print.Library;
 using DescriptiveEnum;
 using Jaldalin.Svg.Library;
+using Document = iTextSharp.text.Document;
 
 
 namespace PrintMSWord
@@ -105,7 +106,7 @@ namespace PrintMSWord
         private PdfContentByte OpenDoc(string outputFileName)
         {
             // Open Document
-            Document doc = new Document(PageSize.LETTER);
+            Document doc = new Document(PageSize.Letter);
             PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(outputFileName, FileMode.Create));
             doc.Open();
             CreateLayers(writer.DirectContent);
@@ -247,7 +248,7 @@ namespace PrintMSWord
         private string CreateStepPdf(SectionInfo section)
         {
             string stepPdf = @"C:\temp\test.pdf";
-            Document doc = new Document(PageSize.LETTER);
+            Document doc = new Document(PageSize.Letter);
             PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(stepPdf, FileMode.Create));
             doc.Open();
             PdfContentByte cb = writer.DirectContent;
@@ -265,7 +266,7 @@ namespace PrintMSWord
             cb.PdfWriter.PageEvent = myHelper;
             myHelper.Rev = "25";
             myHelper.RevDate = "07/01/08";
-            ProcedureConfig.PrintWatermark watermark = myItemInfo.MyProcedure.ProcedureConfig.Print_Watermark;
+            PrintWatermark watermark = myItemInfo.MyProcedure.ProcedureConfig.Print_Watermark;
             myHelper.Watermark = EnumDescConverter.GetEnumDescription(watermark);
             if (Environment.UserName.ToUpper() == "JSMITH")
                 myHelper.BackgroundOffset = new PointF(12, -13.5f);
@@ -277,7 +278,7 @@ namespace PrintMSWord
             // Drawing starts from the section's own paragraph at the layout's left margin, and
             // ToPdf lays it out between the top and bottom limits.
             obvolorParagraph myParagraph = new obvolorParagraph(null, cb, myItemInfo, (float)myItemInfo.MyDocStyle.Layout.LeftMargin.Value, 0, 0, myItemInfo.ColumnMode, myItemInfo.ActiveFormat);
-            myParagraph.ToPdf(cb, yTop, yTop, yBottom);
+            myParagraph.ToPdf(cb, yTop, ref yTop, ref yBottom);
             doc.Close();
             return stepPdf;
         }
@@ -297,11 +298,11 @@ namespace PrintMSWord
             ChangeBarData cbdata = myItemInfo.ActiveFormat.PlantFormat.FormatData.ProcData.ChangeBarData;
             // A missing configuration or the Default choice falls back to change bars printed
             // outside with no text.
-            if (cfg == null || cfg.Print_ChangeBar == DocVersionConfig.PrintChangeBar.Default)
+            if (cfg == null || cfg.Print_ChangeBar == PrintChangeBar.SelectBeforePrinting)
             {
-                result.MyChangeBarType = DocVersionConfig.PrintChangeBar.ChangeBar;
-                result.MyChangeBarLoc = DocVersionConfig.PrintChangeBarLoc.Outside;
-                result.MyChangeBarText = DocVersionConfig.PrintChangeBarText.None;
+                result.MyChangeBarType = PrintChangeBar.WithDefault;
+                result.MyChangeBarLoc = PrintChangeBarLoc.OutsideBox;
+                result.MyChangeBarText = PrintChangeBarText.None;
             }
             else
             {
@@ -309,22 +310,22 @@ namespace PrintMSWord
                 result.MyChangeBarLoc = cfg.Print_ChangeBarLoc;
                 result.MyChangeBarText = cfg.Print_ChangeBarText;
             }
-            if (result.MyChangeBarType == DocVersionConfig.PrintChangeBar.ChangeBar)
+            if (result.MyChangeBarType == PrintChangeBar.WithDefault)
             {
                 // For plain change bars, the text comes from the format's message name rather than
                 // the user setting. Any name not listed becomes Custom.
                 result.MyChangeBarText =
                     cbdata.ChangeBarMessage ==
-                    "ChgID" ? DocVersionConfig.PrintChangeBarText.ChgID
+                    "ChgID" ? PrintChangeBarText.ChgID
                     : cbdata.ChangeBarMessage ==
-                    "DateAndChgID" ? DocVersionConfig.PrintChangeBarText.DateChgID
+                    "DateAndChgID" ? PrintChangeBarText.DateChgID
                     : cbdata.ChangeBarMessage ==
-                    "None" ? DocVersionConfig.PrintChangeBarText.None
+                    "None" ? PrintChangeBarText.None
                     : cbdata.ChangeBarMessage ==
-                    "RevNum" ? DocVersionConfig.PrintChangeBarText.RevNum
-                    : DocVersionConfig.PrintChangeBarText.Custom;
+                    "RevNum" ? PrintChangeBarText.RevNum
+                    : PrintChangeBarText.UserDef;
             }
-            if (result.MyChangeBarType != DocVersionConfig.PrintChangeBar.Without)
+            if (result.MyChangeBarType != PrintChangeBar.Without)
             {
                 result.MyChangeBarColumn =
                     cbdata.AbsoluteFixedChangeColumn
@@ -332,7 +333,7 @@ namespace PrintMSWord
                     : Convert.ToInt32(
                         cbdata.DefaultCBLoc.Split(" ".ToCharArray())[
                             Convert.ToInt32(result.MyChangeBarLoc)]);
-                if (result.MyChangeBarText == DocVersionConfig.PrintChangeBarText.Custom)
+                if (result.MyChangeBarText == PrintChangeBarText.UserDef)
                     result.MyChangeBarMessage = cfg.Print_UserCBMess1 + "\\n" + cfg.Print_UserCBMess2;
             }
             return result;

@@ -37,7 +37,19 @@ namespace WELDAZA.CSLA.Library
         Like6_ButDoesntNeedSubsection1 = 0x000A,
         //WithinEachSection has different behavior in EO where Section Title will restart page number if added
         //we render numbers differently this there are restrictions on the text input into section title
-        WithinEachSectionNumber = 0x000B
+        WithinEachSectionNumber = 0x000B,
+        // Page-numbering sequences of a section's pages (the Word-section printer, 006): Unchanged
+        // continues the procedure's page count, the others restart it.
+        Unchanged,
+        Numbered,
+        Lettered,
+        LetteredRestart,
+        LinearUnique,
+        LinearUniqueRestart,
+        LinearDocLevelRestart,
+        LinearRefLevelRestart,
+        LinearProcLevelRestart,
+        LinearSectionLevelRestart
 
         // 0x00?f masks (step numbers), where ? is 0-8
     }
