@@ -31,7 +31,8 @@ namespace Jaldalin.Print.Library
         BuildStep,
         Progress,
         ProgressSetup,
-        LoadObvolorParagraph
+        LoadObvolorParagraph,
+        ProgressMax
     }
     public delegate void PromsPrinterStatusEvent(object sender, PromsPrintStatusArgs args);
     public delegate void TransitionReportEvent(object sender, EventArgs args);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Document = iTextSharp.text.Document;
 using System.IO;
 using System.Diagnostics;
 using WELDAZA.CSLA.Library;
@@ -71,7 +72,7 @@ namespace Jaldalin.Print.Library
 
 		public void BuildChronology ( )
 		{
-			Document doc = new Document ( PageSize.LETTER,36f ,36f,36f,36f);
+			Document doc = new Document ( PageSize.Letter,36f ,36f,36f,36f);
 			if ( !CreateResultsPDF ( doc ) )
 			{
 			}
@@ -110,7 +111,7 @@ namespace Jaldalin.Print.Library
         public void BuildSummary(bool openReport)
         {
 			bool combinedTypeChange = false;
-			Document doc = new Document ( PageSize.LETTER,36f ,36f,36f,36f);
+			Document doc = new Document ( PageSize.Letter,36f ,36f,36f,36f);
 			if ( !CreateResultsPDF ( doc ) )
 			{
 			}
@@ -227,10 +228,10 @@ namespace Jaldalin.Print.Library
 			float[] widths = new float[] { 1f, 1f, 1f, 1f, 4f };
 			t.SetWidths ( widths );  // this defines the relative widths of the table columns
 			
-			Font f2 = pdf.GetFont ( "Arial Unicode MS", 14f, iTextSharp.text.Font.BOLD, iTextSharp.text.Color.BLACK );
-			Font f3 = pdf.GetFont ( "Arial Unicode MS", 10f, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.BLACK );
-			Font f4 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.BLACK );
-			Font f5 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.Color.BLACK );
+			Font f2 = pdf.GetFont ( "Arial Unicode MS", 14f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black );
+			Font f3 = pdf.GetFont ( "Arial Unicode MS", 10f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black );
+			Font f4 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black );
+			Font f5 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black );
  
 			Phrase ph = new Phrase ();
 			ph.Font = f2;
@@ -829,10 +830,10 @@ namespace Jaldalin.Print.Library
             float[] widths = new float[] { 1f, 1f, 1f, 1f, 4f };
             t.SetWidths ( widths );  // this defines the relative widths of the table columns
 			
-            Font f2 = pdf.GetFont ( "Arial Unicode MS", 14f, iTextSharp.text.Font.BOLD, iTextSharp.text.Color.BLACK );
-            Font f3 = pdf.GetFont ( "Arial Unicode MS", 10f, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.BLACK );
-            Font f4 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.BLACK );
-            Font f5 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.Color.BLACK );
+            Font f2 = pdf.GetFont ( "Arial Unicode MS", 14f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black );
+            Font f3 = pdf.GetFont ( "Arial Unicode MS", 10f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black );
+            Font f4 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black );
+            Font f5 = pdf.GetFont ( "Arial Unicode MS", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black );
 
             Phrase ph = new Phrase ();
             ph.Font = f2;
@@ -1238,10 +1239,10 @@ namespace Jaldalin.Print.Library
 			float[] widths = new float[] { 1f, 1f, 1f, 1f, 4f };
 			t.SetWidths(widths);  // this defines the relative widths of the table columns
 
-			Font f2 = pdf.GetFont("Arial Unicode MS", 14f, iTextSharp.text.Font.BOLD, iTextSharp.text.Color.BLACK);
-			Font f3 = pdf.GetFont("Arial Unicode MS", 10f, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.BLACK);
-			Font f4 = pdf.GetFont("Arial Unicode MS", 9f, iTextSharp.text.Font.NORMAL, iTextSharp.text.Color.BLACK);
-			Font f5 = pdf.GetFont("Arial Unicode MS", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.Color.BLACK);
+			Font f2 = pdf.GetFont("Arial Unicode MS", 14f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
+			Font f3 = pdf.GetFont("Arial Unicode MS", 10f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
+			Font f4 = pdf.GetFont("Arial Unicode MS", 9f, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
+			Font f5 = pdf.GetFont("Arial Unicode MS", 9f, iTextSharp.text.Font.BOLD, iTextSharp.text.BaseColor.Black);
 
 			Phrase ph = new Phrase();
 			ph.Font = f2;

@@ -7,6 +7,8 @@ using System.Text;
 using iTextSharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Document = iTextSharp.text.Document;
+using Color = iTextSharp.text.BaseColor;
 using Csla;
 using WELDAZA.CSLA.Library;
 
@@ -50,7 +52,7 @@ namespace Jaldalin.Print.Library
         /// </summary>
         public void BuildReport()
         {
-            Document document = new Document(PageSize.LETTER, 36, 36, 36, 36);
+            Document document = new Document(PageSize.Letter, 36, 36, 36, 36);
 
             if (!CreateResultsPDF(document))
                 return;
@@ -177,10 +179,10 @@ namespace Jaldalin.Print.Library
         }
         private void BuildConsistencyReport(Document doc)
         {
-            Font FHdr = pdf.GetFont("Arial Unicode MS", 12, Font.BOLD, Color.BLACK);
-            Font FRecName = pdf.GetFont("Arial Unicode MS", 10, Font.NORMAL, Color.BLACK);
-            Font FRecTable = pdf.GetFont("Arial Unicode MS", 8, Font.NORMAL, Color.BLACK);
-            Font FHeader = pdf.GetFont("Arial Unicode MS", 10, Font.ITALIC, Color.BLACK);
+            Font FHdr = pdf.GetFont("Arial Unicode MS", 12, Font.BOLD, Color.Black);
+            Font FRecName = pdf.GetFont("Arial Unicode MS", 10, Font.NORMAL, Color.Black);
+            Font FRecTable = pdf.GetFont("Arial Unicode MS", 8, Font.NORMAL, Color.Black);
+            Font FHeader = pdf.GetFont("Arial Unicode MS", 10, Font.ITALIC, Color.Black);
 
             int col = 5;
             int spacingBeforeAmt = 6;
@@ -294,7 +296,7 @@ namespace Jaldalin.Print.Library
         public void BuildAllReport(DocVersionInfo dvi)
         {
             MyDocVersion = dvi;
-            Document document = new Document(PageSize.LETTER, 36, 36, 36, 36);
+            Document document = new Document(PageSize.Letter, 36, 36, 36, 36);
 
             if (!CreateResultsPDF(document))
                 return;
@@ -328,10 +330,10 @@ namespace Jaldalin.Print.Library
 
         private void BuildAllInConsistenciesReport(Document doc)
         {
-            Font FHdr = pdf.GetFont("Arial Unicode MS", 12, Font.BOLD, Color.BLACK);
-            Font FRecName = pdf.GetFont("Arial Unicode MS", 10, Font.NORMAL, Color.BLACK);
-            Font FRecTable = pdf.GetFont("Arial Unicode MS", 8, Font.NORMAL, Color.BLACK);
-            Font FHeader = pdf.GetFont("Arial Unicode MS", 10, Font.ITALIC, Color.BLACK);
+            Font FHdr = pdf.GetFont("Arial Unicode MS", 12, Font.BOLD, Color.Black);
+            Font FRecName = pdf.GetFont("Arial Unicode MS", 10, Font.NORMAL, Color.Black);
+            Font FRecTable = pdf.GetFont("Arial Unicode MS", 8, Font.NORMAL, Color.Black);
+            Font FHeader = pdf.GetFont("Arial Unicode MS", 10, Font.ITALIC, Color.Black);
 
             int col = 3;
             int spacingBeforeAmt = 6;
@@ -477,15 +479,15 @@ namespace Jaldalin.Print.Library
                             // on both being formatted the same way.
                             string actval = di.DTS.ToString();
 
-                            string doc = string.Format("{0} - Current Version:  {1}", di.DocumentTitle, di.DTS.ToString());
+                            string docKey = string.Format("{0} - Current Version:  {1}", di.DocumentTitle, di.DTS.ToString());
 
-                            if (dictionarydictionaryLibDocTable.ContainsKey(doc))
-                                dictionarydictionaryLibDocTable[doc].Add(string.Format("Procedure {0} has a Document Date of: {1}", pi.DisplayNumber,
+                            if (dictionarydictionaryLibDocTable.ContainsKey(docKey))
+                                dictionarydictionaryLibDocTable[docKey].Add(string.Format("Procedure {0} has a Document Date of: {1}", pi.DisplayNumber,
                                     ldc.DocDate.ToString()), ldc.DocDate.ToString() == actval);
                             else
                             {
-                                dictionarydictionaryLibDocTable.Add(doc, new Dictionary<string, bool>());
-                                dictionarydictionaryLibDocTable[doc].Add(string.Format("Procedure {0} has a Document Date of: {1}", pi.DisplayNumber,
+                                dictionarydictionaryLibDocTable.Add(docKey, new Dictionary<string, bool>());
+                                dictionarydictionaryLibDocTable[docKey].Add(string.Format("Procedure {0} has a Document Date of: {1}", pi.DisplayNumber,
                                     ldc.DocDate.ToString()), ldc.DocDate.ToString() == actval);
                             }
 

@@ -87,7 +87,7 @@ namespace Jaldalin.Print.Library
             if (dicSize.ContainsKey(key))
                 return dicSize[key];
             // Sections without a loaded size fall back to letter size.
-            return PageSize.LETTER;
+            return PageSize.Letter;
         }
 
         public void LoadTree(ItemInfo ii)

@@ -89,7 +89,7 @@ namespace Jaldalin.Print.Library
                 // duplicate key.
                 if (c.Attributes == null || !c.Attributes.ContainsKey("NoSplit"))
                 {
-                    if (c.Attributes == null) c.Attributes = new System.Collections.Hashtable();
+                    if (c.Attributes == null) c.Attributes = new System.util.NullValueDictionary<string, object>();
                     c.SetSplitCharacter(mySplitter);
                     c.Attributes.Add("NoSplit", false);
                 }
@@ -180,7 +180,7 @@ namespace Jaldalin.Print.Library
             cb.AddImage(image);
             if (hasBorder)
             {
-                iTextSharp.text.Color rectColor = new iTextSharp.text.Color(System.Drawing.Color.Black);
+                iTextSharp.text.BaseColor rectColor = new iTextSharp.text.BaseColor(System.Drawing.Color.Black);
                 cb.SetColorStroke(rectColor);
                 cb.SetLineWidth(0.85f);
                 // The frame sits 1.5 points outside each edge, so it is 3 points wider and taller
@@ -255,7 +255,7 @@ namespace Jaldalin.Print.Library
             System.Drawing.Color gray = PrintOverride.OverrideDebugColor(System.Drawing.Color.Gray);
             cb.SaveState();
             cb.BeginLayer(layer);
-            cb.SetColorStroke(new iTextSharp.text.Color(gray));
+            cb.SetColorStroke(new iTextSharp.text.BaseColor(gray));
             cb.SetLineWidth(.1f);
             // The box is shifted down by yDescent so its edges line up with the text descenders.
             cb.MoveTo(left, top - yDescent); cb.LineTo(right, top - yDescent);
@@ -272,7 +272,7 @@ namespace Jaldalin.Print.Library
                 Chunk c = new Chunk(debugText + string.Format(", Top = {0}", top), f);
                 Phrase p = new Phrase(c);
                 ct.AddElement(p);
-                cb.SetColorFill(new iTextSharp.text.Color(gray));
+                cb.SetColorFill(new iTextSharp.text.BaseColor(gray));
                 ct.Go();
             }
             cb.EndLayer();
@@ -308,7 +308,7 @@ namespace Jaldalin.Print.Library
             // end and debug box still follow.
             try
             {
-                img = iTextSharp.text.Image.GetInstance(image, iTextSharp.text.Color.WHITE);
+                img = ITextSharpLibrary.GetInstance(image, iTextSharp.text.BaseColor.White);
                 float xx = scaling * (float)Width * 300 / 72f;
                 float yy = scaling * (float)Height * 300 / 72f;
                 img.ScaleAbsoluteWidth(scaling * Width); // iTextSharp.text.Image is funky, the .net Image scale ...
@@ -324,7 +324,7 @@ namespace Jaldalin.Print.Library
             // Add optional border
             if (hasBorder)
             {
-                iTextSharp.text.Color rectColor = new iTextSharp.text.Color(System.Drawing.Color.Black);
+                iTextSharp.text.BaseColor rectColor = new iTextSharp.text.BaseColor(System.Drawing.Color.Black);
                 cb.SetColorStroke(rectColor);
                 cb.SetLineWidth(0.85f);
                 cb.Rectangle(xOffset - 1.5f, yOffset - scaling * Height - 1.5f,
@@ -399,7 +399,7 @@ namespace Jaldalin.Print.Library
         public void Process()
         {
             // iTextSharp uses Document to make pdf, accepts iTextSharp.text.Phrases
-            iTextSharp.text.Document doc = new iTextSharp.text.Document(iTextSharp.text.PageSize.LETTER);
+            iTextSharp.text.Document doc = new iTextSharp.text.Document(iTextSharp.text.PageSize.Letter);
             iTextSharp.text.pdf.PdfWriter pdfWritter = iTextSharp.text.pdf.PdfWriter.GetInstance(doc, new FileStream(FileName, FileMode.Create));
             doc.Open();
 

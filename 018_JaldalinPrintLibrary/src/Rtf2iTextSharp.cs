@@ -106,7 +106,7 @@ namespace Jaldalin.Print.Library
                 case RtfVisualBreakKind.Paragraph:
                     // With an indent, a paragraph break uses padding spaces instead of a newline
                     // chunk.
-                    Chunk chkPara = HasIndent ? new Chunk("".PadLeft(200)) : Chunk.NEWLINE;
+                    Chunk chkPara = HasIndent ? new Chunk("".PadLeft(200)) : Chunk.Newline;
                     _MyParagraph.Add(chkPara);
                     break;
                 case RtfVisualBreakKind.Section:
@@ -172,7 +172,7 @@ namespace Jaldalin.Print.Library
                 return;
             }
             Font font = JaldalinPdf.GetFont(visualText.Format.Font.Name, visualText.Format.FontSize, (visualText.Format.IsBold?Font.BOLD:0)+(visualText.Format.IsItalic?Font.ITALIC:0));
-            font.Color = new iTextSharp.text.Color(PrintOverride.OverrideTextColor(visualText.Format.ForegroundColor.AsDrawingColor));
+            font.Color = new iTextSharp.text.BaseColor(PrintOverride.OverrideTextColor(visualText.Format.ForegroundColor.AsDrawingColor));
             FontSelector fontSelector = new FontSelector();
             // Text made entirely of symbol characters in this font is split by FontSelector, so
             // characters the primary font lacks fall back to Consolas and then FreeMono.
@@ -245,7 +245,7 @@ namespace Jaldalin.Print.Library
         private void AdjustChunk(IRtfVisualText visualText, Font font, Chunk chk)
         {
             if (!(visualText.Format.BackgroundColor.AsDrawingColor.ToArgb() == System.Drawing.Color.White.ToArgb()))
-                chk.SetBackground(new iTextSharp.text.Color(visualText.Format.BackgroundColor.AsDrawingColor));
+                chk.SetBackground(new iTextSharp.text.BaseColor(visualText.Format.BackgroundColor.AsDrawingColor));
             if (visualText.Format.IsStrikeThrough)
                 chk.SetUnderline(font.Color, 0, 0.05f, 0, 0.3f, 1);
             if (visualText.Format.IsUnderline)

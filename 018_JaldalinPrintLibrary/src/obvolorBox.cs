@@ -150,7 +150,7 @@ namespace Jaldalin.Print.Library
             // margin.
             right = (float)MyParent.MyItemInfo.MyDocStyle.Layout.LeftMargin + (MyBox.End ?? DefEnd);
             right += extraleft;
-            iTextSharp.text.Color boxColor = new iTextSharp.text.Color(PrintOverride.OverrideBoxColor(System.Drawing.Color.Black));
+            iTextSharp.text.BaseColor boxColor = new iTextSharp.text.BaseColor(PrintOverride.OverrideBoxColor(System.Drawing.Color.Black));
             cb.SetColorStroke(boxColor);
             float firstY = top;
             float lastY = (top - Height);

@@ -330,7 +330,7 @@ namespace Jaldalin.Print.Library
 			iTextSharp.text.Chunk Chk = new iTextSharp.text.Chunk(DebugId.ToString(), f);
 			iTextSharp.text.Phrase Phr = new iTextSharp.text.Phrase(Chk);
 			ct.AddElement(Phr);
-			cb.SetColorFill(new iTextSharp.text.Color(PrintOverride.OverrideDebugColor(System.Drawing.Color.Gray)));
+			cb.SetColorFill(new iTextSharp.text.BaseColor(PrintOverride.OverrideDebugColor(System.Drawing.Color.Gray)));
 			ct.Go();
 			cb.EndLayer();
 			cb.RestoreState();
@@ -515,7 +515,7 @@ namespace Jaldalin.Print.Library
 					if (chk.Attributes == null || !chk.Attributes.ContainsKey("NoSplit"))
 					{
 						if (chk.Attributes == null)
-							chk.Attributes = new System.Collections.Hashtable();
+							chk.Attributes = new System.util.NullValueDictionary<string, object>();
 						chk.SetSplitCharacter(mySplitter);
 						chk.Attributes.Add("NoSplit", false);
 					}

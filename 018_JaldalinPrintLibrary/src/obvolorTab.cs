@@ -8,7 +8,6 @@ using iTextSharp.text;
 using Jaldalin.Svg.Library.Processed;
 using Jaldalin.Svg.Library;
 using Jaldalin.Controls.Library;
-using iTextSharp.text.pdf.parser;
 
 
 namespace Jaldalin.Print.Library

@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Document = iTextSharp.text.Document;
+using Jaldalin.Svg.Library;
+using WELDAZA.CSLA.Library;
+using log4net;
+
+namespace Jaldalin.Print.Library
+{
+    /// <summary>
+    /// Prints a procedure to PDF: each step section is laid out item by item (obvolorParagraph)
+    /// under its page style's page list, each Word section is converted to PDF and its pages
+    /// placed on the word-processor layer; the watermark, page counts, change bars and a bookmark
+    /// for each section come along.
+    /// </summary>
+    public class PromsPrinter
+    {
+        public event PromsPrinterStatusEvent StatusChanged;
+        private void OnStatusChanged(string myStatus, PromsPrinterStatusType type, int progress)
+        {
+            if (StatusChanged != null) StatusChanged(this, new PromsPrintStatusArgs(myStatus, type, progress));
+        }
+        private void OnStatusChanged(string myStatus, PromsPrinterStatusType type)
+        {
+            OnStatusChanged(myStatus, type, 0);
+        }
+        private ItemInfo _MyItem;
+        private string _Rev;
+        private string _RevDate;
+        private string _Watermark;
+        private bool _DebugOutput;
+        public bool DebugOutput { get { return _DebugOutput; } set { _DebugOutput = value; } }
+        private bool _OrigPgBrk;
+        private string _ComparePath;
+        private bool _OverWrite;
+        private ChangeBarDefinition _MyChangeBarDefinition;
+        private string _PDFFile;
+        private bool _InsertBlankPages;
+        private bool _AllOrAuto;
+        private string _Prefix;
+        private bool _SaveLinks;
+        private bool _RemoveTrailingHardReturnsAndManualPageBreaks;
+        private Dictionary<int, byte[]> _DocReplace;
+        /// <summary>
+        /// Word sections already converted, by document, so a print can reuse them.
+        /// </summary>
+        public Dictionary<int, byte[]> DocReplace { get { return _DocReplace; } set { _DocReplace = value; } }
+        private bool _AllowAllWatermarks = false;
+        public bool AllowAllWatermarks { get { return _AllowAllWatermarks; } set { _AllowAllWatermarks = value; } }
+        private string _BeforePageNumberPdf;
+        public string BeforePageNumberPdf { get { return _BeforePageNumberPdf; } set { _BeforePageNumberPdf = value; } }
+        private string _BeforePageNumber2Pdf;
+        public string BeforePageNumber2Pdf { get { return _BeforePageNumber2Pdf; } set { _BeforePageNumber2Pdf = value; } }
+        private PrintedWordDocument _MyPlacekeeper;
+        public PrintedWordDocument MyPlacekeeper { get { return _MyPlacekeeper; } }
+        private PrintedWordDocument _MyContActSummary;
+        public PrintedWordDocument MyContActSummary { get { return _MyContActSummary; } }
+        private PdfContentByte _MyContentByte;
+        public PdfContentByte MyContentByte { get { return _MyContentByte; } set { _MyContentByte = value; } }
+        private ObvolorSvgPageHelper _MyHelper;
+        private PdfLayer _TextLayer, _MSWordLayer, _PagelistLayer, _WatermarkLayer, _DebugLayer;
+
+        public PromsPrinter(ItemInfo myItem, string rev, string watermark, bool debugOutput, bool origPgBrk, string comparePath, bool alwaysFalse, bool overWrite,
+            ChangeBarDefinition cbd, string pdfFile, bool insertBlankPages, bool allOrAuto, string prefix, bool saveLinks, bool removeTrailingHardReturnsAndManualPageBreaks)
+        {
+            _MyItem = myItem;
+            // A revision given with its date ("3/12/01/2026") prints as number and date.
+            int slash = (rev ?? "").IndexOf('/');
+            _Rev = slash < 0 ? rev : rev.Substring(0, slash);
+            _RevDate = slash < 0 ? null : rev.Substring(slash + 1);
+            _Watermark = watermark;
+            _DebugOutput = debugOutput;
+            _OrigPgBrk = origPgBrk;
+            _ComparePath = comparePath;
+            _OverWrite = overWrite;
+            _MyChangeBarDefinition = cbd;
+            _PDFFile = pdfFile;
+            _InsertBlankPages = insertBlankPages;
+            _AllOrAuto = allOrAuto;
+            _Prefix = prefix ?? "";
+            _SaveLinks = saveLinks;
+            _RemoveTrailingHardReturnsAndManualPageBreaks = removeTrailingHardReturnsAndManualPageBreaks;
+        }
+        /// <summary>
+        /// Prints the procedure into pdfPath; returns the file written, or null when it could not
+        /// be written.
+        /// </summary>
+        public string Print(string pdfPath, bool makePlaceKeeper, bool makeContinuousActionSummary)
+        {
+            ProcedureInfo myProcedure = _MyItem as ProcedureInfo ?? _MyItem.MyProcedure;
+            if (myProcedure == null) return "";
+            try
+            {
+                return Print(myProcedure, pdfPath);
+            }
+            catch (Exception ex)
+            {
+                _MyLog.Error(string.Format("Print of {0} failed", myProcedure.DisplayNumber), ex);
+                return null;
+            }
+        }
+        private string Print(ProcedureInfo myProcedure, string pdfFolder)
+        {
+            OnStatusChanged("Print " + myProcedure.DisplayNumber, PromsPrinterStatusType.Start);
+            if (!Directory.Exists(pdfFolder)) Directory.CreateDirectory(pdfFolder);
+            string fileName = Path.Combine(pdfFolder, _Prefix + (_PDFFile ?? CreateFileName(myProcedure.DisplayNumber)));
+            if (File.Exists(fileName) && !_OverWrite)
+                fileName = Path.Combine(pdfFolder, Path.GetFileNameWithoutExtension(fileName) + DateTime.Now.ToString("_yyyyMMddHHmmss") + ".pdf");
+            Document doc = new Document(PageSize.Letter);
+            PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(fileName, FileMode.Create));
+            writer.ViewerPreferences = PdfWriter.PageModeUseOutlines;
+            doc.Open();
+            PdfContentByte cb = MyContentByte = writer.DirectContent;
+            CreateLayers(cb);
+            List<SectionInfo> sections = new List<SectionInfo>();
+            AddSections(myProcedure, sections);
+            OnStatusChanged("Sections", PromsPrinterStatusType.ProgressMax, sections.Count);
+            int progress = 0;
+            foreach (SectionInfo mySection in sections)
+            {
+                OnStatusChanged(mySection.DisplayNumber + " " + mySection.DisplayText, PromsPrinterStatusType.Progress, progress++);
+                if (_MyHelper == null)
+                {
+                    cb.PdfWriter.PageEvent = _MyHelper = new ObvolorSvgPageHelper(mySection);
+                    _MyHelper.MyPromsPrinter = this;
+                    _MyHelper.WatermarkLayer = _WatermarkLayer;
+                    _MyHelper.PageListLayer = _PagelistLayer;
+                    _MyHelper.TextLayer = _TextLayer;
+                    _MyHelper.DebugLayer = _DebugLayer;
+                    _MyHelper.Rev = _Rev;
+                    _MyHelper.RevDate = _RevDate;
+                    _MyHelper.Watermark = _Watermark;
+                    _MyHelper.AllowAllWatermarks = AllowAllWatermarks;
+                    foreach (PrintWatermark pw in Enum.GetValues(typeof(PrintWatermark)))
+                        if (pw != PrintWatermark.None) _MyHelper.AllowedWatermarks.Add(TypeDescriptor.GetConverter(typeof(PrintWatermark)).ConvertToString(pw));
+                    _MyHelper.ChangeBarDefinition = _MyChangeBarDefinition;
+                    OnStatusChanged("After Set PageEvent", PromsPrinterStatusType.SetPageEvent);
+                }
+                else
+                    _MyHelper.MySection = mySection;
+                _MyHelper.IsLandscape = mySection.MyDocStyle.StructureStyle != null && mySection.MyDocStyle.StructureStyle.Style != null
+                    && (mySection.MyDocStyle.StructureStyle.Style & E_DocStructStyle.Landscape) == E_DocStructStyle.Landscape;
+                float yTop = 792 - (float)(mySection.MyDocStyle.Layout.TopRow ?? mySection.MyDocStyle.Layout.TopMargin ?? 72);
+                new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
+                    string.Format("{0} {1}", mySection.DisplayNumber, mySection.DisplayText).Trim());
+                if (mySection.IsStepSection)
+                {
+                    float yBottom = yTop - (float)(mySection.MyDocStyle.Layout.PageLength ?? (yTop - 72));
+                    obvolorParagraph.Prefix = mySection.Path;
+                    obvolorParagraph myParagraph = new obvolorParagraph(null, cb, mySection, (float)(mySection.MyDocStyle.Layout.LeftMargin ?? 72), 0, 0, mySection.ColumnMode, mySection.ActiveFormat);
+                    myParagraph.ToPdf(cb, yTop, ref yTop, ref yBottom);
+                    OnStatusChanged("StepSection converted to PDF " + mySection.ShortPath, PromsPrinterStatusType.BuildStep);
+                }
+                else
+                    PlaceMSWordPages(cb, mySection);
+                writer.PageEmpty = false;
+                doc.NewPage();
+            }
+            OnStatusChanged("Before CloseDocument", PromsPrinterStatusType.Before);
+            doc.Close();
+            OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
+            OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
+            return fileName;
+        }
+        private static void AddSections(ItemInfo item, List<SectionInfo> sections)
+        {
+            if (item.Sections == null) return;
+            foreach (SectionInfo mySection in item.Sections)
+            {
+                sections.Add(mySection);
+                if (!mySection.IsStepSection) AddSections(mySection, sections);
+            }
+        }
+        /// <summary>
+        /// A Word section's pages, each on a page of its own, on the word-processor layer.
+        /// </summary>
+        private void PlaceMSWordPages(PdfContentByte cb, SectionInfo mySection)
+        {
+            string pdf = BuildMSWordPDF(mySection);
+            if (pdf == null) return;
+            PdfReader reader = new PdfReader(pdf);
+            for (int page = 1; page <= reader.NumberOfPages; page++)
+            {
+                if (page > 1) cb.PdfDocument.NewPage();
+                PdfImportedPage imported = cb.PdfWriter.GetImportedPage(reader, page);
+                cb.PdfWriter.DirectContentUnder.BeginLayer(_MSWordLayer);
+                iTextSharp.text.Image im = iTextSharp.text.Image.GetInstance(imported);
+                im.SetAbsolutePosition(0, 0);
+                cb.PdfWriter.DirectContentUnder.AddImage(im);
+                cb.PdfWriter.DirectContentUnder.EndLayer();
+            }
+        }
+        /// <summary>
+        /// The Word section as a PDF file with its RO values filled in; null when the section has
+        /// no single document or the conversion fails.
+        /// </summary>
+        public string BuildMSWordPDF(SectionInfo section)
+        {
+            if (section.MyContent.ContentEntryCount != 1) return null;
+            try
+            {
+                string pdf = MSWordToPDF.ToPDFReplaceROs(section, false, null);
+                OnStatusChanged("MSWord converted to PDF " + pdf, PromsPrinterStatusType.MSWordToPDF);
+                return pdf;
+            }
+            catch (Exception ex)
+            {
+                _MyLog.Warn(string.Format("MSWord section {0} not converted", section.ShortPath), ex);
+                return null;
+            }
+        }
+        private void CreateLayers(PdfContentByte cb)
+        {
+            _MSWordLayer = new PdfLayer("MSWord", cb.PdfWriter);
+            _PagelistLayer = new PdfLayer("Pagelist", cb.PdfWriter);
+            _TextLayer = new PdfLayer("Text", cb.PdfWriter);
+            _WatermarkLayer = new PdfLayer("Watermark", cb.PdfWriter);
+            _WatermarkLayer.SetPrint("Watermark", true);
+            if (DebugOutput)
+            {
+                _DebugLayer = new PdfLayer("Debug", cb.PdfWriter);
+                _DebugLayer.SetPrint("Debug", false);
+            }
+        }
+        private static string CreateFileName(string procNumber)
+        {
+            // Spaces, dots, commas and path characters become underscores; "1.2 A" gives "1_2_A.pdf".
+            return Regex.Replace(procNumber ?? "Procedure", @"[ .,/\\:]", "_") + ".pdf";
+        }
+        private static List<string> _TransPageNumProblems = new List<string>();
+        public static void ClearTransPageNumProblems()
+        {
+            _TransPageNumProblems.Clear();
+        }
+        /// <summary>
+        /// Lists the transitions whose page numbers did not match and asks whether to open the
+        /// PDFs made before the page numbers were fixed; No when there were none.
+        /// </summary>
+        public static DialogResult ReportTransPageNumProblems()
+        {
+            if (_TransPageNumProblems.Count == 0) return DialogResult.No;
+            return MessageBox.Show("Transition page numbers differ:\n\n" + string.Join("\n", _TransPageNumProblems.ToArray())
+                + "\n\nOpen the PDFs made before the page numbers were set?", "Transition Page Numbers", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+        }
+        /// <summary>
+        /// A copy of the PDF with the watermark drawn on every page.
+        /// </summary>
+        public static byte[] WatermarkPDF(byte[] buffer, string watermark)
+        {
+            PdfReader reader = new PdfReader(buffer);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                PdfStamper stamper = new PdfStamper(reader, ms);
+                for (int page = 1; page <= reader.NumberOfPages; page++)
+                {
+                    PdfContentByte cb = stamper.GetOverContent(page);
+                    SvgWatermark svgWatermark = new SvgWatermark(cb, watermark, System.Drawing.Color.Blue, .15f);
+                    svgWatermark.Draw();
+                }
+                stamper.Close();
+                return ms.ToArray();
+            }
+        }
+        private static readonly ILog _MyLog = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+    }
+    /// <summary>
+    /// A document the printer made beside the PDF (a placekeeper or a continuous action summary),
+    /// shown to the user when asked.
+    /// </summary>
+    public class PrintedWordDocument
+    {
+        private string _FileName;
+        public string FileName { get { return _FileName; } }
+        public PrintedWordDocument(string fileName) { _FileName = fileName; }
+        public void Visible()
+        {
+            System.Diagnostics.Process.Start(_FileName);
+        }
+    }
+}

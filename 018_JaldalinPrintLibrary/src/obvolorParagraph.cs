@@ -1,0 +1,211 @@
+using System;
+using System.Collections.Generic;
+using iTextSharp.text;
+using iTextSharp.text.pdf;
+using Jaldalin.Base.Library;
+using WELDAZA.CSLA.Library;
+
+namespace Jaldalin.Print.Library
+{
+    /// <summary>
+    /// An item of a step section laid out for print: its tab, its text (RTF through
+    /// Rtf2iTextSharp), its table, the cautions and notes above it (boxed when the format gives
+    /// them a box), its RNOs in the right column and its substeps below. Offsets are in points
+    /// from the top of the section's first page; ToPdf places them on pages, starting a new page
+    /// when an item no longer fits above the bottom margin.
+    /// </summary>
+    public class obvolorParagraph : obvolorPrintObject
+    {
+        private static string _Prefix = string.Empty;
+        public static string Prefix { get { return _Prefix; } set { _Prefix = value; } }
+        private ItemInfo _MyItemInfo;
+        public ItemInfo MyItemInfo { get { return _MyItemInfo; } set { _MyItemInfo = value; } }
+        private obvolorTab _MyTab;
+        public obvolorTab MyTab { get { return _MyTab; } set { _MyTab = value; } }
+        private obvolorBox _MyBox;
+        public obvolorBox MyBox { get { return _MyBox; } set { _MyBox = value; } }
+        private obvolorTable _MyGrid;
+        public obvolorTable MyGrid { get { return _MyGrid; } set { _MyGrid = value; } }
+        private List<obvolorParagraph> _ChildrenAbove = new List<obvolorParagraph>();
+        public List<obvolorParagraph> ChildrenAbove { get { return _ChildrenAbove; } }
+        private List<obvolorParagraph> _ChildrenRight = new List<obvolorParagraph>();
+        public List<obvolorParagraph> ChildrenRight { get { return _ChildrenRight; } }
+        private List<obvolorParagraph> _ChildrenBelow = new List<obvolorParagraph>();
+        public List<obvolorParagraph> ChildrenBelow { get { return _ChildrenBelow; } }
+        private float _YBottomForBox = 0;
+        public float YBottomForBox { get { return _YBottomForBox; } set { _YBottomForBox = value; } }
+        private float _YBottomMost;
+        /// <summary>
+        /// The lowest offset reached by this item and everything laid out with it.
+        /// </summary>
+        public float YBottomMost { get { return _YBottomMost; } set { _YBottomMost = value; } }
+
+        public obvolorParagraph(obvolorParagraph parent, PdfContentByte cb, ItemInfo itemInfo, float xoff, float yoff, float rnoOffset, int columnMode, FormatInfo formatInfo)
+        {
+            MyParent = parent;
+            MyContentByte = cb;
+            _MyItemInfo = itemInfo;
+            XOffset = xoff;
+            DocStyle docStyle = itemInfo.MyDocStyle;
+            float left = (float)(docStyle.Layout.LeftMargin ?? 72);
+            float right = left + (float)(docStyle.Layout.PageWidth ?? (612 - 2 * left));
+            float columnWidth = (right - left) / Math.Max(1, columnMode);
+            // The RNO column starts one column width right of the step's column.
+            if (rnoOffset == 0) rnoOffset = columnMode > 1 ? columnWidth : 0;
+            float yTop = yoff;
+            if (itemInfo.IsStep)
+            {
+                // Cautions and notes come above the step, at its left edge.
+                yoff = AddChildren(cb, itemInfo.Cautions, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo);
+                yoff = AddChildren(cb, itemInfo.Notes, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo);
+                YOffset = yoff;
+                float xText = xoff;
+                VE_Font font = itemInfo.FormatStepData == null ? itemInfo.GetItemFont() : itemInfo.FormatStepData.Font;
+                Tab tab = itemInfo.MyTab;
+                if (tab != null && !string.IsNullOrEmpty(tab.CleanText) && tab.CleanText.Trim() != "")
+                {
+                    _MyTab = new obvolorTab(cb, this, tab.Text ?? tab.CleanText, tab.CleanText, xoff, yoff, tab.MyFont ?? font, false, "Arial Unicode MS", false);
+                    _MyTab.XOffset = xoff;
+                    xText = xoff + _MyTab.Width + 6;
+                }
+                float textRight = itemInfo.IsInRNO || columnMode <= 1 ? right : left + columnWidth * (ColumnOf(itemInfo) + 1) - 6;
+                Width = Math.Max(36, textRight - xText);
+                XOffset = xText;
+                if (itemInfo.MyContent.MyGrid != null)
+                {
+                    _MyGrid = new obvolorTable(itemInfo.MyContent.MyGrid.Data, font);
+                    _MyGrid.MyPdfPTable.TotalWidth = Math.Min(_MyGrid.Width, Width);
+                    Height = _MyGrid.Height + SixLinesPerInch;
+                }
+                else
+                {
+                    DisplayText dt = new DisplayText(itemInfo, E_EditPrintMode.Print, E_ViewMode.View, true, E_FieldToEdit.StepText, false, null, null, false);
+                    Rtf = AddFontTable(font) + dt.StartText + "}";
+                    HasIndent = Rtf.Contains("\x0005");
+                }
+                yoff = YOffset + Height;
+                _YBottomMost = yoff;
+                if (itemInfo.FormatStepData != null && itemInfo.FormatStepData.StepLayoutData.STBoxindex != null)
+                {
+                    _MyBox = new obvolorBox(this);
+                    _MyBox.MyParent = this;
+                    _MyBox.MyContentByte = cb;
+                    _MyBox.MyBox = formatInfo.PlantFormat.FormatData.BoxList[(int)itemInfo.FormatStepData.StepLayoutData.STBoxindex];
+                    _MyBox.YOffset = yTop;
+                    _MyBox.Height = yoff - yTop + SixLinesPerInch / 2;
+                    yoff += SixLinesPerInch;
+                }
+                // RNOs start level with the step, in the next column.
+                float yRight = AddChildren(cb, itemInfo.RNOs, _ChildrenRight, left + rnoOffset, YOffset, rnoOffset, columnMode, formatInfo);
+                yoff = AddChildren(cb, itemInfo.Tables, _ChildrenBelow, xText, yoff, rnoOffset, columnMode, formatInfo);
+                yoff = AddChildren(cb, itemInfo.Steps, _ChildrenBelow, xText, yoff + (itemInfo.Steps == null ? 0 : SixLinesPerInch), rnoOffset, columnMode, formatInfo);
+                _YBottomMost = Math.Max(yoff, yRight);
+            }
+            else
+            {
+                // A section or procedure prints no text of its own: its steps follow each other.
+                YOffset = yoff;
+                Width = 0;
+                _YBottomMost = AddChildren(cb, itemInfo.Steps, _ChildrenBelow, xoff, yoff, rnoOffset, columnMode, formatInfo);
+            }
+        }
+        private static int ColumnOf(ItemInfo itemInfo)
+        {
+            return itemInfo.IsInRNO ? 1 : 0;
+        }
+        private float AddChildren(PdfContentByte cb, ItemInfoList items, List<obvolorParagraph> list, float xoff, float yoff, float rnoOffset, int columnMode, FormatInfo formatInfo)
+        {
+            if (items == null) return yoff;
+            foreach (ItemInfo child in items)
+            {
+                obvolorParagraph para = new obvolorParagraph(this, cb, child, xoff, yoff, rnoOffset, columnMode, formatInfo);
+                list.Add(para);
+                yoff = para.YBottomMost + SixLinesPerInch;
+            }
+            return yoff - SixLinesPerInch;
+        }
+        public override float Height
+        {
+            get { return Rtf == null ? _Height : base.Height; }
+            set { base.Height = value; }
+        }
+        /// <summary>
+        /// The form the earlier printer calls, with margins passed by value.
+        /// </summary>
+        public float ToPdf(PdfContentByte cb, float yPageStart, float yTopMargin, float yBottomMargin)
+        {
+            return ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+        }
+        public override float ToPdf(PdfContentByte cb, float yPageStart, ref float yTopMargin, ref float yBottomMargin)
+        {
+            MyContentByte = cb;
+            foreach (obvolorParagraph child in _ChildrenAbove)
+                yPageStart = child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+            float yLocation = yPageStart - YOffset;
+            if ((Rtf != null || _MyGrid != null) && yLocation - Height < yBottomMargin && yLocation < yTopMargin)
+            {
+                // What no longer fits starts the next page, at its top margin.
+                cb.PdfDocument.NewPage();
+                yPageStart = yTopMargin + YOffset;
+                yLocation = yTopMargin;
+                if (MyPageHelper != null) MyPageHelper.ParaBreaks.Add(this);
+            }
+            if (_MyTab != null)
+                _MyTab.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+            if (_MyTab != null && _MyTab.MyMacro != null)
+                _MyTab.MyMacro.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+            if (_MyGrid != null)
+                Rtf2Pdf.GridAt(cb, _MyGrid, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin, false);
+            else if (Rtf != null)
+                Rtf2Pdf.TextAt(cb, IParagraph, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin);
+            if (Rtf != null || _MyGrid != null)
+                DrawChangeBar(cb, yLocation);
+            if (_MyBox != null)
+                _MyBox.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+            foreach (obvolorParagraph child in _ChildrenRight)
+                child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+            foreach (obvolorParagraph child in _ChildrenBelow)
+                yPageStart = child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+            return yPageStart;
+        }
+        /// <summary>
+        /// A changed item gets a bar beside its text, in the change-bar column (characters of six
+        /// points from the left margin; column 0 is just left of the text), with the chosen text
+        /// beside it.
+        /// </summary>
+        private void DrawChangeBar(PdfContentByte cb, float yLocation)
+        {
+            ObvolorSvgPageHelper helper = MyPageHelper;
+            ChangeBarDefinition cbd = helper == null ? null : helper.ChangeBarDefinition;
+            if (cbd == null || cbd.MyChangeBarType == PrintChangeBar.Without || cbd.MyChangeBarType == PrintChangeBar.SelectBeforePrinting || !MyItemInfo.HasChanges) return;
+            float left = (float)(MyItemInfo.MyDocStyle.Layout.LeftMargin ?? 72);
+            float x = cbd.MyChangeBarColumn == 0 ? XOffset - (_MyTab == null ? 0 : _MyTab.Width) - 9 : left + cbd.MyChangeBarColumn * 6;
+            cb.SaveState();
+            if (helper.TextLayer != null) cb.BeginLayer(helper.TextLayer);
+            cb.SetColorStroke(new BaseColor(PrintOverride.OverrideChangeBarColor(System.Drawing.Color.Black)));
+            cb.SetLineWidth(1);
+            cb.MoveTo(x, yLocation + 2);
+            cb.LineTo(x, yLocation - Height + SixLinesPerInch / 2);
+            cb.Stroke();
+            string text = cbd.MyChangeBarText == PrintChangeBarText.RevNum ? helper.Rev :
+                cbd.MyChangeBarText == PrintChangeBarText.UserDef ? cbd.MyChangeBarMessage :
+                cbd.MyChangeBarText == PrintChangeBarText.DateChgID ? helper.RevDate : null;
+            if (!string.IsNullOrEmpty(text))
+            {
+                BaseFont bf = BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.WINANSI, BaseFont.NOT_EMBEDDED);
+                float y = yLocation - 6;
+                foreach (string line in text.Split(new string[] { @"\n" }, StringSplitOptions.None))
+                {
+                    cb.BeginText();
+                    cb.SetFontAndSize(bf, 6);
+                    cb.SetTextMatrix(x + 3, y);
+                    cb.ShowText(line);
+                    cb.EndText();
+                    y -= 7;
+                }
+            }
+            if (helper.TextLayer != null) cb.EndLayer();
+            cb.RestoreState();
+        }
+    }
+}
