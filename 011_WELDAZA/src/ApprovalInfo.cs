@@ -74,6 +74,7 @@ namespace WELDAZA
             RevDate = t;
         }
     }
+    public delegate void ApprovalStatusChangeEvent(ApprovalInfo sender, ApprovalMessageArgs e);
     public class ApprovalMessageArgs : EventArgs
     {
         private string _MyStatus;
@@ -638,6 +639,7 @@ namespace WELDAZA
         {
         }
     }
+    public delegate void DisplayConsistencyReportEvent(object sender, ConsistencyReportArgs args);
     public class ConsistencyReportArgs : System.EventArgs
     {
         private string _ReportName;

@@ -1,0 +1,247 @@
+using System;
+using System.Diagnostics;
+using System.Windows.Forms;
+using log4net;
+using DevComponents.DotNetBar;
+using Jaldalin.Base.Library;
+using Jaldalin.Controls.Library;
+using WELDAZA.CSLA.Library;
+
+namespace WELDAZA
+{
+    public partial class frmWELDAZA : Office2007RibbonForm
+    {
+        private static readonly ILog _MyLog = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+
+        public SessionInfo MySessionInfo
+        {
+            get { return _MySessionInfo; }
+            set { _MySessionInfo = value; }
+        }
+        /// <summary>
+        /// While set (an import is running), the activity timer does not ping the session.
+        /// </summary>
+        public bool DisablePing
+        {
+            get { return _DisablePing; }
+            set { _DisablePing = value; }
+        }
+
+        #region Start and close
+        private void frmWELDAZA_Load(object sender, EventArgs e)
+        {
+            if (MyParent == null)
+            {
+                MySessionInfo = SessionInfo.BeginSession(Environment.MachineName, Process.GetCurrentProcess().Id);
+                if (MySessionInfo == null)
+                {
+                    MessageBox.Show("This database is locked by the Administrator.  Please try again later", "WELDAZA Locked");
+                    Close();
+                    return;
+                }
+                tc.MySessionInfo = MySessionInfo;
+                MakeDatabaseChanges();
+                // The session is pinged every minute so that others see it as active.
+                MyActivityTimer = new System.Threading.Timer(PingSession, null, 60000, 60000);
+            }
+            MyUserInfo = UserInfo.GetByUserID(MySessionInfo.UserID);
+            _MyMRIList = MostRecentItemList.GetMRILst(Properties.Settings.Default.MRIList, 10);
+            SetupMRU();
+            displaySearch1.SetupAnnotationSearch(ctrlAnnotationDetails, tc);
+            epProcedures.TitleText = getProcedurePanelHeading();
+            StepTabRibbon.PasteNoReturnsSetting = Properties.Settings.Default.PasteNoReturns;
+            StepTabRibbon.PastePlainTextSetting = Properties.Settings.Default.PastePlainText;
+            StepTabRibbon.SpecifiedVisioPath = Properties.Settings.Default.VisioPath;
+            tc.SyncEnhancedDocuments = Properties.Settings.Default.SyncEnhancedDocuments;
+            SetCaption(null);
+        }
+        private void PingSession(object state)
+        {
+            if (DisablePing || MySessionInfo == null) return;
+            try { MySessionInfo.PingSession(); }
+            catch (Exception ex) { _MyLog.Warn("Session ping", ex); }
+        }
+        private void frmWELDAZA_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            tc.ShuttingDown = true;
+            tc.SaveCurrentEditItem();
+            if (_MyMRIList != null)
+            {
+                Properties.Settings.Default.MRIList = _MyMRIList.ToSettings();
+                Properties.Settings.Default.Save();
+            }
+            if (MyParent == null && MySessionInfo != null)
+            {
+                if (MyActivityTimer != null) MyActivityTimer.Dispose();
+                MySessionInfo.EndSession();
+            }
+        }
+        #endregion
+
+        #region Tree handlers
+        private void tv_NodeSelect(object sender, obvolorTreeEventArgs args)
+        {
+            VETreeNode tn = args.Node as VETreeNode;
+            SetCaption(tn);
+            if (tn == null) return;
+            _CurrentItem = tn.VEObject as ItemInfo;
+            lblItemID.Text = _CurrentItem == null ? "No Item Selected" : string.Format("ItemID = {0}", _CurrentItem.ItemID);
+            btnPrint.Visible = _CurrentItem != null;
+            DocVersionInfo dvi = tn.VEObject as DocVersionInfo;
+            if (dvi != null) SelectedDVI = dvi;
+            else if (_CurrentItem != null) SelectedDVI = _CurrentItem.MyDocVersion;
+        }
+        private void tv_NodeNew(object sender, obvolorTreeEventArgs args)
+        {
+            VETreeNode tn = args.Node as VETreeNode;
+            ItemInfo ii = tn == null ? null : tn.VEObject as ItemInfo;
+            if (ii != null) OpenItem(ii);
+        }
+        private void tv_OpenItem(object sender, obvolorTreeItemInfoEventArgs args)
+        {
+            _CurrentItem = args.MyItemInfo;
+            _MyMRIList.Add(args.MyItemInfo);
+            tc.OpenItem(args.MyItemInfo);
+        }
+        private bool tv_DeleteItemInfo(object sender, obvolorTreeItemInfoEventArgs args)
+        {
+            tc.SaveCurrentEditItem();
+            Item.DeleteItemAndChildren(args.MyItemInfo);
+            displayHistory.RefreshChangeList();
+            return true;
+        }
+        private void tv_InsertItemInfo(object sender, obvolorTreeItemInfoEventArgs args)
+        {
+            tc.RefreshItem(args.MyItemInfo);
+            displayHistory.RefreshChangeList();
+        }
+        private void tv_PasteItemInfo(object sender, obvolorTreeItemInfoPasteEventArgs args)
+        {
+            tc.RefreshItem(args.MyItemInfo);
+            displayHistory.RefreshChangeList();
+        }
+        /// <summary>
+        /// NodeInsert starts the timer; once the tree has settled, the inserted (selected) item is opened.
+        /// </summary>
+        private void tmrTreeView_Tick(object sender, EventArgs e)
+        {
+            tmrTreeView.Enabled = false;
+            VETreeNode tn = tv.SelectedNode as VETreeNode;
+            if (tn != null && tn.VEObject is ItemInfo)
+                OpenItem(tn.VEObject as ItemInfo);
+        }
+        private void CreateEnhancedWindow(DocVersionInfo dvi)
+        {
+            if (_EnhancedForms == null) _EnhancedForms = new System.Collections.Generic.Dictionary<int, frmWELDAZA>();
+            frmWELDAZA frm;
+            if (!_EnhancedForms.TryGetValue(dvi.VersionID, out frm) || frm.IsDisposed)
+            {
+                frm = new frmWELDAZA(this, dvi);
+                _EnhancedForms[dvi.VersionID] = frm;
+            }
+            frm.Show();
+            frm.Activate();
+        }
+        #endregion
+
+        #region Print requests
+        private void MyStepTabRibbon_PrintRequest(object sender, StepTabRibbonEventArgs args)
+        {
+            ProcedureInfo pi = args.Proc as ProcedureInfo;
+            if (pi == null) return;
+            DlgPrintProcedure dlg = new DlgPrintProcedure(pi);
+            dlg.MySessionInfo = MySessionInfo;
+            dlg.ShowDialog(this);
+        }
+        private void MyStepTabRibbon_AddProcToDocVersionInTree(object sender, StepTabRibbonEventArgs args)
+        {
+            tv.AdjustTree(args.Proc);
+        }
+        private void displaySearch1_PrintRequest(object sender, DisplaySearchEventArgs args)
+        {
+        }
+        private void displayReports_PrintRequest(object sender, DisplayReportsEventArgs args)
+        {
+        }
+        private void displayLibDocs_PrintRequest(object sender, DisplayLibDocEventArgs args)
+        {
+        }
+        #endregion
+
+        #region Panels and captions
+        private void ribbonControl1_ExpandedChanged(object sender, EventArgs e)
+        {
+            tc.RibbonExpanded = ribbonControl1.Expanded;
+        }
+        private void btnAnnoDetailsPushPin_Click(object sender, EventArgs e)
+        {
+            btnAnnoDetailsPushPin.Checked = !btnAnnoDetailsPushPin.Checked;
+        }
+        private void InitiateSearch(bool searchFlag)
+        {
+            displaySearch1.Mydocversion = SelectedDVI;
+        }
+        private void InitiateDisplayReports(bool reportFlag)
+        {
+            displayReports.Mydocversion = SelectedDVI;
+        }
+        private void SetCaption(VETreeNode tn)
+        {
+            string title = "WELDAZA - " + Database.ActiveDatabase;
+            if (tn != null) title += " - " + tn.VEObject.ToString();
+            Text = title;
+        }
+        /// <summary>
+        /// The procedure panel shows the top folder's title (or its name when it has none).
+        /// </summary>
+        private string getProcedurePanelHeading()
+        {
+            FolderInfo fi = FolderInfo.Get(1);
+            return string.IsNullOrEmpty(fi.Title) ? fi.Name : fi.Title;
+        }
+        /// <summary>
+        /// The SQL timeout kept in the top folder's properties; the Database default (in units of twenty seconds) when none is set.
+        /// </summary>
+        private int getTimeout()
+        {
+            int timeout;
+            if (int.TryParse(FolderInfo.Get(1).FolderConfig.GetValue("Default", "SqlTimeout"), out timeout) && timeout > 0)
+                return timeout;
+            return Math.Max(1, Database.DefaultTimeout / 20);
+        }
+        private void SetupMRU()
+        {
+            icRecentDocs.SubItems.Clear();
+            icRecentDocs.SubItems.Add(labelItem8);
+            foreach (MostRecentItem mri in _MyMRIList)
+            {
+                ButtonItem btn = new ButtonItem();
+                btn.Text = mri.MenuTitle;
+                btn.Tooltip = mri.ToolTip;
+                btn.Tag = mri;
+                btn.Click += new EventHandler(btnMRU_Click);
+                icRecentDocs.SubItems.Add(btn);
+            }
+        }
+        private void btnMRU_Click(object sender, EventArgs e)
+        {
+            MostRecentItem mri = (sender as ButtonItem).Tag as MostRecentItem;
+            if (mri != null && mri.MyItemInfo != null)
+                tc.OpenItem(_MyMRIList.Add(mri.MyItemInfo).MyItemInfo);
+        }
+        #endregion
+
+        #region Security
+        private void btnManageSecurity_Click(object sender, EventArgs e)
+        {
+            dlgManageSecurity dlg = new dlgManageSecurity();
+            dlg.ShowDialog(this);
+        }
+        private void btnResetSecurity_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Reset security to its initial state?", "Reset Security", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                ResetSecurity.Execute();
+        }
+        #endregion
+    }
+}
