@@ -8,7 +8,7 @@ namespace Jaldalin.Print.Library
     /// </summary>
     public class ChangeBarDefinition
     {
-        private PrintChangeBar _MyChangeBarType = PrintChangeBar.Without;
+        private PrintChangeBar _MyChangeBarType;
         public PrintChangeBar MyChangeBarType { get { return _MyChangeBarType; } set { _MyChangeBarType = value; } }
         private PrintChangeBarLoc _MyChangeBarLoc = PrintChangeBarLoc.WithText;
         public PrintChangeBarLoc MyChangeBarLoc { get { return _MyChangeBarLoc; } set { _MyChangeBarLoc = value; } }

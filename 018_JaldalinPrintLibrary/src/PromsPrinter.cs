@@ -162,6 +162,7 @@ namespace Jaldalin.Print.Library
                 writer.PageEmpty = false;
                 doc.NewPage();
             }
+            if (sections.Count == 0) writer.PageEmpty = false;
             OnStatusChanged("Before CloseDocument", PromsPrinterStatusType.Before);
             doc.Close();
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
@@ -205,6 +206,7 @@ namespace Jaldalin.Print.Library
             if (section.MyContent.ContentEntryCount != 1) return null;
             try
             {
+                MSWordToPDF.DocReplace = DocReplace;
                 string pdf = MSWordToPDF.ToPDFReplaceROs(section, false, null);
                 OnStatusChanged("MSWord converted to PDF " + pdf, PromsPrinterStatusType.MSWordToPDF);
                 return pdf;

@@ -95,8 +95,12 @@ namespace Jaldalin.Print.Library
                     _MyBox.Height = yoff - yTop + SixLinesPerInch / 2;
                     yoff += SixLinesPerInch;
                 }
-                // RNOs start level with the step, in the next column.
-                float yRight = AddChildren(cb, itemInfo.RNOs, _ChildrenRight, left + rnoOffset, YOffset, rnoOffset, columnMode, formatInfo);
+                // RNOs start level with the step, in the next column; with one column they follow it.
+                float yRight = yoff;
+                if (columnMode > 1)
+                    yRight = AddChildren(cb, itemInfo.RNOs, _ChildrenRight, left + rnoOffset, YOffset, rnoOffset, columnMode, formatInfo);
+                else
+                    yoff = AddChildren(cb, itemInfo.RNOs, _ChildrenBelow, xText, yoff + (itemInfo.RNOs == null ? 0 : SixLinesPerInch), rnoOffset, columnMode, formatInfo);
                 yoff = AddChildren(cb, itemInfo.Tables, _ChildrenBelow, xText, yoff, rnoOffset, columnMode, formatInfo);
                 yoff = AddChildren(cb, itemInfo.Steps, _ChildrenBelow, xText, yoff + (itemInfo.Steps == null ? 0 : SixLinesPerInch), rnoOffset, columnMode, formatInfo);
                 _YBottomMost = Math.Max(yoff, yRight);
@@ -163,7 +167,7 @@ namespace Jaldalin.Print.Library
             if (_MyBox != null)
                 _MyBox.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             foreach (obvolorParagraph child in _ChildrenRight)
-                child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
+                yPageStart = child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             foreach (obvolorParagraph child in _ChildrenBelow)
                 yPageStart = child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             return yPageStart;
@@ -177,7 +181,7 @@ namespace Jaldalin.Print.Library
         {
             ObvolorSvgPageHelper helper = MyPageHelper;
             ChangeBarDefinition cbd = helper == null ? null : helper.ChangeBarDefinition;
-            if (cbd == null || cbd.MyChangeBarType == PrintChangeBar.Without || cbd.MyChangeBarType == PrintChangeBar.SelectBeforePrinting || !MyItemInfo.HasChanges) return;
+            if (cbd == null || cbd.MyChangeBarType == PrintChangeBar.Without || !MyItemInfo.HasChanges) return;
             float left = (float)(MyItemInfo.MyDocStyle.Layout.LeftMargin ?? 72);
             float x = cbd.MyChangeBarColumn == 0 ? XOffset - (_MyTab == null ? 0 : _MyTab.Width) - 9 : left + cbd.MyChangeBarColumn * 6;
             cb.SaveState();
