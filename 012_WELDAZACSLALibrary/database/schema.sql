@@ -1008,7 +1008,7 @@ CREATE VIEW vContentAudits AS
 SELECT a.*,
   CASE WHEN a.DeleteStatus > 0 THEN 'Deleted' WHEN a.AuditID = (SELECT MIN(b.AuditID) FROM ContentAudits b WHERE b.ContentID = a.ContentID) THEN 'Added' ELSE 'Changed' END AS ActionWhat,
   a.DTS AS ActionWhen,
-  (SELECT MIN(i.ItemID) FROM Items i WHERE i.ContentID = a.ContentID) AS ItemID,
+  IFNULL((SELECT MIN(i.ItemID) FROM Items i WHERE i.ContentID = a.ContentID), (SELECT MAX(x.ItemID) FROM ItemAudits x WHERE x.ContentID = a.ContentID)) AS ItemID,
   a.Number AS Path,
   CASE WHEN a.Type IS NULL THEN '' WHEN a.Type < 10000 THEN 'Procedure' WHEN a.Type < 20000 THEN 'Section' ELSE 'Step' END AS TypeName
 FROM ContentAudits a;
@@ -1042,7 +1042,7 @@ SELECT a.*,
   CASE WHEN a.DeleteStatus > 0 THEN 'Deleted' WHEN a.AuditID = (SELECT MIN(b.AuditID) FROM ItemAudits b WHERE b.ItemID = a.ItemID) THEN 'Added' ELSE 'Changed' END AS ActionWhat,
   a.DTS AS ActionWhen,
   0 AS Level,
-  CASE WHEN (SELECT c.Type FROM Contents c WHERE c.ContentID = a.ContentID) IS NULL THEN '' WHEN (SELECT c.Type FROM Contents c WHERE c.ContentID = a.ContentID) < 10000 THEN 'Procedure' WHEN (SELECT c.Type FROM Contents c WHERE c.ContentID = a.ContentID) < 20000 THEN 'Section' ELSE 'Step' END AS ItemType
+  CASE WHEN (SELECT b.Type FROM ContentAudits b WHERE b.ContentID = a.ContentID ORDER BY b.AuditID DESC LIMIT 1) IS NULL THEN '' WHEN (SELECT b.Type FROM ContentAudits b WHERE b.ContentID = a.ContentID ORDER BY b.AuditID DESC LIMIT 1) < 10000 THEN 'Procedure' WHEN (SELECT b.Type FROM ContentAudits b WHERE b.ContentID = a.ContentID ORDER BY b.AuditID DESC LIMIT 1) < 20000 THEN 'Section' ELSE 'Step' END AS ItemType
 FROM ItemAudits a;
 
 CREATE VIEW vPartAudits AS

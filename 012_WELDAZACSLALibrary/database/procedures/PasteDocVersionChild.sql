@@ -2,8 +2,9 @@
 -- details, entries and transitions, those that point inside the copy pointing at the copy) to the end of a doc version's
 -- procedures; outputs @ThisVersionID and returns the doc version's row with ItemID set to the copy, whose procedures then
 -- begin with it.
-SELECT raiserror('This working draft has been deleted') WHERE NOT EXISTS (SELECT 1 FROM DocVersions WHERE VersionID = @VersionID);
-SELECT raiserror('This current step has been deleted in another session') WHERE NOT EXISTS (SELECT 1 FROM Items WHERE ItemID = @StartItemID);
+SELECT CASE WHEN NOT EXISTS (SELECT 1 FROM DocVersions WHERE VersionID = @VersionID) THEN raiserror('This working draft has been deleted')
+  WHEN NOT EXISTS (SELECT 1 FROM Items WHERE ItemID = @StartItemID) THEN raiserror('This current step has been deleted in another session')
+  ELSE @VersionID END AS [@ThisVersionID];
 DELETE FROM PasteMap;
 WITH RECURSIVE sub(ItemID, Level) AS (
   SELECT @StartItemID, 0

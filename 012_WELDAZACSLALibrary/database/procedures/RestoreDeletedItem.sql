@@ -10,7 +10,8 @@ FROM ItemAudits a
 LEFT JOIN PartAudits p ON p.AuditID = (SELECT MAX(x.AuditID) FROM PartAudits x WHERE x.ItemID = a.ItemID
   AND x.ContentID IN (SELECT ContentID FROM Contents))
 WHERE a.ItemID = @ItemID AND a.DeleteStatus = @DeleteID;
-SELECT raiserror('The deleted item was not found') WHERE NOT EXISTS (SELECT 1 FROM MoveWork);
+UPDATE DatabaseInfo SET ChangeManager = ChangeManager
+WHERE CASE WHEN NOT EXISTS (SELECT 1 FROM MoveWork) THEN raiserror('The deleted item was not found') ELSE 1 END;
 INSERT INTO Contents (ContentID, Number, Text, Type, FormatID, Config, DTS, UserID)
 SELECT a.ContentID, a.Number, a.Text, a.Type, a.FormatID, a.Config, a.DTS, a.UserID FROM ContentAudits a
 WHERE a.DeleteStatus = @DeleteID AND a.AuditID = (SELECT MAX(b.AuditID) FROM ContentAudits b WHERE b.ContentID = a.ContentID AND b.DeleteStatus = @DeleteID)

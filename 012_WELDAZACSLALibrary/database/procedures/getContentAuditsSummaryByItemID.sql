@@ -13,7 +13,7 @@ held(ItemID, ContentID) AS (
       WHERE p.ItemID = x.ItemID AND pi.ItemID IN (SELECT ItemID FROM sub)))
 )
 SELECT a.AuditID, a.ContentID, a.Number, a.Text, a.Type, a.FormatID, a.Config, a.DTS, a.UserID, a.DeleteStatus,
-  a.ActionWhat, a.ActionWhen, a.Path, a.TypeName, h.ItemID
+  a.ActionWhat, a.ActionWhen, a.Path, a.TypeName, h.ItemID AS [ItemID:int]
 FROM vContentAudits a JOIN held h ON h.ContentID = a.ContentID
 WHERE a.DTS >= IFNULL(@DTS, '1753-01-01')
   AND a.AuditID = (SELECT MAX(b.AuditID) FROM ContentAudits b WHERE b.ContentID = a.ContentID)

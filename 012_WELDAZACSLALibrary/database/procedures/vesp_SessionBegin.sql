@@ -2,4 +2,4 @@
 INSERT INTO Sessions (UserID, DTSDtart, DTSActivity, MachineName, ProcessID, LastContentChange)
 VALUES (@UserID, strftime('%Y-%m-%d %H:%M:%f', 'now'), strftime('%Y-%m-%d %H:%M:%f', 'now'), @MachineName, @ProcessID,
   (SELECT Value FROM __RowVersion));
-SELECT * FROM vSessions WHERE rowid = last_insert_rowid();
+SELECT * FROM vSessions WHERE SessionID = last_insert_rowid();
