@@ -726,6 +726,8 @@ namespace WELDAZA.CSLA.Library
 				if (_ContentParts != null) _ContentParts.Update(this);
 				if (_ContentRoUsages != null) _ContentRoUsages.Update(this);
 				if (_ContentTransitions != null) _ContentTransitions.Update(this);
+			if (_MyImage != null) _MyImage.Update(this);
+				if (_MyImage != null) _MyImage.Update(this);
 				if (_MyLog.IsDebugEnabled) _MyLog.DebugFormat("[{0}] Content.SQLInsert", GetHashCode());
 			}
 			catch (Exception ex)
@@ -835,6 +837,8 @@ namespace WELDAZA.CSLA.Library
 				if (_ContentParts != null) _ContentParts.Update(this);
 				if (_ContentRoUsages != null) _ContentRoUsages.Update(this);
 				if (_ContentTransitions != null) _ContentTransitions.Update(this);
+			if (_MyImage != null) _MyImage.Update(this);
+				if (_MyImage != null) _MyImage.Update(this);
 			}
 			catch (Exception ex)
 			{
@@ -859,6 +863,7 @@ namespace WELDAZA.CSLA.Library
 			if (_ContentParts != null) _ContentParts.Update(this);
 			if (_ContentRoUsages != null) _ContentRoUsages.Update(this);
 			if (_ContentTransitions != null) _ContentTransitions.Update(this);
+			if (_MyImage != null) _MyImage.Update(this);
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
 		public static byte[] Update(SqlConnection cn, ref int contentID, string number, string text, int? type, int? formatID, string config, DateTime dts, string userID, ref byte[] lastChanged)
@@ -963,6 +968,9 @@ namespace WELDAZA.CSLA.Library
 		}
 		private ContentExtension _ContentExtension = new ContentExtension();
 		#endregion
+		private Image _MyImage;
+		// The figure of this content, saved with it (a new, clean one when it has none yet).
+		public Image MyImage { get { return _MyImage ?? (_MyImage = Image.Get(_ContentID) ?? Image.New(this)); } }
 		private ZContent _MyZContent;
 		public ZContent MyZContent
 		{

@@ -6,6 +6,7 @@ namespace WELDAZA.CSLA.Library
     public enum E_EditPrintMode : uint
     {
         Edit,
-        Print
+        Print,
+        Format
     };
 }

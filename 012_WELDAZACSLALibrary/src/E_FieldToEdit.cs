@@ -11,6 +11,7 @@ namespace WELDAZA.CSLA.Library
         StepText = 0x0,
         Text = 0x1,
         Number = 0x2,
-        PSI =0x3
+        PSI =0x3,
+        LowLevelData = 0x4
     };
 }

@@ -4,6 +4,8 @@ namespace WELDAZA.CSLA.Library
     {
         Nothing,
         Value,
-        Everything
+        Everything,
+        ssExcludeLinks = Nothing,
+        ssIncludeAllLinks = Everything
     }
 }

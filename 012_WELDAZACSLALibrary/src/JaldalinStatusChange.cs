@@ -4,7 +4,8 @@ namespace WELDAZA.CSLA.Library
     {
         Initialize = 0,
         Update = 1,
-        Complete = 2
+        Complete = 2,
+        Information = 3
     }
 
     /// <summary>

@@ -212,7 +212,7 @@ namespace WELDAZA.CSLA.Library
         public Symbol() { }
         private LazyLoad<int?> _Unicode;
         private LazyLoad<string> _Desc;
-        public int Unicode { get { return LazyLoad(ref _Unicode, "@Unicode") ?? 0; } }
+        public int? Unicode { get { return LazyLoad(ref _Unicode, "@Unicode"); } }
         public string Desc { get { return LazyLoad(ref _Desc, "@Desc"); } }
         public override string ToString() { return Desc; }
     }

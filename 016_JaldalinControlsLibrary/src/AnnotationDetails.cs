@@ -13,6 +13,7 @@ using Jaldalin.Pipe.Library;
 
 namespace Jaldalin.Controls.Library
 {
+    public delegate void NewMessageDelegate(string message);
     public partial class AnnotationDetails : UserControl
     {
         private bool _LoadingAnnotation = false;

@@ -2,6 +2,7 @@ using WELDAZA.CSLA.Library;
 
 namespace Jaldalin.Controls.Library
 {
+	public delegate void DisplayHistoryReportEvent(object sender, DisplayHistoryReportEventArgs args);
 	/// <summary>
 	/// Carries what a history report needs: the procedure, its content audits and its annotation
 	/// audits. The constructor stores its arguments unchecked, so any of them may be null.

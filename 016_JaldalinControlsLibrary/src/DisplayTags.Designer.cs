@@ -228,8 +228,8 @@ namespace Jaldalin.Controls.Library {
 				cmbCheckoff.Enabled = false;
 			if (StepOverRide()) cmbCheckoff.Enabled = false;
             cbCAS.Enabled = !CurItemInfo.IsFigure && !CurItemInfo.IsRtfRaw;
-			if (((CurItemInfo.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & WELDAZA.CSLA.Library.PurchaseOptions.UnChecked1) == WELDAZA.CSLA.Library.PurchaseOptions.UnChecked1) ||
-			    ((CurItemInfo.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & WELDAZA.CSLA.Library.PurchaseOptions.UnChecked2) == WELDAZA.CSLA.Library.PurchaseOptions.UnChecked2))
+			if (((CurItemInfo.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & WELDAZA.CSLA.Library.E_PurchaseOptions.UnChecked1) == WELDAZA.CSLA.Library.E_PurchaseOptions.UnChecked1) ||
+			    ((CurItemInfo.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & WELDAZA.CSLA.Library.E_PurchaseOptions.UnChecked2) == WELDAZA.CSLA.Library.E_PurchaseOptions.UnChecked2))
 			{
 				cbCAS.Enabled = false;
 				cbPageBreak.Enabled = false;

@@ -1609,7 +1609,7 @@ namespace Jaldalin.Controls.Library
             #endregion
 
             // See if they are in order, and if not switch references...
-            ItemInfoList children = (ItemInfoList)item1.MyParent.GetChildren(false);
+            ItemInfoList children = (ItemInfoList)item1.MyParent.GetChildren();
             int found1 = -1;
             int found2 = -1;
             int i = 1;

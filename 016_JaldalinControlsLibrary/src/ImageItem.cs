@@ -10,6 +10,7 @@ using Csla.Data;
 using Jaldalin.Base.Library;
 using WELDAZA.CSLA.Library;
 using DS = DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 
 namespace Jaldalin.Controls.Library

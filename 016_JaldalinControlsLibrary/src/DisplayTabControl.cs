@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using WELDAZA.CSLA.Library;
+
+namespace Jaldalin.Controls.Library
+{
+	public class ItemSelectedChangedEventArgs : EventArgs
+	{
+		private ItemInfo _MyItemInfo;
+		public ItemInfo MyItemInfo { get { return _MyItemInfo; } }
+		public ItemSelectedChangedEventArgs(ItemInfo myItemInfo) { _MyItemInfo = myItemInfo; }
+	}
+	public delegate void ItemSelectedChangedEvent(object sender, ItemSelectedChangedEventArgs args);
+	public delegate void DisplayTabControlStatusEvent(object sender, DisplayTabControlStatusEventArgs args);
+	/// <summary>
+	/// The tabs of the main window's editing area: one tab for each open procedure (its steps) and
+	/// each open Word section or library document. OpenItem opens (or finds) the tab that shows an
+	/// item and selects the item in it.
+	/// </summary>
+	public class DisplayTabControl : UserControl
+	{
+		private DevComponents.DotNetBar.TabControl _MyBar;
+		private Dictionary<string, DisplayTabItem> _MyDisplayTabItems = new Dictionary<string, DisplayTabItem>();
+		public DisplayTabControl()
+		{
+			_MyBar = new DevComponents.DotNetBar.TabControl();
+			_MyBar.Dock = DockStyle.Fill;
+			_MyBar.SelectedIndexChanged += new EventHandler(_MyBar_SelectedIndexChanged);
+			Controls.Add(_MyBar);
+		}
+		void _MyBar_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			SelectedDisplayTabItem = _MyBar.SelectedTab as DisplayTabItem;
+		}
+		#region Properties
+		private SessionInfo _MySessionInfo;
+		public SessionInfo MySessionInfo { get { return _MySessionInfo; } set { _MySessionInfo = value; } }
+		private string _ChgId;
+		/// <summary>The change id given to the steps changed in this session.</summary>
+		public string ChgId { get { return _ChgId; } set { _ChgId = value; } }
+		private bool _EditorialChange = false;
+		/// <summary>On for editorial changes, which keep a step's change id.</summary>
+		public bool EditorialChange { get { return _EditorialChange; } set { _EditorialChange = value; } }
+		private ItemInfo _MyCopyStep;
+		public ItemInfo MyCopyStep { get { return _MyCopyStep; } set { _MyCopyStep = value; } }
+		private EditItem _MyEditItem;
+		public EditItem MyEditItem { get { return _MyEditItem; } set { _MyEditItem = value; } }
+		private bool _RibbonExpanded = true;
+		public bool RibbonExpanded { get { return _RibbonExpanded; } set { _RibbonExpanded = value; } }
+		private bool _SyncEnhancedDocuments = false;
+		public bool SyncEnhancedDocuments { get { return _SyncEnhancedDocuments; } set { _SyncEnhancedDocuments = value; } }
+		private int _VersionID = 0;
+		public int VersionID { get { return _VersionID; } set { _VersionID = value; } }
+		private bool _ShuttingDown = false;
+		public bool ShuttingDown { get { return _ShuttingDown; } set { _ShuttingDown = value; } }
+		public event EventHandler SelectedDisplayTabItemChanged;
+		private DisplayTabItem _SelectedDisplayTabItem;
+		public DisplayTabItem SelectedDisplayTabItem
+		{
+			get { return _SelectedDisplayTabItem; }
+			set
+			{
+				if (_SelectedDisplayTabItem == value) return;
+				_SelectedDisplayTabItem = value;
+				if (value != null && _MyBar.SelectedTab != value) _MyBar.SelectedTab = value;
+				if (SelectedDisplayTabItemChanged != null) SelectedDisplayTabItemChanged(this, EventArgs.Empty);
+			}
+		}
+		#endregion
+		#region Events
+		public event ItemSelectedChangedEvent ItemSelectedChanged;
+		public void OnItemSelectedChanged(object sender, ItemSelectedChangedEventArgs args)
+		{
+			if (ItemSelectedChanged != null) ItemSelectedChanged(sender, args);
+		}
+		public event DisplayTabControlStatusEvent StatusChanged;
+		public void ONStatusChanged(object sender, DisplayTabControlStatusEventArgs args)
+		{
+			if (StatusChanged != null) StatusChanged(sender, args);
+		}
+		#endregion
+		#region Opening and closing
+		private DisplayTabItem ShowTab(DisplayTabItem tab)
+		{
+			if (!_MyDisplayTabItems.ContainsKey(tab.MyKey))
+			{
+				_MyDisplayTabItems.Add(tab.MyKey, tab);
+				_MyBar.Tabs.Add(tab);
+			}
+			tab.Visible = true;
+			SelectedDisplayTabItem = tab;
+			return tab;
+		}
+		/// <summary>
+		/// Opens the item: a Word section in a tab of its document, anything else in the tab of its
+		/// procedure, with the item selected.
+		/// </summary>
+		public DisplayTabItem OpenItem(ItemInfo myItemInfo)
+		{
+			if (myItemInfo == null) return null;
+			if (myItemInfo.MyContent.MyEntry != null && myItemInfo.MyContent.MyEntry.MyDocument != null)
+			{
+				string dockey = "Doc - " + myItemInfo.MyContent.MyEntry.DocID.ToString();
+				if (_MyDisplayTabItems.ContainsKey(dockey)) return ShowTab(_MyDisplayTabItems[dockey]);
+				return ShowTab(new DisplayTabItem(this, myItemInfo.MyContent.MyEntry.MyDocument, myItemInfo, dockey));
+			}
+			ItemInfo proc = myItemInfo.MyProcedure ?? myItemInfo;
+			string key = "Item - " + proc.ItemID.ToString();
+			DisplayTabItem tab = _MyDisplayTabItems.ContainsKey(key) ? _MyDisplayTabItems[key] : new DisplayTabItem(this, proc, key);
+			ShowTab(tab);
+			StepPanel sp = tab.MyStepTabPanel.MyStepPanel;
+			if (sp._LookupEditItems.ContainsKey(myItemInfo.ItemID))
+			{
+				sp.SelectedEditItem = sp._LookupEditItems[myItemInfo.ItemID];
+				sp.SelectedEditItem.ItemSelect();
+			}
+			return tab;
+		}
+		/// <summary>Opens a library document in a tab of its own.</summary>
+		public DisplayTabItem OpenDSOTabPage(DocumentInfo myDocumentInfo)
+		{
+			string key = "Doc - " + myDocumentInfo.DocID.ToString();
+			if (_MyDisplayTabItems.ContainsKey(key)) return ShowTab(_MyDisplayTabItems[key]);
+			return ShowTab(new DisplayTabItem(this, myDocumentInfo, null, key));
+		}
+		/// <summary>The page of the open procedure that holds the item, or null.</summary>
+		public StepTabPanel GetProcedureTabPanel(ItemInfo itemInfo)
+		{
+			ItemInfo proc = itemInfo.MyProcedure ?? itemInfo;
+			string key = "Item - " + proc.ItemID.ToString();
+			return _MyDisplayTabItems.ContainsKey(key) ? _MyDisplayTabItems[key].MyStepTabPanel : null;
+		}
+		/// <summary>Saves the item being edited in the selected procedure tab.</summary>
+		public void SaveCurrentEditItem()
+		{
+			if (SelectedDisplayTabItem != null && SelectedDisplayTabItem.MyStepTabPanel != null && SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem != null)
+				SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem.SaveContents();
+		}
+		public void CloseTabItem(DisplayTabItem myTabItem)
+		{
+			if (myTabItem == null) return;
+			if (myTabItem.MyStepTabPanel != null) SaveCurrentEditItem();
+			myTabItem.Visible = false;
+			_MyDisplayTabItems.Remove(myTabItem.MyKey);
+			if (SelectedDisplayTabItem == myTabItem) SelectedDisplayTabItem = _MyBar.SelectedTab as DisplayTabItem;
+		}
+		#endregion
+	}
+}

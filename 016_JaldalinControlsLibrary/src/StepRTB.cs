@@ -1,0 +1,183 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using WELDAZA.CSLA.Library;
+
+namespace Jaldalin.Controls.Library
+{
+	public delegate void StepRTBEvent(object sender, EventArgs args);
+	public delegate void StepRTBLinkEvent(object sender, StepPanelLinkEventArgs args);
+	public delegate void StepRTBRoEvent(object sender, StepRTBRoEventArgs args);
+	/// <summary>An RO value chosen for the text: the link to keep and the value shown.</summary>
+	public class StepRTBRoEventArgs : EventArgs
+	{
+		private string _ValText;
+		public string ValText { get { return _ValText; } }
+		private string _LinkText;
+		public string LinkText { get { return _LinkText; } }
+		public StepRTBRoEventArgs(string valText, string linkText)
+		{
+			_ValText = valText;
+			_LinkText = linkText;
+		}
+	}
+	/// <summary>
+	/// The rich text box in which the text of an item is edited. MyItemInfo loads the item's text
+	/// through DisplayText (kept as OrigDisplayText, which saves it back); links (transitions and
+	/// ROs) are kept in the RTF as hidden text: \v &lt;START]\v0 shown text\v #Link:...[END&gt;\v0.
+	/// </summary>
+	public class StepRTB : RichTextBox
+	{
+		public enum RangeStatus : int
+		{
+			NoContainedLinks = 0, Before_After = 1, Before_EndLink = 2, Before_EndBox = 3, Before_Between = 4
+		}
+		private static FontFamily _MyFontFamily = null;
+		/// <summary>A font family that replaces the format's in the editor (chosen by the main window).</summary>
+		public static FontFamily MyFontFamily
+		{
+			get { return _MyFontFamily; }
+			set { _MyFontFamily = value; }
+		}
+		public StepRTB() { }
+		public StepRTB(IContainer container)
+		{
+			container.Add(this);
+		}
+		#region Events
+		public event StepRTBRoEvent RoInsert;
+		public void OnRoInsert(object sender, StepRTBRoEventArgs args) { if (RoInsert != null) RoInsert(sender, args); }
+		public event StepRTBEvent DoSaveContents;
+		public void OnDoSaveContents(object sender, EventArgs args) { if (DoSaveContents != null) DoSaveContents(sender, args); }
+		public event StepRTBEvent ReturnToEditor;
+		public void OnReturnToEditor(object sender, EventArgs args) { if (ReturnToEditor != null) ReturnToEditor(sender, args); }
+		public event StepRTBLinkEvent LinkChanged;
+		public void OnLinkChanged(object sender, StepPanelLinkEventArgs args) { if (LinkChanged != null) LinkChanged(sender, args); }
+		public void RemoveEventHandlers()
+		{
+			RoInsert = null;
+			DoSaveContents = null;
+			ReturnToEditor = null;
+			LinkChanged = null;
+		}
+		#endregion
+		#region Properties
+		private E_FieldToEdit _FieldToEdit = E_FieldToEdit.StepText;
+		public E_FieldToEdit FieldToEdit { get { return _FieldToEdit; } set { _FieldToEdit = value; } }
+		private E_ViewMode _VwMode = E_ViewMode.Edit;
+		public E_ViewMode VwMode { get { return _VwMode; } set { _VwMode = value; ReadOnly = value == E_ViewMode.View; } }
+		private bool _ActiveMode = false;
+		public bool ActiveMode { get { return _ActiveMode; } set { _ActiveMode = value; } }
+		private bool _EditMode = true;
+		public bool EditMode { get { return _EditMode; } set { _EditMode = value; } }
+		private Size _AdjustSize;
+		public Size AdjustSize { get { return _AdjustSize; } set { _AdjustSize = value; } }
+		private Rectangle _ContentsRectangle;
+		public Rectangle ContentsRectangle { get { return _ContentsRectangle; } set { _ContentsRectangle = value; } }
+		// Line-drawing characters that join the characters above, below, left and right of them.
+		private string _CheckAbove = "|│└┬┼├┌┴┐┤";
+		public string CheckAbove { get { return _CheckAbove; } set { _CheckAbove = value; } }
+		private string _CheckBelow = "|│";
+		public string CheckBelow { get { return _CheckBelow; } set { _CheckBelow = value; } }
+		private string _CheckLeft = "-─┤┬├┼┌┐└‑";
+		public string CheckLeft { get { return _CheckLeft; } set { _CheckLeft = value; } }
+		private string _CheckRight = "-─‑";
+		public string CheckRight { get { return _CheckRight; } set { _CheckRight = value; } }
+		private Font _FormatFont;
+		public Font FormatFont { get { return _FormatFont; } set { _FormatFont = value; } }
+		private string _MyClassName = "RichEdit20W";
+		public string MyClassName { get { return _MyClassName; } set { _MyClassName = value; } }
+		private string _OrigRTF;
+		public string OrigRTF { get { return _OrigRTF; } set { _OrigRTF = value; } }
+		private bool _ProcessKeystrokes = true;
+		public bool ProcessKeystrokes { get { return _ProcessKeystrokes; } set { _ProcessKeystrokes = value; } }
+		private RangeStatus _RTBRangeStatus = RangeStatus.NoContainedLinks;
+		public RangeStatus RTBRangeStatus { get { return _RTBRangeStatus; } set { _RTBRangeStatus = value; } }
+		private bool _ShowDebug = false;
+		public bool ShowDebug { get { return _ShowDebug; } set { _ShowDebug = value; } }
+		private ContextMenuStrip _ThisContextMenuStrip;
+		public ContextMenuStrip ThisContextMenuStrip { get { return _ThisContextMenuStrip; } set { _ThisContextMenuStrip = value; } }
+		private string _MyLinkText;
+		/// <summary>The link (#Link:...) the caret stands in, or null.</summary>
+		public string MyLinkText
+		{
+			get { return _MyLinkText; }
+			set
+			{
+				if (value == _MyLinkText) return;
+				_MyLinkText = value;
+				OnLinkChanged(this, new StepPanelLinkEventArgs(value));
+			}
+		}
+		private DisplayText _OrigDisplayText;
+		public DisplayText OrigDisplayText { get { return _OrigDisplayText; } set { _OrigDisplayText = value; } }
+		private ItemInfo _MyItemInfo;
+		/// <summary>The item whose text is edited; setting it loads the text (FieldToEdit) as RTF.</summary>
+		public ItemInfo MyItemInfo
+		{
+			get { return _MyItemInfo; }
+			set
+			{
+				_MyItemInfo = value;
+				if (value == null) return;
+				OrigDisplayText = new DisplayText(value, E_EditPrintMode.Edit, VwMode, VwMode == E_ViewMode.View, FieldToEdit, true, null, null, false);
+				Font = OrigDisplayText.TextFont.WindowsFont;
+				if (_MyFontFamily != null) Font = new Font(_MyFontFamily, Font.Size, Font.Style);
+				SetRtf(OrigDisplayText.StartText);
+				OrigRTF = Rtf;
+				ClearUndo();
+			}
+		}
+		#endregion
+		#region Text
+		private void SetRtf(string text)
+		{
+			if (text != null && text.StartsWith(@"{\rtf")) Rtf = text;
+			else AddRtfText(text ?? "");
+		}
+		/// <summary>Shows text (the stored form, RTF commands without the RTF header) in a font.</summary>
+		public void SetupRichText(string text, VE_Font vFont)
+		{
+			DisplayText dt = new DisplayText(text, vFont, true);
+			Font = vFont.WindowsFont;
+			SetRtf(dt.StartText);
+		}
+		/// <summary>Replaces the selection with stored-form text (RTF commands) in the box's font.</summary>
+		public void AddRtfText(string text)
+		{
+			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + text + "}";
+		}
+		private static string ToRtfText(string value)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (char c in value)
+			{
+				if (c == '\\' || c == '{' || c == '}') sb.Append('\\').Append(c);
+				else if (c > 127) sb.AppendFormat("\\u{0}?", (int)c);
+				else sb.Append(c);
+			}
+			return sb.ToString();
+		}
+		/// <summary>Puts a link (shown text and hidden link data) where the selection is.</summary>
+		private void InsertLink(string text, string link)
+		{
+			AddRtfText(@"\v <START]\v0 " + ToRtfText(text) + @"\v " + link + @"[END>\v0 ");
+		}
+		public void InsertTran(string text, string link) { InsertLink(text, link); }
+		public void InsertRO(string value, string link) { InsertLink(value, link); }
+		/// <summary>Puts an RO value with its link where the selection is (or replaces the selected link).</summary>
+		public void UpdateStepRtb(string linkText, string valText)
+		{
+			InsertLink(valText, linkText);
+		}
+		/// <summary>Sends keys to this box as a user would type them (used when importing Word paragraphs).</summary>
+		public void RtbSendKeys(string keys)
+		{
+			Focus();
+			SendKeys.SendWait(keys);
+		}
+		#endregion
+	}
+}

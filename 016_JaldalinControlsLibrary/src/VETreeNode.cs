@@ -1,0 +1,58 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using WELDAZA.CSLA.Library;
+
+namespace Jaldalin.Controls.Library
+{
+	/// <summary>
+	/// A tree node that shows a folder, procedure set, procedure, section or step. Its children are
+	/// loaded when it is expanded: until then it holds one dummy node, so that it shows an expander.
+	/// </summary>
+	public class VETreeNode : TreeNode
+	{
+		private const string DummyText = "OBVOLOR_DUMMY_FOR_TREE";
+		private IVEDrillDownReadOnly _VEObject;
+		public IVEDrillDownReadOnly VEObject { get { return _VEObject; } }
+		private bool _ChildrenLoaded = false;
+		public bool ChildrenLoaded { get { return _ChildrenLoaded; } set { _ChildrenLoaded = value; } }
+		public event VETreeNodeEvent LoadingChildrenDone;
+		public event VETreeNodeEvent LoadingChildrenMax;
+		public event VETreeNodeEvent LoadingChildrenValue;
+		public event VETreeNodeEvent LoadingChildrenSQL;
+		public VETreeNode(IVEDrillDownReadOnly veObject) : this(veObject, true) { }
+		public VETreeNode(IVEDrillDownReadOnly veObject, bool expanded) : base(veObject.ToString())
+		{
+			_VEObject = veObject;
+			Tag = veObject;
+			if (veObject.HasChildren) Nodes.Add(DummyText);
+		}
+		public static VETreeNode GetFolder(int folderID)
+		{
+			return new VETreeNode(FolderInfo.Get(folderID));
+		}
+		/// <summary>
+		/// Fills the node with its object's children (once, unless ChildrenLoaded is cleared), each
+		/// a VETreeNode; raises the loading events (count, each child, done) when asked to.
+		/// </summary>
+		public void LoadChildren(bool raiseEvents)
+		{
+			if (_ChildrenLoaded) return;
+			IList children = _VEObject.GetChildren();
+			int count = children == null ? 0 : children.Count;
+			if (raiseEvents && LoadingChildrenSQL != null) LoadingChildrenSQL(this, new VETreeNodeEventArgs(_VEObject.ToString()));
+			if (raiseEvents && LoadingChildrenMax != null) LoadingChildrenMax(this, new VETreeNodeEventArgs(count));
+			if (TreeView != null) TreeView.BeginUpdate();
+			Nodes.Clear();
+			for (int i = 0; i < count; i++)
+			{
+				IVEDrillDownReadOnly child = children[i] as IVEDrillDownReadOnly;
+				if (child != null) Nodes.Add(new VETreeNode(child, false));
+				if (raiseEvents && LoadingChildrenValue != null) LoadingChildrenValue(this, new VETreeNodeEventArgs(i + 1));
+			}
+			if (TreeView != null) TreeView.EndUpdate();
+			_ChildrenLoaded = true;
+			if (raiseEvents && LoadingChildrenDone != null) LoadingChildrenDone(this, new VETreeNodeEventArgs());
+		}
+	}
+}
