@@ -1,2 +1,2 @@
--- getAnnotationAudit: one AnnotationAudit row by its key, with its counts and parent columns.
+-- getAnnotationAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vAnnotationAudits WHERE AuditID = @AuditID;

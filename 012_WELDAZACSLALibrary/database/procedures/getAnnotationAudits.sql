@@ -1,2 +1,2 @@
--- getAnnotationAudits: every AnnotationAudits row, with its counts and parent columns.
+-- getAnnotationAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vAnnotationAudits ORDER BY AuditID;

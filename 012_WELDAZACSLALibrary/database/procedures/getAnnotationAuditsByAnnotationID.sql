@@ -1,2 +1,2 @@
--- getAnnotationAuditsByAnnotationID: the rows whose AnnotationID is given, with their counts and parent columns.
+-- getAnnotationAuditsByAnnotationID: the audit rows whose AnnotationID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vAnnotationAudits WHERE AnnotationID = @AnnotationID ORDER BY AuditID DESC;

@@ -1,2 +1,2 @@
--- getAnnotationAuditsByItemID: the rows whose ItemID is given, with their counts and parent columns.
+-- getAnnotationAuditsByItemID: the audit rows whose ItemID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vAnnotationAudits WHERE ItemID = @ItemID ORDER BY AuditID DESC;

@@ -1,2 +1,2 @@
--- getContentAudit: one ContentAudit row by its key, with its counts and parent columns.
+-- getContentAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vContentAudits WHERE AuditID = @AuditID;

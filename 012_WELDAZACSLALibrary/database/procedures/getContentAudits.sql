@@ -1,2 +1,2 @@
--- getContentAudits: every ContentAudits row, with its counts and parent columns.
+-- getContentAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vContentAudits ORDER BY AuditID;

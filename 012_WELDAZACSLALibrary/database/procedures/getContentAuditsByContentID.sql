@@ -1,2 +1,2 @@
--- getContentAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+-- getContentAuditsByContentID: the audit rows whose ContentID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vContentAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;

@@ -1,2 +1,2 @@
--- getDocumentAudit: one DocumentAudit row by its key, with its counts and parent columns.
+-- getDocumentAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vDocumentAudits WHERE AuditID = @AuditID;

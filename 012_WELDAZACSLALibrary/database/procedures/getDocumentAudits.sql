@@ -1,2 +1,2 @@
--- getDocumentAudits: every DocumentAudits row, with its counts and parent columns.
+-- getDocumentAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vDocumentAudits ORDER BY AuditID;

@@ -1,2 +1,2 @@
--- getDocumentAuditsByDocID: the rows whose DocID is given, with their counts and parent columns.
+-- getDocumentAuditsByDocID: the audit rows whose DocID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vDocumentAudits WHERE DocID = @DocID ORDER BY AuditID DESC;

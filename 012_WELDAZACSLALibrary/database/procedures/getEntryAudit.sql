@@ -1,2 +1,2 @@
--- getEntryAudit: one EntryAudit row by its key, with its counts and parent columns.
+-- getEntryAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vEntryAudits WHERE AuditID = @AuditID;

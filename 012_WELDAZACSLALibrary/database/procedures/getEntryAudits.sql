@@ -1,2 +1,2 @@
--- getEntryAudits: every EntryAudits row, with its counts and parent columns.
+-- getEntryAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vEntryAudits ORDER BY AuditID;

@@ -1,2 +1,2 @@
--- getEntryAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+-- getEntryAuditsByContentID: the audit rows whose ContentID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vEntryAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;

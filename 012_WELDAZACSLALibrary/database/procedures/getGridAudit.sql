@@ -1,2 +1,2 @@
--- getGridAudit: one GridAudit row by its key, with its counts and parent columns.
+-- getGridAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vGridAudits WHERE AuditID = @AuditID;

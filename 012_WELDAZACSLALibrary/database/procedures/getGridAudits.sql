@@ -1,2 +1,2 @@
--- getGridAudits: every GridAudits row, with its counts and parent columns.
+-- getGridAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vGridAudits ORDER BY AuditID;

@@ -1,2 +1,2 @@
--- getImageAudit: one ImageAudit row by its key, with its counts and parent columns.
+-- getImageAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vImageAudits WHERE AuditID = @AuditID;

@@ -1,2 +1,2 @@
--- getImageAudits: every ImageAudits row, with its counts and parent columns.
+-- getImageAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vImageAudits ORDER BY AuditID;

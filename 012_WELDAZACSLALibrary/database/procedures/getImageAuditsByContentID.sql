@@ -1,2 +1,2 @@
--- getImageAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+-- getImageAuditsByContentID: the audit rows whose ContentID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vImageAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;

@@ -1,2 +1,2 @@
--- getItemAudit: one ItemAudit row by its key, with its counts and parent columns.
+-- getItemAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vItemAudits WHERE AuditID = @AuditID;

@@ -1,2 +1,2 @@
--- getItemAudits: every ItemAudits row, with its counts and parent columns.
+-- getItemAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vItemAudits ORDER BY AuditID;

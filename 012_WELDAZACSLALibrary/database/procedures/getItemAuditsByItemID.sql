@@ -1,2 +1,2 @@
--- getItemAuditsByItemID: the rows whose ItemID is given, with their counts and parent columns.
+-- getItemAuditsByItemID: the audit rows whose ItemID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vItemAudits WHERE ItemID = @ItemID ORDER BY AuditID DESC;

@@ -1,2 +1,2 @@
--- getPartAudit: one PartAudit row by its key, with its counts and parent columns.
+-- getPartAudit: one audit row by its key, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vPartAudits WHERE AuditID = @AuditID;

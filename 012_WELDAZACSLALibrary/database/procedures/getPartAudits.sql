@@ -1,2 +1,2 @@
--- getPartAudits: every PartAudits row, with its counts and parent columns.
+-- getPartAudits: every audit row, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vPartAudits ORDER BY AuditID;

@@ -1,2 +1,2 @@
--- getPartAuditsByContentID: the rows whose ContentID is given, with their counts and parent columns.
+-- getPartAuditsByContentID: the audit rows whose ContentID is given, latest first, with ActionWhat (Added, Changed, Deleted) and ActionWhen.
 SELECT * FROM vPartAudits WHERE ContentID = @ContentID ORDER BY AuditID DESC;
