@@ -50,7 +50,7 @@ namespace Jaldalin.Print.Library
         }
         public void BuildTransitionReport()
         {
-            string folder = Path.GetDirectoryName(_FileName);
+            string folder = Path.GetDirectoryName(_FileName.Replace('\\', Path.DirectorySeparatorChar));
             if (folder != "" && !Directory.Exists(folder)) Directory.CreateDirectory(folder);
             Document document = new Document(PageSize.Letter, 36, 36, 72, 72);
             PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(_FileName, FileMode.Create));

@@ -52,19 +52,21 @@ namespace Jaldalin.Print.Library
             float columnWidth = (right - left) / Math.Max(1, columnMode);
             // The RNO column starts one column width right of the step's column.
             if (rnoOffset == 0) rnoOffset = columnMode > 1 ? columnWidth : 0;
-            float yTop = yoff;
             if (itemInfo.IsStep)
             {
                 // Cautions and notes come above the step, at its left edge.
                 yoff = AddChildren(cb, itemInfo.Cautions, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo);
                 yoff = AddChildren(cb, itemInfo.Notes, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo);
-                YOffset = yoff;
+                // A boxed item keeps a line above its text for the box's top.
+                bool boxed = itemInfo.FormatStepData != null && itemInfo.FormatStepData.StepLayoutData.STBoxindex != null;
+                float yBox = yoff;
+                YOffset = boxed ? yoff + SixLinesPerInch : yoff;
                 float xText = xoff;
                 VE_Font font = itemInfo.FormatStepData == null ? itemInfo.GetItemFont() : itemInfo.FormatStepData.Font;
                 Tab tab = itemInfo.MyTab;
                 if (tab != null && !string.IsNullOrEmpty(tab.CleanText) && tab.CleanText.Trim() != "")
                 {
-                    _MyTab = new obvolorTab(cb, this, tab.Text ?? tab.CleanText, tab.CleanText, xoff, yoff, tab.MyFont ?? font, false, "Arial Unicode MS", false);
+                    _MyTab = new obvolorTab(cb, this, tab.Text ?? tab.CleanText, tab.CleanText, xoff, YOffset, tab.MyFont ?? font, false, "Arial Unicode MS", false);
                     _MyTab.XOffset = xoff;
                     xText = xoff + _MyTab.Width + 6;
                 }
@@ -85,15 +87,17 @@ namespace Jaldalin.Print.Library
                 }
                 yoff = YOffset + Height;
                 _YBottomMost = yoff;
-                if (itemInfo.FormatStepData != null && itemInfo.FormatStepData.StepLayoutData.STBoxindex != null)
+                if (boxed)
                 {
                     _MyBox = new obvolorBox(this);
                     _MyBox.MyParent = this;
                     _MyBox.MyContentByte = cb;
                     _MyBox.MyBox = formatInfo.PlantFormat.FormatData.BoxList[(int)itemInfo.FormatStepData.StepLayoutData.STBoxindex];
-                    _MyBox.YOffset = yTop;
-                    _MyBox.Height = yoff - yTop + SixLinesPerInch / 2;
-                    yoff += SixLinesPerInch;
+                    // The box draws its top 7 points below its offset, and its bottom half a
+                    // line below the text.
+                    _MyBox.YOffset = yBox;
+                    _MyBox.Height = yoff - yBox + SixLinesPerInch / 2;
+                    yoff = yBox + 7 + _MyBox.Height;
                 }
                 // RNOs start level with the step, in the next column; with one column they follow it.
                 float yRight = yoff;
