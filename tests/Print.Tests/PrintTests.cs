@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Jaldalin.Print.Library.Tests
 {
+	[Collection("Print")]
 	public class PrintTests
 	{
 		private const string StepRtf = @"{\rtf1\ansi\ansicpg1252\deff0\deflang1033{\fonttbl{\f0\fnil\fcharset0 Arial;}{\f1\fnil\fcharset0 Arial Unicode MS;}}" +

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using iTextSharp.text.pdf;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Jaldalin.Print.Library.Tests
+{
+	/// <summary>
+	/// The database starts before any test of the assembly reads the program's settings: under
+	/// Mono a settings file that was read once is not read again when its port is set.
+	/// </summary>
+	[CollectionDefinition("Print")]
+	public class PrintCollection : ICollectionFixture<global::Library.Tests.MainDatabase> { }
+
+	[Collection("Print")]
+	public class ProcedurePrintTests
+	{
+		/// <summary>
+		/// A format with one step-section style: its page list (procedure number at the top, page
+		/// of pages at the bottom), two columns, and a boxed caution.
+		/// </summary>
+		private const string FormatXml = @"<PlantFormat><FormatData Name='base' PurchaseOptions='0'><Font Family='Arial' Size='10' Style='None'/>
+<SectData><StepSectionData><StepSectionLayoutData PMode='2'/><StepSectionPrintData/></StepSectionData></SectData>
+<BoxData><Box Index='0' Start='-30' End='480' BXULC='┌' BXHorz='─' BXURC='┐' BXVert='│' BXLLC='└' BXLRC='┘'/></BoxData>
+<StepData><Step Index='0' Type='Base'><Font Family='Arial' Size='10'/></Step>
+<Step Index='1' Type='High' ParentType='Base'><Font Family='Arial' Size='10' Style='Bold'/></Step>
+<Step Index='2' Type='Caution' ParentType='Base'><Font Family='Arial' Size='10'/><StepLayoutData STBoxindex='0'/></Step></StepData></FormatData>
+<PageStyles><PageStyle Name='Steps'><Item Token='{PROCNUM}' Row='40' Col='72' Justify='PSLeft'><Font Family='Arial' Size='10'/></Item>
+<Item Token='Page {PAGE} of {OF}' Row='760' Col='306'><Font Family='Arial' Size='10'/></Item></PageStyle></PageStyles>
+<DocStyles><DocStyle Index='0' Name='Procedure Steps' PageStyle='0' IsStepSection='true'>
+<Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
+
+		[Fact]
+		public void Procedure_IsPrintedWithPageListStepsRnosAndBookmarks()
+		{
+			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+			using (SqlCommand cm = cn.CreateCommand())
+			{
+				cm.CommandText = "UPDATE Formats SET Data=@Data WHERE FormatID=1";
+				cm.Parameters.AddWithValue("@Data", FormatXml);
+				cm.ExecuteNonQuery();
+			}
+			DocVersion dv = DocVersion.MakeDocVersion(Folder.Get(1), "Working Draft", "Working Draft", null, null, null);
+			Procedure proc = Procedure.MakeProcedure(DocVersionInfo.Get(dv.VersionID), null, "P-100", "Valve Lineup", 0);
+			Section sect = Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "1", "Procedure Steps", 10000);
+			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(SectionInfo.Get(sect.ItemID), null, null, "Open valve \\b V-101\\b0", 20001, E_FromType.Step));
+			Item.MakeNewItem(step, null, null, "Hot surfaces nearby", 20002, E_FromType.Caution);
+			Item.MakeNewItem(step, null, null, "Close valve V-102", 20001, E_FromType.RNO);
+			for (int i = 0; i < 30; i++)
+				step = ItemInfo.Get(Item.MakeNewItem(null, step, null, "Check step " + i + " with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
+
+			string folder = Path.Combine(Path.GetTempPath(), "printtests");
+			PromsPrinter printer = new PromsPrinter(ProcedureInfo.Get(proc.ItemID), "3", "Draft", false, false, folder, false, true,
+				new ChangeBarDefinition(), "P-100.pdf", false, true, "", false, false);
+			string pdf = printer.Print(folder, false, false);
+
+			byte[] bytes = File.ReadAllBytes(pdf);
+			PdfReader reader = new PdfReader(bytes);
+			int pages = reader.NumberOfPages;
+			Assert.True(pages > 1);
+			string page1 = PdfRead.Text(bytes, 1).Replace("\n", "");
+			Assert.Contains("P-100", page1);
+			Assert.Contains("Page 1 of " + pages, page1);
+			Assert.Contains("Hot surfaces nearby", page1);
+			Assert.Contains("Open valve V-101", page1);
+			Assert.Contains("Close valve V-102", page1);
+			// The caution's box.
+			Assert.Contains(" re\n", System.Text.Encoding.ASCII.GetString(reader.GetPageContent(1)));
+			Assert.Contains("Page " + pages + " of " + pages, PdfRead.Text(bytes, pages).Replace("\n", ""));
+			IList<System.util.INullValueDictionary<string, object>> bookmarks = SimpleBookmark.GetBookmark(reader);
+			Assert.Equal("1 Procedure Steps", bookmarks[0]["Title"]);
+		}
+	}
+}
