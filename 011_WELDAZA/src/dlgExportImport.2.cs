@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Csla;
 using Jaldalin.Print.Library;
+using E_FromTypes = WELDAZA.CSLA.Library.E_FromType;
 using WELDAZA.CSLA.Library;
 
 namespace WELDAZA

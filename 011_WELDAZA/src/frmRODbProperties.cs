@@ -180,7 +180,7 @@ namespace WELDAZA
                 roDb.Save().Dispose();
                 // Loads the index into the database. Progress goes through DoProgressBarRefresh,
                 // which does nothing when no progress bar was supplied.
-                ROFst lroFst = ROFstInfo.AddRoFst(roDbInfo, _docVersion, new ROFstInfoProgressBarRefresh(DoProgressBarRefresh));
+                ROFstInfo lroFst = ROFstInfo.AddRoFst(roDbInfo, _docVersion, new ROFstInfoProgressBarRefresh(DoProgressBarRefresh));
                 DialogResult = DialogResult.OK;
                 Close();
             }

@@ -207,7 +207,7 @@ namespace WELDAZA
             int timeout;
             if (int.TryParse(FolderInfo.Get(1).FolderConfig.GetValue("Default", "SqlTimeout"), out timeout) && timeout > 0)
                 return timeout;
-            return Math.Max(1, Database.DefaultTimeout / 20);
+            return System.Math.Max(1, Database.DefaultTimeout / 20);
         }
         private void SetupMRU()
         {

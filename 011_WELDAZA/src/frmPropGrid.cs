@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+
+namespace WELDAZA
+{
+    /// <summary>
+    /// Shows an object's properties (a config object or an edit item) in a property grid.
+    /// </summary>
+    public partial class frmPropGrid : Form
+    {
+        public frmPropGrid(object myObject, string title)
+        {
+            InitializeComponent();
+            Text = title;
+            pg.SelectedObject = myObject;
+        }
+        private void InitializeComponent()
+        {
+            this.pg = new System.Windows.Forms.PropertyGrid();
+            this.panButtons = new System.Windows.Forms.Panel();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.panButtons.SuspendLayout();
+            this.SuspendLayout();
+            this.pg.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pg.Name = "pg";
+            this.panButtons.Controls.Add(this.btnOK);
+            this.panButtons.Controls.Add(this.btnCancel);
+            this.panButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panButtons.Size = new System.Drawing.Size(400, 36);
+            this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOK.Location = new System.Drawing.Point(232, 6);
+            this.btnOK.Size = new System.Drawing.Size(75, 25);
+            this.btnOK.Text = "OK";
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(313, 6);
+            this.btnCancel.Size = new System.Drawing.Size(75, 25);
+            this.btnCancel.Text = "Cancel";
+            this.AcceptButton = this.btnOK;
+            this.CancelButton = this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(400, 500);
+            this.Controls.Add(this.pg);
+            this.Controls.Add(this.panButtons);
+            this.Name = "frmPropGrid";
+            this.panButtons.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+        private System.Windows.Forms.PropertyGrid pg;
+        private System.Windows.Forms.Panel panButtons;
+        protected System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.Button btnCancel;
+    }
+}
