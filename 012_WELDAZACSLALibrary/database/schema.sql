@@ -2,6 +2,10 @@
 -- Tables with the columns that the library's readers read and its writers write; a view per table (v<Table>) adds the counts
 -- and the joined parent columns (Parent_Column) that the Info objects and child lists read; triggers keep the audit tables.
 -- LastChanged timestamp columns are kept by the stand-in's triggers. Audit keys (AuditID) are bigint, numbered on insert.
+-- The item tree: a doc version's ItemID is its first procedure; an item's next sibling is the item whose PreviousID is it; a
+-- content's children hang from Parts (ContentID, FromType: 1 procedure, 2 section, 3 step, 4 caution, 5 note, 6 RNO, 7 table,
+-- 8 supplemental information) whose ItemID is the first child. Content types: a procedure 0, a section 10000 + its DocStyle
+-- Index, a step 20000 + its Step Index in the format. The top folder and the base format are their own parents.
 
 
 CREATE TABLE Connections (
@@ -1084,7 +1088,7 @@ SELECT i.ItemID, i.PreviousID, i.ContentID, i.DTS, i.UserID, i.LastChanged,
 FROM vItems i JOIN vContents c ON c.ContentID = i.ContentID;
 
 -- Every item that a doc version reaches: its doc version, its procedure (ProcID), its parent item, the part it hangs from
--- (FromType: 1 procedure, 2 section, 3 caution, 4 note, 5 RNO, 6 step, 7 table), its depth (1 = procedure) and its place.
+-- (FromType, E_FromType), its depth (1 = procedure) and its place.
 CREATE VIEW vItemTree AS
 WITH RECURSIVE t(VersionID, ProcID, ItemID, ParentID, FromType, Level, Ordinal) AS (
   SELECT d.VersionID, d.ItemID, d.ItemID, 0, 1, 1, 0 FROM DocVersions d WHERE d.ItemID IS NOT NULL
