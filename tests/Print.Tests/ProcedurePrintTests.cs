@@ -12,7 +12,7 @@ namespace Jaldalin.Print.Library.Tests
 	/// Mono a settings file that was read once is not read again when its port is set.
 	/// </summary>
 	[CollectionDefinition("Print")]
-	public class PrintCollection : ICollectionFixture<global::Library.Tests.MainDatabase> { }
+	public class PrintCollection : ICollectionFixture<MainDatabase> { }
 
 	[Collection("Print")]
 	public class ProcedurePrintTests
