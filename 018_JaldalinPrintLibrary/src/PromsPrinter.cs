@@ -120,6 +120,9 @@ namespace Jaldalin.Print.Library
             CreateLayers(cb);
             List<SectionInfo> sections = new List<SectionInfo>();
             AddSections(myProcedure, sections);
+            // The Word sections are converted and their pages imported before any is placed.
+            ReaderHelper readerHelper = new ReaderHelper(this);
+            if (myProcedure.Sections != null) readerHelper.LoadTree(myProcedure);
             OnStatusChanged("Sections", PromsPrinterStatusType.ProgressMax, sections.Count);
             int progress = 0;
             foreach (SectionInfo mySection in sections)
@@ -158,7 +161,7 @@ namespace Jaldalin.Print.Library
                     OnStatusChanged("StepSection converted to PDF " + mySection.ShortPath, PromsPrinterStatusType.BuildStep);
                 }
                 else
-                    PlaceMSWordPages(cb, mySection);
+                    PlaceMSWordPages(cb, mySection, readerHelper);
                 writer.PageEmpty = false;
                 doc.NewPage();
             }
@@ -181,15 +184,14 @@ namespace Jaldalin.Print.Library
         /// <summary>
         /// A Word section's pages, each on a page of its own, on the word-processor layer.
         /// </summary>
-        private void PlaceMSWordPages(PdfContentByte cb, SectionInfo mySection)
+        private void PlaceMSWordPages(PdfContentByte cb, SectionInfo mySection, ReaderHelper readerHelper)
         {
-            string pdf = BuildMSWordPDF(mySection);
-            if (pdf == null) return;
-            PdfReader reader = new PdfReader(pdf);
-            for (int page = 1; page <= reader.NumberOfPages; page++)
+            for (int page = 1; ; page++)
             {
+                PdfImportedPage imported;
+                try { imported = readerHelper.GetPage(mySection, page); }
+                catch (KeyNotFoundException) { return; }
                 if (page > 1) cb.PdfDocument.NewPage();
-                PdfImportedPage imported = cb.PdfWriter.GetImportedPage(reader, page);
                 cb.PdfWriter.DirectContentUnder.BeginLayer(_MSWordLayer);
                 iTextSharp.text.Image im = iTextSharp.text.Image.GetInstance(imported);
                 im.SetAbsolutePosition(0, 0);

@@ -162,7 +162,7 @@ namespace Jaldalin.Print.Library
 				MyPage = cb.PdfWriter.PageEvent as ObvolorSvgPageHelper;
 			float rVal = GetHeight(cb, iParagraph, suffix, width, throwException);
 			// The debug branch has no effect on the result; rVal is returned unchanged.
-			if (MyPage != null && MyPage.MyPromsPrinter.DebugOutput && !MyPageHelper.Back32BitPROMS)
+			if (MyPage != null && MyPage.MyPromsPrinter != null && MyPage.MyPromsPrinter.DebugOutput && !MyPageHelper.Back32BitPROMS)
 			{
 				obvolorParagraph par = this as obvolorParagraph;
 				if (par != null)
