@@ -1,6 +1,7 @@
 -- What a new main database holds for the program's first start: the database's info row, the default connection, the base
 -- format (FormatID 1, its own parent) with its plant-format XML, the top folder (FolderID 1, its own parent) that uses it,
--- the roles that UserInfo asks for, the Administrators group with the Administrator role on the top folder, the annotation
+-- (its Config says a new database has no RO images left to compress), the roles that UserInfo asks for, the Administrators
+-- group (group 1: the security dialog's default group for new users) with the Administrator role on the top folder, the annotation
 -- type that DisplayText asks for by name, and the approval stages the approval dialog lists. Revision types are an enum in
 -- the code (Rev_Types) and need no rows.
 INSERT INTO DatabaseInfo (SQLCodeRevision, ChangeManager, LastDeleteID) VALUES ('2026-12-13 00:00:00.000', 1, 0);
@@ -66,7 +67,7 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
 </PlantFormat>', '', '2026-12-13 00:00:00.000', 'Admin');
 
 INSERT INTO Folders (FolderID, ParentID, DBID, Name, Title, ShortName, FormatID, ManualOrder, Config, DTS, UsrID)
-VALUES (1, 1, 1, 'WELDAZA', 'WELDAZA', 'WELDAZA', 1, NULL, '', '2026-12-13 00:00:00.000', 'Admin');
+VALUES (1, 1, 1, 'WELDAZA', 'WELDAZA', 'WELDAZA', 1, NULL, '<Config><Images zipped="True"/></Config>', '2026-12-13 00:00:00.000', 'Admin');
 
 INSERT INTO Roles (RID, Name, Title, DTS, UsrID) VALUES
   (1, 'Administrator', 'Administrator', '2026-12-13 00:00:00.000', 'Admin'),
