@@ -97,7 +97,12 @@ namespace Jaldalin.Print.Library
             if (myProcedure == null) return "";
             try
             {
-                return Print(myProcedure, pdfPath);
+                string pdf = Print(myProcedure, pdfPath);
+                if (makePlaceKeeper)
+                    _MyPlacekeeper = BuildStepList(myProcedure, Path.ChangeExtension(pdf, null) + "_Placekeeper.rtf", "Placekeeper", IsOnPlacekeeper);
+                if (makeContinuousActionSummary)
+                    _MyContActSummary = BuildStepList(myProcedure, Path.ChangeExtension(pdf, null) + "_ContinuousActionSummary.rtf", "Continuous Action Summary", IsOnContActSummary);
+                return pdf;
             }
             catch (Exception ex)
             {
@@ -171,6 +176,59 @@ namespace Jaldalin.Print.Library
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
             OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
             return fileName;
+        }
+        private static bool IsOnPlacekeeper(StepConfig config)
+        {
+            return config.Step_Placekeeper == "Y" || config.Step_Placekeeper == "C";
+        }
+        private static bool IsOnContActSummary(StepConfig config)
+        {
+            return config.Step_CAS == "True" || config.Step_Placekeeper == "C";
+        }
+        /// <summary>
+        /// A document (RTF, which Word opens) listing the procedure's steps chosen for it, each
+        /// with its number and text, by section.
+        /// </summary>
+        private static PrintedWordDocument BuildStepList(ProcedureInfo myProcedure, string fileName, string title, Predicate<StepConfig> chosen)
+        {
+            System.Text.StringBuilder rtf = new System.Text.StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss Arial;}}\f0\fs20 ");
+            rtf.Append(@"{\b\fs28 " + RtfText(title) + @"}\par {\b " + RtfText(myProcedure.DisplayNumber + " " + myProcedure.DisplayText) + @"}\par\par ");
+            List<SectionInfo> sections = new List<SectionInfo>();
+            AddSections(myProcedure, sections);
+            foreach (SectionInfo mySection in sections)
+            {
+                if (!mySection.IsStepSection) continue;
+                System.Text.StringBuilder steps = new System.Text.StringBuilder();
+                AddChosenSteps(mySection.Steps, chosen, steps, 0);
+                if (steps.Length > 0)
+                    rtf.Append(@"{\b " + RtfText(mySection.DisplayNumber + " " + mySection.DisplayText) + @"}\par " + steps + @"\par ");
+            }
+            rtf.Append("}");
+            File.WriteAllText(fileName, rtf.ToString());
+            return new PrintedWordDocument(fileName);
+        }
+        private static void AddChosenSteps(ItemInfoList steps, Predicate<StepConfig> chosen, System.Text.StringBuilder rtf, int level)
+        {
+            if (steps == null) return;
+            foreach (ItemInfo step in steps)
+            {
+                StepConfig config = step.MyConfig as StepConfig;
+                bool isChosen = config != null && chosen(config);
+                if (isChosen)
+                    rtf.Append(@"\li" + (360 * (level + 1)) + @"\fi-360 " + RtfText(step.MyTab == null ? "" : step.MyTab.CleanText) + @"\tab " + RtfText(step.DisplayText) + @"\par\pard ");
+                AddChosenSteps(step.Steps, chosen, rtf, isChosen ? level + 1 : level);
+            }
+        }
+        private static string RtfText(string text)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in text ?? "")
+            {
+                if (c == '\\' || c == '{' || c == '}') sb.Append('\\').Append(c);
+                else if (c > 127) sb.Append(@"\u" + (short)c + "?");
+                else sb.Append(c);
+            }
+            return sb.ToString();
         }
         private static void AddSections(ItemInfo item, List<SectionInfo> sections)
         {

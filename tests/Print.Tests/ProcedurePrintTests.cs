@@ -33,7 +33,7 @@ namespace Jaldalin.Print.Library.Tests
 <Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
 
 		[Fact]
-		public void Procedure_IsPrintedWithPageListStepsRnosAndBookmarks()
+		public void Procedure_IsPrintedWithPageListStepsRnosBookmarksAndPlacekeeper()
 		{
 			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 			using (SqlCommand cm = cn.CreateCommand())
@@ -48,13 +48,18 @@ namespace Jaldalin.Print.Library.Tests
 			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(SectionInfo.Get(sect.ItemID), null, null, "Open valve \\b V-101\\b0", 20001, E_FromType.Step));
 			Item.MakeNewItem(step, null, null, "Hot surfaces nearby", 20002, E_FromType.Caution);
 			Item.MakeNewItem(step, null, null, "Close valve V-102", 20001, E_FromType.RNO);
+			using (Content content = step.MyContent.Get())
+			{
+				content.Config = "<Config><Step Placekeeper=\"Y\" /></Config>";
+				content.Save();
+			}
 			for (int i = 0; i < 30; i++)
 				step = ItemInfo.Get(Item.MakeNewItem(null, step, null, "Check step " + i + " with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
 
 			string folder = Path.Combine(Path.GetTempPath(), "printtests");
 			PromsPrinter printer = new PromsPrinter(ProcedureInfo.Get(proc.ItemID), "3", "Draft", false, false, folder, false, true,
 				new ChangeBarDefinition(), "P-100.pdf", false, true, "", false, false);
-			string pdf = printer.Print(folder, false, false);
+			string pdf = printer.Print(folder, true, false);
 
 			byte[] bytes = File.ReadAllBytes(pdf);
 			PdfReader reader = new PdfReader(bytes);
@@ -71,6 +76,10 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("Page " + pages + " of " + pages, PdfRead.Text(bytes, pages).Replace("\n", ""));
 			IList<System.util.INullValueDictionary<string, object>> bookmarks = SimpleBookmark.GetBookmark(reader);
 			Assert.Equal("1 Procedure Steps", bookmarks[0]["Title"]);
+			// The placekeeper lists the step chosen for it, and only that one.
+			string placekeeper = File.ReadAllText(printer.MyPlacekeeper.FileName);
+			Assert.Contains("Open valve", placekeeper);
+			Assert.DoesNotContain("Check step", placekeeper);
 		}
 	}
 }
