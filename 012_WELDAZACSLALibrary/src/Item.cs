@@ -433,10 +433,12 @@ namespace WELDAZA.CSLA.Library
 				throw new System.Security.SecurityException("User not authorized to update a Item");
 			try
 			{
+				bool contentChanged = _MyContent != null && _MyContent.IsDirty;
 				Item item = base.Save();
 				RemoveFromDictionaries();
 				AddToCache(item);
 				ItemInfo.Refresh(item);
+				if (contentChanged) ContentInfo.Refresh(item._MyContent);
 				return item;
 			}
 			catch (Exception ex)

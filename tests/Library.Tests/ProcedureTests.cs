@@ -1,0 +1,39 @@
+using System.Linq;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Library.Tests
+{
+	[Collection("Main database")]
+	public class ProcedureTests
+	{
+		[Fact]
+		public void ProcedureSectionAndStepsLoadAsOneTree()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Unit 1");
+			ProcedureInfo made = Make.Procedure(set, "OP-1", "Open the valve", "Start the pump");
+			ItemInfo second = made.Sections[0].Steps[1];
+			second.InsertSiblingBefore("Check the pressure");
+
+			ProcedureInfo tree = ProcedureInfo.GetItemAndChildren(made.ItemID);
+			Assert.Equal("OP-1", tree.DisplayNumber);
+			Assert.Equal("Procedure Steps", tree.Sections[0].DisplayText);
+			Assert.Equal(new[] { "Open the valve", "Check the pressure", "Start the pump" }, tree.Sections[0].Steps.Select(s => s.DisplayText));
+			DocVersionInfo.ResetProcedures(set.VersionID);
+			Assert.Equal(made.ItemID, DocVersionInfo.Get(set.VersionID).Procedures[0].ItemID);
+		}
+
+		[Fact]
+		public void ProcedurePastedIntoAnotherSetIsACopy()
+		{
+			ProcedureInfo source = Make.Procedure(Make.ProcedureSet("Unit 2"), "OP-2", "Trip the reactor");
+			DocVersionInfo target = Make.ProcedureSet("Unit 3");
+			ItemInfo pasted = target.PasteChild(source.ItemID);
+			Assert.NotEqual(source.ItemID, pasted.ItemID);
+			ProcedureInfo copy = ProcedureInfo.GetItemAndChildren(pasted.ItemID);
+			Assert.Equal("OP-2", copy.DisplayNumber);
+			Assert.Equal("Trip the reactor", copy.Sections[0].Steps[0].DisplayText);
+			Assert.Equal(target.VersionID, copy.MyDocVersion.VersionID);
+		}
+	}
+}
