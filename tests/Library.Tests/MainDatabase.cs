@@ -61,16 +61,25 @@ namespace Library.Tests
 			return DocVersionInfo.Get(dv.VersionID);
 		}
 
-		/// <summary>A procedure with one section that holds the given steps, in order; returns the procedure.</summary>
-		public static ProcedureInfo Procedure(DocVersionInfo set, string number, params string[] steps)
+		/// <summary>A procedure (the set's first, or after another) with one section that holds the given steps, in order.</summary>
+		public static ProcedureInfo Procedure(DocVersionInfo set, ItemInfo after, string number, params string[] steps)
 		{
-			Procedure proc = WELDAZA.CSLA.Library.Procedure.MakeProcedure(set, null, number, "Procedure " + number, 0);
+			Procedure proc = WELDAZA.CSLA.Library.Procedure.MakeProcedure(set, after, number, "Procedure " + number, 0);
 			Section sect = Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "1", "Procedure Steps", 10000);
 			ItemInfo previous = null;
 			foreach (string text in steps)
 				previous = ItemInfo.Get(Item.MakeNewItem(previous == null ? (IVEDrillDownReadOnly)SectionInfo.Get(sect.ItemID) : null, previous,
 					null, text, 20001, E_FromType.Step));
 			return ProcedureInfo.Get(proc.ItemID);
+		}
+	
+		/// <summary>Saves the step's text followed by an RO and a transition of the given type to the target, as the step editor inserts them.</summary>
+		public static DisplayText SaveWithLinks(ItemInfo step, ItemInfo target, int tranType, RODb roDb, string roid)
+		{
+			DisplayText dt = new DisplayText(step, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
+			Assert.True(dt.Save(dt.OriginalText + @" to \v <START]\v0 100 psig\v #Link:ReferencedObject:<NewID> " + roid + " " + roDb.RODbID
+				+ @"[END>\v0  per \v <START]\v0 Step ?\v #Link:Transition:" + tranType + " <NewID> " + target.ItemID + @"[END>\v0 "));
+			return dt;
 		}
 	}
 }

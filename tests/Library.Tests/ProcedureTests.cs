@@ -11,7 +11,7 @@ namespace Library.Tests
 		public void ProcedureSectionAndStepsLoadAsOneTree()
 		{
 			DocVersionInfo set = Make.ProcedureSet("Unit 1");
-			ProcedureInfo made = Make.Procedure(set, "OP-1", "Open the valve", "Start the pump");
+			ProcedureInfo made = Make.Procedure(set, null, "OP-1", "Open the valve", "Start the pump");
 			ItemInfo second = made.Sections[0].Steps[1];
 			second.InsertSiblingBefore("Check the pressure");
 
@@ -26,7 +26,7 @@ namespace Library.Tests
 		[Fact]
 		public void ProcedurePastedIntoAnotherSetIsACopy()
 		{
-			ProcedureInfo source = Make.Procedure(Make.ProcedureSet("Unit 2"), "OP-2", "Trip the reactor");
+			ProcedureInfo source = Make.Procedure(Make.ProcedureSet("Unit 2"), null, "OP-2", "Trip the reactor");
 			DocVersionInfo target = Make.ProcedureSet("Unit 3");
 			ItemInfo pasted = target.PasteChild(source.ItemID);
 			Assert.NotEqual(source.ItemID, pasted.ItemID);

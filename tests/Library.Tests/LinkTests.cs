@@ -1,0 +1,41 @@
+using System.Linq;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Library.Tests
+{
+	[Collection("Main database")]
+	public class LinkTests
+	{
+		[Fact]
+		public void TransitionsAreFoundFromBothEndsAndReported()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Transitions");
+			ProcedureInfo from = Make.Procedure(set, null, "OP-4", "Go to the other procedure");
+			ProcedureInfo to = Make.Procedure(set, from, "OP-5", "Cool down");
+			ItemInfo target = to.Sections[0].Steps[0];
+			Make.SaveWithLinks(from.Sections[0].Steps[0], target, 2, RODb.MakeRODb("Transitions RO", "/tmp/ro2", "", ""), "000200000001");
+
+			int id = TransitionInfoList.GetAllForProcedure(from, true).Single().TransitionID;
+			Assert.Equal(id, TransitionInfoList.GetAllForProcedure(to, false).Single().TransitionID);
+			Assert.Equal(id, TransitionInfoList.GetAffected(target.ItemID).Single().TransitionID);
+			Assert.Equal(id, TransitionInfoList.GetExternalTransitions(to.ItemID).Single().TransitionID);
+			Assert.Empty(TransitionInfoList.GetExternalTransitions(from.ItemID).Cast<TransitionInfo>());
+			Assert.Equal(1, ProcedureTransitionsCountCommand.Execute(to.ItemID));
+			Assert.Contains(TransitionInfoList.GetTransitionReportData(set.VersionID, from.ItemID).Cast<TransitionInfo>(), t => t.TransitionID == id);
+		}
+
+		[Fact]
+		public void ROUsagesAreFoundByProcedureAndROID()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("RO usages"), null, "OP-6", "Set flow", "Check flow");
+			RODb roDb = RODb.MakeRODb("Usage RO", "/tmp/ro3", "", "");
+			Make.SaveWithLinks(proc.Sections[0].Steps[0], proc.Sections[0].Steps[1], 1, roDb, "000300000001");
+
+			Assert.Equal("000300000001", RoUsageInfoList.GetAllForProcedure(proc).Single().ROID);
+			Assert.Equal(proc.Sections[0].Steps[0].MyContent.ContentID, RoUsageInfoList.GetROUSagesByROIDs("000300000001").Single().ContentID);
+			Assert.Single(RoUsageInfoList.GetByRODbID(roDb.RODbID));
+			Assert.Empty(RoUsageInfoList.GetROUSagesByROIDs("000300000002"));
+		}
+	}
+}
