@@ -5,7 +5,7 @@
 # when there is no display. Arguments are handed on to the program (/DB=, /MODE=, /UF=, ...).
 set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
-port="${RO_SQL_PORT:-14330}"
+port=14330 # the port in app.config's connection strings
 exe="$root/011_WELDAZA/bin/Debug/WELDAZA.exe"
 sql="$root/stubs/SqlServer/bin/Debug/SqlServer.dll"
 [ -f "$exe" ] || dotnet build "$root/011_WELDAZA/WELDAZA.csproj" -nologo -v q
