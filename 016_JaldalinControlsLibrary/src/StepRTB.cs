@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WELDAZA.CSLA.Library;
 
@@ -132,9 +133,15 @@ namespace Jaldalin.Controls.Library
 		}
 		#endregion
 		#region Text
+		// Hidden runs (\v ...\v0) are put in groups of their own, {\v ...}, the same RTF to a
+		// reader that ends them at \v0 and one that only ends them with their group (Mono's).
+		private static string GroupHidden(string rtf)
+		{
+			return Regex.Replace(rtf, @"\\v (.*?)\\v0 ?", @"{\v $1}", RegexOptions.Singleline);
+		}
 		private void SetRtf(string text)
 		{
-			if (text != null && text.StartsWith(@"{\rtf")) Rtf = text;
+			if (text != null && text.StartsWith(@"{\rtf")) Rtf = GroupHidden(text);
 			else AddRtfText(text ?? "");
 		}
 		/// <summary>Shows text (the stored form, RTF commands without the RTF header) in a font.</summary>
@@ -147,7 +154,7 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Replaces the selection with stored-form text (RTF commands) in the box's font.</summary>
 		public void AddRtfText(string text)
 		{
-			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + text + "}";
+			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + GroupHidden(text) + "}";
 		}
 		private static string ToRtfText(string value)
 		{
