@@ -219,7 +219,7 @@ namespace WELDAZA.CSLA.Library
 			{
 				_OwnerID = dr.GetInt32("OwnerID");
 				_SessionID = dr.GetInt32("SessionID");
-				_OwnerType = (byte)dr.GetValue("OwnerType");
+				_OwnerType = Convert.ToByte(dr.GetValue("OwnerType"));
 				_OwnerItemID = dr.GetInt32("OwnerItemID");
 				_DTSStart = dr.GetDateTime("DTSStart");
 			}

@@ -1,0 +1,45 @@
+using System;
+using System.Linq;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Library.Tests
+{
+	[Collection("Main database")]
+	public class SecurityAndSessionTests
+	{
+		[Fact]
+		public void WriterJoinsAGroupAssignedToAProcedureSet()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Security");
+			User user = User.MakeUser("JWRITER", "Jo", "", "Writer", "", "", "", "", "jwriter", "Jo Writer", "", DateTime.Now, "Admin");
+			Group writers = Group.MakeGroup("Writers", 0, "");
+			Membership.MakeMembership(user, writers, null, "");
+			Assignment.MakeAssignment(writers, Role.GetByName("Writer"), Folder.Get(set.FolderID), null);
+
+			UserInfo info = UserInfo.GetByUserID("JWRITER");
+			Assert.Equal(writers.GID, MembershipInfoList.GetByUID(info.UID).Cast<MembershipInfo>().Single().GID);
+			Assert.Single(AssignmentInfoList.GetByFolderID(set.FolderID));
+			Assert.True(info.IsWriter(set));
+			Assert.False(info.IsAdministrator());
+			Assert.False(info.IsWriter(Make.ProcedureSet("Security other")));
+		}
+
+		[Fact]
+		public void ProcedureCheckedOutInOneSessionIsRefusedToAnotherUntilCheckedIn()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Sessions"), null, "OP-7", "Vent");
+			SessionInfo mine = SessionInfo.BeginSession("PC1", 101), theirs = SessionInfo.BeginSession("PC2", 202);
+			string message = null;
+			int owner = mine.CheckOutItem(proc.ItemID, CheckOutType.Procedure);
+			Assert.Contains(owner, mine.PingSession());
+			Assert.False(theirs.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message));
+			Assert.Contains("OP-7 is already checked out", message);
+			mine.CheckInItem(owner);
+			Assert.Empty(mine.PingSession());
+			Assert.True(theirs.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message));
+			mine.EndSession();
+			theirs.EndSession();
+		}
+	}
+}
