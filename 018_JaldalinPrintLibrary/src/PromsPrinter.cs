@@ -215,16 +215,23 @@ namespace Jaldalin.Print.Library
                 StepConfig config = step.MyConfig as StepConfig;
                 bool isChosen = config != null && chosen(config);
                 if (isChosen)
-                    rtf.Append(@"\li" + (360 * (level + 1)) + @"\fi-360 " + RtfText(step.MyTab == null ? "" : step.MyTab.CleanText) + @"\tab " + RtfText(step.DisplayText) + @"\par\pard ");
+                    rtf.Append(@"\li" + (360 * (level + 1)) + @"\fi-360 " + RtfText(step.MyTab == null ? "" : step.MyTab.CleanText) + @"\tab " + RtfText(step.DisplayText, true) + @"\par\pard ");
                 AddChosenSteps(step.Steps, chosen, rtf, isChosen ? level + 1 : level);
             }
         }
         private static string RtfText(string text)
         {
+            return RtfText(text, false);
+        }
+        /// <summary>
+        /// Text for RTF; a step's display text keeps its own RTF commands (bold, underline, ...).
+        /// </summary>
+        private static string RtfText(string text, bool keepCommands)
+        {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             foreach (char c in text ?? "")
             {
-                if (c == '\\' || c == '{' || c == '}') sb.Append('\\').Append(c);
+                if (!keepCommands && (c == '\\' || c == '{' || c == '}')) sb.Append('\\').Append(c);
                 else if (c > 127) sb.Append(@"\u" + (short)c + "?");
                 else sb.Append(c);
             }
