@@ -44,6 +44,8 @@ namespace WELDAZA
                 // The session is pinged every minute so that others see it as active.
                 MyActivityTimer = new System.Threading.Timer(PingSession, null, 60000, 60000);
             }
+            else
+                MySessionInfo = MyParent.MySessionInfo;
             MyUserInfo = UserInfo.GetByUserID(MySessionInfo.UserID);
             _MyMRIList = MostRecentItemList.GetMRILst(Properties.Settings.Default.MRIList, 10);
             SetupMRU();
@@ -200,14 +202,14 @@ namespace WELDAZA
             return string.IsNullOrEmpty(fi.Title) ? fi.Name : fi.Title;
         }
         /// <summary>
-        /// The SQL timeout kept in the top folder's properties; the Database default (in units of twenty seconds) when none is set.
+        /// The SQL timeout kept in the top folder's properties; when none is set, the Database default in units of twenty seconds, rounded up.
         /// </summary>
         private int getTimeout()
         {
             int timeout;
             if (int.TryParse(FolderInfo.Get(1).FolderConfig.GetValue("Default", "SqlTimeout"), out timeout) && timeout > 0)
                 return timeout;
-            return System.Math.Max(1, Database.DefaultTimeout / 20);
+            return (Database.DefaultTimeout + 19) / 20;
         }
         private void SetupMRU()
         {
