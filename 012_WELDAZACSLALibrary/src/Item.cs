@@ -884,6 +884,8 @@ namespace WELDAZA.CSLA.Library
 		{
 			if (!CanDeleteObject())
 				throw new System.Security.SecurityException("User not authorized to remove a Item");
+			// the neighbours and the parent that list the item, read before it goes
+			ItemInfo previous = item.MyPrevious, next = item.NextItem, parent = item.ActiveParent as ItemInfo;
 			try
 			{
 				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
@@ -900,6 +902,9 @@ namespace WELDAZA.CSLA.Library
 				}
 				Item cached = GetCachedByPrimaryKey(item.ItemID);
 				if (cached != null) cached.Dispose();
+				if (previous != null) previous.RefreshNextItems();
+				if (next != null) using (Item moved = Item.Get(next.ItemID)) ItemInfo.Refresh(moved);
+				if (parent != null) parent.MyContent.RefreshContentParts();
 			}
 			catch (Exception ex)
 			{
