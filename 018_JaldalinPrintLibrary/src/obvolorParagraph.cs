@@ -9,7 +9,7 @@ namespace Jaldalin.Print.Library
 {
     /// <summary>
     /// An item of a step section laid out for print: its tab, its text (RTF through
-    /// Rtf2iTextSharp), its table, the cautions and notes above it (boxed when the format gives
+    /// Rtf2iTextSharp), its table or figure, the cautions and notes above it (boxed when the format gives
     /// them a box), its RNOs in the right column and its substeps below. Offsets are in points
     /// from the top of the section's first page; ToPdf places them on pages, starting a new page
     /// when an item no longer fits above the bottom margin.
@@ -32,6 +32,8 @@ namespace Jaldalin.Print.Library
         public List<obvolorParagraph> ChildrenRight { get { return _ChildrenRight; } }
         private List<obvolorParagraph> _ChildrenBelow = new List<obvolorParagraph>();
         public List<obvolorParagraph> ChildrenBelow { get { return _ChildrenBelow; } }
+        private iTextSharp.text.Image _MyImage;
+        private float _ImageWidth;
         private float _YBottomForBox = 0;
         public float YBottomForBox { get { return _YBottomForBox; } set { _YBottomForBox = value; } }
         private float _YBottomMost;
@@ -78,6 +80,17 @@ namespace Jaldalin.Print.Library
                     _MyGrid = new obvolorTable(itemInfo.MyContent.MyGrid.Data, font);
                     _MyGrid.MyPdfPTable.TotalWidth = Math.Min(_MyGrid.Width, Width);
                     Height = _MyGrid.Height + SixLinesPerInch;
+                }
+                else if (itemInfo.MyContent.MyImage != null)
+                {
+                    // A figure: its size from the image's settings (points), within the column.
+                    _MyImage = iTextSharp.text.Image.GetInstance(itemInfo.MyContent.MyImage.Data);
+                    ImageConfig imageConfig = new ImageConfig(itemInfo.MyContent.MyImage);
+                    float imageWidth = imageConfig.Image_Width > 0 ? imageConfig.Image_Width : _MyImage.Width;
+                    float imageHeight = imageConfig.Image_Height > 0 ? imageConfig.Image_Height : _MyImage.Height;
+                    if (imageWidth > Width) { imageHeight *= Width / imageWidth; imageWidth = Width; }
+                    _ImageWidth = imageWidth;
+                    Height = imageHeight + SixLinesPerInch;
                 }
                 else
                 {
@@ -150,7 +163,8 @@ namespace Jaldalin.Print.Library
             foreach (obvolorParagraph child in _ChildrenAbove)
                 yPageStart = child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             float yLocation = yPageStart - YOffset;
-            if ((Rtf != null || _MyGrid != null) && yLocation - Height < yBottomMargin && yLocation < yTopMargin)
+            bool placed = Rtf != null || _MyGrid != null || _MyImage != null;
+            if (placed && yLocation - Height < yBottomMargin && yLocation < yTopMargin)
             {
                 // What no longer fits starts the next page, at its top margin.
                 cb.PdfDocument.NewPage();
@@ -164,9 +178,12 @@ namespace Jaldalin.Print.Library
                 _MyTab.MyMacro.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             if (_MyGrid != null)
                 Rtf2Pdf.GridAt(cb, _MyGrid, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin, false);
+            else if (_MyImage != null)
+                // FigureAt places the top 12 points above the y it is given.
+                Rtf2Pdf.FigureAt(cb, _MyImage, XOffset, yLocation - 12, _ImageWidth, Height - SixLinesPerInch, Prefix + MyItemInfo.ItemID, yBottomMargin, false);
             else if (Rtf != null)
                 Rtf2Pdf.TextAt(cb, IParagraph, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin);
-            if (Rtf != null || _MyGrid != null)
+            if (placed)
                 DrawChangeBar(cb, yLocation);
             if (_MyBox != null)
                 _MyBox.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);

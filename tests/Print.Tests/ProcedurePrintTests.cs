@@ -33,7 +33,7 @@ namespace Jaldalin.Print.Library.Tests
 <Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
 
 		[Fact]
-		public void Procedure_IsPrintedWithPageListStepsRnosBookmarksAndPlacekeeper()
+		public void Procedure_IsPrintedWithPageListStepsRnosFigureBookmarksAndPlacekeeper()
 		{
 			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 			using (SqlCommand cm = cn.CreateCommand())
@@ -53,6 +53,19 @@ namespace Jaldalin.Print.Library.Tests
 				content.Config = "<Config><Step Placekeeper=\"Y\" /></Config>";
 				content.Save();
 			}
+			// A figure after the first step.
+			step = ItemInfo.Get(Item.MakeNewItem(null, step, null, "", 20001, E_FromType.Step));
+			using (MemoryStream png = new MemoryStream())
+			{
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(120, 60))
+				{
+					using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp)) g.Clear(System.Drawing.Color.Red);
+					bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+				}
+				using (Content content = step.MyContent.Get())
+				using (Image image = Image.New(content, 1, "figure.png", png.ToArray(), null, System.DateTime.Now, "test"))
+					image.Save();
+			}
 			for (int i = 0; i < 30; i++)
 				step = ItemInfo.Get(Item.MakeNewItem(null, step, null, "Check step " + i + " with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
 
@@ -71,6 +84,8 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("Hot surfaces nearby", page1);
 			Assert.Contains("Open valve V-101", page1);
 			Assert.Contains("Close valve V-102", page1);
+			PdfDictionary xobjects = (PdfDictionary)PdfReader.GetPdfObject(((PdfDictionary)PdfReader.GetPdfObject(reader.GetPageN(1).Get(PdfName.Resources))).Get(PdfName.Xobject));
+			Assert.Contains(xobjects.Keys, key => PdfName.Image.Equals(((PdfDictionary)PdfReader.GetPdfObject(xobjects.Get((PdfName)key))).Get(PdfName.Subtype)));
 			// The caution's box.
 			Assert.Contains(" re\n", System.Text.Encoding.ASCII.GetString(reader.GetPageContent(1)));
 			Assert.Contains("Page " + pages + " of " + pages, PdfRead.Text(bytes, pages).Replace("\n", ""));
