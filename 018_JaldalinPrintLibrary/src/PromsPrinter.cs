@@ -63,6 +63,11 @@ namespace Jaldalin.Print.Library
         public PrintedWordDocument MyContActSummary { get { return _MyContActSummary; } }
         private PdfContentByte _MyContentByte;
         public PdfContentByte MyContentByte { get { return _MyContentByte; } set { _MyContentByte = value; } }
+        private PdfOutline _MySectionOutline;
+        /// <summary>
+        /// The bookmark of the section being printed, under which its high-level steps go.
+        /// </summary>
+        public PdfOutline MySectionOutline { get { return _MySectionOutline; } set { _MySectionOutline = value; } }
         private ObvolorSvgPageHelper _MyHelper;
         private PdfLayer _TextLayer, _MSWordLayer, _PagelistLayer, _WatermarkLayer, _DebugLayer;
 
@@ -155,7 +160,7 @@ namespace Jaldalin.Print.Library
                 _MyHelper.IsLandscape = mySection.MyDocStyle.StructureStyle != null && mySection.MyDocStyle.StructureStyle.Style != null
                     && (mySection.MyDocStyle.StructureStyle.Style & E_DocStructStyle.Landscape) == E_DocStructStyle.Landscape;
                 float yTop = 792 - (float)(mySection.MyDocStyle.Layout.TopRow ?? mySection.MyDocStyle.Layout.TopMargin ?? 72);
-                new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
+                MySectionOutline = new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
                     string.Format("{0} {1}", mySection.DisplayNumber, mySection.DisplayText).Trim());
                 if (mySection.IsStepSection)
                 {

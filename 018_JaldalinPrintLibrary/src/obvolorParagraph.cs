@@ -185,6 +185,11 @@ namespace Jaldalin.Print.Library
                 Rtf2Pdf.TextAt(cb, IParagraph, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin);
             if (placed)
                 DrawChangeBar(cb, yLocation);
+            // A high-level step gets a bookmark under its section's.
+            PromsPrinter printer = MyPageHelper == null ? null : MyPageHelper.MyPromsPrinter;
+            if (MyItemInfo.IsHigh && printer != null && printer.MySectionOutline != null)
+                new PdfOutline(printer.MySectionOutline, new PdfDestination(PdfDestination.FITH, yLocation + SixLinesPerInch),
+                    ((_MyTab == null ? "" : _MyTab.Text + " ") + System.Text.RegularExpressions.Regex.Replace(MyItemInfo.DisplayText ?? "", @"\\[a-z]+-?[0-9]* ?", "")).Trim());
             if (_MyBox != null)
                 _MyBox.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             foreach (obvolorParagraph child in _ChildrenRight)

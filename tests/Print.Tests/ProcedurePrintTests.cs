@@ -91,6 +91,7 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("Page " + pages + " of " + pages, PdfRead.Text(bytes, pages).Replace("\n", ""));
 			IList<System.util.INullValueDictionary<string, object>> bookmarks = SimpleBookmark.GetBookmark(reader);
 			Assert.Equal("1 Procedure Steps", bookmarks[0]["Title"]);
+			Assert.Equal("1. Open valve V-101", ((IList<System.util.INullValueDictionary<string, object>>)bookmarks[0]["Kids"])[0]["Title"]);
 			// The placekeeper lists the step chosen for it, and only that one.
 			string placekeeper = File.ReadAllText(printer.MyPlacekeeper.FileName);
 			Assert.Contains("Open valve", placekeeper);
