@@ -36,6 +36,10 @@ namespace Library.Tests
 			Assert.Equal(proc.Sections[0].Steps[0].MyContent.ContentID, RoUsageInfoList.GetROUSagesByROIDs("000300000001").Single().ContentID);
 			Assert.Single(RoUsageInfoList.GetByRODbID(roDb.RODbID));
 			Assert.Empty(RoUsageInfoList.GetROUSagesByROIDs("000300000002"));
+			// a changed RO: its usages are listed and their steps get a verification annotation
+			Assert.Single(RoUsageInfoList.GetAffected(roDb.RODbID, "000300000001", "Flow setpoint", "Changed", ""));
+			Assert.Contains(AnnotationInfoList.GetByItemID(proc.Sections[0].Steps[0].ItemID).Cast<AnnotationInfo>(),
+				a => a.MyAnnotationType.Name == "Verification Required" && a.SearchText.Contains("Flow setpoint"));
 		}
 	}
 }

@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using WELDAZA.CSLA.Library;
 using Xunit;
 
 namespace Library.Tests
@@ -44,11 +45,6 @@ namespace Library.Tests
 			try { Directory.Delete(dir, true); } catch (Exception) { }
 		}
 	}
-}
-
-namespace Library.Tests
-{
-	using WELDAZA.CSLA.Library;
 
 	/// <summary>What several tests start from, made as the program makes it.</summary>
 	public static class Make
@@ -72,7 +68,7 @@ namespace Library.Tests
 					null, text, 20001, E_FromType.Step));
 			return ProcedureInfo.Get(proc.ItemID);
 		}
-	
+
 		/// <summary>Saves the step's text followed by an RO and a transition of the given type to the target, as the step editor inserts them.</summary>
 		public static DisplayText SaveWithLinks(ItemInfo step, ItemInfo target, int tranType, RODb roDb, string roid)
 		{

@@ -24,6 +24,16 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void ProcedureMovesToTheFrontOfItsSet()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Unit 4");
+			ProcedureInfo first = Make.Procedure(set, null, "OP-13", "Fill");
+			ProcedureInfo second = Make.Procedure(set, first, "OP-14", "Drain");
+			second.MoveProcedure(set, 0);
+			Assert.Equal(new[] { "OP-14", "OP-13" }, DocVersionInfo.Get(set.VersionID).Procedures.Select(p => p.DisplayNumber));
+		}
+
+		[Fact]
 		public void ProcedurePastedIntoAnotherSetIsACopy()
 		{
 			ProcedureInfo source = Make.Procedure(Make.ProcedureSet("Unit 2"), null, "OP-2", "Trip the reactor");

@@ -35,6 +35,10 @@ namespace Library.Tests
 			Assert.Contains(owner, mine.PingSession());
 			Assert.False(theirs.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message));
 			Assert.Contains("OP-7 is already checked out", message);
+			// a step saved since the session began is reported by the next ping
+			Assert.True(new DisplayText(proc.Sections[0].Steps[0], E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false).Save("Vent slowly"));
+			mine.PingSession();
+			Assert.Equal(new[] { proc.Sections[0].Steps[0].ContentID }, mine.ChangedContents.Keys);
 			mine.CheckInItem(owner);
 			Assert.Empty(mine.PingSession());
 			Assert.True(theirs.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message));
