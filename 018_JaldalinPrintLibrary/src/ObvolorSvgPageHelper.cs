@@ -80,9 +80,10 @@ namespace Jaldalin.Print.Library
         {
             if (section == null || section.MyDocStyle == null || section.MyDocStyle.pagestyle == null) return null;
             Jaldalin.Svg.Library.Svg svg = new Jaldalin.Svg.Library.Svg();
-            svg.Width = new SvgMeasurement(section.MyDocStyle.IsStepSection && section.MyDocStyle.StructureStyle != null && section.MyDocStyle.StructureStyle.Style != null
-                && (section.MyDocStyle.StructureStyle.Style & E_DocStructStyle.Landscape) != 0 ? 792 : 612, E_MeasurementUnits.PT);
-            svg.Height = new SvgMeasurement(792, E_MeasurementUnits.PT);
+            // A landscape page list is laid out on the page turned a quarter.
+            bool landscape = section.MyDocStyle.LandscapePageList;
+            svg.Width = new SvgMeasurement(landscape ? 792 : 612, E_MeasurementUnits.PT);
+            svg.Height = new SvgMeasurement(landscape ? 612 : 792, E_MeasurementUnits.PT);
             svg.ViewBox = new SvgViewBox("0 0 0 0");
             foreach (PageItem pageItem in section.MyDocStyle.pagestyle.PageItems)
             {

@@ -157,8 +157,7 @@ namespace Jaldalin.Print.Library
                 }
                 else
                     _MyHelper.MySection = mySection;
-                _MyHelper.IsLandscape = mySection.MyDocStyle.StructureStyle != null && mySection.MyDocStyle.StructureStyle.Style != null
-                    && (mySection.MyDocStyle.StructureStyle.Style & E_DocStructStyle.Landscape) == E_DocStructStyle.Landscape;
+                _MyHelper.IsLandscape = mySection.MyDocStyle.LandscapePageList;
                 float yTop = 792 - (float)(mySection.MyDocStyle.Layout.TopRow ?? mySection.MyDocStyle.Layout.TopMargin ?? 72);
                 MySectionOutline = new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
                     string.Format("{0} {1}", mySection.DisplayNumber, mySection.DisplayText).Trim());
