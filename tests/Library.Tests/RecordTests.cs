@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Jaldalin.Base.Library;
 using WELDAZA.CSLA.Library;
@@ -13,7 +14,7 @@ namespace Library.Tests
 		static readonly byte[] Bytes = { 1, 2, 3, 4, 5 };
 
 		[Fact]
-		public void LibraryDocumentIsUsedByASectionAndKeepsItsPdf()
+		public void LibraryDocumentIsUsedByASectionAndKeepsItsPdfAndROUsages()
 		{
 			Document doc = Document.MakeDocument("Valve lineup", Bytes, "lineup", "", ".docx");
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Documents"), null, "OP-10", "Line up");
@@ -21,11 +22,18 @@ namespace Library.Tests
 			using (Content content = Content.Get(attachment.MyContent.ContentID))
 				Entry.MakeEntry(content, doc, DateTime.Now, ObvolorSettings.UserID);
 			Pdf.MakePdf(doc, 0, 72, 648, 72, 468, 1, Bytes);
+			RODb roDb = RODb.MakeRODb("Documents RO", "/tmp/ro5", "", "");
+			using (Document d = Document.Get(doc.DocID))
+			{
+				d.UpdateDRoUsages(new List<string> { roDb.RODbID + ":000500000001" });
+				d.Save();
+			}
 
 			Assert.Contains(DocumentInfoList.GetLibraries(true).Cast<DocumentInfo>(), d => d.LibTitle == "Valve lineup");
 			Assert.Equal(attachment.ItemID, DocumentInfo.Get(doc.DocID).LibraryDocumentUsageList.Single().ItemID);
 			Assert.Equal(Bytes, PdfInfo.Get(doc.DocID, 0, 72, 648, 72, 468).DocPdf);
 			Assert.Null(PdfInfo.Get(doc.DocID, 0, 72, 648, 72, 500));
+			Assert.Equal("000500000001", DocumentInfo.Get(doc.DocID).DocumentDROUsages.Cast<DROUsageInfo>().Single().ROID);
 		}
 
 		[Fact]
