@@ -46,6 +46,10 @@ namespace Jaldalin.Print.Library
         private string _Prefix;
         private bool _SaveLinks;
         private bool _RemoveTrailingHardReturnsAndManualPageBreaks;
+        /// <summary>
+        /// Step text is printed without the hard returns and manual page breaks at its end.
+        /// </summary>
+        public bool RemoveTrailingHardReturnsAndManualPageBreaks { get { return _RemoveTrailingHardReturnsAndManualPageBreaks; } }
         private Dictionary<int, byte[]> _DocReplace;
         /// <summary>
         /// Word sections already converted, by document, so a print can reuse them.

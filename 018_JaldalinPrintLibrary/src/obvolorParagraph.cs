@@ -94,7 +94,9 @@ namespace Jaldalin.Print.Library
                 }
                 else
                 {
-                    DisplayText dt = new DisplayText(itemInfo, E_EditPrintMode.Print, E_ViewMode.View, true, E_FieldToEdit.StepText, false, null, null, false);
+                    PromsPrinter printer = MyPageHelper == null ? null : MyPageHelper.MyPromsPrinter;
+                    DisplayText dt = new DisplayText(itemInfo, E_EditPrintMode.Print, E_ViewMode.View, true, E_FieldToEdit.StepText, false, null, null,
+                        printer != null && printer.RemoveTrailingHardReturnsAndManualPageBreaks);
                     Rtf = AddFontTable(font) + dt.StartText + "}";
                     HasIndent = Rtf.Contains("\x0005");
                 }
