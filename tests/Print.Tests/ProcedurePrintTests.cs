@@ -32,8 +32,10 @@ namespace Jaldalin.Print.Library.Tests
 <DocStyles><DocStyle Index='0' Name='Procedure Steps' PageStyle='0' IsStepSection='true'>
 <Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
 
-		[Fact]
-		public void Procedure_IsPrintedWithPageListStepsRnosFigureBookmarksAndPlacekeeper()
+		/// <summary>
+		/// A new procedure set with one procedure and its step section, in the format above.
+		/// </summary>
+		private static SectionInfo NewStepSection(string procNumber, string procTitle)
 		{
 			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 			using (SqlCommand cm = cn.CreateCommand())
@@ -43,9 +45,15 @@ namespace Jaldalin.Print.Library.Tests
 				cm.ExecuteNonQuery();
 			}
 			DocVersion dv = DocVersion.MakeDocVersion(Folder.Get(1), "Working Draft", "Working Draft", null, null, null);
-			Procedure proc = Procedure.MakeProcedure(DocVersionInfo.Get(dv.VersionID), null, "P-100", "Valve Lineup", 0);
-			Section sect = Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "1", "Procedure Steps", 10000);
-			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(SectionInfo.Get(sect.ItemID), null, null, "Open valve \\b V-101\\b0", 20001, E_FromType.Step));
+			Procedure proc = Procedure.MakeProcedure(DocVersionInfo.Get(dv.VersionID), null, procNumber, procTitle, 0);
+			return SectionInfo.Get(Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "1", "Procedure Steps", 10000).ItemID);
+		}
+
+		[Fact]
+		public void Procedure_IsPrintedWithPageListStepsRnosFigureBookmarksAndPlacekeeper()
+		{
+			SectionInfo section = NewStepSection("P-100", "Valve Lineup");
+			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Open valve \\b V-101\\b0", 20001, E_FromType.Step));
 			Item.MakeNewItem(step, null, null, "Hot surfaces nearby", 20002, E_FromType.Caution);
 			Item.MakeNewItem(step, null, null, "Close valve V-102", 20001, E_FromType.RNO);
 			using (Content content = step.MyContent.Get())
@@ -70,7 +78,7 @@ namespace Jaldalin.Print.Library.Tests
 				step = ItemInfo.Get(Item.MakeNewItem(null, step, null, "Check step " + i + " with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
 
 			string folder = Path.Combine(Path.GetTempPath(), "printtests");
-			PromsPrinter printer = new PromsPrinter(ProcedureInfo.Get(proc.ItemID), "3", "Draft", false, false, folder, false, true,
+			PromsPrinter printer = new PromsPrinter(section.MyProcedure, "3", "Draft", false, false, folder, false, true,
 				new ChangeBarDefinition(), "P-100.pdf", false, true, "", false, false);
 			string pdf = printer.Print(folder, true, false);
 
@@ -96,6 +104,26 @@ namespace Jaldalin.Print.Library.Tests
 			string placekeeper = File.ReadAllText(printer.MyPlacekeeper.FileName);
 			Assert.Contains("Open valve", placekeeper);
 			Assert.DoesNotContain("Check step", placekeeper);
+		}
+
+		[Fact]
+		public void TransitionReport_ListsEachTransitionOfTheProcedure()
+		{
+			SectionInfo section = NewStepSection("P-200", "Transitions");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Go to step 2", 20001, E_FromType.Step));
+			ItemInfo second = ItemInfo.Get(Item.MakeNewItem(null, first, null, "Stop the pump", 20001, E_FromType.Step));
+			using (Content content = first.MyContent.Get())
+			using (Item to = Item.Get(second.ItemID))
+				Transition.MakeTransition(content, to, to, 0, 0, null, System.DateTime.Now, "test").Dispose();
+
+			string file = Path.Combine(Path.GetTempPath(), "printtests", "TransitionReport.pdf");
+			PDFTransitionReport report = new PDFTransitionReport(section.MyProcedure, file);
+			Assert.Equal(1, report.TransitionInfoCount);
+			report.BuildTransitionReport();
+			string text = PdfRead.Text(File.ReadAllBytes(file), 1).Replace("\n", "");
+			Assert.Contains("P-200 Transitions", text);
+			Assert.Contains(first.Path, text);
+			Assert.Contains(second.Path, text);
 		}
 	}
 }
