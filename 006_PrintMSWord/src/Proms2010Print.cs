@@ -20,7 +20,6 @@ namespace PrintMSWord
             set { _PROMS16_Folder = value; }
         }
         private Proms2010Procedures _Procedures;
-        [XmlElement("Procedures")]
         public Proms2010Procedures Procedures
         {
             get { return _Procedures; }
@@ -92,7 +91,7 @@ namespace PrintMSWord
         /// <summary>
         /// Takes the revision from the procedure's print settings and lays its sections out one
         /// after the other: each section starts where the previous one ended, and its page count
-        /// is that of its Word document.
+        /// is the printed length of its Word document.
         /// </summary>
         public Proms2010Procedure(ProcedureInfo myProcedure)
         {
@@ -158,7 +157,9 @@ namespace PrintMSWord
         {
             _ItemID = mySection.ItemID;
             _StartingPage = startingPage;
-            _PageCount = Convert.ToInt32(Math.Ceiling(mySection.MSWordPageCount));
+            // A Word section's printed length in pages, as PromsPrinter counts it; 2.3 gives 3.
+            if (mySection.MyContent.ContentEntryCount > 0)
+                _PageCount = Convert.ToInt32(Math.Ceiling(mySection.MyContent.MyEntry.MyDocument.DocumentConfig.Printing_Length));
         }
     }
 }

@@ -1,0 +1,95 @@
+using System;
+using System.ComponentModel;
+using System.Data.SqlClient;
+using System.IO;
+using System.Text;
+using iTextSharp.text.pdf;
+using Jaldalin.Print.Library.Tests;
+using WELDAZA.CSLA.Library;
+using Xunit;
+using PdfDocument = iTextSharp.text.Document;
+
+namespace PrintMSWord.Tests
+{
+	[CollectionDefinition("PrintMSWord")]
+	public class PrintMSWordCollection : ICollectionFixture<MainDatabase> { }
+
+	[Collection("PrintMSWord")]
+	public class PromsPrinterTests
+	{
+		/// <summary>
+		/// A format whose Word sections (doc style 1) have a page list with the procedure number
+		/// and the page of pages.
+		/// </summary>
+		private const string FormatXml = @"<PlantFormat><FormatData Name='base' PurchaseOptions='0'><Font Family='Arial' Size='10' Style='None'/>
+<SectData><StepSectionData><StepSectionLayoutData PMode='2'/><StepSectionPrintData/></StepSectionData></SectData>
+<StepData><Step Index='0' Type='Base'><Font Family='Arial' Size='10'/></Step></StepData></FormatData>
+<PageStyles><PageStyle Name='Word'><Item Token='{PROCNUM}' Row='30' Col='72' Justify='PSLeft'><Font Family='Arial' Size='10'/></Item>
+<Item Token='Page {PAGE} of {OF}' Row='770' Col='306'><Font Family='Arial' Size='10'/></Item></PageStyle></PageStyles>
+<DocStyles><DocStyle Index='0' Name='Procedure Steps' PageStyle='0' IsStepSection='true'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle>
+<DocStyle Index='1' Name='Attachment' PageStyle='0' IsStepSection='false'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
+
+		private static void WriteOlderPdf(string file, int pages)
+		{
+			using (FileStream fs = new FileStream(file, FileMode.Create))
+			{
+				PdfDocument doc = new PdfDocument(iTextSharp.text.PageSize.Letter);
+				PdfWriter.GetInstance(doc, fs);
+				doc.Open();
+				for (int i = 1; i <= pages; i++)
+				{
+					doc.NewPage();
+					doc.Add(new iTextSharp.text.Paragraph("Older system page " + i));
+				}
+				doc.Close();
+			}
+		}
+
+		[Fact]
+		public void Procedure_IsPrintedOverTheOlderPagesWithItsWordSectionConverted()
+		{
+			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+			using (SqlCommand cm = cn.CreateCommand())
+			{
+				cm.CommandText = "UPDATE Formats SET Data=@Data WHERE FormatID=1";
+				cm.Parameters.AddWithValue("@Data", FormatXml);
+				cm.ExecuteNonQuery();
+			}
+			DocVersion dv = DocVersion.MakeDocVersion(Folder.Get(1), "Working Draft", "Working Draft", null, null, null);
+			Procedure proc = Procedure.MakeProcedure(DocVersionInfo.Get(dv.VersionID), null, "P-200", "Attachments", 0);
+			Section sect = Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "A", "Valve List", 10001);
+			StringBuilder text = new StringBuilder("Set the pump to <SP-PUMP> before starting.\r\n");
+			for (int i = 1; i < 80; i++) text.Append("Valve line " + i + "\r\n");
+			Document doc = Document.MakeDocument(null, Encoding.ASCII.GetBytes(text.ToString()), text.ToString(), "<Config><Printing Length='2'/></Config>", "DOC");
+			Entry.MakeEntry(sect.MyContent, doc, DateTime.Now, "tests");
+
+			string folder = Path.Combine(Path.GetTempPath(), "printmsword-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			WriteOlderPdf(Path.Combine(folder, "P-200.pdf"), 2);
+			string output = Path.Combine(folder, "out");
+			Directory.CreateDirectory(output);
+			ProcedureInfo procInfo = ProcedureInfo.Get(proc.ItemID);
+			Proms2010Print print = new Proms2010Print();
+			print.PROMS16_Folder = folder;
+			print.Procedures = new Proms2010Procedures();
+			print.Procedures.Add(new Proms2010Procedure(procInfo));
+
+			PromsPrinter printer = new PromsPrinter(procInfo, "4", "12/1/2026", "DRAFT");
+			// The printer ends by opening the PDF in the default viewer, which this machine lacks.
+			try { printer.Print(output, print, null, null); }
+			catch (Win32Exception) { }
+
+			byte[] pdf = File.ReadAllBytes(Path.Combine(output, "P-200.pdf"));
+			Assert.Equal(2, new PdfReader(pdf).NumberOfPages);
+			string page1 = PdfRead.Text(pdf, 1).Replace("\n", "");
+			Assert.Contains("Older system page 1", page1);
+			Assert.Contains("Set the pump to RO Not Found before starting.", page1);
+			Assert.Contains("P-200", page1);
+			Assert.Contains("Page 1 of 2", page1);
+			string page2 = PdfRead.Text(pdf, 2).Replace("\n", "");
+			Assert.Contains("Older system page 2", page2);
+			Assert.Contains("Page 2 of 2", page2);
+			Directory.Delete(folder, true);
+		}
+	}
+}
