@@ -1,8 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using Jaldalin.Print.Library.Tests;
 using WELDAZA.CSLA.Library;
@@ -15,7 +19,7 @@ namespace PrintMSWord.Tests
 	public class PrintMSWordCollection : ICollectionFixture<MainDatabase> { }
 
 	[Collection("PrintMSWord")]
-	public class PromsPrinterTests
+	public class PrintMSWordTests
 	{
 		/// <summary>
 		/// A format whose Word sections (doc style 1) have a page list with the procedure number
@@ -45,8 +49,11 @@ namespace PrintMSWord.Tests
 			}
 		}
 
-		[Fact]
-		public void Procedure_IsPrintedOverTheOlderPagesWithItsWordSectionConverted()
+		/// <summary>
+		/// A procedure set holding the procedure with one Word section of 80 lines (two pages),
+		/// the first with an RO token.
+		/// </summary>
+		private static ProcedureInfo MakeProcedure(string number, out DocVersionInfo set)
 		{
 			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 			using (SqlCommand cm = cn.CreateCommand())
@@ -56,19 +63,26 @@ namespace PrintMSWord.Tests
 				cm.ExecuteNonQuery();
 			}
 			DocVersion dv = DocVersion.MakeDocVersion(Folder.Get(1), "Working Draft", "Working Draft", null, null, null);
-			Procedure proc = Procedure.MakeProcedure(DocVersionInfo.Get(dv.VersionID), null, "P-200", "Attachments", 0);
+			set = DocVersionInfo.Get(dv.VersionID);
+			Procedure proc = Procedure.MakeProcedure(set, null, number, "Attachments", 0);
 			Section sect = Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "A", "Valve List", 10001);
 			StringBuilder text = new StringBuilder("Set the pump to <SP-PUMP> before starting.\r\n");
 			for (int i = 1; i < 80; i++) text.Append("Valve line " + i + "\r\n");
 			Document doc = Document.MakeDocument(null, Encoding.ASCII.GetBytes(text.ToString()), text.ToString(), "<Config><Printing Length='2'/></Config>", "DOC");
 			Entry.MakeEntry(sect.MyContent, doc, DateTime.Now, "tests");
+			return ProcedureInfo.Get(proc.ItemID);
+		}
 
+		[Fact]
+		public void Procedure_IsPrintedOverTheOlderPagesWithItsWordSectionConverted()
+		{
+			DocVersionInfo set;
+			ProcedureInfo procInfo = MakeProcedure("P-200", out set);
 			string folder = Path.Combine(Path.GetTempPath(), "printmsword-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			WriteOlderPdf(Path.Combine(folder, "P-200.pdf"), 2);
 			string output = Path.Combine(folder, "out");
 			Directory.CreateDirectory(output);
-			ProcedureInfo procInfo = ProcedureInfo.Get(proc.ItemID);
 			Proms2010Print print = new Proms2010Print();
 			print.PROMS16_Folder = folder;
 			print.Procedures = new Proms2010Procedures();
@@ -90,6 +104,29 @@ namespace PrintMSWord.Tests
 			Assert.Contains("Older system page 2", page2);
 			Assert.Contains("Page 2 of 2", page2);
 			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void Analyze_ReportsTheLengthOfEachWordSection()
+		{
+			DocVersionInfo set;
+			ProcedureInfo procInfo = MakeProcedure("P-300", out set);
+			using (frmAnalyze form = new frmAnalyze())
+			{
+				form.Show();
+				ListBox versions = (ListBox)form.Controls.Find("lbDocVersion", true)[0];
+				foreach (DocVersionInfo dvi in versions.Items)
+					if (dvi.VersionID == set.VersionID) versions.SelectedItem = dvi;
+				MenuStrip menu = (MenuStrip)form.Controls.Find("menuStrip1", true)[0];
+				ToolStripMenuItem sections = (ToolStripMenuItem)menu.Items["wordSectionsToolStripMenuItem"];
+				sections.DropDownItems["determineLengthToolStripMenuItem"].PerformClick();
+
+				string info = form.MyInfo.Controls.OfType<TextBox>().First().Text;
+				Match length = Regex.Match(info, @"P-300:\r\n\t(\d+\.\d+) pages - A - Valve List");
+				Assert.True(length.Success, info);
+				Assert.InRange(double.Parse(length.Groups[1].Value, CultureInfo.InvariantCulture), 1.0, 2.0);
+				form.Close();
+			}
 		}
 	}
 }
