@@ -827,7 +827,8 @@ namespace WELDAZA.CSLA.Library
         public bool Save(RichTextBox rtb)
         {
             // The <BackSlash> token becomes an escaped backslash in the stored text.
-            string dbstr = RtfToDbText(rtb.Rtf).Replace("<BackSlash>", "\\\\");
+            // The RTF's lines end in CRLF as the conversion expects (Mono's RichTextBox ends them in LF).
+            string dbstr = RtfToDbText(Regex.Replace(rtb.Rtf, "\r?\n", "\r\n")).Replace("<BackSlash>", "\\\\");
             return Save(dbstr);
         }
 

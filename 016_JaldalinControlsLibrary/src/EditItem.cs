@@ -123,6 +123,8 @@ namespace Jaldalin.Controls.Library
 				foreach (ItemInfo child in itemInfo.RNOs) myStepPanel.AddEditItem(child, this, ChildRelation.RNO);
 			if (expand && itemInfo.Tables != null)
 				foreach (ItemInfo child in itemInfo.Tables) myStepPanel.AddEditItem(child, this, ChildRelation.After);
+			if (expand && itemInfo.Sections != null)
+				foreach (ItemInfo child in itemInfo.Sections) myStepPanel.AddEditItem(child, this, ChildRelation.After);
 			if (expand && itemInfo.Steps != null)
 				foreach (ItemInfo child in itemInfo.Steps) myStepPanel.AddEditItem(child, this, ChildRelation.After);
 			myStepPanel.Reflow();

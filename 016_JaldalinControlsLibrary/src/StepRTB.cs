@@ -29,7 +29,7 @@ namespace Jaldalin.Controls.Library
 	/// through DisplayText (kept as OrigDisplayText, which saves it back); links (transitions and
 	/// ROs) are kept in the RTF as hidden text: \v &lt;START]\v0 shown text\v #Link:...[END&gt;\v0.
 	/// </summary>
-	public class StepRTB : RichTextBox
+	public partial class StepRTB : RichTextBox
 	{
 		public enum RangeStatus : int
 		{
@@ -112,6 +112,8 @@ namespace Jaldalin.Controls.Library
 				OnLinkChanged(this, new StepPanelLinkEventArgs(value));
 			}
 		}
+		/// <summary>The font table of the box's RTF.</summary>
+		public string FontTable { get { return Regex.Match(Rtf, @"\{\\fonttbl.*?\}\}", RegexOptions.Singleline).Value; } }
 		private DisplayText _OrigDisplayText;
 		public DisplayText OrigDisplayText { get { return _OrigDisplayText; } set { _OrigDisplayText = value; } }
 		private ItemInfo _MyItemInfo;
