@@ -284,7 +284,7 @@ namespace WELDAZA
             SetCompareVisibility();
             // An Automatic change bar setting asks the user. Automatic runs never prompt and take
             // Yes.
-            if (_DocVersionConfig.Print_ChangeBar == PrintChangeBar.Automatic)
+            if (_DocVersionConfig.Print_ChangeBar == PrintChangeBar.SelectBeforePrinting)
             {
                 DialogResult dr = DialogResult.Yes;
                 if (!Automatic)
@@ -320,7 +320,7 @@ namespace WELDAZA
             cbxOverwritePDF2.Checked = _DocVersionConfig.Print_AlwaysOverwritePDF;
             cbxOpenAfterCreate2.Checked = _DocVersionConfig.Print_AlwaysViewPDFAfterCreate;
 
-            if (_DocVersionConfig.Print_ChangeBar == PrintChangeBar.NoChange)
+            if (_DocVersionConfig.Print_ChangeBar == PrintChangeBar.Without)
                 btnChgBarOff.PerformClick();
             else
                 btnChgBarOn.PerformClick();
@@ -506,11 +506,11 @@ namespace WELDAZA
                 switch (_DocVersionConfig.Print_ChangeBar)
                 {
                     default:
-                    case PrintChangeBar.SpecByFormat:
-                    case PrintChangeBar.Automatic:
+                    case PrintChangeBar.WithDefault:
+                    case PrintChangeBar.SelectBeforePrinting:
                         rbFormatDefault.Checked = true;
                         break;
-                    case PrintChangeBar.UserSpecified:
+                    case PrintChangeBar.WithUserSpecified:
                         rbCustom.Checked = true;
                         break;
                 }
@@ -883,24 +883,24 @@ namespace WELDAZA
             ChangeBarDefinition changeBarDefinition = new ChangeBarDefinition();
             if (btnChgBarOff.Checked)
             {
-                changeBarDefinition.MyChangeBarType = PrintChangeBar.NoChange;
+                changeBarDefinition.MyChangeBarType = PrintChangeBar.Without;
             }
             else
             {
                 ChangeBarData changeBarData = MyProcedure.ActiveFormat.PlantFormat.FormatData.ProcData.ChangeBarData;
                 // The format default is used when that radio is selected, when there is no config,
                 // or when the config says SpecByFormat.
-                if (rbFormatDefault.Checked || _DocVersionConfig == null || _DocVersionConfig.Print_ChangeBar == PrintChangeBar.SpecByFormat)
+                if (rbFormatDefault.Checked || _DocVersionConfig == null || _DocVersionConfig.Print_ChangeBar == PrintChangeBar.WithDefault)
                 {
-                    changeBarDefinition.MyChangeBarType = PrintChangeBar.SpecByFormat;
+                    changeBarDefinition.MyChangeBarType = PrintChangeBar.WithDefault;
                     // Map the format's change bar message name to the text type. Any name other
                     // than the four listed falls through to UserSpecified.
-                    changeBarDefinition.MyChangeBarText = changeBarData.ChangeBarMessage == "ChgID" ? PrintChangeBarText.Identifier :
-                        changeBarData.ChangeBarMessage == "DateAndChgID" ? PrintChangeBarText.DateAndIdentifier :
+                    changeBarDefinition.MyChangeBarText = changeBarData.ChangeBarMessage == "ChgID" ? PrintChangeBarText.ChgID :
+                        changeBarData.ChangeBarMessage == "DateAndChgID" ? PrintChangeBarText.DateChgID :
                         changeBarData.ChangeBarMessage == "None" ? PrintChangeBarText.None :
-                        changeBarData.ChangeBarMessage == "RevNum" ? PrintChangeBarText.RevisionNumber : PrintChangeBarText.UserSpecified;
+                        changeBarData.ChangeBarMessage == "RevNum" ? PrintChangeBarText.RevNum : PrintChangeBarText.UserDef;
                 }
-                else if (rbCustom.Checked || _DocVersionConfig.Print_ChangeBar == PrintChangeBar.UserSpecified)
+                else if (rbCustom.Checked || _DocVersionConfig.Print_ChangeBar == PrintChangeBar.WithUserSpecified)
                 {
                     changeBarDefinition.MyChangeBarLoc = _DocVersionConfig.Print_ChangeBarLoc;
                     // The combo index is cast straight to PrintChangeBarText, so the list order
@@ -912,7 +912,7 @@ namespace WELDAZA
                     changeBarDefinition.MyChangeBarLoc = _DocVersionConfig.Print_ChangeBarLoc;
                     changeBarDefinition.MyChangeBarText = _DocVersionConfig.Print_ChangeBarText;
                 }
-                if (changeBarDefinition.MyChangeBarType != PrintChangeBar.NoChange)
+                if (changeBarDefinition.MyChangeBarType != PrintChangeBar.Without)
                 {
                     // The column comes either from the format's fixed column or from DefaultCBLoc.
                     // DefaultCBLoc is split on spaces and commas and indexed by the change bar
@@ -922,7 +922,7 @@ namespace WELDAZA
                     changeBarDefinition.MyChangeBarColumn = changeBarData.AbsoluteFixedChangeColumn 
                         ? (int)changeBarData.FixedChangeColumn : 
                         Convert.ToInt32(changeBarData.DefaultCBLoc.Split(" ,".ToCharArray())[Convert.ToInt32(changeBarDefinition.MyChangeBarLoc)]);
-                    if (changeBarDefinition.MyChangeBarText == PrintChangeBarText.UserSpecified)
+                    if (changeBarDefinition.MyChangeBarText == PrintChangeBarText.UserDef)
                         changeBarDefinition.MyChangeBarMessage = _DocVersionConfig.Print_UserCBMess1 + @"\n" + _DocVersionConfig.Print_UserCBMess2;
                 }
             }

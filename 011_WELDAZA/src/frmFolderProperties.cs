@@ -158,9 +158,9 @@ namespace WELDAZA
         private void setEnabledUserSpecifiedChgBarCombos(PrintChangeBar pcb)
         {
             bool setEnabled = (ppCmbxChangeBarType.SelectedValue != null
-                 && ppCmbxChangeBarType.SelectedValue.Equals(PrintChangeBar.UserSelected));
+                 && ppCmbxChangeBarType.SelectedValue.Equals(PrintChangeBar.WithUserSpecified));
             if (!setEnabled)
-                setEnabled = (ppCmbxChangeBarType.SelectedValue == null && pcb == PrintChangeBar.UserSelected);
+                setEnabled = (ppCmbxChangeBarType.SelectedValue == null && pcb == PrintChangeBar.WithUserSpecified);
 
             ppGpbxUserSpecCB.Enabled = setEnabled;
         }
@@ -229,12 +229,12 @@ namespace WELDAZA
         }
         private void setEnabledUserSpecifiedChgBarText()
         {
-            string ctext = PrintChangeBarText.UserSelected.ToString();
+            string ctext = PrintChangeBarText.UserDef.ToString();
             // Same rule as for the change bar type. The group is enabled for an explicit
             // UserSelected choice, or for no local choice (index -1) when the default is
             // UserSelected. The default is compared as an enum name string.
             ppGpbxUserSpecTxt.Enabled = (ppCmbxChgBarTxtType.SelectedValue != null
-                 && ppCmbxChgBarTxtType.SelectedValue.Equals(PrintChangeBarText.UserSelected)) ||
+                 && ppCmbxChgBarTxtType.SelectedValue.Equals(PrintChangeBarText.UserDef)) ||
                        (ppCmbxChgBarTxtType.SelectedIndex == -1 &&
                               _DefaultChgBarText.Equals(ctext));
         }

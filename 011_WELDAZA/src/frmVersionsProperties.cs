@@ -472,8 +472,8 @@ namespace WELDAZA
                 if (dvi.VersionID == _DocVersionConfig.MyDocVersion.VersionID)
                     continue; // Don't want to show current Document Version
 
-                if ((dvi.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & PurchaseOption.Mod1) == PurchaseOption.Mod1
-                    || (dvi.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & PurchaseOption.Mod2) == PurchaseOption.Mod2)
+                if ((dvi.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & E_PurchaseOptions.Mod1) == E_PurchaseOptions.Mod1
+                    || (dvi.ActiveFormat.PlantFormat.FormatData.PurchaseOptions.Value & E_PurchaseOptions.Mod2) == E_PurchaseOptions.Mod2)
                 {
                     NewEnhVersions.Add(dvi);
                     cbxEnhVersions.Items.Add(dvi.SearchDVPath);

@@ -1018,6 +1018,7 @@ namespace WELDAZA.CSLA.Library
 				if (_MyGrid == null && !_GridLooked) { _MyGrid = Grid.Get(_ContentID); _GridLooked = true; }
 				return _MyGrid;
 			}
+			set { _MyGrid = value; _GridLooked = true; }
 		}
 	}
 	public class ContentConverter : ExpandableObjectConverter

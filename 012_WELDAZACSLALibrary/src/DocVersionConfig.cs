@@ -335,6 +335,16 @@ namespace WELDAZA.CSLA.Library
                 eds.Add(new DVEnhancedDocument(int.Parse(xe.GetAttribute("Type")), int.Parse(xe.GetAttribute("VersionID")), xe.GetAttribute("Name")));
             return eds;
         }
+        /// <summary>Whether the set is an enhanced set: one entry (Type 0) points back to its source set.</summary>
+        public bool HasSourcePointer
+        {
+            get
+            {
+                foreach (DVEnhancedDocument ed in this)
+                    if (ed.Type == 0) return true;
+                return false;
+            }
+        }
     }
 
     public class DVEnhancedDocument

@@ -104,6 +104,20 @@ namespace WELDAZA.CSLA.Library
         public static DocVersionInfoList _DocVersionInfoList = null;
 
         /// <summary>
+        /// The procedure sets that are no enhanced set of another (their config has no source
+        /// pointer): those that may be linked as enhanced documents.
+        /// </summary>
+        public static DocVersionInfoList GetNonEnhancedDocVersions()
+        {
+            DocVersionInfoList result = new DocVersionInfoList();
+            result.IsReadOnly = false;
+            foreach (DocVersionInfo dvi in Get())
+                if (!dvi.DocVersionConfig.MyEnhancedDocuments.HasSourcePointer)
+                    result.Add(dvi);
+            result.IsReadOnly = true;
+            return result;
+        }
+        /// <summary>
         /// Get DocVersionInfoList (cached list)
         /// </summary>
         /// <returns></returns>

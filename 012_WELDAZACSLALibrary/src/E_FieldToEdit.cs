@@ -12,6 +12,8 @@ namespace WELDAZA.CSLA.Library
         Text = 0x1,
         Number = 0x2,
         PSI =0x3,
-        LowLevelData = 0x4
+        LowLevelData = 0x4,
+        Heading = 0x5,
+        FormatBuffer = 0x6
     };
 }

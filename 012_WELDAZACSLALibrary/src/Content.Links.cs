@@ -1,0 +1,29 @@
+using System;
+using System.Text.RegularExpressions;
+
+namespace WELDAZA.CSLA.Library
+{
+	public partial class Content
+	{
+		private Entry _MyEntry;
+		[NonSerialized]
+		private bool _EntryLooked = false;
+		/// <summary>The library-document entry of a Word section's content, or null.</summary>
+		public Entry MyEntry
+		{
+			get
+			{
+				if (_MyEntry == null && !_EntryLooked) { _MyEntry = Entry.Get(_ContentID); _EntryLooked = true; }
+				return _MyEntry;
+			}
+		}
+		/// <summary>
+		/// Turns one RO link of a table's cell data into plain text: the whole link (linkMatch, in
+		/// data) is replaced by the value it shows (rollup). roMatch is the link's parsed form.
+		/// </summary>
+		public static string ConvertGridROsToText(string data, Match linkMatch, Match roMatch, string rollup)
+		{
+			return data.Substring(0, linkMatch.Index) + rollup + data.Substring(linkMatch.Index + linkMatch.Length);
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using WELDAZA.CSLA.Library;
+
+namespace Jaldalin.Controls.Library
+{
+	/// <summary>
+	/// The RO panel's tree: the RO databases of the procedure set's RO.FST, their groups and ROs
+	/// (children loaded when a node is expanded); each RO shows its value.
+	/// </summary>
+	public partial class DisplayRO
+	{
+		private TreeView _RoTree;
+		private ROFstInfo _MyROFST;
+		public ROFstInfo MyROFST { get { return _MyROFST; } set { _MyROFST = value; } }
+		private ROFSTLookup _MyROFSTLookup;
+		public ROFSTLookup MyROFSTLookup { get { return _MyROFSTLookup; } set { _MyROFSTLookup = value; } }
+		private StepRTB _MyRTB;
+		/// <summary>The step text box that an RO is inserted into.</summary>
+		public StepRTB MyRTB { get { return _MyRTB; } set { _MyRTB = value; } }
+		private ProgressBarItem _ProgressBar;
+		public ProgressBarItem ProgressBar { get { return _ProgressBar; } set { _ProgressBar = value; } }
+		/// <summary>Fills the tree from MyROFSTLookup: one node per RO database, its groups below.</summary>
+		public void RefreshRoTree()
+		{
+			if (_RoTree == null)
+			{
+				_RoTree = new TreeView();
+				_RoTree.Dock = DockStyle.Fill;
+				_RoTree.BeforeExpand += new TreeViewCancelEventHandler(_RoTree_BeforeExpand);
+				Controls.Add(_RoTree);
+			}
+			_RoTree.BeginUpdate();
+			_RoTree.Nodes.Clear();
+			if (_MyROFSTLookup != null && _MyROFSTLookup.myHdr.myDbs != null)
+				foreach (ROFSTLookup.rodbi db in _MyROFSTLookup.myHdr.myDbs)
+				{
+					TreeNode tn = _RoTree.Nodes.Add(db.dbiTitle);
+					tn.Tag = db;
+					if (db.children != null && db.children.Length > 0) tn.Nodes.Add("");
+				}
+			_RoTree.EndUpdate();
+		}
+		void _RoTree_BeforeExpand(object sender, TreeViewCancelEventArgs e)
+		{
+			ROFSTLookup.rochild[] children = null;
+			if (e.Node.Tag is ROFSTLookup.rodbi) children = ((ROFSTLookup.rodbi)e.Node.Tag).children;
+			else if (e.Node.Tag is ROFSTLookup.rochild) children = ((ROFSTLookup.rochild)e.Node.Tag).children;
+			e.Node.Nodes.Clear();
+			if (children == null) return;
+			foreach (ROFSTLookup.rochild child in children)
+			{
+				string text = child.value == null ? child.title : child.title + " = " + child.value;
+				TreeNode tn = e.Node.Nodes.Add(text);
+				tn.Tag = child;
+				if (child.children != null && child.children.Length > 0) tn.Nodes.Add("");
+			}
+		}
+	}
+}
