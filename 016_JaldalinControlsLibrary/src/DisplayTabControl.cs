@@ -13,12 +13,13 @@ namespace Jaldalin.Controls.Library
 	}
 	public delegate void ItemSelectedChangedEvent(object sender, ItemSelectedChangedEventArgs args);
 	public delegate void DisplayTabControlStatusEvent(object sender, DisplayTabControlStatusEventArgs args);
+	public delegate void StepPanelItemPastedEvent(object sender, obvolorTreeItemInfoPasteEventArgs args);
 	/// <summary>
 	/// The tabs of the main window's editing area: one tab for each open procedure (its steps) and
 	/// each open Word section or library document. OpenItem opens (or finds) the tab that shows an
 	/// item and selects the item in it.
 	/// </summary>
-	public class DisplayTabControl : UserControl
+	public partial class DisplayTabControl : UserControl
 	{
 		private DevComponents.DotNetBar.TabControl _MyBar;
 		private Dictionary<string, DisplayTabItem> _MyDisplayTabItems = new Dictionary<string, DisplayTabItem>();
@@ -74,6 +75,12 @@ namespace Jaldalin.Controls.Library
 		{
 			if (ItemSelectedChanged != null) ItemSelectedChanged(sender, args);
 		}
+		public event StepPanelModeChangeEvent StepPanelModeChange;
+		public void OnStepPanelModeChange(object sender, StepRTBModeChangeEventArgs args) { if (StepPanelModeChange != null) StepPanelModeChange(sender, args); }
+		public event WordSectionDeletedEvent WordSectionClose;
+		public event WordSectionDeletedEvent WordSectionDeleted;
+		public event StepPanelItemPastedEvent ItemPaste;
+		public void OnItemPaste(object sender, obvolorTreeItemInfoPasteEventArgs args) { if (ItemPaste != null) ItemPaste(sender, args); }
 		public event DisplayTabControlStatusEvent StatusChanged;
 		public void ONStatusChanged(object sender, DisplayTabControlStatusEventArgs args)
 		{
@@ -136,6 +143,67 @@ namespace Jaldalin.Controls.Library
 		{
 			if (SelectedDisplayTabItem != null && SelectedDisplayTabItem.MyStepTabPanel != null && SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem != null)
 				SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem.SaveContents();
+		}
+		/// <summary>Saves the item being edited when it belongs to the procedure.</summary>
+		public void SaveCurrentEditItem(ProcedureInfo pi)
+		{
+			StepTabPanel stp = GetProcedureTabPanel(pi);
+			if (stp != null && stp.SelectedEditItem != null) stp.SelectedEditItem.SaveContents();
+		}
+		/// <summary>Shows the item again (after it was inserted, pasted or restored) in the open tab of its procedure.</summary>
+		public void RefreshItem(ItemInfo myItemInfo)
+		{
+			StepTabPanel stp = GetProcedureTabPanel(myItemInfo);
+			if (stp == null) return;
+			SaveCurrentEditItem();
+			stp.MyStepPanel.MyProcedureItemInfo = stp.MyStepPanel.MyProcedureItemInfo;
+			if (stp.MyStepPanel._LookupEditItems.ContainsKey(myItemInfo.ItemID))
+				stp.MyStepPanel.SelectedEditItem = stp.MyStepPanel._LookupEditItems[myItemInfo.ItemID];
+		}
+		/// <summary>
+		/// Asks for the change id of this session's changes when the item's format marks changed
+		/// steps with one and none has been given yet.
+		/// </summary>
+		public void HandleChangeId(ItemInfo myItemInfo, DisplayTabItem myDisplayTabItem)
+		{
+			if (_ChgId != null || myItemInfo == null || !myItemInfo.ActiveFormat.PlantFormat.FormatData.ProcData.ChangeBarData.ChangeIds) return;
+			using (Form dlg = new Form())
+			{
+				TextBox tb = new TextBox();
+				Button ok = new Button();
+				dlg.Text = "Change Id";
+				dlg.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dlg.ClientSize = new System.Drawing.Size(240, 64);
+				tb.SetBounds(8, 8, 224, 20);
+				ok.Text = "OK";
+				ok.DialogResult = DialogResult.OK;
+				ok.SetBounds(157, 34, 75, 24);
+				dlg.Controls.Add(tb);
+				dlg.Controls.Add(ok);
+				dlg.AcceptButton = ok;
+				if (dlg.ShowDialog(this) == DialogResult.OK) _ChgId = tb.Text;
+			}
+		}
+		/// <summary>Hides the caret of the editor by moving the focus to the tabs.</summary>
+		public void HideCaret()
+		{
+			_MyBar.Focus();
+		}
+		public void CloseWordItem(SectionInfo sectionInfo)
+		{
+			CloseWordItem(sectionInfo, false);
+		}
+		/// <summary>Closes the tab of a Word section (saving it unless the section is being deleted).</summary>
+		public void CloseWordItem(SectionInfo sectionInfo, bool isDeleting)
+		{
+			foreach (DisplayTabItem tab in new List<DisplayTabItem>(_MyDisplayTabItems.Values))
+				if (tab.MyDSOTabPanel != null && tab.MyItemInfo != null && tab.MyItemInfo.ItemID == sectionInfo.ItemID)
+				{
+					tab.MyDSOTabPanel.IsBeingDeleted = isDeleting;
+					tab.MyDSOTabPanel.CloseDSO(isDeleting);
+					CloseTabItem(tab);
+					if (isDeleting && WordSectionDeleted != null) WordSectionDeleted(this, new WordSectionEventArgs(sectionInfo));
+				}
 		}
 		public void CloseTabItem(DisplayTabItem myTabItem)
 		{

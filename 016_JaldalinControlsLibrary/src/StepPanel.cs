@@ -11,7 +11,7 @@ namespace Jaldalin.Controls.Library
 	/// section), laid out top to bottom in the order of the procedure, each indented by its depth.
 	/// Selecting another item saves the text of the one left.
 	/// </summary>
-	public class StepPanel : Panel
+	public partial class StepPanel : Panel
 	{
 		public StepPanel()
 		{
@@ -44,9 +44,13 @@ namespace Jaldalin.Controls.Library
 			set
 			{
 				_VwMode = value;
+				if (_MyStepTabPanel != null) _MyStepTabPanel.MyDisplayTabControl.OnStepPanelModeChange(this, new StepRTBModeChangeEventArgs(value));
 				foreach (EditItem ei in _LookupEditItems.Values) ei.ToggleEditView(value);
 			}
 		}
+		private int _ApplDisplayMode = -1;
+		/// <summary>The unit whose steps are shown in a multi-unit procedure set (0: all, -1: not set).</summary>
+		public int ApplDisplayMode { get { return _ApplDisplayMode; } set { _ApplDisplayMode = value; } }
 		private StepTabPanel _MyStepTabPanel;
 		public StepTabPanel MyStepTabPanel { get { return _MyStepTabPanel; } set { _MyStepTabPanel = value; } }
 		private ItemInfo _MyProcedureItemInfo;

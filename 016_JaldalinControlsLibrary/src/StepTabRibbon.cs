@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using WELDAZA.CSLA.Library;
 
 namespace Jaldalin.Controls.Library
@@ -8,22 +9,66 @@ namespace Jaldalin.Controls.Library
 	/// The command bar above a procedure's steps: its buttons follow the selected item and the
 	/// view mode; for a figure it offers the figure's commands on the context menu.
 	/// </summary>
-	public class StepTabRibbon : UserControl
+	public partial class StepTabRibbon : UserControl
 	{
 		private ToolStrip _Strip = new ToolStrip();
 		private ToolStripButton btnSave = new ToolStripButton("Save");
+		public ToolStripButton btnPdfCreate = new ToolStripButton("Create PDF");
+		public ToolStripButton btnReviewCreatePDF = new ToolStripButton("Review PDF");
+		public ToolStripButton btnCASCreate = new ToolStripButton("Continuous Action Summary");
+		private ToolStripButton btnUpdROVal = new ToolStripButton("Update RO Values");
 		private ContextMenuStrip _ContextMenu = new ContextMenuStrip();
+		// Settings of the main window that the editor's paste and figure commands follow.
+		public static bool PasteNoReturnsSetting = false;
+		public static bool PastePlainTextSetting = false;
+		public static string SpecifiedVisioPath = null;
+		public event StepTabRibbonEvent PrintRequest;
+		public event StepTabRibbonEvent ContActionSummaryRequest;
+		public event StepTabRibbonEvent AddProcToDVInTree;
+		private ProgressBarItem _ProgressBar;
+		public ProgressBarItem ProgressBar { get { return _ProgressBar; } set { _ProgressBar = value; } }
+		private ItemInfo MyProcedure { get { return MyEditItem == null || MyEditItem.MyItemInfo == null ? null : MyEditItem.MyItemInfo.MyProcedure; } }
 		public StepTabRibbon()
 		{
 			_Strip.Dock = DockStyle.Fill;
-			_Strip.Items.Add(btnSave);
+			_Strip.Items.AddRange(new ToolStripItem[] { btnSave, btnPdfCreate, btnReviewCreatePDF, btnCASCreate, btnUpdROVal });
 			btnSave.Click += new EventHandler(btnSave_Click);
+			btnPdfCreate.Click += delegate { if (PrintRequest != null && MyProcedure != null) PrintRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
+			btnReviewCreatePDF.Click += delegate { if (PrintRequest != null && MyProcedure != null) PrintRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
+			btnCASCreate.Click += delegate { if (ContActionSummaryRequest != null && MyProcedure != null) ContActionSummaryRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
+			btnUpdROVal.Click += new EventHandler(btnUpdROVal_Click);
+			btnUpdROVal.Enabled = false;
 			Controls.Add(_Strip);
 			Height = 25;
 		}
 		void btnSave_Click(object sender, EventArgs e)
 		{
 			if (MyEditItem != null) MyEditItem.SaveContents();
+		}
+		/// <summary>Whether the procedure set's RO.FST file is newer than the one it was last updated from.</summary>
+		public bool NewerRoFst()
+		{
+			ItemInfo proc = MyProcedure;
+			return proc != null && proc.MyDocVersion != null && proc.MyDocVersion.NewerRoFst;
+		}
+		public void SetUpdRoValBtn(bool enabled)
+		{
+			btnUpdROVal.Enabled = enabled;
+		}
+		/// <summary>Brings the procedure set's RO values up to date from its RO database's RO.FST.</summary>
+		void btnUpdROVal_Click(object sender, EventArgs e)
+		{
+			ItemInfo proc = MyProcedure;
+			if (proc == null || proc.MyDocVersion.DocVersionAssociationCount == 0) return;
+			using (DocVersion dv = DocVersion.Get(proc.MyDocVersion.VersionID))
+			{
+				DocVersionAssociation dva = dv.DocVersionAssociations[0];
+				ROFstInfo origROFst = ROFstInfo.Get(dva.ROFstID);
+				origROFst.ROTableUpdate += new ROFstInfoROTableUpdateEvent(ObvolorFlexGrid.ROTableUpdate);
+				try { ROFstInfo.RefreshROFst(RODbInfo.GetJustRODB(origROFst.RODbID), dva, dv, origROFst, null, null); }
+				finally { origROFst.ROTableUpdate -= new ROFstInfoROTableUpdateEvent(ObvolorFlexGrid.ROTableUpdate); }
+			}
+			SetUpdRoValBtn(NewerRoFst());
 		}
 		private StepRTB _MyStepRTB;
 		public StepRTB MyStepRTB { get { return _MyStepRTB; } set { _MyStepRTB = value; } }
