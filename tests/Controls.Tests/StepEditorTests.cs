@@ -37,5 +37,25 @@ namespace Controls.Tests
             }
             Assert.Equal("Open the valve slowly", ContentInfo.Get(first.MyContent.ContentID).Text);
         }
+
+        [Fact]
+        public void TreeMakesANewFolderBelowTheSelectedOne()
+        {
+            using (Form form = new Form())
+            {
+                obvolorTreeView tv = new obvolorTreeView();
+                form.Controls.Add(tv);
+                form.Show();
+                TreeNode made = null;
+                tv.NodeNew += delegate(object sender, obvolorTreeEventArgs args) { made = args.Node; };
+                tv.Nodes.Add(VETreeNode.GetFolder(1));
+                tv.SelectedNode = tv.Nodes[0];
+                tv.tv_NodeNew(obvolorTreeView.MenuSelections.NewFolder);
+                FolderInfo folder = (FolderInfo)((VETreeNode)made).VEObject;
+                Assert.Same(made, tv.SelectedNode);
+                Assert.Same(tv.Nodes[0], made.Parent);
+                Assert.Equal(1, FolderInfo.Get(folder.FolderID).MyParent.FolderID);
+            }
+        }
     }
 }
