@@ -1199,13 +1199,13 @@ namespace WELDAZA.CSLA.Library
                 DoTextElement(newstr, offset, pos);
         }
 
-        private string RtfToDbText(string text)
+        public string RtfToDbText(string text)
         {
             // need to replace "\\~" with @"\u160?"  because it's not part of StripRtfCommands
             string newstr = text.Replace(@"\~", @"\u160?");
             // need to replace "\\'a0" with "\\u160?" because it's not part of StripRtfCommands
             // because it looks like it has a space to it.
-            newstr = newstr.Replace(@"\'a0", @"\u160?");
+            newstr = Regex.Replace(newstr, @"\\'[aA]0", @"\u160?");
             newstr = StripRtfCommands(newstr);
             if (newstr.IndexOf(@"\'05") > -1)
                 newstr = newstr.Replace(@"\'05", "\u0005");

@@ -83,7 +83,7 @@ namespace Jaldalin.Controls.Library
 		public override void SaveContents()
 		{
 			if (_MyStepRTB.OrigDisplayText == null || _MyStepRTB.ReadOnly || _MyStepRTB.Rtf == _MyStepRTB.OrigRTF) return;
-			if (_MyStepRTB.OrigDisplayText.Save(_MyStepRTB))
+			if (_MyStepRTB.OrigDisplayText.Save(_MyStepRTB.GetDbText()))
 			{
 				_MyStepRTB.OrigRTF = _MyStepRTB.Rtf;
 				MyItemInfo.MyContent.RefreshContentDetails();

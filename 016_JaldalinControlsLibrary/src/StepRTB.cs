@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Text;
@@ -130,6 +131,9 @@ namespace Jaldalin.Controls.Library
 				if (_MyFontFamily != null) Font = new Font(_MyFontFamily, Font.Size, Font.Style);
 				SetRtf(OrigDisplayText.StartText);
 				OrigRTF = Rtf;
+				_Links.Clear();
+				foreach (Match m in Regex.Matches(OrigDisplayText.OriginalText ?? "", LinkPattern))
+					_Links.Add(new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value));
 				ClearUndo();
 			}
 		}
@@ -172,7 +176,35 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Puts a link (shown text and hidden link data) where the selection is.</summary>
 		private void InsertLink(string text, string link)
 		{
+			_Links.Add(new KeyValuePair<string, string>(ToRtfText(text), link));
 			AddRtfText(@"\v <START]\v0 " + ToRtfText(text) + @"\v " + link + @"[END>\v0 ");
+		}
+		// A link in stored text: its shown text (group 1) and its data (group 2).
+		private const string LinkPattern = @"\\v <START\](?:\\v0 ?)(.*?)\\v (#Link:.*?)\[END>\\v0 ?";
+		private List<KeyValuePair<string, string>> _Links = new List<KeyValuePair<string, string>>();
+		/// <summary>
+		/// The stored form of the box's text. Where the box's RTF lost the links' hidden data (Mono's
+		/// RichTextBox keeps no hidden text), the links loaded or inserted are put back around their
+		/// shown text, in order.
+		/// </summary>
+		public string GetDbText()
+		{
+			string db = OrigDisplayText.RtfToDbText(Regex.Replace(Rtf, "\r?\n", "\r\n")).Replace("<BackSlash>", "\\\\");
+			if (db.Contains("<START]")) return db;
+			int pos = 0;
+			foreach (KeyValuePair<string, string> link in _Links)
+			{
+				if (link.Key == "") continue;
+				// The shown text may hold hard spaces where the stored one has spaces.
+				string[] words = Regex.Split(link.Key, @" |\\u160\?");
+				for (int w = 0; w < words.Length; w++) words[w] = Regex.Escape(words[w]);
+				Match m = new Regex(string.Join(@"(?: |\\u160\?)", words)).Match(db, pos);
+				if (!m.Success) continue;
+				string linked = @"\v <START]\v0 " + link.Key + @"\v " + link.Value + @"[END>\v0 ";
+				db = db.Substring(0, m.Index) + linked + db.Substring(m.Index + m.Length);
+				pos = m.Index + linked.Length;
+			}
+			return db;
 		}
 		public void InsertTran(string text, string link) { InsertLink(text, link); }
 		public void InsertRO(string value, string link) { InsertLink(value, link); }

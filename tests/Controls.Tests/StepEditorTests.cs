@@ -39,6 +39,29 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void EditedStepKeepsItsLinks()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editor 3"), null, "OP-33", "Close the valve", "Stop the pump");
+            ItemInfo step = proc.Sections[0].Steps[0];
+            Make.SaveWithLinks(step, proc.Sections[0].Steps[1], 1, RODb.MakeRODb("Editor RO", "/tmp/ro33", "", ""), "003300000001");
+            using (Form form = new Form())
+            {
+                DisplayTabControl tc = new DisplayTabControl();
+                form.Controls.Add(tc);
+                form.Show();
+                StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
+                StepRTB rtb = panel.SelectedEditItem.MyStepRTB;
+                Assert.StartsWith("Close the valve to 100 psig per ", rtb.Text);
+                rtb.Select(0, 0);
+                rtb.SelectedText = "Slowly ";
+                panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+            }
+            string text = ContentInfo.Get(step.MyContent.ContentID).Text;
+            Assert.StartsWith(@"Slowly Close the valve to \v <START]\v0 100 psig\v #Link:ReferencedObject:", text);
+            Assert.Contains(@"per \v <START]\v0 Step 2\v #Link:Transition:1 ", text);
+        }
+
+        [Fact]
         public void TreeMakesANewFolderBelowTheSelectedOne()
         {
             using (Form form = new Form())
