@@ -86,6 +86,7 @@ namespace Jaldalin.Controls.Library
 			if (_MyStepRTB.OrigDisplayText.Save(_MyStepRTB.GetDbText()))
 			{
 				_MyStepRTB.OrigRTF = _MyStepRTB.Rtf;
+				_MyStepRTB.ResetLinks();
 				MyItemInfo.MyContent.RefreshContentDetails();
 			}
 		}

@@ -131,9 +131,7 @@ namespace Jaldalin.Controls.Library
 				if (_MyFontFamily != null) Font = new Font(_MyFontFamily, Font.Size, Font.Style);
 				SetRtf(OrigDisplayText.StartText);
 				OrigRTF = Rtf;
-				_Links.Clear();
-				foreach (Match m in Regex.Matches(OrigDisplayText.OriginalText ?? "", LinkPattern))
-					_Links.Add(new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value));
+				ResetLinks();
 				ClearUndo();
 			}
 		}
@@ -187,6 +185,13 @@ namespace Jaldalin.Controls.Library
 		/// RichTextBox keeps no hidden text), the links loaded or inserted are put back around their
 		/// shown text, in order.
 		/// </summary>
+		/// <summary>Takes the links from the stored text (after a load or a save, which gives new links their ids).</summary>
+		public void ResetLinks()
+		{
+			_Links.Clear();
+			foreach (Match m in Regex.Matches(OrigDisplayText.OriginalText ?? "", LinkPattern))
+				_Links.Add(new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value));
+		}
 		public string GetDbText()
 		{
 			string db = OrigDisplayText.RtfToDbText(Regex.Replace(Rtf, "\r?\n", "\r\n")).Replace("<BackSlash>", "\\\\");
