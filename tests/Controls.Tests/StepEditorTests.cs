@@ -61,6 +61,34 @@ namespace Controls.Tests
             Assert.Contains(@"per \v <START]\v0 Step 2\v #Link:Transition:1 ", text);
         }
 
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void LibraryDocumentOpensInATabOfItsOwn()
+        {
+            Document doc = Document.MakeDocument("Valve lineup sheet", System.Text.Encoding.ASCII.GetBytes("Line up valve V-1\r\nLine up valve V-2\r\n"), "", "", "DOC");
+            using (Form form = new Form())
+            {
+                DisplayTabControl tc = new DisplayTabControl();
+                form.Controls.Add(tc);
+                form.Show();
+                DisplayTabItem tab = tc.OpenDSOTabPage(DocumentInfo.Get(doc.DocID));
+                Assert.Same(tab, tc.SelectedDisplayTabItem);
+                Assert.Equal("Valve lineup sheet", tab.Text);
+                Assert.Same(tab, tc.OpenDSOTabPage(DocumentInfo.Get(doc.DocID)));
+                RichTextBox shown = Find<RichTextBox>(tab.MyDSOTabPanel);
+                Assert.Contains("Line up valve V-2", shown.Text);
+            }
+        }
+
         [Fact]
         public void TreeMakesANewFolderBelowTheSelectedOne()
         {
