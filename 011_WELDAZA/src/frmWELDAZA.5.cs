@@ -5,6 +5,7 @@ using log4net;
 using DevComponents.DotNetBar;
 using Jaldalin.Base.Library;
 using Jaldalin.Controls.Library;
+using Jaldalin.Print.Library;
 using WELDAZA.CSLA.Library;
 
 namespace WELDAZA
@@ -161,12 +162,30 @@ namespace WELDAZA
         }
         private void displaySearch1_PrintRequest(object sender, DisplaySearchEventArgs args)
         {
+            if (displaySearch1.SearchResults == null) return;
+            PDFReport report = new PDFReport(displaySearch1.ReportTitle, displaySearch1.TypesSelected, displaySearch1.SearchResults, ObvolorSettings.TemporaryFolder + @"\SearchResults.pdf");
+            report.BuildReport();
+            ShowReport(report.FileName);
         }
         private void displayReports_PrintRequest(object sender, DisplayReportsEventArgs args)
         {
+            // The transition report of the procedure set (the panel's one report).
+            if (args.ReportTitle != "Transition Report" || args.MyDocVersion == null) return;
+            PDFTransitionReport report = new PDFTransitionReport(args.MyDocVersion.MyFolder, ObvolorSettings.TemporaryFolder + @"\TransitionReport.pdf");
+            report.MyDocVersionList = new System.Collections.Generic.List<DocVersionInfo>(new DocVersionInfo[] { args.MyDocVersion });
+            report.BuildTransitionReport();
+            ShowReport(ObvolorSettings.TemporaryFolder + @"\TransitionReport.pdf");
         }
         private void displayLibDocs_PrintRequest(object sender, DisplayLibDocEventArgs args)
         {
+            PDFReport report = new PDFReport(args.ReportTitle, args.LibDocList, ObvolorSettings.TemporaryFolder + @"\LibDocUsage.pdf");
+            report.BuildLibDocReport();
+            ShowReport(report.FileName);
+        }
+        private void ShowReport(string fileName)
+        {
+            try { Process.Start(fileName); }
+            catch (Exception ex) { MessageBox.Show(this, fileName + "\r\n" + ex.Message, "Report written"); }
         }
         #endregion
 

@@ -30,7 +30,7 @@ namespace Jaldalin.Controls.Library
 			_Print.Dock = DockStyle.Bottom;
 			_Print.Click += new EventHandler(_Print_Click);
 			_Reports.Dock = DockStyle.Fill;
-			_Reports.Items.AddRange(new object[] { "Referenced Objects Report", "Transition Report" });
+			_Reports.Items.Add("Transition Report");
 			Controls.Add(_Reports);
 			Controls.Add(_Print);
 		}
