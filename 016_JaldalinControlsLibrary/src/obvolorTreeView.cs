@@ -15,7 +15,7 @@ namespace Jaldalin.Controls.Library
 	{
 		public enum MenuSelections : int
 		{
-			NewFolder = 1, NewProcedure = 2, NewSection = 3
+			NewFolder = 1, NewProcedure = 2, NewSection = 3, NewWorkingDraft = 4
 		}
 		#region Events
 		public event obvolorTreeViewEvent NodeSelect;
@@ -100,17 +100,27 @@ namespace Jaldalin.Controls.Library
 		void _Menu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			_Menu.Items.Clear();
+			// The menu may open before the right click has selected its node: the node under the mouse is selected first.
+			TreeNode hit = GetNodeAt(PointToClient(Control.MousePosition));
+			if (hit != null) SelectedNode = hit;
 			IVEDrillDownReadOnly obj = SelectedObject;
 			if (obj == null) { e.Cancel = true; return; }
 			if (obj is FolderInfo)
 			{
-				_Menu.Items.Add("New Folder", null, delegate { tv_NodeNew(MenuSelections.NewFolder); });
+				FolderInfo fi = obj as FolderInfo;
+				// A folder holds either folders or one procedure set (working draft).
+				if (fi.FolderDocVersionCount == 0)
+					_Menu.Items.Add("New Folder", null, delegate { tv_NodeNew(MenuSelections.NewFolder); });
+				if (fi.FolderDocVersionCount == 0 && (fi.ChildFolders == null || fi.ChildFolders.Count == 0))
+					_Menu.Items.Add("Create Working Draft", null, delegate { tv_NodeNew(MenuSelections.NewWorkingDraft); });
+				AddSpecificInformation(fi.ActiveFormat);
 				_Menu.Items.Add("Export Procedure Set", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 0); });
 				_Menu.Items.Add("Import Procedure Set", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 1); });
 			}
 			else if (obj is DocVersionInfo)
 			{
 				_Menu.Items.Add("New Procedure", null, delegate { tv_NodeNew(MenuSelections.NewProcedure); });
+				AddSpecificInformation((obj as DocVersionInfo).ActiveFormat);
 				ItemInfo copied = ClipboardStatus == null ? null : ClipboardStatus(this, new obvolorTreeEventArgs(SelectedNode));
 				if (copied != null && copied.IsProcedure)
 					_Menu.Items.Add("Paste Procedure", null, delegate { PasteProcedure(copied); });
@@ -124,6 +134,9 @@ namespace Jaldalin.Controls.Library
 			{
 				_Menu.Items.Add("Open", null, delegate { OpenNode(); });
 				_Menu.Items.Add("New Section", null, delegate { tv_NodeNew(MenuSelections.NewSection); });
+				FormatInfo fmt = (obj as ProcedureInfo).ActiveFormat;
+				if (NodePSI != null && fmt != null && fmt.PlantFormat.FormatData.ProcData.PSI != null)
+					_Menu.Items.Add("Procedure Specific Information", null, delegate { NodePSI(this, new obvolorTreeEventArgs(SelectedNode)); });
 				_Menu.Items.Add("Print", null, delegate { Raise(PrintProcedure, this, SelectedNode, 0); });
 				_Menu.Items.Add("Approve", null, delegate { Raise(ApproveProcedure, this, SelectedNode, 0); });
 				_Menu.Items.Add("Print Transition Report", null, delegate { Raise(PrintTransitionReport, this, SelectedNode, 0); });
@@ -139,6 +152,12 @@ namespace Jaldalin.Controls.Library
 				_Menu.Items.Add("Delete", null, delegate { DeleteNode(); });
 			}
 			_Menu.Items.Add("Properties...", null, delegate { OpenProperties(); });
+		}
+		/// <summary>The folder or procedure set's specific information, when its format defines that dialog.</summary>
+		private void AddSpecificInformation(FormatInfo fmt)
+		{
+			if (NodeSI != null && fmt != null && fmt.PlantFormat.FormatData.SI != null)
+				_Menu.Items.Add("Specific Information", null, delegate { NodeSI(this, new obvolorTreeEventArgs(SelectedNode)); });
 		}
 		/// <summary>Asks the main window to show the properties of the selected node, with the config it edits.</summary>
 		public void OpenProperties()
@@ -190,6 +209,13 @@ namespace Jaldalin.Controls.Library
 					using (Folder parent = Folder.Get(fi.FolderID))
 					using (Folder folder = Folder.MakeFolder(parent, parent.MyConnection, name, name, name, null, null))
 						created = FolderInfo.Get(folder.FolderID);
+					break;
+				case MenuSelections.NewWorkingDraft:
+					FolderInfo dvFolder = tn.VEObject as FolderInfo;
+					if (dvFolder == null) return;
+					using (Folder folder = Folder.Get(dvFolder.FolderID))
+					using (DocVersion dv = DocVersion.MakeDocVersion(folder, "Working Draft", "", null, null, ""))
+						created = DocVersionInfo.Get(dv.VersionID);
 					break;
 				case MenuSelections.NewProcedure:
 				case MenuSelections.NewSection:
