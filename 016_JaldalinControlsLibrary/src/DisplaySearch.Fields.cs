@@ -151,7 +151,40 @@ namespace Jaldalin.Controls.Library
             }
         }
         private int _TopFolderID = 1;
-        public int TopFolderID { get { return _TopFolderID; } set { _TopFolderID = value; } }
+        public int TopFolderID { get { return _TopFolderID; } set { _TopFolderID = value; _ProcSetsFilled = false; } }
+        private bool _ProcSetsFilled = false;
+        private bool _PreSelecting = false;
+        /// <summary>Fills the tree of procedure sets to search: the folders from the top one down, each with its sets.</summary>
+        private void AdvTreeProcSetsFillIn()
+        {
+            advTreeProcSets.Nodes.Clear();
+            lstCheckedDocVersions.Clear();
+            dicSelectedDocVersionNodes.Clear();
+            dicExpandedDocVersionNodes.Clear();
+            FolderInfo top = FolderInfo.Get(_TopFolderID);
+            Node root = new Node();
+            root.Text = top.Name;
+            root.Tag = top;
+            AddCheckBox(true, root);
+            advTreeProcSets.Nodes.Add(root);
+            AddFolderNodes(root, top);
+            root.Expand();
+            _ProcSetsFilled = true;
+        }
+        private void AddFolderNodes(Node par, FolderInfo fi)
+        {
+            if (fi.SortedChildFolders != null)
+                foreach (FolderInfo child in fi.SortedChildFolders)
+                {
+                    Node n = new Node();
+                    n.Text = child.Name;
+                    n.Tag = child;
+                    AddCheckBox(true, n);
+                    par.Nodes.Add(n);
+                    AddFolderNodes(n, child);
+                }
+            if (fi.FolderDocVersionCount > 0) AddDocVersionNodes(par, fi, false);
+        }
         private DocVersionInfo _MyDocVersion;
         public DocVersionInfo Mydocversion
         {
@@ -165,6 +198,14 @@ namespace Jaldalin.Controls.Library
                     MyROFSTLookup = value.DocVersionAssociations[0].MyROFst.GetROFSTLookup(value);
                 }
                 StartAdvTreeStepTypesFillIn();
+                // The set given is the one checked in the tree of sets to search.
+                if (value != null && !_PreSelecting)
+                {
+                    if (!_ProcSetsFilled) AdvTreeProcSetsFillIn();
+                    _PreSelecting = true;
+                    try { advTreeProcSetsPreSelect(); }
+                    finally { _PreSelecting = false; }
+                }
             }
         }
         private ItemInfoList _SearchResults;

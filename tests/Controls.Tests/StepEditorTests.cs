@@ -61,11 +61,11 @@ namespace Controls.Tests
             Assert.Contains(@"per \v <START]\v0 Step 2\v #Link:Transition:1 ", text);
         }
 
-        private static T Find<T>(Control parent) where T : Control
+        private static T Find<T>(Control parent, string name = null) where T : Control
         {
             foreach (Control c in parent.Controls)
             {
-                T found = c as T ?? Find<T>(c);
+                T found = (name == null || c.Name == name ? c as T : null) ?? Find<T>(c, name);
                 if (found != null) return found;
             }
             return null;
@@ -86,6 +86,26 @@ namespace Controls.Tests
                 Assert.Same(tab, tc.OpenDSOTabPage(DocumentInfo.Get(doc.DocID)));
                 RichTextBox shown = Find<RichTextBox>(tab.MyDSOTabPanel);
                 Assert.Contains("Line up valve V-2", shown.Text);
+            }
+        }
+
+        [Fact]
+        public void SearchFindsTheStepsThatHoldTheText()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Search 1");
+            ProcedureInfo proc = Make.Procedure(set, null, "OP-35", "Vent the drum", "Check the drum pressure", "Close the vent");
+            using (Form form = new Form())
+            {
+                DisplaySearch search = new DisplaySearch();
+                form.Controls.Add(search);
+                form.Show();
+                DisplaySearchEventArgs done = null;
+                search.SearchComplete += delegate(object sender, DisplaySearchEventArgs args) { done = args; };
+                Find<ComboBox>(search, "cbxTextSearchText").Text = "drum";
+                Find<Button>(search, "btnSearch").PerformClick();
+                Assert.NotNull(done);
+                Assert.Equal(new[] { proc.Sections[0].Steps[0].ItemID, proc.Sections[0].Steps[1].ItemID },
+                    System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(search.SearchResults), i => i.ItemID)));
             }
         }
 
