@@ -114,7 +114,7 @@ namespace WELDAZA.CSLA.Library
 		/// </summary>
 		private static string ROFstPath(RODbInfo rodbInfo)
 		{
-			return rodbInfo.FolderPath + "\\ro.fst";
+			return rodbInfo.FolderPath + "\\RO.FST";
 		}
 		// The ROFst of this RO database that holds exactly these bytes; a new one (with its images)
 		// when none does.
