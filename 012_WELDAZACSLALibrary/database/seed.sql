@@ -11,7 +11,8 @@ VALUES (1, 'Default', 'Default connection', '', 0, '', '2026-12-13 00:00:00.000'
 
 -- The base format. Content types follow it: a procedure is 0, a section 10000 + its DocStyle's Index, a step 20000 + its
 -- Step's Index. What a derived format leaves out it takes from its parent, so this one holds the defaults. PurchaseOptions
--- 0: no purchased options.
+-- 0: no purchased options. The symbols, offered by the search panel, are the printable ones of Utils.SymbolListSteps as code
+-- points.
 INSERT INTO Formats (FormatID, ParentID, Name, Description, Data, GenMac, DTS, UserID)
 VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
   <FormatData Name="Base" PurchaseOptions="0">
@@ -50,6 +51,33 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
       </TransTypeData>
     </TransData>
     <ROData/>
+    <SymbolData>
+      <Symbol Unicode="176" Desc="Degree"/>
+      <Symbol Unicode="916" Desc="Delta"/>
+      <Symbol Unicode="8805" Desc="Greater Than or Equal To"/>
+      <Symbol Unicode="8804" Desc="Less Than or Equal To"/>
+      <Symbol Unicode="177" Desc="Plus or Minus"/>
+      <Symbol Unicode="931" Desc="Sigma"/>
+      <Symbol Unicode="947" Desc="Gamma"/>
+      <Symbol Unicode="189" Desc="One Half"/>
+      <Symbol Unicode="9679" Desc="Solid Bullet"/>
+      <Symbol Unicode="8776" Desc="Approximately Equal"/>
+      <Symbol Unicode="8771" Desc="Similar or Equal"/>
+      <Symbol Unicode="247" Desc="Division Symbol"/>
+      <Symbol Unicode="8730" Desc="Square Root"/>
+      <Symbol Unicode="961" Desc="Rho"/>
+      <Symbol Unicode="960" Desc="Pi"/>
+      <Symbol Unicode="956" Desc="Micro"/>
+      <Symbol Unicode="948" Desc="Lower Case Delta"/>
+      <Symbol Unicode="963" Desc="Lower Case Sigma"/>
+      <Symbol Unicode="188" Desc="One Fourth"/>
+      <Symbol Unicode="8709" Desc="Distinguished Zero"/>
+      <Symbol Unicode="949" Desc="Epsilon"/>
+      <Symbol Unicode="952" Desc="Theta"/>
+      <Symbol Unicode="8857" Desc="Dot in Oval"/>
+      <Symbol Unicode="964" Desc="Tau"/>
+      <Symbol Unicode="9830" Desc="Diamond"/>
+    </SymbolData>
   </FormatData>
   <PageStyles>
     <PageStyle Index="0" Name="Default">

@@ -99,6 +99,7 @@ namespace Controls.Tests
                 DisplaySearch search = new DisplaySearch();
                 form.Controls.Add(search);
                 form.Show();
+                search.Mydocversion = set;
                 DisplaySearchEventArgs done = null;
                 search.SearchComplete += delegate(object sender, DisplaySearchEventArgs args) { done = args; };
                 Find<ComboBox>(search, "cbxTextSearchText").Text = "drum";
