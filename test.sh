@@ -7,7 +7,8 @@ export MONO_IOMAP=all
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mapfile -t dlls < <(ls tests/*/bin/Debug/*.Tests.dll 2>/dev/null)
 [ ${#dlls[@]} -gt 0 ] || { echo "no test assemblies built"; exit 1; }
-run=(mono "$runner" "${dlls[@]}" -parallel none -noshadow)
+# A test left waiting on a window fails the run after 30 minutes instead of hanging it.
+run=(timeout 1800 mono "$runner" "${dlls[@]}" -parallel none -noshadow)
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
 log=$(mktemp)
 rc=0
