@@ -97,7 +97,6 @@ namespace C1.Win.C1FlexGrid
         public RowCollection Rows { get { return _Rows; } }
         public ColumnCollection Cols { get { return _Cols; } }
         public CellStyleCollection Styles { get { return _Styles; } }
-        public CellRangeCollection MergedRanges { get { return _MergedRanges; } }
 
         private AllowMergingEnum _AllowMerging = AllowMergingEnum.None;
         public AllowMergingEnum AllowMerging
@@ -167,24 +166,6 @@ namespace C1.Win.C1FlexGrid
             Row r = _Rows[row];
             r.EnsureColumns(_Cols.Count);
             return r.Styles[col];
-        }
-
-        public void SetCellStyle(int row, int col, CellStyle style)
-        {
-            Row r = _Rows[row];
-            r.EnsureColumns(_Cols.Count);
-            r.Styles[col] = style;
-            InvalidateCell(row, col);
-        }
-
-        public CellRange GetCellRange(int row, int col)
-        {
-            return new CellRange(row, col, row, col);
-        }
-
-        public CellRange GetCellRange(int row1, int col1, int row2, int col2)
-        {
-            return new CellRange(row1, col1, row2, col2);
         }
 
         /// <summary>The merged range that holds the cell, or the cell alone when it is in none (or merging is off).</summary>
@@ -258,21 +239,6 @@ namespace C1.Win.C1FlexGrid
         {
             get { return _View.CurrentCell == null ? -1 : _View.CurrentCell.ColumnIndex; }
             set { Select(Row < 0 ? _Rows.Fixed : Row, value); }
-        }
-        /// <summary>The block of cells selected: the current cell, or the span of the cells selected with it.</summary>
-        public CellRange Selection
-        {
-            get
-            {
-                if (_View.SelectedCells.Count == 0) return new CellRange(Row, Col, Row, Col);
-                int r1 = int.MaxValue, c1 = int.MaxValue, r2 = -1, c2 = -1;
-                foreach (DataGridViewCell cell in _View.SelectedCells)
-                {
-                    r1 = Math.Min(r1, cell.RowIndex); r2 = Math.Max(r2, cell.RowIndex);
-                    c1 = Math.Min(c1, cell.ColumnIndex); c2 = Math.Max(c2, cell.ColumnIndex);
-                }
-                return new CellRange(r1, c1, r2, c2);
-            }
         }
         public void Select(int row, int col)
         {

@@ -68,7 +68,6 @@ namespace C1.Win.C1FlexGrid
         }
         public CellStyle Normal { get; private set; }
         public CellStyle Fixed { get; private set; }
-        public int Count { get { return _Styles.Count; } }
         public CellStyle this[string name]
         {
             get { CellStyle style; return _Styles.TryGetValue(name, out style) ? style : null; }
@@ -90,13 +89,6 @@ namespace C1.Win.C1FlexGrid
         internal object[] Data = new object[0];
         internal CellStyle[] Styles = new CellStyle[0];
         internal int _Height = -1;
-        public int Index { get { return _Owner.IndexOf(this); } }
-        /// <summary>Height in pixels; -1 for the rows' DefaultSize.</summary>
-        public int Height
-        {
-            get { return _Height; }
-            set { _Height = value; _Owner.Grid.SyncSizes(); }
-        }
         public int HeightDisplay { get { return _Height < 0 ? _Owner.DefaultSize : _Height; } }
         internal void EnsureColumns(int count)
         {
@@ -110,13 +102,6 @@ namespace C1.Win.C1FlexGrid
         internal Column(ColumnCollection owner) { _Owner = owner; AllowEditing = true; Visible = true; }
         private readonly ColumnCollection _Owner;
         internal int _Width = -1;
-        public int Index { get { return _Owner.IndexOf(this); } }
-        /// <summary>Width in pixels; -1 for the columns' DefaultSize.</summary>
-        public int Width
-        {
-            get { return _Width; }
-            set { _Width = value; _Owner.Grid.SyncSizes(); }
-        }
         public int WidthDisplay { get { return _Width < 0 ? _Owner.DefaultSize : _Width; } }
         /// <summary>The column's name; in a bound grid, the property of the list's items that it shows.</summary>
         public string Name { get; set; }
@@ -139,7 +124,6 @@ namespace C1.Win.C1FlexGrid
         }
         protected abstract T NewItem();
         public T this[int index] { get { return Items[index]; } }
-        public int IndexOf(T item) { return Items.IndexOf(item); }
         public virtual int Count
         {
             get { return Items.Count; }
@@ -181,10 +165,6 @@ namespace C1.Win.C1FlexGrid
     {
         internal ColumnCollection(C1FlexGrid grid) : base(grid, 1, 60) { }
         protected override Column NewItem() { return new Column(this); }
-        public Column this[string name]
-        {
-            get { foreach (Column c in Items) if (c.Name == name) return c; return null; }
-        }
     }
 
     public class HitTestInfo
