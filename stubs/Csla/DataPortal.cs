@@ -75,14 +75,9 @@ namespace Csla
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class TransactionalAttribute : Attribute
     {
-        private readonly TransactionalTypes _transactionType;
-
         public TransactionalAttribute(TransactionalTypes transactionType)
         {
-            _transactionType = transactionType;
         }
-
-        public TransactionalTypes TransactionType { get { return _transactionType; } }
     }
 
     public enum TransactionalTypes

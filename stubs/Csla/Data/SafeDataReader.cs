@@ -27,11 +27,6 @@ namespace Csla.Data
             return _reader.NextResult();
         }
 
-        public void Close()
-        {
-            _reader.Close();
-        }
-
         public void Dispose()
         {
             _reader.Dispose();
