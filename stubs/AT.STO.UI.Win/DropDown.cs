@@ -1,7 +1,7 @@
 // Stand-in for AT.STO.UI.Win (the drop-down control library), which no registry serves.
 // Written from its callers in 016: DropDownTree implements IDropDownAware and raises its
 // events with DropDownValueChangedEventArgs; DisplayTransition fills the tree with
-// DropDownNode items (a tree node that carries the id of what it shows).
+// DropDownNode items (a tree node; nothing reads the id the callers pass it).
 using System;
 using System.Windows.Forms;
 
@@ -37,12 +37,6 @@ namespace AT.STO.UI.Win
     {
         public DropDownNode(int id, string text) : base(text)
         {
-            _ID = id;
-        }
-        private readonly int _ID;
-        public int ID
-        {
-            get { return _ID; }
         }
     }
 }
