@@ -77,7 +77,6 @@ namespace Itenso.Rtf.Interpreter
 
         // text run being gathered
         private readonly StringBuilder _Run = new StringBuilder();
-        private RtfTextFormat _RunFormat;
         private State _RunState;
         private readonly List<byte> _HexBytes = new List<byte>();
 
