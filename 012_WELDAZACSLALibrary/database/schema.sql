@@ -1008,14 +1008,41 @@ SELECT a.*,
   IFNULL((SELECT i.ContentID FROM Items i WHERE i.ItemID = a.ItemID), (SELECT MAX(x.ContentID) FROM ItemAudits x WHERE x.ItemID = a.ItemID)) AS IContentID
 FROM AnnotationAudits a;
 
+-- The path of every item that a doc version reaches, as the chronology and summary readers split it: the procedure,
+-- the section and the step (its levels joined by dots, with the part it hangs from as ItemInfo.PathSegment names it),
+-- separated by char(7); the levels that the item lies above are empty.
+CREATE VIEW vItemPaths AS
+WITH RECURSIVE t(ItemID, Kind, Proc, Sect, BaseStep, Prefix, Ordinal) AS (
+  SELECT i.ItemID, 'P', TRIM(IFNULL(c.Number, '') || ' ' || IFNULL(c.Text, '')), '', '', '', 1
+  FROM DocVersions d JOIN Items i ON i.ItemID = d.ItemID JOIN Contents c ON c.ContentID = i.ContentID
+  UNION ALL
+  SELECT n.ItemID, k.Kind, CASE WHEN k.Kind = 'P' THEN k.Seg ELSE t.Proc END, CASE WHEN k.Kind = 'S' THEN k.Seg WHEN k.Kind = 'P' THEN '' ELSE t.Sect END,
+    t.BaseStep, t.Prefix, t.Ordinal + 1
+  FROM t JOIN Items n ON n.PreviousID = t.ItemID
+  JOIN (SELECT ContentID, CASE WHEN Type < 10000 THEN 'P' WHEN Type < 20000 THEN 'S' ELSE 'T' END AS Kind,
+    TRIM(IFNULL(Number, '') || ' ' || IFNULL(Text, '')) AS Seg FROM Contents) k ON k.ContentID = n.ContentID
+  UNION ALL
+  SELECT p.ItemID, k.Kind, t.Proc, CASE WHEN k.Kind = 'S' THEN k.Seg ELSE t.Sect END,
+    CASE WHEN t.Kind = 'T' THEN t.BaseStep || CASE WHEN t.BaseStep = '' THEN '' ELSE '.' END || t.Prefix || t.Ordinal ELSE '' END,
+    CASE p.FromType WHEN 4 THEN 'Caution ' WHEN 5 THEN 'Note ' WHEN 6 THEN 'RNO ' WHEN 7 THEN 'Table ' WHEN 8 THEN 'SupInfo ' ELSE '' END, 1
+  FROM t JOIN Items i ON i.ItemID = t.ItemID JOIN Parts p ON p.ContentID = i.ContentID JOIN Items n ON n.ItemID = p.ItemID
+  JOIN (SELECT ContentID, CASE WHEN Type < 10000 THEN 'P' WHEN Type < 20000 THEN 'S' ELSE 'T' END AS Kind,
+    TRIM(IFNULL(Number, '') || ' ' || IFNULL(Text, '')) AS Seg FROM Contents) k ON k.ContentID = n.ContentID
+)
+SELECT ItemID, CASE WHEN Proc = '' THEN CAST(ItemID AS TEXT) ELSE Proc END || char(7) || Sect || char(7)
+  || CASE WHEN Kind = 'T' THEN BaseStep || CASE WHEN BaseStep = '' THEN '' ELSE '.' END || Prefix || Ordinal ELSE '' END AS Path
+FROM t
+GROUP BY ItemID;
+
+-- An item that no doc version reaches any more (deleted) keeps its number as its step.
 CREATE VIEW vContentAudits AS
-SELECT a.*,
+SELECT a.*, IFNULL(p.Path, 'Deleted' || char(7) || char(7) || IFNULL(a.Number, '')) AS Path,
+  CASE WHEN a.Type IS NULL THEN '' WHEN a.Type < 10000 THEN 'Procedure' WHEN a.Type < 20000 THEN 'Section' ELSE 'Step' END AS TypeName
+FROM (SELECT a.*,
   CASE WHEN a.DeleteStatus > 0 THEN 'Deleted' WHEN a.AuditID = (SELECT MIN(b.AuditID) FROM ContentAudits b WHERE b.ContentID = a.ContentID) THEN 'Added' ELSE 'Changed' END AS ActionWhat,
   a.DTS AS ActionWhen,
-  IFNULL((SELECT MIN(i.ItemID) FROM Items i WHERE i.ContentID = a.ContentID), (SELECT MAX(x.ItemID) FROM ItemAudits x WHERE x.ContentID = a.ContentID)) AS ItemID,
-  a.Number AS Path,
-  CASE WHEN a.Type IS NULL THEN '' WHEN a.Type < 10000 THEN 'Procedure' WHEN a.Type < 20000 THEN 'Section' ELSE 'Step' END AS TypeName
-FROM ContentAudits a;
+  IFNULL((SELECT MIN(i.ItemID) FROM Items i WHERE i.ContentID = a.ContentID), (SELECT MAX(x.ItemID) FROM ItemAudits x WHERE x.ContentID = a.ContentID)) AS ItemID
+  FROM ContentAudits a) a LEFT JOIN vItemPaths p ON p.ItemID = a.ItemID;
 
 CREATE VIEW vDocumentAudits AS
 SELECT a.*,

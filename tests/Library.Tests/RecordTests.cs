@@ -65,7 +65,7 @@ namespace Library.Tests
 			Assert.Contains(ItemAuditInfoList.Get(second.ItemID).Cast<ItemAuditInfo>(), a => a.DeleteStatus > 0);
 			ProcedureInfo tree = ProcedureInfo.GetItemAndChildren(proc.ItemID);
 			ContentAuditInfoList chronology = ContentAuditInfoList.GetChronology(proc.ItemID, proc.ItemID, true, tree.ChangeBarDate);
-			Assert.Contains(chronology.Cast<ContentAuditInfo>(), a => a.Text == "Open drain");
+			Assert.Contains(chronology.Cast<ContentAuditInfo>(), a => a.Text == "Open drain" && a.Path == "OP-11 Procedure OP-11\u00071 Procedure Steps\u00071");
 			Assert.Contains(chronology.Cast<ContentAuditInfo>(), a => a.Text == "Close drain" && a.DeleteStatus > 0);
 			Assert.NotEmpty(ContentAuditInfoList.GetSummary(proc.ItemID, proc.ItemID, true, tree.ChangeBarDate));
 		}
