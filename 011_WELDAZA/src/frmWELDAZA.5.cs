@@ -51,6 +51,7 @@ namespace WELDAZA
             _MyMRIList = MostRecentItemList.GetMRILst(Properties.Settings.Default.MRIList, 10);
             SetupMRU();
             displaySearch1.SetupAnnotationSearch(ctrlAnnotationDetails, tc);
+            ctrlAnnotationDetails.SetupAnnotations(displaySearch1);
             epProcedures.TitleText = getProcedurePanelHeading();
             StepTabRibbon.PasteNoReturnsSetting = Properties.Settings.Default.PasteNoReturns;
             StepTabRibbon.PastePlainTextSetting = Properties.Settings.Default.PastePlainText;

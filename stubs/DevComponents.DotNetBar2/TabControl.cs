@@ -171,6 +171,10 @@ namespace DevComponents.DotNetBar
             {
                 TabPage selected = base.SelectedTab;
                 SuspendLayout();
+                // A hidden tab's page leaves the control: it keeps the form's binding context, so
+                // that its combos still fill from their data sources.
+                foreach (TabPage page in TabPages)
+                    if (!wanted.Contains(page)) page.BindingContext = BindingContext;
                 TabPages.Clear();
                 foreach (TabPage page in wanted) TabPages.Add(page);
                 if (selected != null && TabPages.Contains(selected)) base.SelectedTab = selected;

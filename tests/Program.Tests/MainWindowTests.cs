@@ -41,6 +41,9 @@ namespace Program.Tests
                 VETreeNode top = (VETreeNode)tv.Nodes[0];
                 Assert.Equal(1, ((FolderInfo)top.VEObject).FolderID);
                 Assert.NotNull(main.MySessionInfo);
+                // The annotation panel offers the annotation types, set up with the search panel.
+                AnnotationDetails annotations = new List<AnnotationDetails>(Find<AnnotationDetails>(main))[0];
+                Assert.Equal(AnnotationTypeInfoList.Get().Count, ((ComboBox)annotations.Controls.Find("cbGridAnnoType", true)[0]).Items.Count);
                 main.Close();
             }
             answer.Stop();
