@@ -22,9 +22,10 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
     <SectData>
       <SectionNumber><Font Family="Arial" Size="10" Style="Bold"/></SectionNumber>
       <SectionHeader><Font Family="Arial" Size="10" Style="Bold"/></SectionHeader>
-      <StepSectionData/>
-      <StepSectionLayoutData/>
-      <StepSectionPrintData/>
+      <StepSectionData>
+        <StepSectionLayoutData PMode="1"/>
+        <StepSectionPrintData/>
+      </StepSectionData>
     </SectData>
     <StepData>
       <Step Index="0" Type="Base"/>

@@ -24,13 +24,6 @@ namespace Program.Tests
                 ((AssemblyConfigurationAttribute)typeof(DlgPrintProcedure).Assembly.GetCustomAttributes(typeof(AssemblyConfigurationAttribute), false)[0]).Configuration.ToUpper());
             DocVersionInfo set = Make.ProcedureSet("Print 1");
             ProcedureInfo proc = Make.Procedure(set, null, "PR-1", "Open the feed valve");
-            // Single column, as the procedure's properties set it: the seed's base format gives no PMode.
-            using (Content content = proc.MyContent.Get())
-            {
-                content.Config = "<Config><Format Columns=\"1\" /></Config>";
-                content.Save();
-            }
-            proc = ProcedureInfo.Get(proc.ItemID);
             // The message boxes (the change bar question among them) are answered, as a user would,
             // by the timer that their modal loop runs; closed unanswered, the change bar question is a "No".
             // The status form is closed once it offers to open the PDF.
