@@ -51,7 +51,7 @@ namespace Jaldalin.Base.Library
 		
 		public static BigNum operator & (BigNum bn1, BigNum bn2)
 		{
-			BigNum bnResult = new BigNum(0);
+			BigNum bnResult = new BigNum();
 			// Words whose intersection is zero are left out, so the result never holds an empty
 			// word.
 			foreach( uint part in bn1.MyValue.Keys)

@@ -27,6 +27,8 @@ namespace Libraries.Tests
             BigNum bn = new BigNum("70,3,5");
             Assert.Equal("3,5,70", bn.FlagList);
             Assert.Equal("5", (bn & new BigNum("5,6")).FlagList);
+            Assert.Equal("", (bn & new BigNum(64)).FlagList);
+            Assert.Equal("70", (new BigNum(70) & new BigNum(70)).FlagList);
             Assert.Equal("3,5,6,70", (bn | new BigNum(6)).FlagList);
             Assert.Null(BigNum.MakeBigNum("-1"));
             Assert.Throws<FormatException>(() => new BigNum("1,,2"));
