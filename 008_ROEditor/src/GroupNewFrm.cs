@@ -110,6 +110,13 @@ namespace ROEditor
 				MessageBox.Show("Cannot have empty group name.");
 				return;
 			}
+			// Top groups' names are their menu titles, which must be unique as an RO's are.
+			foreach (System.Xml.XmlNode sib in rootelem.ChildNodes)
+				if (sib is System.Xml.XmlElement && ((System.Xml.XmlElement)sib).GetAttribute("MenuTitle") == tbGroup.Text)
+				{
+					MessageBox.Show("The fields used for the \"Menu\" values must be unique. The fields used in these values can be found under \"Properties\" of an RO Group. Cannot save.", "Problem saving data");
+					return;
+				}
 			string tbl = myrodb.RODB_GetNextGroupTable();
 			if (tbl == null)
 				return;
@@ -129,6 +136,16 @@ namespace ROEditor
 				return;
 			myrodb.RODB_CopyFieldDefs("ROMaster", tbl, 0);
 			grp.MyROID = grp.GetAttribute("RecID");
+			// A top group holds its fields in use (the copied field definitions) and its return
+			// value, which RO.FST's writer and the definition dialog take from the top group.
+			System.Collections.ArrayList copied = myrodb.RODB_GetFields(grp, (uint)EditLevel.RO_EDIT_RO);
+			string inuse = "";
+			foreach (ROField fld in copied)
+				inuse += (inuse == "" ? "" : " ") + fld.GetRecID;
+			grp.SetAttribute("FieldsInUse", inuse);
+			grp.SetAttribute("RetVal", "");
+			if (!myrodb.RODB_WriteGroup(grp, grp))
+				return;
 			grp.SetAttribute("MasterRecID", masterid);
 			grp.SetAttribute("HasChild", "False");
 			grp.SetAttribute("ChildLoaded", "True");

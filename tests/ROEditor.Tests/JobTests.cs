@@ -331,6 +331,34 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void CreatesROFSTRightAfterANewTopGroup()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				Editor.NewGroup(f, "Graphics");
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			Assert.Equal(new[] { "Create RO.FST file: New RO.FST file created successfully." }, Dialogs.Messages.ToArray());
+			FstDb dbi = ReadFST().Single();
+			Assert.Equal("Graphics", dbi.Title);
+			Assert.Empty(dbi.ROs);
+		}
+
+		[Fact]
+		public void RefusesATopGroupWhoseNameIsTaken()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				Editor.NewGroup(f, "Setpoints");
+				Dialogs.OnDialog = dlg => { Priv.Get<TextBox>(dlg, "tbGroup").Text = "Setpoints"; Priv.Click(dlg, "btnOK_Click"); dlg.DialogResult = DialogResult.Cancel; };
+				Priv.Click(f, "menuNewGroup_Click");
+				Assert.Contains("\"Menu\" values must be unique", Dialogs.Messages.Single());
+				Assert.Equal(1, Editor.Root(f).Nodes.Count);
+				Assert.Equal("RO000002", Editor.DB(f).RODB_GetNextGroupTable());
+			}
+		}
+
+		[Fact]
 		public void ROFSTKeepsImagesAndTheChosenFormOfACombination()
 		{
 			using (Form1 f = Editor.Open(db))
