@@ -24,6 +24,7 @@ namespace Library.Tests
 					TreeNode g = Editor.DefinedGroup(f, "Setpoints");
 					Editor.NewRO(f, g, "SP1", "100");
 					Editor.NewRO(f, g, "SP2", "200");
+					Editor.NewGroup(f, "Graphics");
 					Priv.Click(f, "menuToolsROFST_Click");
 				}
 				DocVersionInfo set = Make.ProcedureSet("RO.FST");
@@ -40,6 +41,7 @@ namespace Library.Tests
 				Assert.Equal("200", lookup.GetROValueByAccPagID("<SP-SP2>", null, null));
 				Assert.Equal(new[] { "SP1 100", "SP2 200" }, lookup.GetRoChildrenByType(1).Select(c => c.appid + " " + c.value).OrderBy(s => s).ToArray());
 				Assert.Equal("Setpoints", lookup.GetRODatabase(1).dbiTitle);
+				Assert.Equal("Graphics", lookup.GetRODatabase(2).dbiTitle);
 
 				ProcedureInfo proc = Make.Procedure(set, null, "OP-7", "Raise pressure", "Hold");
 				ItemInfo step = proc.Sections[0].Steps[0];
