@@ -29,6 +29,8 @@
 //       INSERT INTO Folders (ParentID, Name) VALUES (@ParentID, @Name);
 //       SELECT FolderID AS [@newFolderID], LastChanged AS [@newLastChanged] FROM Folders WHERE rowid = last_insert_rowid();
 //   An output parameter that no such SELECT sets comes back with the value the caller sent (NULL for the project's).
+//   Regular expressions (.NET's): text REGEXP pattern (SQLite's operator, through regexp(pattern, text)) and
+//   regexp_replace(text, pattern, replacement), as the search procedures use them.
 //
 // ROW VERSIONS
 //   A column declared timestamp or rowversion (e.g. "LastChanged timestamp") is kept by the stand-in, as SQL Server does: when
@@ -64,6 +66,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.Data.Sqlite;
 
@@ -140,6 +143,8 @@ namespace SqlServer
 			cn.Open();
 			cn.CreateFunction<string, object>("raiserror", message => throw new SqlError(message));
 			cn.CreateFunction("rowversion_bigint", (object value) => value == null ? null : (object)Sql.ToInt64(value));
+			cn.CreateFunction("regexp", (string pattern, string text) => text != null && Regex.IsMatch(text, pattern));
+			cn.CreateFunction("regexp_replace", (string text, string pattern, string replacement) => text == null ? null : Regex.Replace(text, pattern, replacement));
 			return cn;
 		}
 
