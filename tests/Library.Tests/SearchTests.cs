@@ -47,6 +47,23 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void ROSearchTakesThePanelsROIDsAndTransitionSearchItsCategory()
+		{
+			DocVersionInfo set = Make.ProcedureSet("RO search");
+			ProcedureInfo proc = Make.Procedure(set, null, "RS-1", "Set flow", "Check flow");
+			RODb roDb = RODb.MakeRODb("Search RO 2", "/tmp/ro21", "", "");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			Make.SaveWithLinks(step, proc.Sections[0].Steps[1], 1, roDb, "000600000001");
+			string dv = set.VersionID.ToString();
+			// a group's list of ROIDs, and a leaf's ROID with its return value
+			Assert.Equal(new[] { step.ItemID }, ItemInfoList.GetListFromROSearch(dv, "", roDb.RODbID + ":000600000002,000600000001,", "").Cast<ItemInfo>().Select(i => i.ItemID));
+			Assert.Single(ItemInfoList.GetListFromROSearch(dv, "", roDb.RODbID + ":0006000000010000", ""));
+			Assert.Empty(ItemInfoList.GetListFromROSearch(dv, "", roDb.RODbID + ":000600000002,", ""));
+			Assert.Equal(new[] { step.ItemID }, ItemInfoList.GetListFromTransitionSearch(dv, -1, "Internal", "").Cast<ItemInfo>().Select(i => i.ItemID));
+			Assert.Empty(ItemInfoList.GetListFromTransitionSearch(dv, -1, "External", ""));
+		}
+
+		[Fact]
 		public void SpecialCharactersMatchTheirStoredCodes()
 		{
 			DocVersionInfo set = Make.ProcedureSet("Symbols");
