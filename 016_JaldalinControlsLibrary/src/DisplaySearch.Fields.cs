@@ -130,6 +130,8 @@ namespace Jaldalin.Controls.Library
             saveGpFindROsColor = gpFindROs.Style.BackColor;
             saveGrpPanSearchResults = grpPanSearchResults.Style.BackColor;
             saveXpStepTypeTitleColor = xpStepTypes.TitleStyle.BackColor1.Color;
+            // The annotation text to find can be typed once a type to search is chosen.
+            cbxAnnoTypes.SelectedIndexChanged += delegate { gpSrchAnnoText.Enabled = cbxAnnoTypes.SelectedIndex >= 0; };
         }
         protected override void Dispose(bool disposing)
         {

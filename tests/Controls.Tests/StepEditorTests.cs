@@ -111,6 +111,33 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void AnnotationSearchFindsTheTextOfTheChosenType()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Search 2");
+            ProcedureInfo proc = Make.Procedure(set, null, "OP-36", "Fill the tank", "Drain the tank");
+            using (Item item = Item.Get(proc.Sections[0].Steps[1].ItemID))
+                Annotation.MakeAnnotation(item, AnnotationType.Get(1), null, "Verify the drain valve", null).Dispose();
+            using (Form form = new Form())
+            {
+                DisplaySearch search = new DisplaySearch();
+                search.Dock = DockStyle.Fill;
+                form.Size = new System.Drawing.Size(400, 800);
+                form.Controls.Add(search);
+                form.Show();
+                search.Mydocversion = set;
+                search.SetupAnnotationSearch(null, null);
+                DevComponents.DotNetBar.TabControl tabs = Find<DevComponents.DotNetBar.TabControl>(search, "tabSearchTypes");
+                tabs.SelectedTab = tabs.Tabs[1];
+                Find<ComboBox>(search, "cbxAnnoTypes").SelectedIndex = 1;
+                Assert.True(Find<Control>(search, "gpSrchAnnoText").Enabled);
+                Find<ComboBox>(search, "cbxTextSearchAnnotation").Text = "drain v?lve";
+                Find<Button>(search, "btnSearch").PerformClick();
+                Assert.Equal(new[] { proc.Sections[0].Steps[1].ItemID },
+                    System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(search.SearchResults), i => i.ItemID)));
+            }
+        }
+
+        [Fact]
         public void TreeMakesANewFolderBelowTheSelectedOne()
         {
             using (Form form = new Form())
