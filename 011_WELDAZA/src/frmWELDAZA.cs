@@ -534,6 +534,7 @@ namespace WELDAZA
             tv.ClipboardStatus += tv_ClipboardStatus;
             tv.ProgressBar = this.bottomProgBar;
             tc.ItemPaste += new StepPanelItemPastedEvent(tc_ItemPasted);
+            tc.PanelTabDisplay += new StepPanelTabDisplayEvent(tc_PanelTabDisplay);
             displayHistory.HistorySelectionChanged += new DisplayHistoryEvent(displayHistory_HistorySelectionChanged);
 
             _CommentTitleBckColor = epAnnotations.TitleStyle.BackColor1.Color;

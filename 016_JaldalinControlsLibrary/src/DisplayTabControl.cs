@@ -75,6 +75,9 @@ namespace Jaldalin.Controls.Library
 		{
 			if (ItemSelectedChanged != null) ItemSelectedChanged(sender, args);
 		}
+		/// <summary>A step editor's request for a panel of the main window (FndRpl, SpellChecker, ...).</summary>
+		public event StepPanelTabDisplayEvent PanelTabDisplay;
+		public void OnPanelTabDisplay(object sender, StepPanelTabDisplayEventArgs args) { if (PanelTabDisplay != null) PanelTabDisplay(sender, args); }
 		public event StepPanelModeChangeEvent StepPanelModeChange;
 		public void OnStepPanelModeChange(object sender, StepRTBModeChangeEventArgs args) { if (StepPanelModeChange != null) StepPanelModeChange(sender, args); }
 		public event WordSectionDeletedEvent WordSectionClose;

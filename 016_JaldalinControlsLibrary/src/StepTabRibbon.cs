@@ -17,6 +17,8 @@ namespace Jaldalin.Controls.Library
 		public ToolStripButton btnReviewCreatePDF = new ToolStripButton("Review PDF");
 		public ToolStripButton btnCASCreate = new ToolStripButton("Continuous Action Summary");
 		private ToolStripButton btnUpdROVal = new ToolStripButton("Update RO Values");
+		private ToolStripButton btnFindRplDlg = new ToolStripButton("Find/Replace");
+		private ToolStripButton btnSpellCheck = new ToolStripButton("Spell Check");
 		private ContextMenuStrip _ContextMenu = new ContextMenuStrip();
 		// Settings of the main window that the editor's paste and figure commands follow.
 		public static bool PasteNoReturnsSetting = false;
@@ -31,7 +33,9 @@ namespace Jaldalin.Controls.Library
 		public StepTabRibbon()
 		{
 			_Strip.Dock = DockStyle.Fill;
-			_Strip.Items.AddRange(new ToolStripItem[] { btnSave, btnPdfCreate, btnReviewCreatePDF, btnCASCreate, btnUpdROVal });
+			_Strip.Items.AddRange(new ToolStripItem[] { btnSave, btnPdfCreate, btnReviewCreatePDF, btnCASCreate, btnUpdROVal, btnFindRplDlg, btnSpellCheck });
+			btnFindRplDlg.Click += delegate { OnPanelTabDisplay("FndRpl"); };
+			btnSpellCheck.Click += delegate { OnPanelTabDisplay("SpellChecker"); };
 			btnSave.Click += new EventHandler(btnSave_Click);
 			btnPdfCreate.Click += delegate { if (PrintRequest != null && MyProcedure != null) PrintRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
 			btnReviewCreatePDF.Click += delegate { if (PrintRequest != null && MyProcedure != null) PrintRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
@@ -40,6 +44,12 @@ namespace Jaldalin.Controls.Library
 			btnUpdROVal.Enabled = false;
 			Controls.Add(_Strip);
 			Height = 25;
+		}
+		/// <summary>Asks the main window (through the tab control) for one of its panels.</summary>
+		private void OnPanelTabDisplay(string panelTabName)
+		{
+			if (MyEditItem != null && MyEditItem.MyStepPanel != null && MyEditItem.MyStepPanel.MyStepTabPanel != null)
+				MyEditItem.MyStepPanel.MyStepTabPanel.MyDisplayTabControl.OnPanelTabDisplay(this, new StepPanelTabDisplayEventArgs(panelTabName));
 		}
 		void btnSave_Click(object sender, EventArgs e)
 		{
