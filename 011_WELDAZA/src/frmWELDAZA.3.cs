@@ -412,6 +412,7 @@ namespace WELDAZA
                 // Approved mode is set only for version type 127.
                 dlgFindReplace.InApproved = _SelectedDVI != null && _SelectedDVI.VersionType == 127;
                 dlgFindReplace.Mydocversion = _SelectedDVI;
+                dlgFindReplace.MyEditItem = tc.SelectedDisplayTabItem == null || tc.SelectedDisplayTabItem.MyStepTabPanel == null ? null : tc.SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem;
                 dlgFindReplace.Visible = true;
                 dlgFindReplace.MyDisplayBookMarks = displayBookMarks;
                 dlgFindReplace.SetFocusToTextBox();

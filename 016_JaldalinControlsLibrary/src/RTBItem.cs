@@ -154,11 +154,19 @@ namespace Jaldalin.Controls.Library
 				| (matchWholeWord ? RichTextBoxFinds.WholeWord : RichTextBoxFinds.None) | (reverse ? RichTextBoxFinds.Reverse : RichTextBoxFinds.None);
 			int start = reverse ? 0 : _MyStepRTB.SelectionStart + _MyStepRTB.SelectionLength;
 			int end = reverse ? _MyStepRTB.SelectionStart : _MyStepRTB.TextLength;
-			return end >= start && _MyStepRTB.Find(str, start, end, finds) >= 0;
+			int found = end >= start ? _MyStepRTB.Find(str, start, end, finds) : -1;
+			// Mono's Find does not select what it finds.
+			if (found >= 0) _MyStepRTB.Select(found, str.Length);
+			return found >= 0;
 		}
+		/// <summary>
+		/// Replaces the selected occurrence, or else finds the next one (asking first when prompt is
+		/// set): Yes when replaced, OK when there is none left in this item.
+		/// </summary>
 		public override DialogResult ReplaceText(string rpltxt, string fndstr, bool caseSensitive, bool matchWholeWord, bool reverse, bool prompt, IWin32Window fndrpldlg)
 		{
-			if (!FindText(fndstr, caseSensitive, matchWholeWord, reverse)) return DialogResult.No;
+			bool selected = string.Compare(_MyStepRTB.SelectedText, fndstr, !caseSensitive) == 0;
+			if (!selected && !FindText(fndstr, caseSensitive, matchWholeWord, reverse)) return DialogResult.OK;
 			DialogResult dr = prompt ? MessageBox.Show(fndrpldlg, "Replace this occurrence?", "Replace", MessageBoxButtons.YesNoCancel) : DialogResult.Yes;
 			if (dr == DialogResult.Yes) _MyStepRTB.SelectedText = rpltxt;
 			return dr;
