@@ -419,6 +419,7 @@ namespace WELDAZA
             }
             else if (args.PanelTabName == "SpellChecker")
             {
+                SpellChecker.MyEditItem = tc.SelectedDisplayTabItem == null || tc.SelectedDisplayTabItem.MyStepTabPanel == null ? null : tc.SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem;
                 SpellChecker.DoSpellCheck();
             }
             else if (args.PanelTabName == "DisplayROUpdateROFST")

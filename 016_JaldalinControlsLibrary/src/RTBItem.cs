@@ -145,7 +145,30 @@ namespace Jaldalin.Controls.Library
 		public override float ContentTop { get { return _MyStepRTB.Top; } }
 		public override bool Empty { get { return _MyStepRTB.Text == ""; } set { if (value) _MyStepRTB.Clear(); } }
 		public override string SelectedTextForFind { get { return _MyStepRTB.SelectedText; } }
-		public override bool SpellCheckNext() { return true; }
+		/// <summary>
+		/// Checks the words shown (not link markup): each unknown one is selected and offered with
+		/// its suggestions, to change (saved), ignore, or cancel the whole check (false).
+		/// </summary>
+		public override bool SpellCheckNext()
+		{
+			int pos = 0;
+			for (System.Text.RegularExpressions.Match m = ObvolorSpellCheck.NextUnknownWord(_MyStepRTB.Text, pos); m != null; m = ObvolorSpellCheck.NextUnknownWord(_MyStepRTB.Text, pos))
+			{
+				if (MyStepPanel != null) MyStepPanel.SelectedEditItem = this;
+				_MyStepRTB.Select(m.Index, m.Length);
+				_MyStepRTB.HideSelection = false;
+				string change;
+				DialogResult dr = ObvolorSpellCheck.Ask(this, m.Value, out change);
+				_MyStepRTB.HideSelection = true;
+				if (dr == DialogResult.Cancel) return false;
+				pos = m.Index + m.Length;
+				if (dr != DialogResult.Yes) continue;
+				_MyStepRTB.SelectedText = change;
+				SaveContents();
+				pos = m.Index + change.Length;
+			}
+			return true;
+		}
 		public override void PositionToEnd() { _MyStepRTB.Select(_MyStepRTB.TextLength, 0); }
 		public override void PositionToStart() { _MyStepRTB.Select(0, 0); }
 		public override bool FindText(string str, bool caseSensitive, bool matchWholeWord, bool reverse)

@@ -48,5 +48,45 @@ namespace Controls.Tests
             Assert.Equal("Open the vent valve", ContentInfo.Get(first.MyContent.ContentID).Text);
             Assert.Equal("Close the vent", ContentInfo.Get(third.MyContent.ContentID).Text);
         }
+    
+
+        [Fact]
+        public void SpellCheckOffersTheWordAndSavesTheChange()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Spell 1"), null, "OP-42", "Open the valve", "Close the vlave slowly");
+            ItemInfo second = proc.Sections[0].Steps[1];
+            System.Collections.Generic.List<string> offered = new System.Collections.Generic.List<string>();
+            using (Form form = new Form())
+            using (Timer user = new Timer())
+            {
+                DisplayTabControl tc = new DisplayTabControl();
+                form.Controls.Add(tc);
+                form.Show();
+                StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
+                // The user: changes the word offered to "valve", then closes the closing message.
+                user.Interval = 200;
+                user.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        ListBox list = Find<ListBox>(open, "lstSuggestions");
+                        if (list != null)
+                        {
+                            offered.Add(panel.SelectedEditItem.SelectedTextForFind);
+                            list.SelectedItem = "valve";
+                            Find<Button>(open, "btnChange").PerformClick();
+                            return;
+                        }
+                        if (open != form) { open.Close(); return; }
+                    }
+                };
+                user.Start();
+                ObvolorSpellCheck checker = new ObvolorSpellCheck();
+                checker.MyEditItem = panel.SelectedEditItem;
+                checker.DoSpellCheck();
+            }
+            Assert.Equal(new[] { "vlave" }, offered);
+            Assert.Equal("Close the valve slowly", ContentInfo.Get(second.MyContent.ContentID).Text);
+        }
     }
 }
