@@ -412,12 +412,14 @@ namespace WELDAZA
                 // Approved mode is set only for version type 127.
                 dlgFindReplace.InApproved = _SelectedDVI != null && _SelectedDVI.VersionType == 127;
                 dlgFindReplace.Mydocversion = _SelectedDVI;
+                dlgFindReplace.MyEditItem = tc.SelectedDisplayTabItem == null || tc.SelectedDisplayTabItem.MyStepTabPanel == null ? null : tc.SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem;
                 dlgFindReplace.Visible = true;
                 dlgFindReplace.MyDisplayBookMarks = displayBookMarks;
                 dlgFindReplace.SetFocusToTextBox();
             }
             else if (args.PanelTabName == "SpellChecker")
             {
+                SpellChecker.MyEditItem = tc.SelectedDisplayTabItem == null || tc.SelectedDisplayTabItem.MyStepTabPanel == null ? null : tc.SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem;
                 SpellChecker.DoSpellCheck();
             }
             else if (args.PanelTabName == "DisplayROUpdateROFST")

@@ -145,7 +145,30 @@ namespace Jaldalin.Controls.Library
 		public override float ContentTop { get { return _MyStepRTB.Top; } }
 		public override bool Empty { get { return _MyStepRTB.Text == ""; } set { if (value) _MyStepRTB.Clear(); } }
 		public override string SelectedTextForFind { get { return _MyStepRTB.SelectedText; } }
-		public override bool SpellCheckNext() { return true; }
+		/// <summary>
+		/// Checks the words shown (not link markup): each unknown one is selected and offered with
+		/// its suggestions, to change (saved), ignore, or cancel the whole check (false).
+		/// </summary>
+		public override bool SpellCheckNext()
+		{
+			int pos = 0;
+			for (System.Text.RegularExpressions.Match m = ObvolorSpellCheck.NextUnknownWord(_MyStepRTB.Text, pos); m != null; m = ObvolorSpellCheck.NextUnknownWord(_MyStepRTB.Text, pos))
+			{
+				if (MyStepPanel != null) MyStepPanel.SelectedEditItem = this;
+				_MyStepRTB.Select(m.Index, m.Length);
+				_MyStepRTB.HideSelection = false;
+				string change;
+				DialogResult dr = ObvolorSpellCheck.Ask(this, m.Value, out change);
+				_MyStepRTB.HideSelection = true;
+				if (dr == DialogResult.Cancel) return false;
+				pos = m.Index + m.Length;
+				if (dr != DialogResult.Yes) continue;
+				_MyStepRTB.SelectedText = change;
+				SaveContents();
+				pos = m.Index + change.Length;
+			}
+			return true;
+		}
 		public override void PositionToEnd() { _MyStepRTB.Select(_MyStepRTB.TextLength, 0); }
 		public override void PositionToStart() { _MyStepRTB.Select(0, 0); }
 		public override bool FindText(string str, bool caseSensitive, bool matchWholeWord, bool reverse)
@@ -154,11 +177,19 @@ namespace Jaldalin.Controls.Library
 				| (matchWholeWord ? RichTextBoxFinds.WholeWord : RichTextBoxFinds.None) | (reverse ? RichTextBoxFinds.Reverse : RichTextBoxFinds.None);
 			int start = reverse ? 0 : _MyStepRTB.SelectionStart + _MyStepRTB.SelectionLength;
 			int end = reverse ? _MyStepRTB.SelectionStart : _MyStepRTB.TextLength;
-			return end >= start && _MyStepRTB.Find(str, start, end, finds) >= 0;
+			int found = end >= start ? _MyStepRTB.Find(str, start, end, finds) : -1;
+			// Mono's Find does not select what it finds.
+			if (found >= 0) _MyStepRTB.Select(found, str.Length);
+			return found >= 0;
 		}
+		/// <summary>
+		/// Replaces the selected occurrence, or else finds the next one (asking first when prompt is
+		/// set): Yes when replaced, OK when there is none left in this item.
+		/// </summary>
 		public override DialogResult ReplaceText(string rpltxt, string fndstr, bool caseSensitive, bool matchWholeWord, bool reverse, bool prompt, IWin32Window fndrpldlg)
 		{
-			if (!FindText(fndstr, caseSensitive, matchWholeWord, reverse)) return DialogResult.No;
+			bool selected = string.Compare(_MyStepRTB.SelectedText, fndstr, !caseSensitive) == 0;
+			if (!selected && !FindText(fndstr, caseSensitive, matchWholeWord, reverse)) return DialogResult.OK;
 			DialogResult dr = prompt ? MessageBox.Show(fndrpldlg, "Replace this occurrence?", "Replace", MessageBoxButtons.YesNoCancel) : DialogResult.Yes;
 			if (dr == DialogResult.Yes) _MyStepRTB.SelectedText = rpltxt;
 			return dr;
