@@ -26,6 +26,46 @@ namespace Jaldalin.Controls.Library
 				for (int c = 0; c < cols; c++)
 					_Lines[r, c] = linePattern;
 		}
+		/// <summary>The lines a row a part (';'), each a GridLinePattern number (',').</summary>
+		public override string ToString()
+		{
+			string[] rows = new string[Rows];
+			for (int r = 0; r < Rows; r++)
+			{
+				string[] cols = new string[Columns];
+				for (int c = 0; c < Columns; c++) cols[c] = ((int)_Lines[r, c]).ToString();
+				rows[r] = string.Join(",", cols);
+			}
+			return string.Join(";", rows);
+		}
+		public static GridLinePatternArray Parse(string text)
+		{
+			string[] rows = text.Split(';');
+			GridLinePatternArray lines = new GridLinePatternArray(rows.Length, rows[0].Split(',').Length, GridLinePattern.None);
+			for (int r = 0; r < rows.Length; r++)
+			{
+				string[] cols = rows[r].Split(',');
+				for (int c = 0; c < cols.Length && c < lines.Columns; c++)
+				{
+					int value;
+					if (int.TryParse(cols[c], out value)) lines._Lines[r, c] = (GridLinePattern)value;
+				}
+			}
+			return lines;
+		}
+		/// <summary>A copy with a row (by 1: a copy of the row at index, put before it) or column inserted, or (by -1) the one at index taken out.</summary>
+		internal GridLinePatternArray With(bool row, int index, int by)
+		{
+			GridLinePatternArray lines = new GridLinePatternArray(Rows + (row ? by : 0), Columns + (row ? 0 : by), GridLinePattern.None);
+			for (int r = 0; r < lines.Rows; r++)
+				for (int c = 0; c < lines.Columns; c++)
+				{
+					int i = row ? r : c;
+					int from = Math.Min(i < index ? i : (by > 0 ? Math.Max(index, i - 1) : i + 1), (row ? Rows : Columns) - 1);
+					lines._Lines[r, c] = this[row ? from : r, row ? c : from];
+				}
+			return lines;
+		}
 		public int Rows { get { return _Lines.GetLength(0); } }
 		public int Columns { get { return _Lines.GetLength(1); } }
 		public GridLinePattern this[int r, int c]
@@ -47,6 +87,20 @@ namespace Jaldalin.Controls.Library
 		{
 			_HorizontalLines = new GridLinePatternArray(rows + 1, cols, linePattern);
 			_VerticalLines = new GridLinePatternArray(rows, cols + 1, linePattern);
+		}
+		public ObvolorBorders(GridLinePatternArray horizontalLines, GridLinePatternArray verticalLines)
+		{
+			_HorizontalLines = horizontalLines;
+			_VerticalLines = verticalLines;
+		}
+		/// <summary>The borders with a row inserted at r (by 1), taking the lines of the row it goes above, or the row r taken out (by -1).</summary>
+		public ObvolorBorders WithRow(int r, int by)
+		{
+			return new ObvolorBorders(_HorizontalLines.With(true, r, by), _VerticalLines.With(true, r, by));
+		}
+		public ObvolorBorders WithCol(int c, int by)
+		{
+			return new ObvolorBorders(_HorizontalLines.With(false, c, by), _VerticalLines.With(false, c, by));
 		}
 		private static GridLinePattern Combine(GridLinePattern oldPattern, GridLinePattern newPattern)
 		{

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using WELDAZA.CSLA.Library;
 
 namespace Jaldalin.Controls.Library
@@ -18,6 +19,9 @@ namespace Jaldalin.Controls.Library
 		public ObvolorFlexGrid()
 		{
 			AllowMerging = C1.Win.C1FlexGrid.AllowMergingEnum.Custom;
+			DrawMode = C1.Win.C1FlexGrid.DrawModeEnum.OwnerDraw;
+			OwnerDrawCell += new C1.Win.C1FlexGrid.OwnerDrawCellEventHandler(ObvolorFlexGrid_OwnerDrawCell);
+			StartEdit += new C1.Win.C1FlexGrid.RowColEventHandler(ObvolorFlexGrid_StartEdit);
 		}
 		public ObvolorFlexGrid(IContainer container) : this()
 		{
@@ -44,6 +48,143 @@ namespace Jaldalin.Controls.Library
 				return _MyBorders;
 			}
 		}
+		/// <summary>
+		/// The borders as text, kept in the grid's XML: the horizontal lines a row a line (';'), then
+		/// '|', then the vertical ones, each line a GridLinePattern number.
+		/// </summary>
+		public string BorderLines
+		{
+			get { return MyBorders.HorizontalLines.ToString() + "|" + MyBorders.VerticalLines.ToString(); }
+			set
+			{
+				string[] parts = (value ?? "").Split('|');
+				if (parts.Length != 2) return;
+				GridLinePatternArray h = GridLinePatternArray.Parse(parts[0]), v = GridLinePatternArray.Parse(parts[1]);
+				if (h.Rows == v.Rows + 1 && v.Columns == h.Columns + 1) _MyBorders = new ObvolorBorders(h, v);
+			}
+		}
+		#region Rows, columns and merged cells
+		/// <summary>Puts an empty row at r; its lines above and below are those of the row it was put above.</summary>
+		public void InsertRow(int r)
+		{
+			ObvolorBorders old = MyBorders;
+			Rows.Insert(r);
+			_MyBorders = old.WithRow(r, 1);
+		}
+		public void RemoveRow(int r)
+		{
+			ObvolorBorders old = MyBorders;
+			Rows.Remove(r);
+			_MyBorders = old.WithRow(r, -1);
+		}
+		public void InsertCol(int c)
+		{
+			ObvolorBorders old = MyBorders;
+			Cols.Insert(c);
+			_MyBorders = old.WithCol(c, 1);
+		}
+		public void RemoveCol(int c)
+		{
+			ObvolorBorders old = MyBorders;
+			Cols.Remove(c);
+			_MyBorders = old.WithCol(c, -1);
+		}
+		/// <summary>The selected cells become one, holding the text of the first cell; ranges merged inside it go.</summary>
+		public void MergeSelection()
+		{
+			C1.Win.C1FlexGrid.CellRange sel = Selection;
+			if (sel.IsSingleCell) return;
+			SplitSelection();
+			MergedRanges.Add(sel);
+			Invalidate(true);
+		}
+		/// <summary>The merged ranges that touch the selection are split into their cells.</summary>
+		public void SplitSelection()
+		{
+			C1.Win.C1FlexGrid.CellRange sel = Selection;
+			for (int i = MergedRanges.Count - 1; i >= 0; i--)
+			{
+				C1.Win.C1FlexGrid.CellRange m = MergedRanges[i];
+				if (m.r1 <= sel.r2 && m.r2 >= sel.r1 && m.c1 <= sel.c2 && m.c2 >= sel.c1) MergedRanges.RemoveAt(i);
+			}
+			Invalidate(true);
+		}
+		/// <summary>Sets the lines of the selected cells to the sides the border picker shows (a Mixed side stays as it is).</summary>
+		public void SetBorders(C1.Win.C1FlexGrid.CellRange range, GridLinePattern top, GridLinePattern insideHorizontal, GridLinePattern bottom, GridLinePattern left, GridLinePattern insideVertical, GridLinePattern right)
+		{
+			ObvolorBorders b = MyBorders;
+			for (int c = range.c1; c <= range.c2; c++)
+			{
+				SetLine(b.HorizontalLines, range.r1, c, top);
+				SetLine(b.HorizontalLines, range.r2 + 1, c, bottom);
+				for (int r = range.r1 + 1; r <= range.r2; r++) SetLine(b.HorizontalLines, r, c, insideHorizontal);
+			}
+			for (int r = range.r1; r <= range.r2; r++)
+			{
+				SetLine(b.VerticalLines, r, range.c1, left);
+				SetLine(b.VerticalLines, r, range.c2 + 1, right);
+				for (int c = range.c1 + 1; c <= range.c2; c++) SetLine(b.VerticalLines, r, c, insideVertical);
+			}
+			Invalidate(true);
+		}
+		private static void SetLine(GridLinePatternArray lines, int r, int c, GridLinePattern pattern)
+		{
+			if (pattern != GridLinePattern.Mixed && pattern != GridLinePattern.Unknown) lines[r, c] = pattern;
+		}
+		#endregion
+		#region Drawing and editing
+		/// <summary>The text a cell shows: RTF cells without their commands (a link shows its value).</summary>
+		public static string CellText(object value)
+		{
+			string s = value == null ? "" : value.ToString();
+			if (!s.StartsWith(@"{\rtf")) return s;
+			s = Regex.Replace(s, @"\\v #Link:.*?\[END>", "");
+			s = DisplayText.StaticStripRtfCommands(s).Replace("<START]", "");
+			return Regex.Replace(s, @"\\u([0-9]+)\??", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
+		}
+		// A cell is edited as plain text.
+		private void ObvolorFlexGrid_StartEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
+		{
+			object value = this[e.Row, e.Col];
+			if (value is string && ((string)value).StartsWith(@"{\rtf")) this[e.Row, e.Col] = CellText(value);
+		}
+		/// <summary>Draws a cell (or merged range) with its text and its borders; a side without a line shows light gray.</summary>
+		private void ObvolorFlexGrid_OwnerDrawCell(object sender, C1.Win.C1FlexGrid.OwnerDrawCellEventArgs e)
+		{
+			C1.Win.C1FlexGrid.CellRange range = GetMergedRange(e.Row, e.Col);
+			C1.Win.C1FlexGrid.CellRange sel = Selection;
+			bool selected = ContainsFocus && sel.Contains(range.r1, range.c1) && !(sel.IsSingleCell && range.IsSingleCell);
+			Rectangle b = e.Bounds;
+			Graphics g = e.Graphics;
+			using (Brush back = new SolidBrush(selected ? SystemColors.Highlight : (e.Style.BackColor.IsEmpty ? StyleBackColor : e.Style.BackColor)))
+				g.FillRectangle(back, b);
+			TextRenderer.DrawText(g, CellText(this[range.r1, range.c1]), e.Style.Font ?? Font, new Rectangle(b.X + 3, b.Y + 2, Math.Max(0, b.Width - 6), Math.Max(0, b.Height - 4)),
+				selected ? SystemColors.HighlightText : Color.Black, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter);
+			ObvolorBorders borders = MyBorders;
+			int x = b.Left;
+			for (int c = range.c1; c <= range.c2; c++)
+			{
+				int w = c == range.c2 ? b.Right - x : Cols[c].WidthDisplay;
+				DrawLine(g, borders.HorizontalLines[range.r1, c], x, b.Top, x + w - 1, b.Top);
+				if (range.r2 == Rows.Count - 1) DrawLine(g, borders.HorizontalLines[range.r2 + 1, c], x, b.Bottom - 1, x + w - 1, b.Bottom - 1);
+				x += w;
+			}
+			int y = b.Top;
+			for (int r = range.r1; r <= range.r2; r++)
+			{
+				int h = r == range.r2 ? b.Bottom - y : Rows[r].HeightDisplay;
+				DrawLine(g, borders.VerticalLines[r, range.c1], b.Left, y, b.Left, y + h - 1);
+				if (range.c2 == Cols.Count - 1) DrawLine(g, borders.VerticalLines[r, range.c2 + 1], b.Right - 1, y, b.Right - 1, y + h - 1);
+				y += h;
+			}
+			e.Handled = true;
+		}
+		private static void DrawLine(Graphics g, GridLinePattern pattern, int x1, int y1, int x2, int y2)
+		{
+			using (Pen pen = ObvolorBorders.LinePen(pattern == GridLinePattern.Double ? GridLinePattern.Thick : pattern, pattern == GridLinePattern.None ? Color.LightGray : Color.Black))
+				g.DrawLine(pen, x1, y1, x2, y2);
+		}
+		#endregion
 		/// <summary>
 		/// Fills the grid from an RO table's text: one row a line, its cells split at tabs or, where a
 		/// line has none, at runs of two or more spaces. Every line gets the given border.

@@ -105,6 +105,8 @@ namespace Jaldalin.Controls.Library
 			EditItem ei;
 			if (itemInfo.IsFigure)
 				ei = new ImageItem(itemInfo, this, parent, relation, true);
+			else if (itemInfo.IsTable)
+				ei = new GridItem(itemInfo, this, parent, relation, true, nextEditItem);
 			else
 				ei = new RTBItem(itemInfo, this, parent, relation, true, nextEditItem);
 			Reflow();

@@ -38,6 +38,7 @@ namespace Jaldalin.Controls.Library
 			btnCASCreate.Click += delegate { if (ContActionSummaryRequest != null && MyProcedure != null) ContActionSummaryRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
 			btnUpdROVal.Click += new EventHandler(btnUpdROVal_Click);
 			btnUpdROVal.Enabled = false;
+			SetupTableMenu();
 			Controls.Add(_Strip);
 			Height = 25;
 		}
@@ -84,6 +85,7 @@ namespace Jaldalin.Controls.Library
 			bool edit = MyEditItem != null && MyEditItem.MyStepPanel != null && MyEditItem.MyStepPanel.VwMode == E_ViewMode.Edit;
 			btnSave.Enabled = edit;
 			_ContextMenu.Enabled = edit;
+			SetTableMenuEnabling(edit);
 		}
 		public void ClearContextMenu()
 		{

@@ -177,6 +177,40 @@ namespace C1.Win.C1FlexGrid
             return new CellRange(row, col, row, col);
         }
 
+        /// <summary>The ranges of cells shown as one (while AllowMerging is Custom).</summary>
+        public CellRangeCollection MergedRanges { get { return _MergedRanges; } }
+
+        /// <summary>The smallest range that holds every selected cell (the current cell when none is selected).</summary>
+        public CellRange Selection
+        {
+            get
+            {
+                int r1 = int.MaxValue, c1 = int.MaxValue, r2 = -1, c2 = -1;
+                foreach (DataGridViewCell cell in _View.SelectedCells)
+                {
+                    r1 = Math.Min(r1, cell.RowIndex); r2 = Math.Max(r2, cell.RowIndex);
+                    c1 = Math.Min(c1, cell.ColumnIndex); c2 = Math.Max(c2, cell.ColumnIndex);
+                }
+                if (r2 < 0) return new CellRange(Row, Col, Row, Col);
+                return new CellRange(r1, c1, r2, c2);
+            }
+        }
+
+        /// <summary>Moves the merged ranges when a row (rows true) or column is inserted (by 1) or removed (by -1) at index.</summary>
+        internal void ShiftMergedRanges(bool rows, int index, int by)
+        {
+            for (int i = _MergedRanges.Count - 1; i >= 0; i--)
+            {
+                CellRange m = _MergedRanges[i];
+                int lo = rows ? m.r1 : m.c1, hi = rows ? m.r2 : m.c2;
+                if (by < 0 && lo == index && hi == index) { _MergedRanges.RemoveAt(i); continue; }
+                if (lo > index || (by > 0 && lo == index)) lo += by;
+                if (hi >= index) hi += by;
+                m = rows ? new CellRange(lo, m.c1, hi, m.c2) : new CellRange(m.r1, lo, m.r2, hi);
+                if (m.IsSingleCell) _MergedRanges.RemoveAt(i); else _MergedRanges[i] = m;
+            }
+        }
+
         /// <summary>Empties every cell, drops the cells' styles and the merged ranges; rows and columns stay.</summary>
         public void Clear()
         {

@@ -90,6 +90,17 @@ namespace C1.Win.C1FlexGrid
         internal CellStyle[] Styles = new CellStyle[0];
         internal int _Height = -1;
         public int HeightDisplay { get { return _Height < 0 ? _Owner.DefaultSize : _Height; } }
+        internal void InsertColumn(int index)
+        {
+            EnsureColumns(index);
+            var data = new List<object>(Data); data.Insert(index, null); Data = data.ToArray();
+            var styles = new List<CellStyle>(Styles); styles.Insert(index, null); Styles = styles.ToArray();
+        }
+        internal void RemoveColumn(int index)
+        {
+            if (index < Data.Length) { var data = new List<object>(Data); data.RemoveAt(index); Data = data.ToArray(); }
+            if (index < Styles.Length) { var styles = new List<CellStyle>(Styles); styles.RemoveAt(index); Styles = styles.ToArray(); }
+        }
         internal void EnsureColumns(int count)
         {
             if (Data.Length < count) Array.Resize(ref Data, count);
@@ -136,6 +147,26 @@ namespace C1.Win.C1FlexGrid
                 Grid.SyncShape();
             }
         }
+        /// <summary>Puts a new empty row (column) at index; the merged ranges move with the cells.</summary>
+        public T Insert(int index)
+        {
+            T item = NewItem();
+            Items.Insert(index, item);
+            Changed(index, 1);
+            Grid.ShiftMergedRanges(this is RowCollection, index, 1);
+            Grid.SyncShape();
+            return item;
+        }
+        /// <summary>Takes out the row (column) at index with its cells; the merged ranges move with the cells.</summary>
+        public void Remove(int index)
+        {
+            Items.RemoveAt(index);
+            Changed(index, -1);
+            if (_Fixed > Items.Count) _Fixed = Items.Count;
+            Grid.ShiftMergedRanges(this is RowCollection, index, -1);
+            Grid.SyncShape();
+        }
+        internal virtual void Changed(int index, int by) { }
         /// <summary>How many of the first rows (columns) are headers: not scrolled, not edited.</summary>
         public int Fixed
         {
@@ -165,6 +196,11 @@ namespace C1.Win.C1FlexGrid
     {
         internal ColumnCollection(C1FlexGrid grid) : base(grid, 1, 60) { }
         protected override Column NewItem() { return new Column(this); }
+        internal override void Changed(int index, int by)
+        {
+            foreach (Row row in Grid.Rows.Items)
+                if (by > 0) row.InsertColumn(index); else row.RemoveColumn(index);
+        }
     }
 
     public class HitTestInfo
