@@ -42,14 +42,24 @@ namespace Jaldalin.Print.Library
                 data[int.Parse(cell.Attributes["Row"].Value), int.Parse(cell.Attributes["Col"].Value)] = d == null ? null : d.InnerText;
             }
             int[,] span = new int[rows, cols];
+            int[,] rowSpan = new int[rows, cols];
             foreach (XmlNode range in xd.SelectNodes("C1FlexGrid/MergedRanges/Range"))
             {
                 string[] rc = range.InnerText.Split(',');
                 int r1 = int.Parse(rc[0]), c1 = int.Parse(rc[1]), r2 = int.Parse(rc[2]), c2 = int.Parse(rc[3]);
+                if (r2 >= rows || c2 >= cols) continue;
                 for (int r = r1; r <= r2; r++)
                     for (int c = c1; c <= c2; c++) span[r, c] = -1;
                 span[r1, c1] = c2 - c1 + 1;
-                for (int r = r1 + 1; r <= r2; r++) span[r, c1] = c2 - c1 + 1;
+                rowSpan[r1, c1] = r2 - r1 + 1;
+            }
+            // The cells' lines (the grid's BorderLines: horizontal lines, '|', vertical lines), single where none are kept.
+            XmlNode borders = xd.SelectSingleNode("C1FlexGrid/Control/BorderLines");
+            int[][] hLines = null, vLines = null;
+            if (borders != null && borders.InnerText.Contains("|"))
+            {
+                hLines = Lines(borders.InnerText.Split('|')[0]);
+                vLines = Lines(borders.InnerText.Split('|')[1]);
             }
             _MyPdfPTable = new PdfPTable(cols);
             _MyPdfPTable.TotalWidth = _Width;
@@ -61,12 +71,44 @@ namespace Jaldalin.Print.Library
                     if (span[r, c] < 0) continue;
                     PdfPCell cell = new PdfPCell();
                     cell.Colspan = Math.Max(1, span[r, c]);
+                    cell.Rowspan = Math.Max(1, rowSpan[r, c]);
+                    int r2 = r + cell.Rowspan - 1, c2 = c + cell.Colspan - 1;
+                    cell.PaddingBottom = 4;
+                    cell.Border = Rectangle.NO_BORDER;
+                    SetSide(cell, Rectangle.TOP_BORDER, Line(hLines, r, c));
+                    SetSide(cell, Rectangle.BOTTOM_BORDER, Line(hLines, r2 + 1, c));
+                    SetSide(cell, Rectangle.LEFT_BORDER, Line(vLines, r, c));
+                    SetSide(cell, Rectangle.RIGHT_BORDER, Line(vLines, r, c2 + 1));
                     string text = data[r, c] ?? "";
                     Paragraph par = text.StartsWith(@"{\rtf") ? obvolorPrintObject.RtfToParagraph(text)
                         : obvolorPrintObject.RtfToParagraph(obvolorPrintObject.GetRtf(text, font));
                     cell.AddElement(par);
                     _MyPdfPTable.AddCell(cell);
                 }
+        }
+        private static int[][] Lines(string text)
+        {
+            string[] rows = text.Split(';');
+            int[][] lines = new int[rows.Length][];
+            for (int r = 0; r < rows.Length; r++)
+                lines[r] = Array.ConvertAll(rows[r].Split(','), delegate(string v) { int i; return int.TryParse(v, out i) ? i : 1; });
+            return lines;
+        }
+        // The pattern of a line (GridLinePattern: 0 none, 1 single, 2 double, 3 thick, 4 dotted, 5 dashed, 6 bold); single when unknown.
+        private static int Line(int[][] lines, int r, int c)
+        {
+            if (lines == null || r >= lines.Length || c >= lines[r].Length) return 1;
+            return lines[r][c];
+        }
+        private static void SetSide(PdfPCell cell, int side, int pattern)
+        {
+            if (pattern == 0) return;
+            float width = pattern == 2 || pattern == 3 || pattern == 6 ? 1.5f : .5f;
+            cell.Border |= side;
+            if (side == Rectangle.TOP_BORDER) cell.BorderWidthTop = width;
+            else if (side == Rectangle.BOTTOM_BORDER) cell.BorderWidthBottom = width;
+            else if (side == Rectangle.LEFT_BORDER) cell.BorderWidthLeft = width;
+            else cell.BorderWidthRight = width;
         }
         /// <summary>
         /// Writes the table with its top left corner at x, y on the column's page.
