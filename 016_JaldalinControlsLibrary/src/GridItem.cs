@@ -119,8 +119,8 @@ namespace Jaldalin.Controls.Library
 			for (int c = sel.c2; c >= sel.c1 && _MyFlexGrid.Cols.Count > 1; c--) _MyFlexGrid.RemoveCol(c);
 			SizeToGrid();
 		}
-		public void MergeCells() { _MyFlexGrid.MergeSelection(); }
-		public void SplitCells() { _MyFlexGrid.SplitSelection(); }
+		public void MergeCells() { _MyFlexGrid.MergeCells(_MyFlexGrid.Selection); }
+		public void SplitCells() { _MyFlexGrid.SplitCells(_MyFlexGrid.Selection); }
 		/// <summary>Shows the lines of the selected cells in the border picker.</summary>
 		public void InitializeBorder(BorderSelectionPanel panel)
 		{

@@ -89,19 +89,17 @@ namespace Jaldalin.Controls.Library
 			Cols.Remove(c);
 			_MyBorders = old.WithCol(c, -1);
 		}
-		/// <summary>The selected cells become one, holding the text of the first cell; ranges merged inside it go.</summary>
-		public void MergeSelection()
+		/// <summary>The cells of the range become one, holding the text of its first cell; ranges merged inside it go.</summary>
+		public void MergeCells(C1.Win.C1FlexGrid.CellRange sel)
 		{
-			C1.Win.C1FlexGrid.CellRange sel = Selection;
 			if (sel.IsSingleCell) return;
-			SplitSelection();
+			SplitCells(sel);
 			MergedRanges.Add(sel);
 			Invalidate(true);
 		}
-		/// <summary>The merged ranges that touch the selection are split into their cells.</summary>
-		public void SplitSelection()
+		/// <summary>The merged ranges that touch the range are split into their cells.</summary>
+		public void SplitCells(C1.Win.C1FlexGrid.CellRange sel)
 		{
-			C1.Win.C1FlexGrid.CellRange sel = Selection;
 			for (int i = MergedRanges.Count - 1; i >= 0; i--)
 			{
 				C1.Win.C1FlexGrid.CellRange m = MergedRanges[i];

@@ -1,0 +1,94 @@
+using System.IO;
+using System.Windows.Forms;
+using C1.Win.C1FlexGrid;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA.CSLA.Library;
+using Xunit;
+using GridItem = Jaldalin.Controls.Library.GridItem;
+
+namespace Controls.Tests
+{
+	[Collection("Main database")]
+	public class TableTests
+	{
+		private static string GridXml(ObvolorFlexGrid g)
+		{
+			using (StringWriter sw = new StringWriter())
+			{
+				g.WriteXml(sw);
+				return sw.ToString();
+			}
+		}
+
+		[Fact]
+		public void TableInsertedUnderAStepIsEditedAsAGridAndSavedToItsGridData()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Table 1"), null, "OP-41", "Check the pumps", "Stop the pumps");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			ItemInfo table;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				form.Controls.Add(tc);
+				form.Show();
+				StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
+				table = GridItem.InsertTable(panel.SelectedEditItem, 3, 2);
+				GridItem gi = Assert.IsType<GridItem>(panel.SelectedEditItem);
+				Assert.Same(gi, panel._LookupEditItems[step.ItemID].MyAfterEditItems[0]);
+				Assert.Equal(3, gi.MyFlexGrid.Rows.Count);
+				Assert.Equal(2, gi.MyFlexGrid.Cols.Count);
+				gi.MyFlexGrid[0, 0] = "Pump";
+				gi.MyFlexGrid[2, 1] = "10 gpm";
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+			}
+			Assert.True(ItemInfo.Get(step.ItemID).Tables.Count == 1);
+			Assert.Equal("Pump\t\r\n\t\r\n\t10 gpm\r\n", ContentInfo.Get(table.MyContent.ContentID).Text);
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				form.Controls.Add(tc);
+				form.Show();
+				StepPanel panel = tc.OpenItem(table).MyStepTabPanel.MyStepPanel;
+				GridItem gi = Assert.IsType<GridItem>(panel._LookupEditItems[table.ItemID]);
+				Assert.Equal("10 gpm", gi.MyFlexGrid[2, 1]);
+			}
+		}
+
+		[Fact]
+		public void RowsColumnsMergedCellsAndBordersAreKeptInTheGridXml()
+		{
+			string xml;
+			using (ObvolorFlexGrid g = new ObvolorFlexGrid())
+			{
+				g.ParseTableFromText("a\tb\nc\td", GridLinePattern.Single);
+				g.MergedRanges.Add(new CellRange(1, 0, 1, 1));
+				g.SetBorders(new CellRange(0, 0, 0, 1), GridLinePattern.Mixed, GridLinePattern.None, GridLinePattern.Thick, GridLinePattern.Dashed, GridLinePattern.Mixed, GridLinePattern.Single);
+				g.InsertRow(1);
+				g.InsertCol(2);
+				g.RemoveCol(2);
+				g.MergeCells(new CellRange(0, 0, 0, 1));
+				xml = GridXml(g);
+			}
+			using (ObvolorFlexGrid g = new ObvolorFlexGrid())
+			{
+				using (StringReader sr = new StringReader(xml))
+					g.ReadXml(sr);
+				Assert.Equal(3, g.Rows.Count);
+				Assert.Equal(2, g.Cols.Count);
+				Assert.Equal("a", g[0, 0]);
+				Assert.Null(g[1, 0]);
+				Assert.Equal("d", g[2, 1]);
+				Assert.Equal(new CellRange(2, 0, 2, 1), g.GetMergedRange(2, 1));
+				Assert.Equal(new CellRange(0, 0, 0, 1), g.GetMergedRange(0, 1));
+				Assert.Equal(GridLinePattern.Single, g.MyBorders.HorizontalLines[0, 0]);
+				Assert.Equal(GridLinePattern.Thick, g.MyBorders.HorizontalLines[1, 0]);
+				Assert.Equal(GridLinePattern.Thick, g.MyBorders.HorizontalLines[2, 0]);
+				Assert.Equal(GridLinePattern.Single, g.MyBorders.HorizontalLines[3, 0]);
+				Assert.Equal(GridLinePattern.Dashed, g.MyBorders.VerticalLines[0, 0]);
+				Assert.Equal(GridLinePattern.Single, g.MyBorders.VerticalLines[0, 1]);
+				Assert.Equal(GridLinePattern.Single, g.MyBorders.VerticalLines[2, 0]);
+			}
+		}
+	}
+}
