@@ -228,6 +228,20 @@ namespace WELDAZA.CSLA.Library
 						}
 					}
 				}
+				else
+				{
+					// An RO in a table's cell: its value in the grid's XML, where the link's marks are escaped.
+					Regex regCellLink = new Regex(regLink.ToString().Replace("<START", "&lt;START").Replace("END>", "END&gt;"), RegexOptions.Singleline);
+					using (Grid grid = Grid.Get(usage.ContentID))
+					{
+						string data = grid == null ? null : regCellLink.Replace(grid.Data, delegate(Match m) { return m.Groups["before"].Value + System.Security.SecurityElement.Escape(rtfValue) + m.Groups["after"].Value; });
+						if (data != null && data != grid.Data)
+						{
+							grid.Data = data;
+							grid.Save();
+						}
+					}
+				}
 				if (text == content.Text) return;
 				content.Text = text;
 				content.DTS = DateTime.Now;
