@@ -158,6 +158,8 @@ namespace Jaldalin.Controls.Library
 				g.FillRectangle(back, b);
 			TextRenderer.DrawText(g, CellText(this[range.r1, range.c1]), e.Style.Font ?? Font, new Rectangle(b.X + 3, b.Y + 2, Math.Max(0, b.Width - 6), Math.Max(0, b.Height - 4)),
 				selected ? SystemColors.HighlightText : Color.Black, TextFormatFlags.WordBreak | TextFormatFlags.NoPrefix | TextFormatFlags.VerticalCenter);
+			if (ContainsFocus && !selected && range.Contains(Row, Col))
+				ControlPaint.DrawFocusRectangle(g, new Rectangle(b.X + 2, b.Y + 2, b.Width - 4, b.Height - 4));
 			ObvolorBorders borders = MyBorders;
 			int x = b.Left;
 			for (int c = range.c1; c <= range.c2; c++)

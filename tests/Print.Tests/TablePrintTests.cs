@@ -21,6 +21,7 @@ namespace Jaldalin.Print.Library.Tests
 			using (ObvolorFlexGrid grid = new ObvolorFlexGrid())
 			{
 				grid.ParseTableFromText("Pump\tFlow\nP-1\t10 gpm\nAll pumps\t", GridLinePattern.Single);
+				grid[1, 1] = @"{\rtf1\ansi \v <START]\v0 10 gpm\v #Link:ReferencedObject:1 000100000001 1[END>\v0 }";
 				grid.MergedRanges.Add(new C1.Win.C1FlexGrid.CellRange(2, 0, 2, 1));
 				grid.MyBorders.HorizontalLines[1, 0] = grid.MyBorders.HorizontalLines[1, 1] = GridLinePattern.Thick;
 				using (StringWriter sw = new StringWriter())
@@ -41,6 +42,7 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("Pump", text);
 			Assert.Contains("10 gpm", text);
 			Assert.Contains("All pumps", text);
+			Assert.DoesNotContain("#Link", text);
 			// The thick line under the first row, thin ones elsewhere.
 			string content1 = System.Text.Encoding.ASCII.GetString(new PdfReader(bytes).GetPageContent(1));
 			Assert.Contains("1.5 w", content1);
