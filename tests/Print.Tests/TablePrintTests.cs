@@ -16,7 +16,8 @@ namespace Jaldalin.Print.Library.Tests
 			Procedure proc = Procedure.MakeProcedure(DocVersionInfo.Get(dv.VersionID), null, "P-300", "Pump Table", 0);
 			SectionInfo section = SectionInfo.Get(Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "1", "Procedure Steps", 10000).ItemID);
 			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Check the pumps", 20001, E_FromType.Step));
-			ItemInfo table = ItemInfo.Get(Item.MakeNewItem(step, null, null, "", 20005, E_FromType.Table));
+			// The step's table part (of a type every format of these tests has: another test gives the format no Table step).
+			ItemInfo table = ItemInfo.Get(Item.MakeNewItem(step, null, null, "", 20001, E_FromType.Table));
 			string xml;
 			using (ObvolorFlexGrid grid = new ObvolorFlexGrid())
 			{
