@@ -89,12 +89,15 @@ namespace WELDAZA.CSLA.Library
             set { if (_Folder != null) _Folder.Title = value; }
         }
         /// <summary>
-        /// True when no other child of this folder's parent has the name.
+        /// True when no other child of this folder's parent has the name; the parent's child
+        /// folders are read again, so folders added since count.
         /// </summary>
         public bool CheckUniqueName(string name)
         {
-            if (_Folder == null || _Folder.MyParent == null || _Folder.ParentID == _Folder.FolderID) return true;
-            foreach (Folder sibling in _Folder.MyParent.ChildFolders)
+            if (_Folder == null || _Folder.ParentID == _Folder.FolderID) return true;
+            FolderInfo parent = FolderInfo.Get(_Folder.ParentID);
+            parent.RefreshChildFolders();
+            foreach (FolderInfo sibling in parent.ChildFolders)
                 if (sibling.FolderID != _Folder.FolderID && sibling.Name == name) return false;
             return true;
         }

@@ -56,6 +56,25 @@ namespace WELDAZA.CSLA.Library
         }
         [Browsable(false)]
         public Procedure MyProcedure { get { return _Procedure; } }
+        /// <summary>
+        /// The procedure's number and title (its content's), written only through a Procedure.
+        /// </summary>
+        [Category("General")]
+        [DisplayName("Number")]
+        [Description("Number")]
+        public string Number
+        {
+            get { return (_Procedure != null) ? _Procedure.MyContent.Number : _ProcedureInfo.MyContent.Number; }
+            set { if (_Procedure != null) _Procedure.MyContent.Number = value; }
+        }
+        [Category("General")]
+        [DisplayName("Title")]
+        [Description("Title")]
+        public string Title
+        {
+            get { return (_Procedure != null) ? _Procedure.MyContent.Text : _ProcedureInfo.MyContent.Text; }
+            set { if (_Procedure != null) _Procedure.MyContent.Text = value; }
+        }
         private int _SelectedSlave = 0;
         /// <summary>
         /// The unit whose revision settings are read and written; 0 for the procedure's own.

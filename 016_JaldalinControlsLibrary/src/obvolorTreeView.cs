@@ -116,6 +116,9 @@ namespace Jaldalin.Controls.Library
 				AddSpecificInformation(fi.ActiveFormat);
 				_Menu.Items.Add("Export Procedure Set", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 0); });
 				_Menu.Items.Add("Import Procedure Set", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 1); });
+				// A folder that holds nothing (the top folder aside) may be deleted.
+				if (fi.FolderID != fi.ParentID && IsEmpty(SelectedNode))
+					_Menu.Items.Add("Delete", null, delegate { DeleteNode(); });
 			}
 			else if (obj is DocVersionInfo)
 			{
@@ -129,10 +132,15 @@ namespace Jaldalin.Controls.Library
 				_Menu.Items.Add("Approve Some Procedures", null, delegate { Raise(ApproveSomeProcedures, this, SelectedNode, 0); });
 				_Menu.Items.Add("Report All Procedures Inconsistencies", null, delegate { Raise(ReportAllProceduresInconsistencies, this, SelectedNode, 0); });
 				_Menu.Items.Add("Refresh Checked Out Procedures", null, delegate { Raise(RefreshCheckedOutProcedures, this, SelectedNode, 0); });
+				// A working draft that holds no procedure may be deleted.
+				if (IsEmpty(SelectedNode))
+					_Menu.Items.Add("Delete", null, delegate { DeleteNode(); });
 			}
 			else if (obj is ProcedureInfo)
 			{
 				_Menu.Items.Add("Open", null, delegate { OpenNode(); });
+				_Menu.Items.Add("Insert Procedure Before", null, delegate { InsertSibling(EAddpingPart.Before); });
+				_Menu.Items.Add("Insert Procedure After", null, delegate { InsertSibling(EAddpingPart.After); });
 				_Menu.Items.Add("New Section", null, delegate { tv_NodeNew(MenuSelections.NewSection); });
 				FormatInfo fmt = (obj as ProcedureInfo).ActiveFormat;
 				if (NodePSI != null && fmt != null && fmt.PlantFormat.FormatData.ProcData.PSI != null)
@@ -143,6 +151,17 @@ namespace Jaldalin.Controls.Library
 				_Menu.Items.Add("Create Continuous Action Summary", null, delegate { Raise(CreateContinuousActionSummary, this, SelectedNode, 0); });
 				_Menu.Items.Add("Select Date to Start Change Bars", null, delegate { Raise(SelectDateToStartChangeBars, this, SelectedNode, 0); });
 				_Menu.Items.Add("Procedure Checked Out To", null, delegate { Raise(ProcedureCheckedOutTo, this, SelectedNode, 0); });
+				AddVersions(obj as ProcedureInfo);
+			}
+			else if (obj is SectionInfo)
+			{
+				_Menu.Items.Add("Open", null, delegate { OpenNode(); });
+				_Menu.Items.Add("Insert Section Before", null, delegate { InsertSibling(EAddpingPart.Before); });
+				_Menu.Items.Add("Insert Section After", null, delegate { InsertSibling(EAddpingPart.After); });
+				// A step section without steps gets its first one here; the editor adds the others.
+				SectionInfo si = obj as SectionInfo;
+				if (si.IsStepSection && (si.Steps == null || si.Steps.Count == 0))
+					_Menu.Items.Add("New Step", null, delegate { InsertStep(si); });
 			}
 			else
 				_Menu.Items.Add("Open", null, delegate { OpenNode(); });
@@ -152,6 +171,90 @@ namespace Jaldalin.Controls.Library
 				_Menu.Items.Add("Delete", null, delegate { DeleteNode(); });
 			}
 			_Menu.Items.Add("Properties...", null, delegate { OpenProperties(); });
+		}
+		/// <summary>
+		/// The procedure's approved versions: a submenu for each revision, and in it each version
+		/// (stage and date) offers the PDF and the summary of changes the approval stored; a choice
+		/// raises ViewPDF with that file.
+		/// </summary>
+		private void AddVersions(ProcedureInfo pi)
+		{
+			RevisionInfoList revisions = RevisionInfoList.GetByItemID(pi.ItemID);
+			if (revisions == null || revisions.Count == 0) return;
+			ToolStripMenuItem versions = new ToolStripMenuItem("Versions");
+			foreach (RevisionInfo ri in revisions)
+			{
+				ToolStripMenuItem rev = new ToolStripMenuItem("Revision " + ri.RevisionNumber + (ri.RevisionDate == null ? "" : " " + ri.RevisionDate.Value.ToShortDateString()));
+				foreach (VersionInfo vi in ri.RevisionVersions)
+				{
+					string stage = vi.MyStage == null ? "" : vi.MyStage.Name;
+					// A version of a stage that is not the approved one is marked as such on its pages.
+					string watermark = vi.MyStage == null || vi.MyStage.IsApproved != 0 ? string.Empty : stage;
+					string name = FileName(pi.DisplayNumber + " Rev " + ri.RevisionNumber + " " + stage);
+					ToolStripMenuItem ver = new ToolStripMenuItem(stage + " " + vi.DTS.ToString("g"));
+					AddPdf(ver, "View Procedure", name + ".pdf", vi.PDF, watermark);
+					AddPdf(ver, "View Summary of Changes", name + " Summary.pdf", vi.SummaryPDF, watermark);
+					rev.DropDownItems.Add(ver);
+				}
+				versions.DropDownItems.Add(rev);
+			}
+			_Menu.Items.Add(versions);
+		}
+		private void AddPdf(ToolStripMenuItem parent, string text, string fileName, byte[] pdf, string watermark)
+		{
+			if (pdf == null || pdf.Length == 0) return;
+			parent.DropDownItems.Add(text, null, delegate { if (ViewPDF != null) ViewPDF(this, new obvolorTreeViewPdfArgs(fileName, pdf, watermark)); });
+		}
+		private static string FileName(string name)
+		{
+			foreach (char c in System.IO.Path.GetInvalidFileNameChars()) name = name.Replace(c, '_');
+			return name.Replace('\\', '_').Replace(':', '_').Trim();
+		}
+		/// <summary>Inserts a new procedure or section before or after the selected one, shows it selected and raises NodeInsert.</summary>
+		private void InsertSibling(EAddpingPart where)
+		{
+			TreeNode node = SelectedNode;
+			ItemInfo ii = SelectedObject as ItemInfo;
+			ItemInfo made;
+			if (where == EAddpingPart.Before)
+				made = ii.InsertSiblingBefore(ii.IsProcedure ? "New Procedure" : "New Section", ii.IsProcedure ? "New Procedure" : "");
+			else if (ii.IsProcedure)
+				using (Procedure proc = Procedure.MakeProcedure(ii.ActiveParent, ii, "New Procedure", "New Procedure", ii.MyContent.Type ?? 0))
+					made = ProcedureInfo.Get(proc.ItemID);
+			else
+				using (Section sect = Section.MakeSection(ii.ActiveParent, ii, "", "New Section", ii.MyContent.Type ?? 10000))
+					made = SectionInfo.Get(sect.ItemID);
+			InsertNode(node, made, where);
+		}
+		/// <summary>Makes the first step of a step section below it.</summary>
+		private void InsertStep(SectionInfo si)
+		{
+			TreeNode node = SelectedNode;
+			ItemInfo step = StepInfo.Get(Item.MakeNewItem(si, null, null, "", 20001, E_FromType.Step));
+			si.MyContent.RefreshContentParts();
+			InsertNode(node, step, EAddpingPart.Child);
+		}
+		/// <summary>Shows a new item beside (or below) a node, selected, then tells the main window (InsertItemInfo, NodeInsert).</summary>
+		private void InsertNode(TreeNode node, ItemInfo made, EAddpingPart where)
+		{
+			if (made == null) return;
+			if (made.IsProcedure) made = ProcedureInfo.Get(made.ItemID);
+			else if (made.IsSection) made = SectionInfo.Get(made.ItemID);
+			VETreeNode newNode = new VETreeNode(made, false);
+			if (where == EAddpingPart.Child)
+			{
+				(node as VETreeNode).LoadChildren(false);
+				node.Nodes.Clear();
+				node.Nodes.Add(newNode);
+			}
+			else
+			{
+				TreeNodeCollection siblings = node.Parent == null ? Nodes : node.Parent.Nodes;
+				siblings.Insert(node.Index + (where == EAddpingPart.After ? 1 : 0), newNode);
+			}
+			SelectedNode = newNode;
+			if (InsertItemInfo != null) InsertItemInfo(this, new obvolorTreeItemInfoEventArgs(made));
+			Raise(NodeInsert, this, newNode, 0);
 		}
 		/// <summary>The folder or procedure set's specific information, when its format defines that dialog.</summary>
 		private void AddSpecificInformation(FormatInfo fmt)
@@ -165,13 +268,17 @@ namespace Jaldalin.Controls.Library
 			IVEDrillDownReadOnly obj = SelectedObject;
 			if (obj == null || NodeOpenProperty == null) return;
 			object config = null;
+			TreeNode node = SelectedNode;
 			if (obj is FolderInfo) config = new FolderConfig(Folder.Get(((FolderInfo)obj).FolderID));
 			else if (obj is DocVersionInfo) config = new DocVersionConfig(DocVersion.Get(((DocVersionInfo)obj).VersionID));
-			else if (obj is ProcedureInfo) config = new ProcedureConfig(Procedure.Get(((ProcedureInfo)obj).ItemID));
-			else if (obj is SectionInfo) config = new SectionConfig(Section.Get(((SectionInfo)obj).ItemID));
+			else if (obj is ProcedureInfo) config = Procedure.Get(((ProcedureInfo)obj).ItemID).ProcedureConfig;
+			else if (obj is SectionInfo) config = Section.Get(((SectionInfo)obj).ItemID).SectionConfig;
 			if (config == null) return;
-			if (NodeOpenProperty(this, new obvolorTreePropertyEventArgs(obj.ToString() + " Properties", config)) == DialogResult.OK)
-				SelectedNode.Text = obj.ToString();
+			if (NodeOpenProperty(this, new obvolorTreePropertyEventArgs(obj.ToString() + " Properties", config)) != DialogResult.OK) return;
+			node.Text = obj.ToString();
+			// A working draft's RO database may have changed: the RO panel reads it again.
+			if (obj is DocVersionInfo && (obj as DocVersionInfo).DocVersionAssociationCount > 0 && TabDisplay != null)
+				TabDisplay(this, new StepPanelTabDisplayEventArgs("DisplayROUpdateROFST"));
 		}
 		/// <summary>Pastes a copy of the copied procedure into the selected procedure set.</summary>
 		private void PasteProcedure(ItemInfo copied)
@@ -182,13 +289,43 @@ namespace Jaldalin.Controls.Library
 			AddNewNode(pasted);
 			if (PasteItemInfo != null) PasteItemInfo(this, new obvolorTreeItemInfoPasteEventArgs(pasted, copied.ItemID));
 		}
+		/// <summary>True when the node's object holds no child (its children are loaded to tell).</summary>
+		private static bool IsEmpty(TreeNode node)
+		{
+			VETreeNode tn = node as VETreeNode;
+			tn.LoadChildren(false);
+			return tn.Nodes.Count == 0;
+		}
+		/// <summary>
+		/// Deletes the selected item (through the main window, after its section is closed), or the
+		/// selected empty folder or working draft, and removes that node.
+		/// </summary>
 		private void DeleteNode()
 		{
-			ItemInfo ii = SelectedObject as ItemInfo;
-			if (ii == null || MessageBox.Show(this, "Are you sure you want to delete " + ii.ToString() + "?", "Delete", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
+			TreeNode node = SelectedNode;
+			IVEDrillDownReadOnly obj = SelectedObject;
+			if (obj == null || MessageBox.Show(this, "Are you sure you want to delete " + obj.ToString() + "?", "Delete", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
+			ItemInfo ii = obj as ItemInfo;
+			if (ii == null)
+			{
+				if (obj is FolderInfo) Folder.Delete((obj as FolderInfo).FolderID);
+				else DocVersion.Delete((obj as DocVersionInfo).VersionID);
+				// The parent's counts are read again when the menu next asks.
+				if (node.Parent is VETreeNode) RefreshNode(node.Parent as VETreeNode);
+				node.Remove();
+				return;
+			}
 			if (ii.IsSection && SectionShouldClose != null) SectionShouldClose(this, new obvolorTreeSectionInfoEventArgs(ii as SectionInfo ?? SectionInfo.Get(ii.ItemID), true));
 			if (DeleteItemInfo != null && DeleteItemInfo(this, new obvolorTreeItemInfoEventArgs(ii)))
-				SelectedNode.Remove();
+				node.Remove();
+		}
+		/// <summary>Reads a folder's or working draft's children again from the database (after one was added or deleted).</summary>
+		private static void RefreshNode(VETreeNode tn)
+		{
+			FolderInfo fi = tn.VEObject as FolderInfo;
+			if (fi == null) return;
+			fi.RefreshChildFolders();
+			fi.RefreshFolderDocVersions();
 		}
 		/// <summary>
 		/// Makes a new folder (below a folder), procedure (in a procedure set) or section (in a
@@ -205,7 +342,8 @@ namespace Jaldalin.Controls.Library
 				case MenuSelections.NewFolder:
 					FolderInfo fi = tn.VEObject as FolderInfo;
 					if (fi == null) return;
-					string name = "New Folder";
+					// A sibling may already have the name: the new one is numbered after it.
+					string name = fi.UniqueChildName("New Folder");
 					using (Folder parent = Folder.Get(fi.FolderID))
 					using (Folder folder = Folder.MakeFolder(parent, parent.MyConnection, name, name, name, null, null))
 						created = FolderInfo.Get(folder.FolderID);
@@ -224,10 +362,10 @@ namespace Jaldalin.Controls.Library
 						if (child is VETreeNode && (child as VETreeNode).VEObject is ItemInfo) last = (child as VETreeNode).VEObject as ItemInfo;
 					if (newtype == MenuSelections.NewProcedure)
 						using (Procedure proc = Procedure.MakeProcedure(tn.VEObject, last, "New Procedure", "New Procedure", 0))
-							created = ItemInfo.Get(proc.ItemID);
+							created = ProcedureInfo.Get(proc.ItemID);
 					else
 						using (Section sect = Section.MakeSection(tn.VEObject, last, "", "New Section", 10000))
-							created = ItemInfo.Get(sect.ItemID);
+							created = SectionInfo.Get(sect.ItemID);
 					break;
 			}
 			if (created == null) return;
