@@ -8,12 +8,16 @@ namespace WELDAZA.CSLA.Library
 		private Entry _MyEntry;
 		[NonSerialized]
 		private bool _EntryLooked = false;
-		/// <summary>The library-document entry of a Word section's content, or null.</summary>
+		/// <summary>
+		/// The library-document entry of a Word section's content; a content without one gets a new,
+		/// unsaved entry with no document (MyDocument null), which is saved once it is given one.
+		/// </summary>
 		public Entry MyEntry
 		{
 			get
 			{
 				if (_MyEntry == null && !_EntryLooked) { _MyEntry = Entry.Get(_ContentID); _EntryLooked = true; }
+				if (_MyEntry == null) _MyEntry = Entry.New(this, null, DateTime.Now, Jaldalin.Base.Library.ObvolorSettings.UserID);
 				return _MyEntry;
 			}
 		}

@@ -126,7 +126,7 @@ namespace Jaldalin.Controls.Library
 				AddSpecificInformation((obj as DocVersionInfo).ActiveFormat);
 				ItemInfo copied = ClipboardStatus == null ? null : ClipboardStatus(this, new obvolorTreeEventArgs(SelectedNode));
 				if (copied != null && copied.IsProcedure)
-					_Menu.Items.Add("Paste Procedure", null, delegate { PasteProcedure(copied); });
+					_Menu.Items.Add("Paste Procedure", null, delegate { PasteProcedure(copied, EAddpingPart.Child, false); });
 				_Menu.Items.Add("Print All Procedures", null, delegate { Raise(PrintAllProcedures, this, SelectedNode, 0); });
 				_Menu.Items.Add("Approve All Procedures", null, delegate { Raise(ApproveAllProcedures, this, SelectedNode, 0); });
 				_Menu.Items.Add("Approve Some Procedures", null, delegate { Raise(ApproveSomeProcedures, this, SelectedNode, 0); });
@@ -139,7 +139,6 @@ namespace Jaldalin.Controls.Library
 			else if (obj is ProcedureInfo)
 			{
 				_Menu.Items.Add("Open", null, delegate { OpenNode(); });
-				_Menu.Items.Add("Insert Procedure Before", null, delegate { InsertSibling(EAddpingPart.Before); });
 				_Menu.Items.Add("Insert Procedure After", null, delegate { InsertSibling(EAddpingPart.After); });
 				_Menu.Items.Add("New Section", null, delegate { tv_NodeNew(MenuSelections.NewSection); });
 				FormatInfo fmt = (obj as ProcedureInfo).ActiveFormat;
@@ -151,6 +150,14 @@ namespace Jaldalin.Controls.Library
 				_Menu.Items.Add("Create Continuous Action Summary", null, delegate { Raise(CreateContinuousActionSummary, this, SelectedNode, 0); });
 				_Menu.Items.Add("Select Date to Start Change Bars", null, delegate { Raise(SelectDateToStartChangeBars, this, SelectedNode, 0); });
 				_Menu.Items.Add("Procedure Checked Out To", null, delegate { Raise(ProcedureCheckedOutTo, this, SelectedNode, 0); });
+				ItemInfo copied = ClipboardStatus == null ? null : ClipboardStatus(this, new obvolorTreeEventArgs(SelectedNode));
+				if (copied != null && copied.IsProcedure)
+				{
+					_Menu.Items.Add("Paste Procedure Before", null, delegate { PasteProcedure(copied, EAddpingPart.Before, false); });
+					_Menu.Items.Add("Paste Procedure After", null, delegate { PasteProcedure(copied, EAddpingPart.After, false); });
+					if (copied.ItemID != (obj as ItemInfo).ItemID)
+						_Menu.Items.Add("Replace Existing Procedure", null, delegate { PasteProcedure(copied, EAddpingPart.Before, true); });
+				}
 				AddVersions(obj as ProcedureInfo);
 			}
 			else if (obj is SectionInfo)
@@ -216,8 +223,8 @@ namespace Jaldalin.Controls.Library
 			TreeNode node = SelectedNode;
 			ItemInfo ii = SelectedObject as ItemInfo;
 			ItemInfo made;
-			if (where == EAddpingPart.Before)
-				made = ii.InsertSiblingBefore(ii.IsProcedure ? "New Procedure" : "New Section", ii.IsProcedure ? "New Procedure" : "");
+			if (where == EAddpingPart.Before) // (a section's: InsertSiblingBefore takes the parent for an item)
+				made = ii.InsertSiblingBefore("New Section", "");
 			else if (ii.IsProcedure)
 				using (Procedure proc = Procedure.MakeProcedure(ii.ActiveParent, ii, "New Procedure", "New Procedure", ii.MyContent.Type ?? 0))
 					made = ProcedureInfo.Get(proc.ItemID);
@@ -240,6 +247,13 @@ namespace Jaldalin.Controls.Library
 			if (made == null) return;
 			if (made.IsProcedure) made = ProcedureInfo.Get(made.ItemID);
 			else if (made.IsSection) made = SectionInfo.Get(made.ItemID);
+			TreeNode newNode = ShowNode(node, made, where);
+			if (InsertItemInfo != null) InsertItemInfo(this, new obvolorTreeItemInfoEventArgs(made));
+			Raise(NodeInsert, this, newNode, 0);
+		}
+		/// <summary>Shows an item's new node before or after a node, or as its only child, and selects it.</summary>
+		private TreeNode ShowNode(TreeNode node, ItemInfo made, EAddpingPart where)
+		{
 			VETreeNode newNode = new VETreeNode(made, false);
 			if (where == EAddpingPart.Child)
 			{
@@ -253,8 +267,7 @@ namespace Jaldalin.Controls.Library
 				siblings.Insert(node.Index + (where == EAddpingPart.After ? 1 : 0), newNode);
 			}
 			SelectedNode = newNode;
-			if (InsertItemInfo != null) InsertItemInfo(this, new obvolorTreeItemInfoEventArgs(made));
-			Raise(NodeInsert, this, newNode, 0);
+			return newNode;
 		}
 		/// <summary>The folder or procedure set's specific information, when its format defines that dialog.</summary>
 		private void AddSpecificInformation(FormatInfo fmt)
@@ -280,14 +293,31 @@ namespace Jaldalin.Controls.Library
 			if (obj is DocVersionInfo && (obj as DocVersionInfo).DocVersionAssociationCount > 0 && TabDisplay != null)
 				TabDisplay(this, new StepPanelTabDisplayEventArgs("DisplayROUpdateROFST"));
 		}
-		/// <summary>Pastes a copy of the copied procedure into the selected procedure set.</summary>
-		private void PasteProcedure(ItemInfo copied)
+		/// <summary>
+		/// Pastes a copy of the copied procedure (a new item with the copy's content) at the end of
+		/// the selected procedure set (Child), or before or after the selected procedure; a replace
+		/// pastes it before the selected one and deletes that.
+		/// </summary>
+		private void PasteProcedure(ItemInfo copied, EAddpingPart where, bool replace)
 		{
-			DocVersionInfo dvi = SelectedObject as DocVersionInfo;
+			TreeNode node = SelectedNode;
+			DocVersionInfo dvi = where == EAddpingPart.Child ? SelectedObject as DocVersionInfo : (SelectedObject as ItemInfo).MyDocVersion;
+			ItemInfo old = SelectedObject as ItemInfo;
+			if (replace && MessageBox.Show(this, "Replace " + old.ToString() + " with a copy of " + copied.ToString() + "?", "Replace", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
 			ItemInfo pasted = dvi.PasteChild(copied.ItemID);
 			if (pasted == null) return;
-			AddNewNode(pasted);
-			if (PasteItemInfo != null) PasteItemInfo(this, new obvolorTreeItemInfoPasteEventArgs(pasted, copied.ItemID));
+			ProcedureInfo pi = ProcedureInfo.Get(pasted.ItemID);
+			if (where == EAddpingPart.Child)
+				AddNewNode(pi);
+			else
+			{
+				// The copy comes at the end of the set; it is moved to its place.
+				pi.MoveProcedure(dvi, node.Index + (where == EAddpingPart.After ? 1 : 0));
+				ShowNode(node, pi, where);
+			}
+			if (PasteItemInfo != null) PasteItemInfo(this, new obvolorTreeItemInfoPasteEventArgs(pi, copied.ItemID));
+			if (replace && DeleteItemInfo != null && DeleteItemInfo(this, new obvolorTreeItemInfoEventArgs(old)))
+				node.Remove();
 		}
 		/// <summary>True when the node's object holds no child (its children are loaded to tell).</summary>
 		private static bool IsEmpty(TreeNode node)
