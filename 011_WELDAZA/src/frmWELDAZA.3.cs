@@ -279,7 +279,10 @@ namespace WELDAZA
         {
             infoPanel.Expanded = true;
             infoTabs.SelectedTab = infotabRO;
-            displayRO.MyROFSTLookup = SelectedROFst.GetROFSTLookup(SelectedDVI);
+            // With no RO data the getter has shown its message and given null.
+            ROFstInfo rofst = SelectedROFst;
+            if (rofst == null) return;
+            displayRO.MyROFSTLookup = rofst.GetROFSTLookup(SelectedDVI);
             // MyRTB is null when no step tab is selected or the tab has no selected edit item.
             displayRO.MyRTB = SelectedStepTabPanel == null ? null : (SelectedStepTabPanel.MyStepPanel.SelectedEditItem == null ? null : SelectedStepTabPanel.MyStepPanel.SelectedEditItem.MyStepRTB);
             displayRO.ProgressBar = bottomProgBar;

@@ -48,6 +48,16 @@ namespace WELDAZA
             else
                 MySessionInfo = MyParent.MySessionInfo;
             MyUserInfo = UserInfo.GetByUserID(MySessionInfo.UserID);
+            // A user not yet known is added, in the top folder's default group (as Manage Security adds one).
+            if (MyUserInfo == null)
+            {
+                User u = User.MakeUser(MySessionInfo.UserID, "", "", "", "", "", "", "", "", "", "", DateTime.Now, MySessionInfo.UserID);
+                int gid = FolderInfo.Get(1).FolderConfig.Security_Group;
+                Membership.MakeMembership(u, Group.Get(gid == 0 ? 1 : gid), "", "");
+                MyUserInfo = UserInfo.GetByUserID(MySessionInfo.UserID);
+            }
+            ctrlAnnotationDetails.MyUserInfo = MyUserInfo;
+            DisplayHistory.MyUserInfo = DisplayTransition.MyUserInfo = DisplayTags.MyUserInfo = MyUserInfo;
             _MyMRIList = MostRecentItemList.GetMRILst(Properties.Settings.Default.MRIList, 10);
             SetupMRU();
             displaySearch1.SetupAnnotationSearch(ctrlAnnotationDetails, tc);
@@ -145,6 +155,32 @@ namespace WELDAZA
             }
             frm.Show();
             frm.Activate();
+        }
+        #endregion
+
+        #region Selected item
+        /// <summary>
+        /// The item selected in the editor (a step of a procedure tab, or a Word section's page) is
+        /// handed to the annotation, bookmark, history, tag, transition and RO panels and shown in
+        /// the status bar.
+        /// </summary>
+        private void tc_ItemSelectedChanged(object sender, ItemSelectedChangedEventArgs args)
+        {
+            if (args.MyItemInfo == null) return;
+            _CurrentItem = args.MyItemInfo;
+            // A Word section's page has no step panel, so the step panels get no edit item.
+            SelectedStepTabPanel = sender as StepTabPanel;
+            EditItem ei = SelectedStepTabPanel == null ? null : SelectedStepTabPanel.SelectedEditItem;
+            lblItemID.Text = string.Format("ItemID = {0}", _CurrentItem.ItemID);
+            ctrlAnnotationDetails.UpdateAnnotationGrid(_CurrentItem);
+            displayBookMarks.MyEditItem = ei;
+            displayHistory.MyEditItem = ei;
+            displayTags.IsVisible = ei != null;
+            displayTags.Mydvi = SelectedDVI;
+            displayTags.MyEditItem = ei;
+            displayTransition.MyRTB = ei == null ? null : ei.MyStepRTB;
+            displayRO.MyRTB = ei == null ? null : ei.MyStepRTB;
+            displayApplicability.MyDisplayTabItem = tc.SelectedDisplayTabItem;
         }
         #endregion
 

@@ -613,6 +613,7 @@ namespace WELDAZA
             this.tc.Name = "tc";
             this.tc.TabIndex = 2;
             this.tc.SelectedDisplayTabItemChanged += this.tc_SelectedDisplayTabItemChanged;
+            this.tc.ItemSelectedChanged += this.tc_ItemSelectedChanged;
             this.tc.StepPanelModeChange += this.tc_StepPanelModeChange;
             this.tc.WordSectionClose += this.tc_WordSectionClose;
             this.tc.WordSectionDeleted += this.tc_WordSectionDeleted;

@@ -92,6 +92,7 @@ namespace Jaldalin.Controls.Library
 		{
 			if (!_MyDisplayTabItems.ContainsKey(tab.MyKey))
 			{
+				if (MySessionInfo != null && tab.MyItemInfo != null) tab.MyUserRole = UserRole(tab.MyItemInfo.MyDocVersion);
 				_MyDisplayTabItems.Add(tab.MyKey, tab);
 				_MyBar.Tabs.Add(tab);
 			}
@@ -114,9 +115,25 @@ namespace Jaldalin.Controls.Library
 			}
 			ItemInfo proc = myItemInfo.MyProcedure ?? myItemInfo;
 			string key = "Item - " + proc.ItemID.ToString();
-			DisplayTabItem tab = _MyDisplayTabItems.ContainsKey(key) ? _MyDisplayTabItems[key] : new DisplayTabItem(this, proc, key);
+			DisplayTabItem tab;
+			if (_MyDisplayTabItems.ContainsKey(key))
+				tab = _MyDisplayTabItems[key];
+			else
+			{
+				// A procedure opens checked out to this session; one checked out to another session is refused.
+				string message = string.Empty;
+				if (MySessionInfo != null && !MySessionInfo.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message))
+				{
+					MessageBox.Show(this, message, "Procedure Already Checked Out", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return null;
+				}
+				tab = new DisplayTabItem(this, proc, key);
+				if (MySessionInfo != null) tab.OwnerID = MySessionInfo.CheckOutItem(proc.ItemID, CheckOutType.Procedure);
+			}
 			ShowTab(tab);
 			StepPanel sp = tab.MyStepTabPanel.MyStepPanel;
+			// An item added (through the tree) to a procedure whose tab is open: the tab shows the procedure afresh.
+			if (!sp._LookupEditItems.ContainsKey(myItemInfo.ItemID)) RefreshItem(myItemInfo);
 			if (sp._LookupEditItems.ContainsKey(myItemInfo.ItemID))
 			{
 				sp.SelectedEditItem = sp._LookupEditItems[myItemInfo.ItemID];
@@ -156,6 +173,9 @@ namespace Jaldalin.Controls.Library
 			StepTabPanel stp = GetProcedureTabPanel(myItemInfo);
 			if (stp == null) return;
 			SaveCurrentEditItem();
+			// The parent's list of parts is read again, so that an item added to it is listed.
+			ItemInfo parent = myItemInfo.ActiveParent as ItemInfo;
+			if (parent != null) parent.MyContent.RefreshContentParts();
 			stp.MyStepPanel.MyProcedureItemInfo = stp.MyStepPanel.MyProcedureItemInfo;
 			if (stp.MyStepPanel._LookupEditItems.ContainsKey(myItemInfo.ItemID))
 				stp.MyStepPanel.SelectedEditItem = stp.MyStepPanel._LookupEditItems[myItemInfo.ItemID];
@@ -184,6 +204,14 @@ namespace Jaldalin.Controls.Library
 				if (dlg.ShowDialog(this) == DialogResult.OK) _ChgId = tb.Text;
 			}
 		}
+		/// <summary>The session's user and the role the security classes give that user on the procedure set.</summary>
+		private string UserRole(DocVersionInfo dvi)
+		{
+			UserInfo ui = UserInfo.GetByUserID(MySessionInfo.UserID);
+			string role = ui == null ? "Guest" : ui.IsAdministrator() ? "Administrator" : ui.IsSetAdministrator(dvi) ? "Set Administrator"
+				: ui.IsWriter(dvi) ? "Writer" : ui.IsReviewer(dvi) ? "Reviewer" : ui.IsROEditor(dvi) ? "RO Editor" : "Guest";
+			return MySessionInfo.UserID + " - " + role;
+		}
 		/// <summary>Hides the caret of the editor by moving the focus to the tabs.</summary>
 		public void HideCaret()
 		{
@@ -211,6 +239,8 @@ namespace Jaldalin.Controls.Library
 			if (myTabItem.MyStepTabPanel != null) SaveCurrentEditItem();
 			myTabItem.Visible = false;
 			_MyDisplayTabItems.Remove(myTabItem.MyKey);
+			if (myTabItem.OwnerID != 0 && MySessionInfo != null) MySessionInfo.CheckInItem(myTabItem.OwnerID);
+			myTabItem.OwnerID = 0;
 			if (SelectedDisplayTabItem == myTabItem) SelectedDisplayTabItem = _MyBar.SelectedTab as DisplayTabItem;
 		}
 		#endregion

@@ -22,6 +22,9 @@ namespace Jaldalin.Controls.Library
 		public string MyKey { get { return _MyKey; } }
 		private string _MyUserRole = "";
 		public string MyUserRole { get { return _MyUserRole; } set { _MyUserRole = value; } }
+		private int _OwnerID;
+		/// <summary>The check-out (Owners row) this tab holds on its procedure, 0 when none.</summary>
+		public int OwnerID { get { return _OwnerID; } set { _OwnerID = value; } }
 		private string _Tooltip;
 		public string Tooltip { get { return _Tooltip; } set { _Tooltip = value; SetPrivateTooltip(value); } }
 		public void SetPrivateTooltip(string tooltip)

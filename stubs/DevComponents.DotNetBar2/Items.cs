@@ -14,10 +14,12 @@ namespace DevComponents.DotNetBar
         private readonly List<BaseItem> _List = new List<BaseItem>();
         private readonly Action _Changed;
         internal SubItemsCollection(Action changed) { _Changed = changed; }
+        /// <summary>The item whose sub-items these are, if any: each item added learns it as its parent.</summary>
+        internal BaseItem Owner;
         public int Count { get { return _List.Count; } }
         public BaseItem this[int index] { get { return _List[index]; } }
-        public void Add(BaseItem item) { _List.Add(item); _Changed(); }
-        public void AddRange(BaseItem[] items) { _List.AddRange(items); _Changed(); }
+        public void Add(BaseItem item) { item.Parent = Owner; _List.Add(item); _Changed(); }
+        public void AddRange(BaseItem[] items) { foreach (BaseItem item in items) item.Parent = Owner; _List.AddRange(items); _Changed(); }
         public void Clear() { _List.Clear(); _Changed(); }
         internal List<BaseItem> Items { get { return _List; } }
 
@@ -37,7 +39,10 @@ namespace DevComponents.DotNetBar
         private ToolStripItem _StripItem;
         private readonly SubItemsCollection _SubItems;
 
-        public BaseItem() { _SubItems = new SubItemsCollection(RefreshStripItem); }
+        public BaseItem() { _SubItems = new SubItemsCollection(RefreshStripItem); _SubItems.Owner = this; }
+
+        /// <summary>The item this one is a sub-item of, if any.</summary>
+        internal BaseItem Parent;
 
         public string Name { get; set; }
         public object Tag { get; set; }
@@ -85,10 +90,12 @@ namespace DevComponents.DotNetBar
         {
         }
 
-        /// <summary>Copies the item's values onto its tool-strip item, once that exists.</summary>
+        /// <summary>Copies the item's values onto its tool-strip item, once that exists (a container's change goes to its parent).</summary>
         protected void RefreshStripItem()
         {
             if (_StripItem != null) Refresh(_StripItem);
+            // A container has no strip item of its own: its items show in its parent's menu, which is filled again.
+            else if (this is ItemContainer && Parent != null) Parent.RefreshStripItem();
         }
 
         protected virtual void Refresh(ToolStripItem stripItem)
