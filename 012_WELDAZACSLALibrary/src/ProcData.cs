@@ -80,7 +80,8 @@ namespace WELDAZA.CSLA.Library
         /// "Signoff" when the menu lists sign-offs rather than check-offs.
         /// </summary>
         public string Menu { get { return LazyLoad(ref _Menu, "@Menu"); } }
-        public CheckOffList CheckOffList { get { return _CheckOffList ?? (_CheckOffList = new CheckOffList(SelectNodes("CheckOffList/CheckOff"), MyFormat)); } }
+        /// <summary>Null when the format (and those it inherits from) has no check-off data, as its callers test.</summary>
+        public CheckOffList CheckOffList { get { return _CheckOffList ?? (XmlNode == null ? null : (_CheckOffList = new CheckOffList(SelectNodes("CheckOffList/CheckOff"), MyFormat))); } }
         public CheckOffHeaderList CheckOffHeaderList { get { return _CheckOffHeaderList ?? (_CheckOffHeaderList = new CheckOffHeaderList(SelectNodes("CheckOffHeaderList/CheckOffHeader"), MyFormat)); } }
     }
 

@@ -193,6 +193,12 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        /// <summary>Mono's tab control, entered (given the focus of a page taken away) while its pages are cleared, reads a page that is gone.</summary>
+        protected override void OnEnter(EventArgs e)
+        {
+            if (SelectedIndex < TabCount) base.OnEnter(e);
+        }
+
         /// <summary>A click on a tab (pressed and released on it) raises that tab item's Click.</summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>The main window's jobs, done as a user does them on a main window that is shown.</summary>
+    [Collection("Main database")]
+    public class MainWindowJobTests
+    {
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        static void Call(object o, string method, params object[] args)
+        {
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>Shows a main window and runs the job on it; the forms that the job opens are closed, as a user answers them, and counted.</summary>
+        static int WithMainWindow(Action<frmWELDAZA> job)
+        {
+            int answered = 0;
+            Timer answer = new Timer();
+            answer.Interval = 200;
+            answer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (!(f is frmWELDAZA)) { f.Close(); answered++; }
+            };
+            answer.Start();
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                    if (!main.IsDisposed && main.Visible) main.Close();
+                }
+            }
+            finally { answer.Stop(); }
+            return answered;
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        [Fact]
+        public void ApplicationMenuShowsItsItemsAndExitCloses()
+        {
+            WithMainWindow(main =>
+            {
+                ToolStripMenuItem start = (ToolStripMenuItem)Field<MenuStrip>(main, "ribbonControl1").Items[0];
+                List<string> texts = new List<string>();
+                foreach (ToolStripItem item in start.DropDownItems) texts.Add(item.Text);
+                Assert.Equal(new string[] { "&New", "&Open", "P&repare", "&Print", "Recent Documents" }, texts.GetRange(0, 5));
+                Assert.Equal("E&xit WELDAZA", texts[texts.Count - 1]);
+                start.DropDownItems[texts.Count - 1].PerformClick();
+                Assert.False(main.Visible);
+            });
+        }
+
+        [Fact]
+        public void SelectedStepReachesThePanels()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Job select");
+            ProcedureInfo proc = Make.Procedure(set, null, "JS-1", "Open the vent");
+            ItemInfo step = proc.Sections[0].Steps[0];
+            WithMainWindow(main =>
+            {
+                main.OpenItem(step);
+                Application.DoEvents();
+                Assert.Equal("ItemID = " + step.ItemID, Field<DevComponents.DotNetBar.LabelItem>(main, "lblItemID").Text);
+                Assert.Equal(step.ItemID, Field<AnnotationDetails>(main, "ctrlAnnotationDetails").CurrentItem.ItemID);
+                Assert.Equal(step.ItemID, Field<DisplayHistory>(main, "displayHistory").MyItemInfo.ItemID);
+                Assert.Equal(step.ItemID, Field<DisplayTags>(main, "displayTags").MyEditItem.MyItemInfo.ItemID);
+                // The bookmarks tab, shown as the step's ribbon asks, marks the selected step.
+                Call(main, "tc_PanelTabDisplay", main, new StepPanelTabDisplayEventArgs("Bookmarks"));
+                Assert.Contains(Field<MostRecentItemList>(Field<DisplayBookMarks>(main, "displayBookMarks"), "_MyBookMarks"), m => m.ItemID == step.ItemID);
+            });
+        }
+
+        [Fact]
+        public void OpenedProcedureIsCheckedOutWithTheUsersRoleAndCheckedInOnClose()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Job checkout");
+            ProcedureInfo proc = Make.Procedure(set, null, "JC-1", "Close the vent");
+            WithMainWindow(main =>
+            {
+                main.OpenItem(proc);
+                Application.DoEvents();
+                // The user of a new session is added in the default group, the administrators.
+                Assert.Equal(main.MySessionInfo.UserID + " - Administrator", Field<DevComponents.DotNetBar.LabelItem>(main, "lblUser").Text);
+                Assert.Contains(OwnerInfoList.GetBySessionID(main.MySessionInfo.SessionID), o => o.OwnerItemID == proc.ItemID && o.OwnerType == (int)CheckOutType.Procedure);
+                using (SessionInfo other = SessionInfo.BeginSession("other", 1))
+                {
+                    string message = "";
+                    Assert.False(other.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message));
+                    DisplayTabControl tc = Field<DisplayTabControl>(main, "tc");
+                    tc.CloseTabItem(tc.SelectedDisplayTabItem);
+                    Assert.True(other.CanCheckOutItem(proc.ItemID, CheckOutType.Procedure, ref message));
+                    other.EndSession();
+                }
+            });
+        }
+
+        [Fact]
+        public void SectionAddedToAnOpenProcedureShowsInItsTab()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Job stale");
+            ProcedureInfo proc = Make.Procedure(set, null, "JT-1", "Drain the tank");
+            WithMainWindow(main =>
+            {
+                main.OpenItem(proc);
+                // As the tree's New Section makes it after the last one and opens it.
+                int sectID;
+                using (Section sect = Section.MakeSection(proc, proc.Sections[0], "2", "Restoration", 10000)) sectID = sect.ItemID;
+                main.OpenItem(ItemInfo.Get(sectID));
+                StepPanel sp = Field<DisplayTabControl>(main, "tc").SelectedDisplayTabItem.MyStepTabPanel.MyStepPanel;
+                Assert.True(sp._LookupEditItems.ContainsKey(sectID));
+                Assert.Equal(sectID, sp.SelectedEditItem.MyItemInfo.ItemID);
+            });
+        }
+
+        [Fact]
+        public void ROTabOfASetWithoutROsOnlyShowsItsMessage()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Job RO");
+            ProcedureInfo proc = Make.Procedure(set, null, "JR-1", "Read the gauge");
+            int answered = WithMainWindow(main =>
+            {
+                main.OpenItem(proc);
+                Call(main, "infotabRO_Click", main, EventArgs.Empty);
+            });
+            Assert.Equal(1, answered);
+        }
+    }
+}
