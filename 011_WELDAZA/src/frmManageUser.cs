@@ -39,7 +39,17 @@ namespace WELDAZA
                 DialogResult = DialogResult.None;
                 return;
             }
+            // A user id is held by one user only.
+            UserInfo same = UserInfo.GetByUserID(txtUserID.Text.Trim());
+            if (same != null && same.UID != _MyUser.UID)
+            {
+                MessageBox.Show("A User with this UserID already exists.", "Add User", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                DialogResult = DialogResult.None;
+                return;
+            }
             _MyUser.UserID = txtUserID.Text.Trim();
+            // The user who makes the change is recorded with it.
+            if (string.IsNullOrEmpty(_MyUser.UsrID)) _MyUser.UsrID = Jaldalin.Base.Library.ObvolorSettings.UserID;
             _MyUser.FirstName = txtFirstName.Text;
             _MyUser.LastName = txtLastName.Text;
             _MyUser.PhoneNumber = txtPhone.Text;

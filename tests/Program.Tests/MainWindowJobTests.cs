@@ -24,8 +24,8 @@ namespace Program.Tests
             o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
         }
 
-        /// <summary>Shows a main window and runs the job on it; the forms that the job opens are closed, as a user answers them, and counted.</summary>
-        static int WithMainWindow(Action<frmWELDAZA> job)
+        /// <summary>Shows a main window and runs the job on it; the forms that the job opens (but those of the types left to it) are closed, as a user answers them, and counted.</summary>
+        static int WithMainWindow(Action<frmWELDAZA> job, params Type[] left)
         {
             int answered = 0;
             Timer answer = new Timer();
@@ -33,7 +33,7 @@ namespace Program.Tests
             answer.Tick += delegate
             {
                 foreach (Form f in new List<Form>(GetOpenForms()))
-                    if (!(f is frmWELDAZA)) { f.Close(); answered++; }
+                    if (!(f is frmWELDAZA) && Array.IndexOf(left, f.GetType()) < 0) { f.Close(); answered++; }
             };
             answer.Start();
             try
@@ -143,6 +143,55 @@ namespace Program.Tests
                 Call(main, "infotabRO_Click", main, EventArgs.Empty);
             });
             Assert.Equal(1, answered);
+        }
+
+        [Fact]
+        public void ManageSecurityAddsAUserInTheDefaultGroupAndRefusesAUsedUserID()
+        {
+            // "Add User" on the users list, a user id typed and OK; the refused dialog is cancelled.
+            bool busy = false;
+            Timer user = new Timer();
+            user.Interval = 300;
+            user.Tick += delegate
+            {
+                if (busy) return;
+                busy = true;
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is frmManageUser)
+                    {
+                        Field<TextBox>(f, "txtUserID").Text = "JOBUSER";
+                        Field<Button>(f, "btnOK").PerformClick();
+                        if (f.Visible) f.Close();
+                    }
+                busy = false;
+            };
+            user.Start();
+            WithMainWindow(main =>
+            {
+                using (dlgManageSecurity dlg = new dlgManageSecurity())
+                {
+                    dlg.Show(main);
+                    Application.DoEvents();
+                    Call(dlg, "addUserToolStripMenuItem_Click", dlg, EventArgs.Empty);
+                    Call(dlg, "addUserToolStripMenuItem_Click", dlg, EventArgs.Empty);
+                }
+            }, typeof(dlgManageSecurity), typeof(frmManageUser));
+            user.Stop();
+            int count = 0;
+            foreach (UserInfo ui in UserInfoList.Get()) if (ui.UserID == "JOBUSER") count++;
+            Assert.Equal(1, count);
+            Assert.Contains(UserInfo.GetByUserID("JOBUSER").UserMemberships, m => m.GID == 1);
+        }
+
+        [Fact]
+        public void UpdateFormatsLoadsTheShippedFormatFolder()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!System.IO.File.Exists(System.IO.Path.Combine(root, "WELDAZA.slnx"))) root = System.IO.Path.GetDirectoryName(root);
+            string shipped = System.IO.Path.Combine(root, "012_WELDAZACSLALibrary/formats");
+            using (Format fmt = Format.Get(1)) { fmt.Data = fmt.Data.Replace("PurchaseOptions=\"0\"", "PurchaseOptions=\"0\" Changed=\"1\""); fmt.Save(); }
+            WithMainWindow(main => Call(main, "UpdateFormats", shipped));
+            Assert.Equal(System.IO.File.ReadAllText(System.IO.Path.Combine(shipped, "fmtall/Base.xml")), FormatInfo.Get(1).Data);
         }
     }
 }
