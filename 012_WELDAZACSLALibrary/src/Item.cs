@@ -62,6 +62,24 @@ namespace WELDAZA.CSLA.Library
 				if (lst.Count == 0) _CacheByPrimaryKey.Remove(key);
 			}
 		}
+		/// <summary>
+		/// Reads the item again after a stored procedure moved it (an insert or paste beside it): its
+		/// cached copies take its new place, and the ItemInfos theirs. Returns it as read.
+		/// </summary>
+		public static Item RefreshMoved(int itemID)
+		{
+			Item fresh = DataPortal.Fetch<Item>(new PKCriteria(itemID));
+			ConvertListToDictionary();
+			if (_CacheByPrimaryKey.ContainsKey(itemID.ToString()))
+				foreach (Item tmp in _CacheByPrimaryKey[itemID.ToString()])
+				{
+					tmp._PreviousID = fresh._PreviousID;
+					tmp._MyPrevious = null;
+					tmp._LastChanged = fresh._LastChanged;
+				}
+			ItemInfo.Refresh(fresh);
+			return fresh;
+		}
 		#endregion
 		#region Business Methods
 		private string _ErrorMessage = string.Empty;
@@ -903,7 +921,7 @@ namespace WELDAZA.CSLA.Library
 				Item cached = GetCachedByPrimaryKey(item.ItemID);
 				if (cached != null) cached.Dispose();
 				if (previous != null) previous.RefreshNextItems();
-				if (next != null) using (Item moved = Item.Get(next.ItemID)) ItemInfo.Refresh(moved);
+				if (next != null) RefreshMoved(next.ItemID);
 				if (parent != null) parent.MyContent.RefreshContentParts();
 			}
 			catch (Exception ex)

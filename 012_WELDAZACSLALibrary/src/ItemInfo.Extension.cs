@@ -846,6 +846,99 @@ namespace WELDAZA.CSLA.Library
 		}
 		#endregion
 		#region Calling SP
+		/// <summary>Adds an item after this one (of this one's type unless one is given) and returns it.</summary>
+		public ItemInfo InsertSiblingAfter(string text, string number, int? type)
+		{
+			RefreshNextItems();
+			ItemInfo next = NextItem;
+			ItemInfo item = NewItemInfoFetch(ItemID, EAddpingPart.After, number, text, type, null, null, null, DateTime.Now, ObvolorSettings.UserID);
+			RefreshNextItems();
+			if (next != null) Item.RefreshMoved(next.ItemID);
+			ResetOrdinals();
+			OnNewSiblingAfter(new ItemInfoInsertEventArgs(item, EAddpingPart.After));
+			((ItemInfo)ActiveParent).MyContent.RefreshContentParts();
+			return item;
+		}
+		/// <summary>Adds an item as the first of this item's part fromType (cautions, notes, RNOs, substeps, ...) and returns it.</summary>
+		public ItemInfo InsertChild(E_FromType fromType, int? type, string text)
+		{
+			ItemInfo first = Lookup(fromType) == null ? null : Lookup(fromType)[0];
+			ItemInfo item = NewItemInfoFetch(ItemID, EAddpingPart.Child, null, text, type, (int)fromType, null, null, DateTime.Now, ObvolorSettings.UserID);
+			if (first != null)
+			{
+				Item.RefreshMoved(first.ItemID);
+				first.ResetOrdinals();
+			}
+			OnNewChild(new ItemInfoInsertEventArgs(item, EAddpingPart.Child));
+			MyContent.RefreshContentParts();
+			return item;
+		}
+		/// <summary>Pastes a copy of the item copyStartID (with what hangs from it) before or after this item, and returns the copy.</summary>
+		public ItemInfo PasteSibling(int copyStartID, bool before)
+		{
+			RefreshNextItems();
+			ItemInfo next = NextItem;
+			int newItemID;
+			try
+			{
+				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
+				using (SqlCommand cm = cn.CreateCommand())
+				{
+					cm.CommandType = CommandType.StoredProcedure;
+					cm.CommandText = "PasteItemSibling";
+					cm.CommandTimeout = Database.DefaultTimeout;
+					cm.Parameters.AddWithValue("@ItemID", ItemID);
+					cm.Parameters.AddWithValue("@StartItemID", copyStartID);
+					cm.Parameters.AddWithValue("@Before", before ? 1 : 0);
+					cm.Parameters.AddWithValue("@DTS", DateTime.Now);
+					cm.Parameters.AddWithValue("@UserID", ObvolorSettings.UserID);
+					SqlParameter param_NewItemID = new SqlParameter("@NewItemID", SqlDbType.Int);
+					param_NewItemID.Direction = ParameterDirection.Output;
+					cm.Parameters.Add(param_NewItemID);
+					cm.ExecuteNonQuery();
+					newItemID = (int)cm.Parameters["@NewItemID"].Value;
+				}
+			}
+			catch (Exception ex)
+			{
+				if (_MyLog.IsErrorEnabled) _MyLog.Error("ItemInfo.PasteSibling", ex);
+				throw new DbCslaException("ItemInfo.PasteSibling", ex);
+			}
+			if (before) Item.RefreshMoved(ItemID);
+			else
+			{
+				RefreshNextItems();
+				if (next != null) Item.RefreshMoved(next.ItemID);
+			}
+			ResetOrdinals();
+			ItemInfo item = GetTyped(newItemID);
+			item.UpdateTransitionText();
+			item.UpdatePastedStepTransitionText();
+			((ItemInfo)ActiveParent).MyContent.RefreshContentParts();
+			return item;
+		}
+		/// <summary>
+		/// Reads this item's place again (a copy that the cache does not hold, as a procedure's
+		/// items read with it, which no Refresh reaches) and has it count its place anew.
+		/// </summary>
+		public void RefreshPlace()
+		{
+			RefreshFields(Item.RefreshMoved(ItemID));
+			_Ordinal = 0;
+			_TagsSetup = false;
+		}
+		/// <summary>Has this item and its siblings count their places (and tabs) again after an insert or delete among them.</summary>
+		public void ResetOrdinals()
+		{
+			ConvertListToDictionary();
+			for (ItemInfo sibling = FirstSibling; sibling != null; sibling = sibling.NextItem)
+			{
+				sibling._Ordinal = 0;
+				sibling._TagsSetup = false;
+				if (_CacheByPrimaryKey.ContainsKey(sibling.ItemID.ToString()))
+					foreach (ItemInfo tmp in _CacheByPrimaryKey[sibling.ItemID.ToString()]) { tmp._Ordinal = 0; tmp._TagsSetup = false; }
+			}
+		}
 		private static object DbValue(object value)
 		{
 			return value ?? DBNull.Value;

@@ -458,6 +458,7 @@ namespace WELDAZA.CSLA.Library
 				item = NewItemInfoFetch(ItemID, EAddpingPart.Before, number, text, type, null, null, null, DateTime.Now,ObvolorSettings.UserID);
 
 			// Reloads this item so its links include the new sibling before events are raised.
+			Item.RefreshMoved(ItemID);
 			using (Item copy = Get())
 				Refresh(copy);
 			// The new item's transition and RO text is resolved before listeners see it.

@@ -81,6 +81,9 @@ namespace Jaldalin.Controls.Library
 		public event WordSectionDeletedEvent WordSectionDeleted;
 		public event StepPanelItemPastedEvent ItemPaste;
 		public void OnItemPaste(object sender, obvolorTreeItemInfoPasteEventArgs args) { if (ItemPaste != null) ItemPaste(sender, args); }
+		/// <summary>A procedure's ribbon asks the main window to show one of its panels (Bookmarks, Global Search, Change Step Type, ...).</summary>
+		public event StepPanelTabDisplayEvent PanelTabDisplay;
+		public void OnPanelTabDisplay(object sender, StepPanelTabDisplayEventArgs args) { if (PanelTabDisplay != null) PanelTabDisplay(sender, args); }
 		public event DisplayTabControlStatusEvent StatusChanged;
 		public void ONStatusChanged(object sender, DisplayTabControlStatusEventArgs args)
 		{

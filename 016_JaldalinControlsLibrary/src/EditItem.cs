@@ -172,6 +172,99 @@ namespace Jaldalin.Controls.Library
 			if (_MyStepPanel == null) RefreshTab();
 			else foreach (EditItem ei in _MyStepPanel._LookupEditItems.Values) ei.RefreshTab();
 		}
+		#region Inserting and deleting items
+		/// <summary>The type (20000 + index) of the active format's step data of that name, or null when it has none.</summary>
+		public int? StepType(string typeName)
+		{
+			StepData sd = _MyItemInfo.ActiveFormat.PlantFormat.FormatData.StepDataList[typeName];
+			return sd == null ? (int?)null : 20000 + (sd.Index ?? 0);
+		}
+		/// <summary>The step type a new item of the part gets under this item.</summary>
+		public int? ChildStepType(E_FromType fromType)
+		{
+			switch (fromType)
+			{
+				case E_FromType.Caution: return StepType("Caution");
+				case E_FromType.Note: return StepType("Note");
+				case E_FromType.Table: return StepType("Table");
+				case E_FromType.RNO: return StepType("RNOType") ?? (int?)_MyItemInfo.MyContent.Type;
+				default: return StepType(_MyItemInfo.IsSection ? "High" : "Substep");
+			}
+		}
+		/// <summary>Shows a new item made beside this one, selects it and renumbers the items.</summary>
+		private EditItem ShowNewItem(EditItem parent, ChildRelation relation, ItemInfo newItem)
+		{
+			EditItem ei = _MyStepPanel.AddEditItem(newItem, parent, relation, parent.GetNextItem(E_FromType.Step, newItem));
+			RefreshPlaces(ei.MySiblings);
+			ei.SetAllTabs();
+			_MyStepPanel.SelectedEditItem = ei;
+			ei.ItemSelect();
+			return ei;
+		}
+		/// <summary>The shown items read their places (and so their numbers) again after an insert or delete among them.</summary>
+		private static void RefreshPlaces(List<EditItem> siblings)
+		{
+			if (siblings != null) foreach (EditItem ei in siblings) ei.MyItemInfo.RefreshPlace();
+		}
+		/// <summary>Makes an item before (or after) this one, of its type, shown and selected.</summary>
+		public EditItem AddSiblingItem(bool before, int? type)
+		{
+			if (_MyParentEditItem == null) return null;
+			SaveContents();
+			ItemInfo ii = before ? _MyItemInfo.InsertSiblingBefore("", null, type) : _MyItemInfo.InsertSiblingAfter("", null, type);
+			ii.ResetOrdinals();
+			return ShowNewItem(_MyParentEditItem, _MyChildRelation, ii);
+		}
+		/// <summary>
+		/// Makes an item of the part (caution, note, RNO, substep, table, first step of a section)
+		/// under this one, after those it already has, shown and selected.
+		/// </summary>
+		public EditItem AddChildItem(E_FromType fromType, int? type)
+		{
+			SaveContents();
+			ItemInfoList list = fromType == E_FromType.Step ? _MyItemInfo.Steps : fromType == E_FromType.Caution ? _MyItemInfo.Cautions
+				: fromType == E_FromType.Note ? _MyItemInfo.Notes : fromType == E_FromType.RNO ? _MyItemInfo.RNOs : fromType == E_FromType.Table ? _MyItemInfo.Tables : null;
+			ItemInfo ii = list != null && list.Count > 0 ? list[list.Count - 1].InsertSiblingAfter("", null, type) : _MyItemInfo.InsertChild(fromType, type, "");
+			ChildRelation relation = fromType == E_FromType.RNO ? ChildRelation.RNO : (fromType == E_FromType.Caution || fromType == E_FromType.Note) ? ChildRelation.Before : ChildRelation.After;
+			return ShowNewItem(this, relation, ii);
+		}
+		/// <summary>
+		/// Pastes a copy of the copied step "Before" or "After" this item, or in its place ("Replace"),
+		/// shown and selected; the tab control tells the main window through its ItemPaste event.
+		/// </summary>
+		public EditItem PasteItem(ItemInfo copy, string where)
+		{
+			if (_MyParentEditItem == null || copy == null) return null;
+			if (where == "Replace" && MessageBox.Show(this, "Replace " + _MyItemInfo.ToString() + " with the copied step?", "Replace Step", MessageBoxButtons.YesNo) != DialogResult.Yes) return null;
+			SaveContents();
+			ItemInfo ii = _MyItemInfo.PasteSibling(copy.ItemID, where != "After");
+			EditItem ei = ShowNewItem(_MyParentEditItem, _MyChildRelation, ii);
+			if (where == "Replace") DeleteItem(false);
+			_MyStepPanel.SelectedEditItem = ei;
+			if (_MyStepPanel.MyStepTabPanel != null) _MyStepPanel.MyStepTabPanel.MyDisplayTabControl.OnItemPaste(ei, new obvolorTreeItemInfoPasteEventArgs(ii, copy.ItemID));
+			return ei;
+		}
+		/// <summary>Deletes this item and what hangs from it, after the user confirms; the item after it (or before, or above) is selected.</summary>
+		public bool DeleteItem(bool confirm)
+		{
+			if (_MyParentEditItem == null) return false;
+			if (confirm && MessageBox.Show(this, "Are you sure you want to delete " + _MyItemInfo.ToString() + "?", "Delete", MessageBoxButtons.YesNo) != DialogResult.Yes) return false;
+			StepPanel panel = _MyStepPanel;
+			EditItem select = MyNextEditItem ?? MyPreviousEditItem ?? _MyParentEditItem;
+			ItemInfo next = _MyItemInfo.NextItem, previous = _MyItemInfo.MyPrevious;
+			List<EditItem> siblings = MySiblings;
+			Item.DeleteItemAndChildren(_MyItemInfo);
+			if (next != null) next.ResetOrdinals();
+			else if (previous != null) previous.ResetOrdinals();
+			Dispose();
+			RefreshPlaces(siblings);
+			panel.Reflow();
+			select.SetAllTabs();
+			panel.SelectedEditItem = select;
+			select.ItemSelect();
+			return true;
+		}
+		#endregion
 		protected void DisposeOfChildren(List<EditItem> children)
 		{
 			foreach (EditItem child in children.ToArray()) child.Dispose();

@@ -111,21 +111,32 @@ namespace Jaldalin.Controls.Library
 			return ei;
 		}
 		private const int Indent = 24;
-		/// <summary>Lays the items out again: cautions and notes, the item, its RNOs, then its substeps.</summary>
+		// Where the right-hand column (RNOs) starts; 0 while no item has an RNO.
+		private int _RNOLeft = 0;
+		/// <summary>
+		/// Lays the items out again: cautions and notes above their item, its RNOs in the right-hand
+		/// column beside it, then its substeps indented under it.
+		/// </summary>
 		public void Reflow()
 		{
 			Point scroll = AutoScrollPosition;
+			_RNOLeft = 0;
+			foreach (EditItem ei in _LookupEditItems.Values)
+				if (ei.MyRNOEditItems.Count > 0) _RNOLeft = ClientSize.Width / 2;
 			int y = scroll.Y;
-			foreach (EditItem ei in _TopEditItems) y = Place(ei, 0, y, scroll.X);
+			foreach (EditItem ei in _TopEditItems) y = Place(ei, 0, y, scroll.X, false);
 		}
-		private int Place(EditItem ei, int depth, int y, int x)
+		private int Place(EditItem ei, int depth, int y, int x, bool inRNO)
 		{
-			foreach (EditItem b in ei.MyBeforeEditItems) y = Place(b, depth + 1, y, x);
-			ei.Location = new Point(x + depth * Indent, y);
-			ei.Width = Math.Max(100, ClientSize.Width - depth * Indent - 4);
-			y += ei.Height;
-			foreach (EditItem r in ei.MyRNOEditItems) y = Place(r, depth + 2, y, x);
-			foreach (EditItem a in ei.MyAfterEditItems) y = Place(a, depth + 1, y, x);
+			foreach (EditItem b in ei.MyBeforeEditItems) y = Place(b, depth + 1, y, x, inRNO);
+			int left = inRNO ? _RNOLeft + depth * Indent : depth * Indent;
+			int right = inRNO || _RNOLeft == 0 ? ClientSize.Width : _RNOLeft;
+			ei.Location = new Point(x + left, y);
+			ei.Width = Math.Max(100, right - left - 4);
+			int rnoY = y;
+			foreach (EditItem r in ei.MyRNOEditItems) rnoY = Place(r, inRNO ? depth + 1 : 0, rnoY, x, true);
+			y = Math.Max(y + ei.Height, rnoY);
+			foreach (EditItem a in ei.MyAfterEditItems) y = Place(a, depth + 1, y, x, inRNO);
 			return y;
 		}
 		protected override void OnResize(EventArgs eventargs)

@@ -145,8 +145,9 @@ namespace Jaldalin.Controls.Library
 		}
 		private void SetRtf(string text)
 		{
-			if (text != null && text.StartsWith(@"{\rtf")) Rtf = GroupHidden(text);
-			else AddRtfText(text ?? "");
+			if (string.IsNullOrEmpty(text)) Text = "";
+			else if (text.StartsWith(@"{\rtf")) Rtf = GroupHidden(text);
+			else AddRtfText(text);
 		}
 		/// <summary>Shows text (the stored form, RTF commands without the RTF header) in a font.</summary>
 		public void SetupRichText(string text, VE_Font vFont)
@@ -217,6 +218,32 @@ namespace Jaldalin.Controls.Library
 		public void UpdateStepRtb(string linkText, string valText)
 		{
 			InsertLink(valText, linkText);
+		}
+		/// <summary>How far (in points) superscript text is raised and subscript lowered.</summary>
+		public const int ScriptOffset = 3;
+		/// <summary>Turns a style (bold, italics, underline) of the selection on, or off where all of it has it.</summary>
+		public void ToggleFontStyle(FontStyle style)
+		{
+			Font f = SelectionFont ?? Font;
+			SelectionFont = new Font(f, (f.Style & style) == style ? f.Style & ~style : f.Style | style);
+		}
+		/// <summary>Makes the selection superscript (offset above 0) or subscript (below 0), or plain again when it is already.</summary>
+		public void ToggleCharOffset(int offset)
+		{
+			SelectionCharOffset = SelectionCharOffset == offset ? 0 : offset;
+		}
+		/// <summary>Pastes the clipboard's text; as plain text, without returns, as the options ask.</summary>
+		public void PasteText()
+		{
+			if (!StepTabRibbon.PastePlainTextSetting && !StepTabRibbon.PasteNoReturnsSetting && Clipboard.ContainsText(TextDataFormat.Rtf))
+			{
+				Paste();
+				return;
+			}
+			if (!Clipboard.ContainsText()) return;
+			string text = Clipboard.GetText();
+			if (StepTabRibbon.PasteNoReturnsSetting) text = Regex.Replace(text, @"\s*[\r\n]+\s*", " ");
+			SelectedText = text;
 		}
 		/// <summary>Sends keys to this box as a user would type them (used when importing Word paragraphs).</summary>
 		public void RtbSendKeys(string keys)

@@ -17,6 +17,24 @@ namespace Jaldalin.Controls.Library
 		public ToolStripButton btnReviewCreatePDF = new ToolStripButton("Review PDF");
 		public ToolStripButton btnCASCreate = new ToolStripButton("Continuous Action Summary");
 		private ToolStripButton btnUpdROVal = new ToolStripButton("Update RO Values");
+		// The editing commands on the selected item.
+		public ToolStripDropDownButton btnInsert = new ToolStripDropDownButton("Insert");
+		private ToolStripButton btnDelete = new ToolStripButton("Delete");
+		private ToolStripButton btnBold = new ToolStripButton("B");
+		private ToolStripButton btnItalics = new ToolStripButton("I");
+		private ToolStripButton btnUnderline = new ToolStripButton("U");
+		private ToolStripButton btnSuperscript = new ToolStripButton("x\u00B2");
+		private ToolStripButton btnSubscript = new ToolStripButton("x\u2082");
+		private ToolStripDropDownButton btnSymbols = new ToolStripDropDownButton("Symbols");
+		private ToolStripButton btnHardSpace = new ToolStripButton("Hard Space");
+		private ToolStripButton btnUndo = new ToolStripButton("Undo");
+		private ToolStripButton btnRedo = new ToolStripButton("Redo");
+		private ToolStripButton btnCopyStep = new ToolStripButton("Copy Step");
+		private ToolStripDropDownButton btnPasteStep = new ToolStripDropDownButton("Paste Step");
+		private ToolStripButton btnEditMode = new ToolStripButton("View Mode");
+		private ToolStripButton btnChangeType = new ToolStripButton("Change Type");
+		private ToolStripButton btnImportWord = new ToolStripButton("Import Word");
+		private ToolStripDropDownButton btnPanels = new ToolStripDropDownButton("Panels");
 		private ContextMenuStrip _ContextMenu = new ContextMenuStrip();
 		// Settings of the main window that the editor's paste and figure commands follow.
 		public static bool PasteNoReturnsSetting = false;
@@ -31,7 +49,10 @@ namespace Jaldalin.Controls.Library
 		public StepTabRibbon()
 		{
 			_Strip.Dock = DockStyle.Fill;
-			_Strip.Items.AddRange(new ToolStripItem[] { btnSave, btnPdfCreate, btnReviewCreatePDF, btnCASCreate, btnUpdROVal });
+			_Strip.Items.AddRange(new ToolStripItem[] { btnSave, btnInsert, btnDelete, new ToolStripSeparator(), btnBold, btnItalics, btnUnderline, btnSuperscript, btnSubscript,
+				btnSymbols, btnHardSpace, btnUndo, btnRedo, new ToolStripSeparator(), btnCopyStep, btnPasteStep, btnEditMode, btnChangeType, btnImportWord, btnPanels,
+				new ToolStripSeparator(), btnPdfCreate, btnReviewCreatePDF, btnCASCreate, btnUpdROVal });
+			SetupEditCommands();
 			btnSave.Click += new EventHandler(btnSave_Click);
 			btnPdfCreate.Click += delegate { if (PrintRequest != null && MyProcedure != null) PrintRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
 			btnReviewCreatePDF.Click += delegate { if (PrintRequest != null && MyProcedure != null) PrintRequest(this, new StepTabRibbonEventArgs(MyProcedure)); };
@@ -76,13 +97,21 @@ namespace Jaldalin.Controls.Library
 		public EditItem MyEditItem
 		{
 			get { return _MyEditItem; }
-			set { _MyEditItem = value; MyStepRTB = value == null ? null : value.MyStepRTB; }
+			set
+			{
+				_MyEditItem = value;
+				MyStepRTB = value == null ? null : value.MyStepRTB;
+				if (value != null && !(value is ImageItem)) SetContextMenuStep();
+			}
 		}
 		/// <summary>Enables the commands that may change the item in edit mode only.</summary>
 		public void SetButtonAndMenuEnabling(bool docontextmenus)
 		{
 			bool edit = MyEditItem != null && MyEditItem.MyStepPanel != null && MyEditItem.MyStepPanel.VwMode == E_ViewMode.Edit;
 			btnSave.Enabled = edit;
+			foreach (ToolStripItem tsi in new ToolStripItem[] { btnInsert, btnDelete, btnBold, btnItalics, btnUnderline, btnSuperscript, btnSubscript,
+				btnSymbols, btnHardSpace, btnUndo, btnRedo, btnPasteStep, btnChangeType, btnImportWord })
+				tsi.Enabled = edit;
 			_ContextMenu.Enabled = edit;
 		}
 		public void ClearContextMenu()

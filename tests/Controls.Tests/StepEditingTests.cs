@@ -1,0 +1,87 @@
+using System;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Controls.Tests
+{
+	/// <summary>The step editor's commands, run on a procedure opened in the tab control as the main window opens it.</summary>
+	[Collection("Main database")]
+	public class StepEditingTests
+	{
+		private static StepPanel Open(Form form, ItemInfo item, out DisplayTabControl tc)
+		{
+			tc = new DisplayTabControl();
+			tc.Dock = DockStyle.Fill;
+			form.Controls.Add(tc);
+			form.Show();
+			return tc.OpenItem(item).MyStepTabPanel.MyStepPanel;
+		}
+		private static ItemInfo Fresh(int itemID)
+		{
+			return ItemInfo.Get(itemID);
+		}
+
+		[Fact]
+		public void InsertedItemsAreMadeShownInPlaceAndNumbered()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 1"), null, "OP-41", "Open the valve", "Start the pump");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			int second = sect.Steps[1].ItemID;
+			using (Form form = new Form())
+			{
+				form.Size = new System.Drawing.Size(800, 600);
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[0], out tc);
+				EditItem first = panel.SelectedEditItem;
+				EditItem after = first.AddSiblingItem(false, null);
+				Assert.Same(after, panel.SelectedEditItem);
+				after.MyStepRTB.SelectedText = "Check the flow";
+				EditItem rno = after.AddChildItem(E_FromType.RNO, after.ChildStepType(E_FromType.RNO));
+				rno.MyStepRTB.SelectedText = "Stop the pump";
+				EditItem caution = after.AddChildItem(E_FromType.Caution, after.ChildStepType(E_FromType.Caution));
+				EditItem sub = after.AddChildItem(E_FromType.Step, after.ChildStepType(E_FromType.Step));
+				panel.SelectedEditItem = first;
+				// numbered in order; the RNO beside its step in the right-hand column, the caution above it, the substep under it
+				Assert.Equal("2.", after.TabText.Trim());
+				Assert.Equal("3.", panel._LookupEditItems[second].TabText.Trim());
+				Assert.Equal(after.Top, rno.Top);
+				Assert.True(rno.Left >= panel.ClientSize.Width / 2);
+				Assert.True(caution.Bottom <= after.Top);
+				Assert.True(sub.Top >= after.Bottom && sub.Left > after.Left);
+				Assert.Same(after, first.MyNextEditItem);
+			}
+			ItemInfo made = Fresh(sect.ItemID).Steps[1];
+			Assert.Equal("Check the flow", made.MyContent.Text);
+			Assert.Equal("Stop the pump", made.RNOs[0].MyContent.Text);
+			Assert.Single(made.Cautions);
+			Assert.Equal(20002, made.Steps[0].MyContent.Type);
+			Assert.Equal(3, Fresh(sect.ItemID).Steps.Count);
+		}
+
+		[Fact]
+		public void SectionGetsItsFirstStepAndADeletedStepsNeighboursRenumber()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 2"), null, "OP-42");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect, out tc);
+				EditItem section = panel.SelectedEditItem;
+				EditItem one = section.AddChildItem(E_FromType.Step, section.ChildStepType(E_FromType.Step));
+				EditItem two = one.AddSiblingItem(false, null);
+				EditItem three = two.AddSiblingItem(false, null);
+				Assert.Equal(20001, one.MyItemInfo.MyContent.Type);
+				Assert.Equal("3.", three.TabText.Trim());
+				Assert.True(two.DeleteItem(false));
+				Assert.Same(three, panel.SelectedEditItem);
+				Assert.Equal("2.", three.TabText.Trim());
+				Assert.False(panel._LookupEditItems.ContainsKey(two.MyItemInfo.ItemID));
+			}
+			Assert.Equal(2, Fresh(sect.ItemID).Steps.Count);
+		}
+	}
+}
