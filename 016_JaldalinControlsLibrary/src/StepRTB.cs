@@ -132,7 +132,7 @@ namespace Jaldalin.Controls.Library
 				SetRtf(OrigDisplayText.StartText);
 				OrigRTF = Rtf;
 				ResetLinks();
-				ClearUndo();
+				ClearUndoRedo();
 			}
 		}
 		#endregion
@@ -145,9 +145,29 @@ namespace Jaldalin.Controls.Library
 		}
 		private void SetRtf(string text)
 		{
+			if (!string.IsNullOrEmpty(text)) text = ScriptsToSizes(text);
 			if (string.IsNullOrEmpty(text)) Text = "";
-			else if (text.StartsWith(@"{\rtf")) Rtf = GroupHidden(text);
+			else if (text.StartsWith(@"{\rtf"))
+			{
+				Rtf = PadRuns(GroupHidden(text));
+				RemovePads();
+			}
 			else AddRtfText(text);
+		}
+		// Mono's RTF reader gives a run of one character the format of the run before it: each run is
+		// read with a pad character after it, which is taken out again once the text is in the box.
+		private const char Pad = '\x7F';
+		private static string PadRuns(string rtf)
+		{
+			return Regex.Replace(rtf, @"(?<=[^;}\s\\{])(?=\\(?:b|i|ul|ulnone|up|dn|fs|v)(?:-?[0-9]+)?(?![a-z])|\})", Pad.ToString());
+		}
+		private void RemovePads()
+		{
+			for (int i = Text.IndexOf(Pad); i >= 0; i = Text.IndexOf(Pad))
+			{
+				Select(i, 1);
+				SelectedText = "";
+			}
 		}
 		/// <summary>Shows text (the stored form, RTF commands without the RTF header) in a font.</summary>
 		public void SetupRichText(string text, VE_Font vFont)
@@ -159,7 +179,10 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Replaces the selection with stored-form text (RTF commands) in the box's font.</summary>
 		public void AddRtfText(string text)
 		{
-			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + GroupHidden(text) + "}";
+			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + PadRuns(GroupHidden(text)) + "}";
+			int caret = SelectionStart - Text.Substring(0, Math.Min(SelectionStart, TextLength)).Split(Pad).Length + 1;
+			RemovePads();
+			Select(Math.Min(caret, TextLength), 0);
 		}
 		private static string ToRtfText(string value)
 		{
@@ -195,7 +218,7 @@ namespace Jaldalin.Controls.Library
 		}
 		public string GetDbText()
 		{
-			string db = OrigDisplayText.RtfToDbText(Regex.Replace(Rtf, "\r?\n", "\r\n")).Replace("<BackSlash>", "\\\\");
+			string db = OrigDisplayText.RtfToDbText(Latin1ToUnicode(SizesToScripts(Regex.Replace(Rtf, "\r?\n", "\r\n")))).Replace("<BackSlash>", "\\\\");
 			if (db.Contains("<START]")) return db;
 			int pos = 0;
 			foreach (KeyValuePair<string, string> link in _Links)
@@ -219,6 +242,61 @@ namespace Jaldalin.Controls.Library
 		{
 			InsertLink(valText, linkText);
 		}
+		#region Undo
+		// The box's own undo (Mono's) joins several changes into one; each change's RTF is kept here instead.
+		private Stack<string> _UndoRtf = new Stack<string>();
+		private Stack<string> _RedoRtf = new Stack<string>();
+		private string _LastRtf;
+		private bool _Restoring = false;
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			RememberChange();
+		}
+		/// <summary>Keeps the text as it was before the change just made, for Undo.</summary>
+		private void RememberChange()
+		{
+			if (_Restoring) return;
+			string now = Rtf;
+			if (_LastRtf != null && now != _LastRtf)
+			{
+				_UndoRtf.Push(_LastRtf);
+				_RedoRtf.Clear();
+			}
+			_LastRtf = now;
+		}
+		public void ClearUndoRedo()
+		{
+			ClearUndo();
+			_UndoRtf.Clear();
+			_RedoRtf.Clear();
+			_LastRtf = Rtf;
+		}
+		public new bool CanUndo { get { return _UndoRtf.Count > 0; } }
+		public new bool CanRedo { get { return _RedoRtf.Count > 0; } }
+		public new void Undo() { if (CanUndo) { _RedoRtf.Push(Rtf); Restore(_UndoRtf.Pop()); } }
+		public new void Redo() { if (CanRedo) { _UndoRtf.Push(Rtf); Restore(_RedoRtf.Pop()); } }
+		private void Restore(string rtf)
+		{
+			int sel = SelectionStart;
+			_Restoring = true;
+			// the box's RTF ends its text with a \par, which read again would add an empty line
+			try
+			{
+				Rtf = PadRuns(Regex.Replace(rtf, @"\\par\s*\}\s*$", "}"));
+				RemovePads();
+			}
+			finally { _Restoring = false; }
+			_LastRtf = Rtf;
+			Select(Math.Min(sel, TextLength), 0);
+		}
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
+			if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+		#endregion
 		/// <summary>How far (in points) superscript text is raised and subscript lowered.</summary>
 		public const int ScriptOffset = 3;
 		/// <summary>Turns a style (bold, italics, underline) of the selection on, or off where all of it has it.</summary>
@@ -226,11 +304,46 @@ namespace Jaldalin.Controls.Library
 		{
 			Font f = SelectionFont ?? Font;
 			SelectionFont = new Font(f, (f.Style & style) == style ? f.Style & ~style : f.Style | style);
+			RememberChange();
 		}
+		// Superscript and subscript text is shown smaller, in a size of its own (in half points), which
+		// the stored text turns into \up2 and \dn2: the box's RTF (Mono's) keeps no character offset.
+		private int BaseHalfPoints { get { return (int)Math.Round(Font.SizeInPoints * 2); } }
+		private int SuperHalfPoints { get { return BaseHalfPoints * 7 / 20 * 2; } }
+		private int SubHalfPoints { get { return SuperHalfPoints - 2; } }
 		/// <summary>Makes the selection superscript (offset above 0) or subscript (below 0), or plain again when it is already.</summary>
 		public void ToggleCharOffset(int offset)
 		{
-			SelectionCharOffset = SelectionCharOffset == offset ? 0 : offset;
+			Font f = SelectionFont ?? Font;
+			int hp = offset > 0 ? SuperHalfPoints : SubHalfPoints;
+			bool already = (int)Math.Round(f.SizeInPoints * 2) == hp;
+			SelectionFont = new Font(f.FontFamily, already ? Font.SizeInPoints : hp / 2f, f.Style);
+			RememberChange();
+		}
+		/// <summary>Characters the box's RTF writes as \'hh (symbols, hard spaces) in the stored form, \uN?.</summary>
+		private static string Latin1ToUnicode(string rtf)
+		{
+			return Regex.Replace(rtf, @"\\'([89a-fA-F][0-9a-fA-F])", delegate(Match m) { return @"\u" + Convert.ToInt32(m.Groups[1].Value, 16) + "?"; });
+		}
+		/// <summary>Stored superscript and subscript runs (\up, \dn) in the sizes the box shows them in.</summary>
+		private string ScriptsToSizes(string text)
+		{
+			text = Regex.Replace(text, @"\\up[1-9] ?(.*?)\\up0 ?", @"{\fs" + SuperHalfPoints + " $1}", RegexOptions.Singleline);
+			return Regex.Replace(text, @"\\dn[1-9] ?(.*?)\\dn0 ?", @"{\fs" + SubHalfPoints + " $1}", RegexOptions.Singleline);
+		}
+		/// <summary>The box's RTF with its superscript and subscript sizes as \up2 ... \up0 and \dn2 ... \dn0.</summary>
+		private string SizesToScripts(string rtf)
+		{
+			string open = null;
+			rtf = Regex.Replace(rtf, @"\\fs([0-9]+) ?", delegate(Match m)
+			{
+				int hp = int.Parse(m.Groups[1].Value);
+				string close = open == null ? "" : open + "0 ";
+				open = hp == SuperHalfPoints ? @"\up" : hp == SubHalfPoints ? @"\dn" : null;
+				return close + (open == null ? m.Value : open + "2 ");
+			});
+			int end = rtf.LastIndexOf(@"\par");
+			return open == null || end < 0 ? rtf : rtf.Insert(end, open + "0 ");
 		}
 		/// <summary>Pastes the clipboard's text; as plain text, without returns, as the options ask.</summary>
 		public void PasteText()

@@ -83,5 +83,38 @@ namespace Controls.Tests
 			}
 			Assert.Equal(2, Fresh(sect.ItemID).Steps.Count);
 		}
+
+		[Fact]
+		public void FormatSymbolsAndHardSpacesAreSavedAsStepTextAndShownAgain()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 3"), null, "OP-43", "Vent H2O at 5 m", "Stop");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, step, out tc);
+				StepRTB rtb = panel.SelectedEditItem.MyStepRTB;
+				rtb.Select(0, 4);
+				rtb.ToggleFontStyle(System.Drawing.FontStyle.Italic);
+				rtb.Select(6, 1);
+				rtb.ToggleCharOffset(-StepRTB.ScriptOffset);
+				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
+				rtb.SelectedText = "\u00A0";
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = "\u00B2";
+				rtb.SelectedText = "x";
+				rtb.Undo();
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+			}
+			string text = ContentInfo.Get(step.MyContent.ContentID).Text;
+			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u178\?$", text);
+			using (StepRTB rtb = new StepRTB())
+			{
+				rtb.MyItemInfo = ItemInfo.Get(step.ItemID);
+				Assert.Equal("Vent H2O at 5\u00A0m\u00B2", rtb.Text.TrimEnd());
+				rtb.Select(6, 1);
+				Assert.True(rtb.SelectionFont.Size < rtb.Font.Size);
+			}
+		}
 	}
 }
