@@ -232,10 +232,10 @@ namespace Jaldalin.Controls.Library
 		/// Pastes a copy of the copied step "Before" or "After" this item, or in its place ("Replace"),
 		/// shown and selected; the tab control tells the main window through its ItemPaste event.
 		/// </summary>
-		public EditItem PasteItem(ItemInfo copy, string where)
+		public EditItem PasteItem(ItemInfo copy, string where, bool confirm)
 		{
 			if (_MyParentEditItem == null || copy == null) return null;
-			if (where == "Replace" && MessageBox.Show(this, "Replace " + _MyItemInfo.ToString() + " with the copied step?", "Replace Step", MessageBoxButtons.YesNo) != DialogResult.Yes) return null;
+			if (where == "Replace" && confirm && MessageBox.Show(this, "Replace " + _MyItemInfo.ToString() + " with the copied step?", "Replace Step", MessageBoxButtons.YesNo) != DialogResult.Yes) return null;
 			SaveContents();
 			ItemInfo ii = _MyItemInfo.PasteSibling(copy.ItemID, where != "After");
 			EditItem ei = ShowNewItem(_MyParentEditItem, _MyChildRelation, ii);

@@ -96,7 +96,7 @@ namespace Jaldalin.Controls.Library
 		{
 			DisplayTabControl tc = MyDisplayTabControl;
 			if (MyEditItem == null || tc == null || tc.MyCopyStep == null) return;
-			MyEditItem.PasteItem(tc.MyCopyStep, where);
+			MyEditItem.PasteItem(tc.MyCopyStep, where, true);
 		}
 		/// <summary>Fills the step box's context menu with the editing commands.</summary>
 		private void SetContextMenuStep()

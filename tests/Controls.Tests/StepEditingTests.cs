@@ -85,6 +85,36 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void CopiedStepIsPastedAfterAnotherAndInPlaceOfOne()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			int third = sect.Steps[2].ItemID;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[0], out tc);
+				EditItem first = panel.SelectedEditItem;
+				first.AddChildItem(E_FromType.RNO, first.ChildStepType(E_FromType.RNO)).MyStepRTB.SelectedText = "Close it";
+				panel.SelectedEditItem = first;
+				tc.MyCopyStep = first.MyItemInfo;
+				obvolorTreeItemInfoPasteEventArgs pasted = null;
+				tc.ItemPaste += delegate(object sender, obvolorTreeItemInfoPasteEventArgs args) { pasted = args; };
+				EditItem copy = panel._LookupEditItems[sect.Steps[1].ItemID].PasteItem(tc.MyCopyStep, "After", false);
+				Assert.Same(copy, panel.SelectedEditItem);
+				Assert.Equal("3.", copy.TabText.Trim());
+				Assert.Equal("Open the valve", copy.MyStepRTB.Text.TrimEnd());
+				Assert.Single(copy.MyRNOEditItems);
+				Assert.Equal(copy.MyItemInfo.ItemID, pasted.MyItemInfo.ItemID);
+				EditItem replaced = panel._LookupEditItems[third].PasteItem(tc.MyCopyStep, "Replace", false);
+				Assert.Equal("4.", replaced.TabText.Trim());
+			}
+			ItemInfoList steps = Fresh(sect.ItemID).Steps;
+			Assert.Equal(new[] { "Open the valve", "Start the pump", "Open the valve", "Open the valve" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(steps), i => i.MyContent.Text)));
+			Assert.Equal("Close it", steps[2].RNOs[0].MyContent.Text);
+		}
+
+		[Fact]
 		public void FormatSymbolsAndHardSpacesAreSavedAsStepTextAndShownAgain()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 3"), null, "OP-43", "Vent H2O at 5 m", "Stop");

@@ -15,14 +15,14 @@ UPDATE PasteMap SET NewContentID = (SELECT IFNULL(MAX(ContentID), 0) FROM Conten
 INSERT INTO Contents (ContentID, Number, Text, Type, FormatID, Config, DTS, UserID)
 SELECT m.NewContentID, c.Number, c.Text, c.Type, c.FormatID, c.Config, IFNULL(@DTS, strftime('%Y-%m-%d %H:%M:%f', 'now')), @UserID
 FROM PasteMap m JOIN Contents c ON c.ContentID = m.OldContentID ORDER BY m.Seq;
-UPDATE Items SET PreviousID = (SELECT NewItemID FROM PasteMap WHERE IsRoot)
-WHERE IFNULL(@Before, 0) = 0 AND PreviousID = @ItemID;
 INSERT INTO Items (ItemID, PreviousID, ContentID, DTS, UserID)
 SELECT m.NewItemID,
   CASE WHEN m.IsRoot THEN (CASE WHEN IFNULL(@Before, 0) = 0 THEN @ItemID ELSE (SELECT PreviousID FROM Items WHERE ItemID = @ItemID) END)
     ELSE (SELECT pm.NewItemID FROM PasteMap pm WHERE pm.OldItemID = i.PreviousID) END,
   m.NewContentID, IFNULL(@DTS, strftime('%Y-%m-%d %H:%M:%f', 'now')), @UserID
 FROM PasteMap m JOIN Items i ON i.ItemID = m.OldItemID ORDER BY m.Seq;
+UPDATE Items SET PreviousID = (SELECT NewItemID FROM PasteMap WHERE IsRoot)
+WHERE IFNULL(@Before, 0) = 0 AND PreviousID = @ItemID AND ItemID <> (SELECT NewItemID FROM PasteMap WHERE IsRoot);
 UPDATE Parts SET ItemID = (SELECT NewItemID FROM PasteMap WHERE IsRoot) WHERE IFNULL(@Before, 0) = 1 AND ItemID = @ItemID;
 UPDATE Items SET PreviousID = (SELECT NewItemID FROM PasteMap WHERE IsRoot) WHERE IFNULL(@Before, 0) = 1 AND ItemID = @ItemID;
 INSERT INTO Parts (ContentID, FromType, ItemID, DTS, UserID)
