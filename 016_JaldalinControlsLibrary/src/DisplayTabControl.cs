@@ -120,6 +120,12 @@ namespace Jaldalin.Controls.Library
 			DisplayTabItem tab = _MyDisplayTabItems.ContainsKey(key) ? _MyDisplayTabItems[key] : new DisplayTabItem(this, proc, key);
 			ShowTab(tab);
 			StepPanel sp = tab.MyStepTabPanel.MyStepPanel;
+			if (!sp._LookupEditItems.ContainsKey(myItemInfo.ItemID))
+			{
+				// made elsewhere (the tree) since the tab opened: the procedure's parts are read again
+				proc.MyContent.RefreshContentParts();
+				sp.MyProcedureItemInfo = proc;
+			}
 			if (sp._LookupEditItems.ContainsKey(myItemInfo.ItemID))
 			{
 				sp.SelectedEditItem = sp._LookupEditItems[myItemInfo.ItemID];

@@ -248,7 +248,8 @@ namespace Jaldalin.Controls.Library
 		public bool DeleteItem(bool confirm)
 		{
 			if (_MyParentEditItem == null) return false;
-			if (confirm && MessageBox.Show(this, "Are you sure you want to delete " + _MyItemInfo.ToString() + "?", "Delete", MessageBoxButtons.YesNo) != DialogResult.Yes) return false;
+			string shown = MyStepRTB == null ? _MyItemInfo.ToString() : (TabText + " " + MyStepRTB.Text).Trim();
+			if (confirm && MessageBox.Show(this, "Are you sure you want to delete " + shown + "?", "Delete", MessageBoxButtons.YesNo) != DialogResult.Yes) return false;
 			StepPanel panel = _MyStepPanel;
 			EditItem select = MyNextEditItem ?? MyPreviousEditItem ?? _MyParentEditItem;
 			ItemInfo next = _MyItemInfo.NextItem, previous = _MyItemInfo.MyPrevious;

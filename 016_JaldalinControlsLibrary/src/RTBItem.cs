@@ -24,9 +24,9 @@ namespace Jaldalin.Controls.Library
 			InitializeComponent();
 			_MyStepRTB.VwMode = myStepPanel == null ? E_ViewMode.Edit : myStepPanel.VwMode;
 			_MyStepRTB.MyItemInfo = itemInfo;
+			SetupEditItem(itemInfo, myStepPanel, myParentEditItem, myChildRelation, expand, nextEditItem, false);
 			RefreshTab();
 			IdentifyMe(false);
-			SetupEditItem(itemInfo, myStepPanel, myParentEditItem, myChildRelation, expand, nextEditItem, false);
 		}
 		private void InitializeComponent()
 		{

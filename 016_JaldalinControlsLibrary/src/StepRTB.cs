@@ -243,7 +243,8 @@ namespace Jaldalin.Controls.Library
 			InsertLink(valText, linkText);
 		}
 		#region Undo
-		// The box's own undo (Mono's) joins several changes into one; each change's RTF is kept here instead.
+		// The box's own undo (Mono's) joins several changes into one; each change's RTF is kept here instead
+		// (with its characters above 127 as \uN?, which Mono's reads back right).
 		private Stack<string> _UndoRtf = new Stack<string>();
 		private Stack<string> _RedoRtf = new Stack<string>();
 		private string _LastRtf;
@@ -257,7 +258,7 @@ namespace Jaldalin.Controls.Library
 		private void RememberChange()
 		{
 			if (_Restoring) return;
-			string now = Rtf;
+			string now = Latin1ToUnicode(Rtf);
 			if (_LastRtf != null && now != _LastRtf)
 			{
 				_UndoRtf.Push(_LastRtf);
@@ -270,12 +271,12 @@ namespace Jaldalin.Controls.Library
 			ClearUndo();
 			_UndoRtf.Clear();
 			_RedoRtf.Clear();
-			_LastRtf = Rtf;
+			_LastRtf = Latin1ToUnicode(Rtf);
 		}
 		public new bool CanUndo { get { return _UndoRtf.Count > 0; } }
 		public new bool CanRedo { get { return _RedoRtf.Count > 0; } }
-		public new void Undo() { if (CanUndo) { _RedoRtf.Push(Rtf); Restore(_UndoRtf.Pop()); } }
-		public new void Redo() { if (CanRedo) { _UndoRtf.Push(Rtf); Restore(_RedoRtf.Pop()); } }
+		public new void Undo() { if (CanUndo) { _RedoRtf.Push(Latin1ToUnicode(Rtf)); Restore(_UndoRtf.Pop()); } }
+		public new void Redo() { if (CanRedo) { _UndoRtf.Push(Latin1ToUnicode(Rtf)); Restore(_RedoRtf.Pop()); } }
 		private void Restore(string rtf)
 		{
 			int sel = SelectionStart;
@@ -287,7 +288,7 @@ namespace Jaldalin.Controls.Library
 				RemovePads();
 			}
 			finally { _Restoring = false; }
-			_LastRtf = Rtf;
+			_LastRtf = Latin1ToUnicode(Rtf);
 			Select(Math.Min(sel, TextLength), 0);
 		}
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -321,9 +322,20 @@ namespace Jaldalin.Controls.Library
 			RememberChange();
 		}
 		/// <summary>Characters the box's RTF writes as \'hh (symbols, hard spaces) in the stored form, \uN?.</summary>
-		private static string Latin1ToUnicode(string rtf)
+		// (Mono's writes any character above 127 as \' and its code in hex, two digits or more, so the
+		// characters of the text, in order, tell where each code ends.)
+		private string Latin1ToUnicode(string rtf)
 		{
-			return Regex.Replace(rtf, @"\\'([89a-fA-F][0-9a-fA-F])", delegate(Match m) { return @"\u" + Convert.ToInt32(m.Groups[1].Value, 16) + "?"; });
+			List<char> chars = new List<char>();
+			foreach (char c in Text) if (c > 127 && c != Pad) chars.Add(c);
+			int k = 0;
+			return Regex.Replace(rtf, @"\\'([0-9a-fA-F]{2,4})", delegate(Match m)
+			{
+				if (k >= chars.Count) return m.Value;
+				string hex = ((int)chars[k]).ToString("X2");
+				if (!m.Groups[1].Value.StartsWith(hex, StringComparison.OrdinalIgnoreCase)) return m.Value;
+				return @"\u" + (int)chars[k++] + "?" + m.Groups[1].Value.Substring(hex.Length);
+			});
 		}
 		/// <summary>Stored superscript and subscript runs (\up, \dn) in the sizes the box shows them in.</summary>
 		private string ScriptsToSizes(string text)

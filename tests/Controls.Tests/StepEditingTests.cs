@@ -131,17 +131,17 @@ namespace Controls.Tests
 				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
 				rtb.SelectedText = "\u00A0";
 				rtb.Select(rtb.Text.TrimEnd().Length, 0);
-				rtb.SelectedText = "\u00B2";
+				rtb.SelectedText = "\u2265";
 				rtb.SelectedText = "x";
 				rtb.Undo();
 				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
 			}
 			string text = ContentInfo.Get(step.MyContent.ContentID).Text;
-			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u178\?$", text);
+			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u8805\?$", text);
 			using (StepRTB rtb = new StepRTB())
 			{
 				rtb.MyItemInfo = ItemInfo.Get(step.ItemID);
-				Assert.Equal("Vent H2O at 5\u00A0m\u00B2", rtb.Text.TrimEnd());
+				Assert.Equal("Vent H2O at 5\u00A0m\u2265", rtb.Text.TrimEnd());
 				rtb.Select(6, 1);
 				Assert.True(rtb.SelectionFont.Size < rtb.Font.Size);
 			}

@@ -11,7 +11,9 @@ WITH RECURSIVE sub(ItemID, Level) AS (
 )
 INSERT INTO PasteMap (Seq, OldItemID, OldContentID, IsRoot)
 SELECT row_number() OVER (ORDER BY s.ItemID), s.ItemID, i.ContentID, s.Level = 0 FROM sub s JOIN Items i ON i.ItemID = s.ItemID;
-UPDATE PasteMap SET NewContentID = (SELECT IFNULL(MAX(ContentID), 0) FROM Contents) + Seq, NewItemID = (SELECT IFNULL(MAX(ItemID), 0) FROM Items) + Seq;
+-- new ids follow the highest ever given (as SQL Server's identity does), so no id of a deleted item comes back
+UPDATE PasteMap SET NewContentID = (SELECT MAX(IFNULL(MAX(ContentID), 0), IFNULL((SELECT seq FROM sqlite_sequence WHERE name = 'Contents'), 0)) FROM Contents) + Seq,
+  NewItemID = (SELECT MAX(IFNULL(MAX(ItemID), 0), IFNULL((SELECT seq FROM sqlite_sequence WHERE name = 'Items'), 0)) FROM Items) + Seq;
 INSERT INTO Contents (ContentID, Number, Text, Type, FormatID, Config, DTS, UserID)
 SELECT m.NewContentID, c.Number, c.Text, c.Type, c.FormatID, c.Config, IFNULL(@DTS, strftime('%Y-%m-%d %H:%M:%f', 'now')), @UserID
 FROM PasteMap m JOIN Contents c ON c.ContentID = m.OldContentID ORDER BY m.Seq;
