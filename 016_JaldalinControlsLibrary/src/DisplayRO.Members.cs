@@ -15,7 +15,16 @@ namespace Jaldalin.Controls.Library
 		private ROFstInfo _MyROFST;
 		public ROFstInfo MyROFST { get { return _MyROFST; } set { _MyROFST = value; } }
 		private ROFSTLookup _MyROFSTLookup;
-		public ROFSTLookup MyROFSTLookup { get { return _MyROFSTLookup; } set { _MyROFSTLookup = value; } }
+		public ROFSTLookup MyROFSTLookup
+		{
+			get { return _MyROFSTLookup; }
+			set
+			{
+				if (_MyROFSTLookup == value && _RoTree != null) return;
+				_MyROFSTLookup = value;
+				RefreshRoTree();
+			}
+		}
 		private StepRTB _MyRTB;
 		/// <summary>The step text box that an RO is inserted into.</summary>
 		public StepRTB MyRTB { get { return _MyRTB; } set { _MyRTB = value; } }
@@ -29,6 +38,8 @@ namespace Jaldalin.Controls.Library
 				_RoTree = new TreeView();
 				_RoTree.Dock = DockStyle.Fill;
 				_RoTree.BeforeExpand += new TreeViewCancelEventHandler(_RoTree_BeforeExpand);
+				_RoTree.NodeMouseDoubleClick += delegate(object sender, TreeNodeMouseClickEventArgs e) { InsertRO(e.Node); };
+				_RoTree.KeyDown += delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) InsertRO(_RoTree.SelectedNode); };
 				Controls.Add(_RoTree);
 			}
 			_RoTree.BeginUpdate();
@@ -41,6 +52,25 @@ namespace Jaldalin.Controls.Library
 					if (db.children != null && db.children.Length > 0) tn.Nodes.Add("");
 				}
 			_RoTree.EndUpdate();
+		}
+		/// <summary>
+		/// Puts the chosen RO's value, with its link, into the step text box at the caret and saves
+		/// the step (which saves the RO usage).
+		/// </summary>
+		public bool InsertRO(TreeNode node)
+		{
+			if (node == null || !(node.Tag is ROFSTLookup.rochild) || _MyRTB == null || _MyRTB.ReadOnly || _MyRTB.MyItemInfo == null) return false;
+			ROFSTLookup.rochild child = (ROFSTLookup.rochild)node.Tag;
+			if (child.value == null) return false;
+			ROFstInfo rofst = _MyROFST;
+			DocVersionInfo dvi = _MyRTB.MyItemInfo.MyDocVersion;
+			if (rofst == null && dvi != null && dvi.DocVersionAssociationCount > 0) rofst = dvi.DocVersionAssociations[0].MyROFst;
+			if (rofst == null) return false;
+			string value = (_MyROFSTLookup == null ? null : _MyROFSTLookup.GetRoValue(child.roid)) ?? child.value;
+			_MyRTB.InsertRO(value, "#Link:ReferencedObject:<NewID> " + child.roid + " " + rofst.RODbID);
+			_MyRTB.OnDoSaveContents(this, EventArgs.Empty);
+			_MyRTB.Focus();
+			return true;
 		}
 		void _RoTree_BeforeExpand(object sender, TreeViewCancelEventArgs e)
 		{

@@ -179,10 +179,10 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Replaces the selection with stored-form text (RTF commands) in the box's font.</summary>
 		public void AddRtfText(string text)
 		{
+			int start = SelectionStart, others = TextLength - SelectionLength;
 			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + PadRuns(GroupHidden(text)) + "}";
-			int caret = SelectionStart - Text.Substring(0, Math.Min(SelectionStart, TextLength)).Split(Pad).Length + 1;
 			RemovePads();
-			Select(Math.Min(caret, TextLength), 0);
+			Select(Math.Min(start + TextLength - others, TextLength), 0);
 		}
 		private static string ToRtfText(string value)
 		{

@@ -115,6 +115,34 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void RoValueAndTransitionPutAtTheCaretAreSavedAsLinks()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 5"), null, "OP-45", "Raise pressure", "Hold");
+			ItemInfo step = proc.Sections[0].Steps[0], target = proc.Sections[0].Steps[1];
+			RODb roDb = RODb.MakeRODb("Editing RO", "/tmp/ro45", "", "");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, step, out tc);
+				StepRTB rtb = panel.SelectedEditItem.MyStepRTB;
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = " to ";
+				rtb.InsertRO("100 psig", "#Link:ReferencedObject:<NewID> 004500000001 " + roDb.RODbID);
+				rtb.SelectedText = " per ";
+				rtb.InsertTran("Step 2", "#Link:Transition:0 <NewID> " + target.ItemID);
+				Assert.Equal("Raise pressure to 100 psig per Step 2", rtb.Text.TrimEnd());
+				panel.SelectedEditItem = panel._LookupEditItems[target.ItemID];
+			}
+			ContentInfo saved = ContentInfo.Get(step.MyContent.ContentID);
+			Assert.Matches(@"^Raise pressure to \\v <START\]\\v0 100 psig\\v #Link:ReferencedObject:[0-9]+ 004500000001 [0-9]+\[END>\\v0 +per \\v <START\]\\v0 .*\\v #Link:Transition:0 [0-9]+ " + target.ItemID + @"\[END>\\v0", saved.Text);
+			// the links name the RO usage and the transition saved with the step
+			int tranID = int.Parse(System.Text.RegularExpressions.Regex.Match(saved.Text, @"Transition:0 ([0-9]+) ").Groups[1].Value);
+			Assert.Equal(target.ItemID, TransitionInfo.Get(tranID).ToID);
+			int usageID = int.Parse(System.Text.RegularExpressions.Regex.Match(saved.Text, @"ReferencedObject:([0-9]+) ").Groups[1].Value);
+			Assert.Equal("004500000001", RoUsageInfo.Get(usageID).ROID);
+		}
+
+		[Fact]
 		public void FormatSymbolsAndHardSpacesAreSavedAsStepTextAndShownAgain()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 3"), null, "OP-43", "Vent H2O at 5 m", "Stop");
