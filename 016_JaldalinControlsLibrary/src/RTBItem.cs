@@ -96,8 +96,15 @@ namespace Jaldalin.Controls.Library
 			_MyStepRTB.MyItemInfo = MyItemInfo;
 			RefreshTab();
 		}
+		// The step type shown: when the Tags panel changes it, the text is shown again in its new type's font.
+		private int _ShownType = -1;
 		public override void RefreshTab()
 		{
+			if (MyItemInfo != null && _ShownType != MyItemInfo.MyContent.Type)
+			{
+				if (_ShownType >= 0) _MyStepRTB.MyItemInfo = MyItemInfo;
+				_ShownType = MyItemInfo.MyContent.Type ?? 0;
+			}
 			Tab tab = MyItemInfo == null ? null : MyItemInfo.MyTab;
 			lblTab.Text = tab == null ? "" : tab.CleanText;
 		}

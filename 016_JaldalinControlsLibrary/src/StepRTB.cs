@@ -152,7 +152,11 @@ namespace Jaldalin.Controls.Library
 				Rtf = PadRuns(GroupHidden(text));
 				RemovePads();
 			}
-			else AddRtfText(text);
+			else
+			{
+				Text = "";
+				AddRtfText(text);
+			}
 		}
 		// Mono's RTF reader gives a run of one character the format of the run before it: each run is
 		// read with a pad character after it, which is taken out again once the text is in the box.

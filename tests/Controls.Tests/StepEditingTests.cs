@@ -142,6 +142,46 @@ namespace Controls.Tests
 			Assert.Equal("004500000001", RoUsageInfo.Get(usageID).ROID);
 		}
 
+		private static void Click(StepTabRibbon ribbon, string text)
+		{
+			foreach (ToolStripItem tsi in ((ToolStrip)ribbon.Controls[0]).Items)
+				if (tsi.Text == text) { tsi.PerformClick(); return; }
+			throw new ArgumentException(text);
+		}
+
+		[Fact]
+		public void RibbonAsksForTheTagsPanelWhoseTypeChangeTheStepShowsAndTogglesViewMode()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 6"), null, "OP-46", "Isolate the line");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, step, out tc);
+				StepTabRibbon ribbon = tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepTabRibbon;
+				string asked = null;
+				E_ViewMode? mode = null;
+				tc.PanelTabDisplay += delegate(object sender, StepPanelTabDisplayEventArgs args) { asked = args.PanelTabName; };
+				tc.StepPanelModeChange += delegate(object sender, StepRTBModeChangeEventArgs args) { mode = args.ViewMode; };
+				Click(ribbon, "Change Type");
+				Assert.Equal("Change Step Type", asked);
+				EditItem ei = panel.SelectedEditItem;
+				Assert.True(ei.MyStepRTB.Font.Bold);
+				// as the Tags panel's step-type list changes it
+				using (Content c = Content.Get(step.MyContent.ContentID))
+				{
+					c.Type = (int)ei.StepType("Substep");
+					c.Save();
+				}
+				ei.SetAllTabs();
+				Assert.False(ei.MyStepRTB.Font.Bold);
+				Assert.Equal("Isolate the line", ei.MyStepRTB.Text.TrimEnd());
+				Click(ribbon, "View Mode");
+				Assert.Equal(E_ViewMode.View, mode);
+				Assert.True(ei.MyStepRTB.ReadOnly);
+			}
+		}
+
 		[Fact]
 		public void FormatSymbolsAndHardSpacesAreSavedAsStepTextAndShownAgain()
 		{
