@@ -370,15 +370,38 @@ namespace Jaldalin.Controls.Library
 				return;
 			}
 			if (!Clipboard.ContainsText()) return;
-			string text = Clipboard.GetText();
+			string text = Clipboard.GetText().TrimEnd('\r', '\n');
 			if (StepTabRibbon.PasteNoReturnsSetting) text = Regex.Replace(text, @"\s*[\r\n]+\s*", " ");
 			SelectedText = text;
 		}
 		/// <summary>Sends keys to this box as a user would type them (used when importing Word paragraphs).</summary>
+		/// (The keys the import of Word contents sends are done here as the editor does them, on the
+		/// item selected in the step panel: Ctrl+Down goes to the next item, Ctrl+Shift+B makes a step
+		/// before the selected one (a section's first step), Ctrl+Shift+I one after it, Ctrl+A selects
+		/// the text and Ctrl+V pastes.)
 		public void RtbSendKeys(string keys)
 		{
-			Focus();
-			SendKeys.SendWait(keys);
+			StepPanel panel = null;
+			for (Control c = Parent; c != null && panel == null; c = c.Parent) panel = c as StepPanel;
+			EditItem ei = panel == null ? null : panel.SelectedEditItem;
+			StepRTB target = ei == null || ei.MyStepRTB == null ? this : ei.MyStepRTB;
+			bool section = ei != null && ei.MyItemInfo.IsSection;
+			switch (keys)
+			{
+				case "^{DOWN}": if (ei != null) panel.CursorMovement(ei, Point.Empty, E_ArrowKeys.Down); break;
+				case "^+b":
+				case "^+i":
+					if (ei == null) break;
+					if (section) ei.AddChildItem(E_FromType.Step, ei.ChildStepType(E_FromType.Step));
+					else ei.AddSiblingItem(keys == "^+b", null);
+					break;
+				case "^a": target.SelectAll(); break;
+				case "^v": target.PasteText(); break;
+				default:
+					target.Focus();
+					SendKeys.SendWait(keys);
+					break;
+			}
 		}
 		#endregion
 	}

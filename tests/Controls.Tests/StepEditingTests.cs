@@ -182,6 +182,44 @@ namespace Controls.Tests
 			}
 		}
 
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				T found = (c.Name == name ? c as T : null) ?? Find<T>(c, name);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void ImportedWordParagraphBecomesAStepAfterTheSelectedOne()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 7"), null, "OP-47", "Line up the pump");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "import47.doc");
+			System.IO.File.WriteAllText(file, "Startup\r\nVent the tank\r\nStart the pump\r\n");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[0], out tc);
+				using (frmImportWordContents frm = new frmImportWordContents())
+				{
+					frm.MyStepRTB = panel.SelectedEditItem.MyStepRTB;
+					frm.Show(form);
+					Find<TextBox>(frm, "txbWordFile").Text = file;
+					Find<Button>(frm, "btnOpen").PerformClick();
+					Find<Button>(frm, "btnNext").PerformClick();
+					Assert.Equal("Vent the tank", Find<TextBox>(frm, "txbWrdText").Text.TrimEnd());
+					Find<Button>(frm, "btnNextIns").PerformClick();
+					Assert.Equal("2.", panel.SelectedEditItem.TabText.Trim());
+					Assert.Equal("Vent the tank", panel.SelectedEditItem.MyStepRTB.Text);
+					panel.SelectedEditItem = panel._LookupEditItems[sect.Steps[0].ItemID];
+				}
+			}
+			Assert.Equal("Vent the tank", Fresh(sect.ItemID).Steps[1].MyContent.Text);
+		}
+
 		[Fact]
 		public void FormatSymbolsAndHardSpacesAreSavedAsStepTextAndShownAgain()
 		{
