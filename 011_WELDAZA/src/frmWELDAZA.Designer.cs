@@ -616,7 +616,6 @@ namespace WELDAZA
             this.tc.StepPanelModeChange += this.tc_StepPanelModeChange;
             this.tc.WordSectionClose += this.tc_WordSectionClose;
             this.tc.WordSectionDeleted += this.tc_WordSectionDeleted;
-            this.tc.PanelTabDisplay += this.tc_PanelTabDisplay;
             // 
             // tmrTreeView
             // 
