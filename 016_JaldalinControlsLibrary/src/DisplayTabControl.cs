@@ -75,15 +75,15 @@ namespace Jaldalin.Controls.Library
 		{
 			if (ItemSelectedChanged != null) ItemSelectedChanged(sender, args);
 		}
-		/// <summary>A step editor's request for a panel of the main window (FndRpl, SpellChecker, ...).</summary>
-		public event StepPanelTabDisplayEvent PanelTabDisplay;
-		public void OnPanelTabDisplay(object sender, StepPanelTabDisplayEventArgs args) { if (PanelTabDisplay != null) PanelTabDisplay(sender, args); }
 		public event StepPanelModeChangeEvent StepPanelModeChange;
 		public void OnStepPanelModeChange(object sender, StepRTBModeChangeEventArgs args) { if (StepPanelModeChange != null) StepPanelModeChange(sender, args); }
 		public event WordSectionDeletedEvent WordSectionClose;
 		public event WordSectionDeletedEvent WordSectionDeleted;
 		public event StepPanelItemPastedEvent ItemPaste;
 		public void OnItemPaste(object sender, obvolorTreeItemInfoPasteEventArgs args) { if (ItemPaste != null) ItemPaste(sender, args); }
+		/// <summary>A procedure's ribbon asks the main window to show one of its panels (Bookmarks, Global Search, Change Step Type, ...).</summary>
+		public event StepPanelTabDisplayEvent PanelTabDisplay;
+		public void OnPanelTabDisplay(object sender, StepPanelTabDisplayEventArgs args) { if (PanelTabDisplay != null) PanelTabDisplay(sender, args); }
 		public event DisplayTabControlStatusEvent StatusChanged;
 		public void ONStatusChanged(object sender, DisplayTabControlStatusEventArgs args)
 		{

@@ -1,0 +1,256 @@
+using System;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Controls.Tests
+{
+	/// <summary>The step editor's commands, run on a procedure opened in the tab control as the main window opens it.</summary>
+	[Collection("Main database")]
+	public class StepEditingTests
+	{
+		private static StepPanel Open(Form form, ItemInfo item, out DisplayTabControl tc)
+		{
+			tc = new DisplayTabControl();
+			tc.Dock = DockStyle.Fill;
+			form.Controls.Add(tc);
+			form.Show();
+			return tc.OpenItem(item).MyStepTabPanel.MyStepPanel;
+		}
+		private static ItemInfo Fresh(int itemID)
+		{
+			return ItemInfo.Get(itemID);
+		}
+
+		[Fact]
+		public void InsertedItemsAreMadeShownInPlaceAndNumbered()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 1"), null, "OP-41", "Open the valve", "Start the pump");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			int second = sect.Steps[1].ItemID;
+			using (Form form = new Form())
+			{
+				form.Size = new System.Drawing.Size(800, 600);
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[0], out tc);
+				EditItem first = panel.SelectedEditItem;
+				EditItem after = first.AddSiblingItem(false, null);
+				Assert.Same(after, panel.SelectedEditItem);
+				after.MyStepRTB.SelectedText = "Check the flow";
+				EditItem rno = after.AddChildItem(E_FromType.RNO, after.ChildStepType(E_FromType.RNO));
+				rno.MyStepRTB.SelectedText = "Stop the pump";
+				EditItem caution = after.AddChildItem(E_FromType.Caution, after.ChildStepType(E_FromType.Caution));
+				EditItem sub = after.AddChildItem(E_FromType.Step, after.ChildStepType(E_FromType.Step));
+				panel.SelectedEditItem = first;
+				// numbered in order; the RNO beside its step in the right-hand column, the caution above it, the substep under it
+				Assert.Equal("2.", after.TabText.Trim());
+				Assert.Equal("3.", panel._LookupEditItems[second].TabText.Trim());
+				Assert.Equal(after.Top, rno.Top);
+				Assert.True(rno.Left >= panel.ClientSize.Width / 2);
+				Assert.True(caution.Bottom <= after.Top);
+				Assert.True(sub.Top >= after.Bottom && sub.Left > after.Left);
+				Assert.Same(after, first.MyNextEditItem);
+			}
+			ItemInfo made = Fresh(sect.ItemID).Steps[1];
+			Assert.Equal("Check the flow", made.MyContent.Text);
+			Assert.Equal("Stop the pump", made.RNOs[0].MyContent.Text);
+			Assert.Single(made.Cautions);
+			Assert.Equal(20002, made.Steps[0].MyContent.Type);
+			Assert.Equal(3, Fresh(sect.ItemID).Steps.Count);
+		}
+
+		[Fact]
+		public void SectionGetsItsFirstStepAndADeletedStepsNeighboursRenumber()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 2"), null, "OP-42");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect, out tc);
+				EditItem section = panel.SelectedEditItem;
+				EditItem one = section.AddChildItem(E_FromType.Step, section.ChildStepType(E_FromType.Step));
+				EditItem two = one.AddSiblingItem(false, null);
+				EditItem three = two.AddSiblingItem(false, null);
+				Assert.Equal(20001, one.MyItemInfo.MyContent.Type);
+				Assert.Equal("3.", three.TabText.Trim());
+				Assert.True(two.DeleteItem(false));
+				Assert.Same(three, panel.SelectedEditItem);
+				Assert.Equal("2.", three.TabText.Trim());
+				Assert.False(panel._LookupEditItems.ContainsKey(two.MyItemInfo.ItemID));
+			}
+			Assert.Equal(2, Fresh(sect.ItemID).Steps.Count);
+		}
+
+		[Fact]
+		public void CopiedStepIsPastedAfterAnotherAndInPlaceOfOne()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			int third = sect.Steps[2].ItemID;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[0], out tc);
+				EditItem first = panel.SelectedEditItem;
+				first.AddChildItem(E_FromType.RNO, first.ChildStepType(E_FromType.RNO)).MyStepRTB.SelectedText = "Close it";
+				panel.SelectedEditItem = first;
+				tc.MyCopyStep = first.MyItemInfo;
+				obvolorTreeItemInfoPasteEventArgs pasted = null;
+				tc.ItemPaste += delegate(object sender, obvolorTreeItemInfoPasteEventArgs args) { pasted = args; };
+				EditItem copy = panel._LookupEditItems[sect.Steps[1].ItemID].PasteItem(tc.MyCopyStep, "After", false);
+				Assert.Same(copy, panel.SelectedEditItem);
+				Assert.Equal("3.", copy.TabText.Trim());
+				Assert.Equal("Open the valve", copy.MyStepRTB.Text.TrimEnd());
+				Assert.Single(copy.MyRNOEditItems);
+				Assert.Equal(copy.MyItemInfo.ItemID, pasted.MyItemInfo.ItemID);
+				EditItem replaced = panel._LookupEditItems[third].PasteItem(tc.MyCopyStep, "Replace", false);
+				Assert.Equal("4.", replaced.TabText.Trim());
+			}
+			ItemInfoList steps = Fresh(sect.ItemID).Steps;
+			Assert.Equal(new[] { "Open the valve", "Start the pump", "Open the valve", "Open the valve" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(steps), i => i.MyContent.Text)));
+			Assert.Equal("Close it", steps[2].RNOs[0].MyContent.Text);
+		}
+
+		[Fact]
+		public void RoValueAndTransitionPutAtTheCaretAreSavedAsLinks()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 5"), null, "OP-45", "Raise pressure", "Hold");
+			ItemInfo step = proc.Sections[0].Steps[0], target = proc.Sections[0].Steps[1];
+			RODb roDb = RODb.MakeRODb("Editing RO", "/tmp/ro45", "", "");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, step, out tc);
+				StepRTB rtb = panel.SelectedEditItem.MyStepRTB;
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = " to ";
+				rtb.InsertRO("100 psig", "#Link:ReferencedObject:<NewID> 004500000001 " + roDb.RODbID);
+				rtb.SelectedText = " per ";
+				rtb.InsertTran("Step 2", "#Link:Transition:0 <NewID> " + target.ItemID);
+				Assert.Equal("Raise pressure to 100 psig per Step 2", rtb.Text.TrimEnd());
+				panel.SelectedEditItem = panel._LookupEditItems[target.ItemID];
+			}
+			ContentInfo saved = ContentInfo.Get(step.MyContent.ContentID);
+			Assert.Matches(@"^Raise pressure to \\v <START\]\\v0 100 psig\\v #Link:ReferencedObject:[0-9]+ 004500000001 [0-9]+\[END>\\v0 +per \\v <START\]\\v0 .*\\v #Link:Transition:0 [0-9]+ " + target.ItemID + @"\[END>\\v0", saved.Text);
+			// the links name the RO usage and the transition saved with the step
+			int tranID = int.Parse(System.Text.RegularExpressions.Regex.Match(saved.Text, @"Transition:0 ([0-9]+) ").Groups[1].Value);
+			Assert.Equal(target.ItemID, TransitionInfo.Get(tranID).ToID);
+			int usageID = int.Parse(System.Text.RegularExpressions.Regex.Match(saved.Text, @"ReferencedObject:([0-9]+) ").Groups[1].Value);
+			Assert.Equal("004500000001", RoUsageInfo.Get(usageID).ROID);
+		}
+
+		private static void Click(StepTabRibbon ribbon, string text)
+		{
+			foreach (ToolStripItem tsi in ((ToolStrip)ribbon.Controls[0]).Items)
+				if (tsi.Text == text) { tsi.PerformClick(); return; }
+			throw new ArgumentException(text);
+		}
+
+		[Fact]
+		public void RibbonAsksForTheTagsPanelWhoseTypeChangeTheStepShowsAndTogglesViewMode()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 6"), null, "OP-46", "Isolate the line");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, step, out tc);
+				StepTabRibbon ribbon = tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepTabRibbon;
+				string asked = null;
+				E_ViewMode? mode = null;
+				tc.PanelTabDisplay += delegate(object sender, StepPanelTabDisplayEventArgs args) { asked = args.PanelTabName; };
+				tc.StepPanelModeChange += delegate(object sender, StepRTBModeChangeEventArgs args) { mode = args.ViewMode; };
+				Click(ribbon, "Change Type");
+				Assert.Equal("Change Step Type", asked);
+				EditItem ei = panel.SelectedEditItem;
+				Assert.True(ei.MyStepRTB.Font.Bold);
+				// as the Tags panel's step-type list changes it
+				using (Content c = Content.Get(step.MyContent.ContentID))
+				{
+					c.Type = (int)ei.StepType("Substep");
+					c.Save();
+				}
+				ei.SetAllTabs();
+				Assert.False(ei.MyStepRTB.Font.Bold);
+				Assert.Equal("Isolate the line", ei.MyStepRTB.Text.TrimEnd());
+				Click(ribbon, "View Mode");
+				Assert.Equal(E_ViewMode.View, mode);
+				Assert.True(ei.MyStepRTB.ReadOnly);
+			}
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				T found = (c.Name == name ? c as T : null) ?? Find<T>(c, name);
+				if (found != null) return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void ImportedWordParagraphBecomesAStepAfterTheSelectedOne()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 7"), null, "OP-47", "Line up the pump");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "import47.doc");
+			System.IO.File.WriteAllText(file, "Startup\r\nVent the tank\r\nStart the pump\r\n");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[0], out tc);
+				using (frmImportWordContents frm = new frmImportWordContents())
+				{
+					frm.MyStepRTB = panel.SelectedEditItem.MyStepRTB;
+					frm.Show(form);
+					Find<TextBox>(frm, "txbWordFile").Text = file;
+					Find<Button>(frm, "btnOpen").PerformClick();
+					Find<Button>(frm, "btnNext").PerformClick();
+					Assert.Equal("Vent the tank", Find<TextBox>(frm, "txbWrdText").Text.TrimEnd());
+					Find<Button>(frm, "btnNextIns").PerformClick();
+					Assert.Equal("2.", panel.SelectedEditItem.TabText.Trim());
+					Assert.Equal("Vent the tank", panel.SelectedEditItem.MyStepRTB.Text);
+					panel.SelectedEditItem = panel._LookupEditItems[sect.Steps[0].ItemID];
+				}
+			}
+			Assert.Equal("Vent the tank", Fresh(sect.ItemID).Steps[1].MyContent.Text);
+		}
+
+		[Fact]
+		public void FormatSymbolsAndHardSpacesAreSavedAsStepTextAndShownAgain()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 3"), null, "OP-43", "Vent H2O at 5 m", "Stop");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, step, out tc);
+				StepRTB rtb = panel.SelectedEditItem.MyStepRTB;
+				rtb.Select(0, 4);
+				rtb.ToggleFontStyle(System.Drawing.FontStyle.Italic);
+				rtb.Select(6, 1);
+				rtb.ToggleCharOffset(-StepRTB.ScriptOffset);
+				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
+				rtb.SelectedText = "\u00A0";
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = "\u2265";
+				rtb.SelectedText = "x";
+				rtb.Undo();
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+			}
+			string text = ContentInfo.Get(step.MyContent.ContentID).Text;
+			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u8805\?$", text);
+			using (StepRTB rtb = new StepRTB())
+			{
+				rtb.MyItemInfo = ItemInfo.Get(step.ItemID);
+				Assert.Equal("Vent H2O at 5\u00A0m\u2265", rtb.Text.TrimEnd());
+				rtb.Select(6, 1);
+				Assert.True(rtb.SelectionFont.Size < rtb.Font.Size);
+			}
+		}
+	}
+}
