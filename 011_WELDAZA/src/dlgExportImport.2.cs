@@ -17,10 +17,10 @@ namespace WELDAZA
         public void ExportItem(XmlDocument xd, ItemInfo ii, string nodename)
         {
             XmlElement xn = xd.CreateElement(nodename);
-            if (ii.IsProcedure)
+            // A draft with no RO database (no association) writes no RO attributes.
+            if (ii.IsProcedure && ii.MyDocVersion.DocVersionAssociationCount > 0)
             {
-                // Only the first DocVersionAssociation is read, so the doc version is expected to
-                // have at least one association with an ROFst and RODb behind it.
+                // Only the first DocVersionAssociation is read.
                 xn.Attributes.SetNamedItem(AddAttribute(xn.OwnerDocument, "rodbid", ii.MyDocVersion.DocVersionAssociations[0].MyROFst.MyRODb.RODbID.ToString()));
                 xn.Attributes.SetNamedItem(AddAttribute(xn.OwnerDocument, "rofolderpath", ii.MyDocVersion.DocVersionAssociations[0].MyROFst.MyRODb.FolderPath));
                 xn.Attributes.SetNamedItem(AddAttribute(xn.OwnerDocument, "rofstid", ii.MyDocVersion.DocVersionAssociations[0].MyROFst.ROFstID.ToString()));

@@ -102,10 +102,10 @@ namespace Jaldalin.Print.Library
 
             while (!success)
             {
-                // The suffix goes before ".pdf" in the lowercased name, e.g. "Report.PDF" becomes
-                // "report.pdf", then "report_1.pdf", "report_2.pdf" while each candidate is
-                // locked. FileName must contain ".pdf" for the suffix to change the name.
-                pdfFileName = _FileName.ToLower().Replace(".pdf", py + ".pdf");
+                // The suffix goes before ".pdf" (of any case), e.g. "Report.PDF" becomes
+                // "Report.pdf", then "Report_1.pdf", "Report_2.pdf" while each candidate is
+                // locked; the folders keep their case. FileName must contain ".pdf" for the suffix to change the name.
+                pdfFileName = System.Text.RegularExpressions.Regex.Replace(_FileName, @"\.pdf", py + ".pdf", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 try
                 {
                     PdfWriter writer =
