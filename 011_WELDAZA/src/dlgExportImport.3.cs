@@ -231,13 +231,13 @@ namespace WELDAZA
             string fldrname = string.Empty;
             // When the target lives in a document version of a different folder, that folder's
             // name is written as a "folder" attribute and the node name gets the "external"
-            // prefix.
+            // prefix; so does a target in no procedure set. A target in this folder stays a transition.
             if (ti.MyItemToID.MyDocVersion != null && ti.MyItemToID.MyDocVersion.MyFolder.Name != MyFolder.Name)
             {
                 nodename = "external" + nodename;
                 fldrname = ti.MyItemToID.MyDocVersion.MyFolder.Name;
             }
-            else
+            else if (ti.MyItemToID.MyDocVersion == null)
             {
                 nodename = "external" + nodename;
                 fldrname = "UNKNOWN";

@@ -316,6 +316,8 @@ namespace WELDAZA
 					prevInfo = fromType == E_FromType.Section ? AddSection(xi, parentInfo, prevInfo) : AddStep(xi, parentInfo, prevInfo, fromType);
 				}
 			}
+			// the parent's parts were read before its children were added
+			parentInfo.MyContent.RefreshContentParts();
 		}
 		private ItemInfo AddStep(XmlNode xn, ItemInfo parentInfo, ItemInfo prevInfo, E_FromType fromType)
 		{

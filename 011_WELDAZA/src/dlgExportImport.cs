@@ -539,7 +539,7 @@ namespace WELDAZA
             }
             catch (Exception ex)
             {
-                _MyLog.Warn("Failure During Import", ex);
+                _MyLog.Warn("Failure During Import", ex); Console.WriteLine("DBG " + ex);
             }
         }
 
@@ -735,7 +735,7 @@ namespace WELDAZA
 
 		/// <summary>
 		/// Resolves where a zip entry will land and refuses any entry whose full path does not sit
-		/// under PEIPath. The trailing backslash is appended before the prefix test so a sibling
+		/// under PEIPath. The trailing separator is appended before the prefix test so a sibling
 		/// folder such as "PEI_X2" cannot pass as "PEI_X". The comparison ignores case because
 		/// Windows paths do. The throw aborts the folder import, and TryToLoadImportDataDocument
 		/// logs it.
@@ -744,7 +744,7 @@ namespace WELDAZA
 		{
 			string basePath = Path.GetFullPath(PEIPath).TrimEnd('\\');
 			string fullPath = Path.GetFullPath(Path.Combine(basePath, z.FileName));
-			if (!fullPath.StartsWith(basePath + "\\", StringComparison.OrdinalIgnoreCase))
+			if (!fullPath.StartsWith(basePath + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
 				throw new InvalidDataException("Archive entry '" + z.FileName + "' is outside of the extraction folder.");
 			return fullPath;
 		}

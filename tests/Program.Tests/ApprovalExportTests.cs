@@ -88,5 +88,64 @@ namespace Program.Tests
             Directory.Delete(dir, true);
             Assert.Contains("Approved Procedures Inconsistencies Report", text);
         }
+
+        static void Click(Form dlg, string name)
+        {
+            ((Button)dlg.Controls.Find(name, true)[0]).PerformClick();
+        }
+
+        /// <summary>The file the user picked in the dialog's file box: its name shown, its archive opened.</summary>
+        static void Pick(dlgExportImport dlg, string box, string file)
+        {
+            typeof(dlgExportImport).GetField("MyExpxZipFile", BindingFlags.NonPublic | BindingFlags.Instance)
+                .SetValue(dlg, new Ionic.Zip.ZipFile(file, System.Text.Encoding.UTF8));
+            dlg.Controls.Find(box, true)[0].Text = file;
+        }
+
+        [Fact]
+        public void ExportedFolderImportsIntoAnotherFolderWithItsSteps()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Export 1");
+            ProcedureInfo proc = Make.Procedure(set, null, "EX-1", "Align the feed pump", "Start the feed pump");
+            // The first step gets a transition to the second, as the step editor inserts it, and an annotation.
+            ItemInfo first = proc.Sections[0].Steps[0];
+            DisplayText dt = new DisplayText(first, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
+            Assert.True(dt.Save(dt.OriginalText + @" per \v <START]\v0 Step ?\v #Link:Transition:1 <NewID> " + first.NextItem.ItemID + @"[END>\v0 "));
+            ContentInfo.Get(first.ContentID).RefreshContentTransitions(); // as the library's step text test reads it back
+            using (Item item = Item.Get(first.ItemID))
+                Annotation.MakeAnnotation(item, AnnotationType.Get(1), "", "Check the pump", "").Dispose();
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".expx");
+            Folder target = Folder.MakeFolder(Folder.Get(1), Connection.Get(1), "Import 1", "Import 1", "Import 1", null, null, "");
+            Timer answer = Answer(typeof(frmWELDAZA));
+            using (frmWELDAZA main = new frmWELDAZA())
+            {
+                using (dlgExportImport dlg = new dlgExportImport("Export", set.MyFolder, main))
+                {
+                    dlg.Show();
+                    new Ionic.Zip.ZipFile(file, System.Text.Encoding.UTF8).Save();
+                    Pick(dlg, "txtExport", file);
+                    Click(dlg, "btnDoExport");
+                }
+                using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
+                {
+                    dlg.Show();
+                    Pick(dlg, "txtImport", file);
+                    Click(dlg, "btnDoImport");
+                    answer.Stop();
+                    File.Delete(file);
+                    ProcedureInfo copy = ProcedureInfo.GetItemAndChildren(dlg.MyNewFolder.FolderDocVersions[0].Procedures[0].ItemID);
+                    Assert.Equal("EX-1", copy.DisplayNumber);
+                    List<string> steps = new List<string>();
+                    foreach (ItemInfo step in copy.Sections[0].Steps) steps.Add(step.DisplayText);
+                    Assert.Equal("Start the feed pump", steps[1]);
+                    ItemInfo copied = copy.Sections[0].Steps[0];
+                    copied.MyContent.RefreshContentTransitions();
+                    TransitionInfo tran = copied.MyContent.ContentTransitions[0];
+                    Assert.Equal(copied.NextItem.ItemID, tran.ToID);
+                    Assert.Contains("#Link:Transition:1 " + tran.TransitionID + " " + tran.ToID, copied.MyContent.Text);
+                    Assert.Equal("Check the pump", copied.ItemAnnotations[0].SearchText);
+                }
+            }
+        }
     }
 }
