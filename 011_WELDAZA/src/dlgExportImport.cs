@@ -539,7 +539,7 @@ namespace WELDAZA
             }
             catch (Exception ex)
             {
-                _MyLog.Warn("Failure During Import", ex); Console.WriteLine("DBG " + ex);
+                _MyLog.Warn("Failure During Import", ex);
             }
         }
 
