@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Jaldalin.Base.Library;
+using Jaldalin.Controls.Library;
 using Jaldalin.Print.Library;
 using Jaldalin.Print.Library.Tests;
 using Library.Tests;
@@ -145,6 +147,52 @@ namespace Program.Tests
                     Assert.Contains("#Link:Transition:1 " + tran.TransitionID + " " + tran.ToID, copied.MyContent.Text);
                     Assert.Equal("Check the pump", copied.ItemAnnotations[0].SearchText);
                 }
+            }
+        }
+
+        [Fact]
+        public void HistoryListsAStepsChangeAndItsReportsShowIt()
+        {
+            DocVersionInfo set = Make.ProcedureSet("History 1");
+            ProcedureInfo proc = Make.Procedure(set, null, "HI-1", "Vent the header");
+            ItemInfo step = proc.Sections[0].Steps[0];
+            System.Threading.Thread.Sleep(1100); // the change comes after the procedure's own time
+            DisplayText dt = new DisplayText(step, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
+            Assert.True(dt.Save("Vent the steam header"));
+            using (Form host = new Form())
+            {
+                // As the main window hands the step selected in its editor to its History tab.
+                DisplayTabControl tc = new DisplayTabControl();
+                DisplayHistory history = new DisplayHistory();
+                history.Dock = DockStyle.Right;
+                host.Controls.Add(tc);
+                host.Controls.Add(history);
+                host.Show();
+                history.MyEditItem = tc.OpenItem(step).MyStepTabPanel.MyStepPanel.SelectedEditItem;
+                ((TabControl)history.Controls.Find("tabControl1", true)[0]).SelectedIndex = 0; // "Change List"
+                Application.DoEvents();
+                ListBox changes = (ListBox)history.Controls.Find("lbChanges", true)[0];
+                Assert.Contains(changes.Items.Cast<object>(), c => c.ToString().Contains("Changed"));
+                TreeView audits = (TreeView)history.Controls.Find("tvAudits", true)[0];
+                Assert.Equal("Content Changes", audits.Nodes[0].Text);
+                List<string> texts = new List<string>();
+                history.ChronologyPrintRequest += delegate (object sender, DisplayHistoryReportEventArgs args)
+                {
+                    string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+                    try { new PDFChronologyReport(file, args.ProcedureInfo, args.AuditList, args.AnnotationList).BuildChronology(); }
+                    catch (System.ComponentModel.Win32Exception) { } // no PDF viewer here
+                    texts.Add(PdfRead.Text(File.ReadAllBytes(file), 1));
+                };
+                history.SummaryPrintRequest += delegate (object sender, DisplayHistoryReportEventArgs args)
+                {
+                    string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
+                    new PDFChronologyReport(file, args.ProcedureInfo, args.AuditList, args.AnnotationList).BuildSummary(false);
+                    texts.Add(PdfRead.Text(File.ReadAllBytes(file), 1));
+                };
+                Click(host, "btnViewChronologyReport");
+                Click(host, "btnViewSummaryReport");
+                Assert.Equal(2, texts.Count);
+                Assert.All(texts, t => Assert.Contains("Vent the steam header", t));
             }
         }
     }
