@@ -170,7 +170,14 @@ namespace WELDAZA
         }
         private void displayReports_PrintRequest(object sender, DisplayReportsEventArgs args)
         {
-            // The transition report of the procedure set (the panel's one report).
+            if (args.ROUsages != null)
+            {
+                PDFReport roReport = new PDFReport(args.ReportTitle, args.ROUsages, ObvolorSettings.TemporaryFolder + @"\ROUsageReport.pdf");
+                roReport.BuildROUsageReport();
+                ShowReport(roReport.FileName);
+                return;
+            }
+            // The transition report of the procedure set.
             if (args.ReportTitle != "Transition Report" || args.MyDocVersion == null) return;
             PDFTransitionReport report = new PDFTransitionReport(args.MyDocVersion.MyFolder, ObvolorSettings.TemporaryFolder + @"\TransitionReport.pdf");
             report.MyDocVersionList = new System.Collections.Generic.List<DocVersionInfo>(new DocVersionInfo[] { args.MyDocVersion });
@@ -206,6 +213,7 @@ namespace WELDAZA
         private void InitiateDisplayReports(bool reportFlag)
         {
             displayReports.Mydocversion = SelectedDVI;
+            displayReports.MyROFSTLookup = SelectedDVI != null && SelectedDVI.DocVersionAssociationCount > 0 ? SelectedDVI.DocVersionAssociations[0].MyROFst.GetROFSTLookup(SelectedDVI) : null;
         }
         private void SetCaption(VETreeNode tn)
         {

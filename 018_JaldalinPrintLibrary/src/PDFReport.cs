@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -9,7 +10,8 @@ namespace Jaldalin.Print.Library
 {
     /// <summary>
     /// The reports of the main window's panels: the results of a search (where each found item
-    /// is and its text), and the library documents with the procedures that use each of them.
+    /// is and its text), the library documents with the procedures that use each of them, and
+    /// the ROs with the steps that use each of them.
     /// </summary>
     public class PDFReport
     {
@@ -17,6 +19,7 @@ namespace Jaldalin.Print.Library
         private string _TypesSelected;
         private ItemInfoList _ResultList;
         private DocumentInfoList _LibDocList;
+        private Dictionary<string, ItemInfoList> _ROUsages;
         private string _FileName;
         public string FileName { get { return _FileName; } }
         public PDFReport(string reportTitle, string typesSelected, ItemInfoList resultList, string fileName)
@@ -30,6 +33,12 @@ namespace Jaldalin.Print.Library
         {
             _ReportTitle = reportTitle;
             _LibDocList = libDocList;
+            _FileName = fileName;
+        }
+        public PDFReport(string reportTitle, Dictionary<string, ItemInfoList> roUsages, string fileName)
+        {
+            _ReportTitle = reportTitle;
+            _ROUsages = roUsages;
             _FileName = fileName;
         }
         private Document OpenDocument()
@@ -66,6 +75,28 @@ namespace Jaldalin.Print.Library
                 }
                 document.Add(table);
             }
+            document.Close();
+        }
+        /// <summary>The ROs, each with the location and text of the steps that use it.</summary>
+        public void BuildROUsageReport()
+        {
+            Document document = OpenDocument();
+            Font f2 = pdf.GetFont("Arial Unicode MS", 10f, Font.BOLD, BaseColor.Black);
+            Font f3 = pdf.GetFont("Arial Unicode MS", 9f, Font.NORMAL, BaseColor.Black);
+            if (_ROUsages == null || _ROUsages.Count == 0)
+                document.Add(new Paragraph("No referenced objects chosen", f3));
+            else
+                foreach (KeyValuePair<string, ItemInfoList> ro in _ROUsages)
+                {
+                    Paragraph title = new Paragraph(ro.Key, f2);
+                    title.SpacingBefore = 8;
+                    document.Add(title);
+                    if (ro.Value == null || ro.Value.Count == 0)
+                        document.Add(new Paragraph("    (not used)", f3));
+                    else
+                        foreach (ItemInfo ii in ro.Value)
+                            document.Add(new Paragraph("    " + ii.Path + ": " + ii.DisplayText, f3));
+                }
             document.Close();
         }
         /// <summary>The library documents, each with the procedures and sections that use it.</summary>

@@ -195,5 +195,70 @@ namespace Program.Tests
                 Assert.All(texts, t => Assert.Contains("Vent the steam header", t));
             }
         }
+
+        static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode tn in nodes)
+            {
+                yield return tn;
+                foreach (TreeNode child in Nodes(tn.Nodes)) yield return child;
+            }
+        }
+
+        [Fact]
+        public void ROUsageReportListsTheStepsUsingEachChosenRO()
+        {
+            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            {
+                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
+                {
+                    TreeNode g = ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints");
+                    ROEditor.Tests.Editor.NewRO(f, g, "SP1", "100");
+                    ROEditor.Tests.Editor.NewRO(f, g, "SP2", "200");
+                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
+                }
+                DocVersionInfo set = Make.ProcedureSet("RO usage 1");
+                RODb roDb = RODb.MakeRODb("Usage RO", ro.Dir, "cstring", null);
+                roDb.Save().Dispose();
+                DocVersion dv = DocVersion.Get(set.VersionID);
+                ROFstInfo fst = ROFstInfo.AddRoFst(RODbInfo.Get(roDb.RODbID), dv, null);
+                dv.Save().Dispose();
+                set.RefreshDocVersionAssociations(); // as the tree does after the draft's properties
+                ROFSTLookup lookup = fst.GetROFSTLookup(set);
+                ProcedureInfo proc = Make.Procedure(set, null, "RU-1", "Raise pressure", "Hold");
+                Make.SaveWithLinks(proc.Sections[0].Steps[0], proc.Sections[0].Steps[1], 1, roDb, lookup.GetROIDByAccPagID("<SP-SP1>", null, null));
+                using (Form host = new Form())
+                {
+                    // As the main window gives the panel the draft and its RO lookup.
+                    DisplayReports reports = new DisplayReports();
+                    host.Controls.Add(reports);
+                    host.Show();
+                    reports.Mydocversion = set;
+                    reports.MyROFSTLookup = lookup;
+                    TreeView ros = new List<TreeView>(Find<TreeView>(reports))[0];
+                    foreach (TreeNode tn in Nodes(ros.Nodes)) tn.Checked = tn.Text.StartsWith("SP");
+                    new List<ListBox>(Find<ListBox>(reports))[0].SelectedItem = "RO Usage Report";
+                    string text = null;
+                    reports.PrintRequest += delegate (object sender, DisplayReportsEventArgs args)
+                    {
+                        PDFReport report = new PDFReport(args.ReportTitle, args.ROUsages, Path.Combine(ro.Dir, "ROUsageReport.pdf"));
+                        report.BuildROUsageReport();
+                        text = PdfRead.Text(File.ReadAllBytes(report.FileName), 1);
+                    };
+                    new List<Button>(Find<Button>(reports))[0].PerformClick();
+                    Assert.Matches(@"SP1[^\n]*\n\s*RU-1[^\n]*Raise pressure to 100 psig", text);
+                    Assert.Matches(@"SP2[^\n]*\n\s*\(not used\)", text);
+                }
+            }
+        }
+
+        static IEnumerable<T> Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in Find<T>(c)) yield return t;
+            }
+        }
     }
 }
