@@ -150,9 +150,11 @@ namespace WELDAZA
         private void tmrReportFinish_Tick(object sender, EventArgs e)
         {
             tmrReportFinish.Enabled = false;
+            // The dialog closes before the report is handed to the viewer, so that it goes even
+            // when no viewer can open it.
+            this.Close();
             // Must match the output path given to PDFTransitionReport in the Load handler.
             Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\WELDAZA\\TransitionReport.pdf");
-            this.Close();
         }
     }
 }

@@ -260,5 +260,29 @@ namespace Program.Tests
                 foreach (T t in Find<T>(c)) yield return t;
             }
         }
+
+        [Fact]
+        public void TransitionReportOfAProcedureIsWrittenAndItsDialogCloses()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Transition report 1");
+            ProcedureInfo proc = Make.Procedure(set, null, "TR-1", "Trip the turbine", "Check the trip");
+            ItemInfo first = proc.Sections[0].Steps[0];
+            DisplayText dt = new DisplayText(first, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
+            Assert.True(dt.Save(dt.OriginalText + @" per \v <START]\v0 Step ?\v #Link:Transition:1 <NewID> " + first.NextItem.ItemID + @"[END>\v0 "));
+            string pdf = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "WELDAZA", "TransitionReport.pdf");
+            File.Delete(pdf);
+            // As the tree's "Print Transition Report" shows it for a procedure.
+            dlgTransitionReport dlg = new dlgTransitionReport(ProcedureInfo.Get(proc.ItemID));
+            dlg.Show();
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!dlg.IsDisposed && DateTime.Now < end)
+            {
+                try { Application.DoEvents(); }
+                catch (System.ComponentModel.Win32Exception) { } // no PDF viewer to open it on this machine
+                System.Threading.Thread.Sleep(20);
+            }
+            Assert.True(dlg.IsDisposed);
+            Assert.Contains("TR-1 1.2", PdfRead.Text(File.ReadAllBytes(pdf), 1)); // the transition to the second step
+        }
     }
 }
