@@ -284,5 +284,32 @@ namespace Program.Tests
             Assert.True(dlg.IsDisposed);
             Assert.Contains("TR-1 1.2", PdfRead.Text(File.ReadAllBytes(pdf), 1)); // the transition to the second step
         }
+
+        [Fact]
+        public void LibraryDocumentReportListsTheSectionsUsingEachDocument()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Lib doc 1"), null, "LD-1", "Lock out the pump");
+            string title = "Lockout " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            using (Document doc = Document.MakeDocument(title, System.Text.Encoding.ASCII.GetBytes("Lockout practice"), "Lockout practice", "", ".doc"))
+            using (Content section = Content.Get(proc.Sections[0].ContentID))
+                Entry.MakeEntry(section, doc, DateTime.Now, "test").Dispose();
+            using (Form host = new Form())
+            {
+                DisplayLibDocs libDocs = new DisplayLibDocs();
+                host.Controls.Add(libDocs);
+                host.Show();
+                libDocs.LibDocListFillIn(null);
+                string text = null;
+                // As the main window writes the report the panel asks for.
+                libDocs.PrintRequest += delegate (object sender, DisplayLibDocEventArgs args)
+                {
+                    PDFReport report = new PDFReport(args.ReportTitle, args.LibDocList, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf"));
+                    report.BuildLibDocReport();
+                    text = PdfRead.Text(File.ReadAllBytes(report.FileName), 1);
+                };
+                Click(host, "btnPrint");
+                Assert.Matches(title + @"\s*\n\s*LD-1", text);
+            }
+        }
     }
 }
