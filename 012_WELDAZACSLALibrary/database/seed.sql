@@ -18,7 +18,7 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
   <FormatData Name="Base" PurchaseOptions="0">
     <Font Family="Arial" Size="10" Style="None" CPI="12"/>
     <PrintData/>
-    <ProcData/>
+    <ProcData><ChangeBarData DefaultCBLoc="0 0 0 0" ChangeBarMessage="None"/></ProcData>
     <SectData>
       <SectionNumber><Font Family="Arial" Size="10" Style="Bold"/></SectionNumber>
       <SectionHeader><Font Family="Arial" Size="10" Style="Bold"/></SectionHeader>

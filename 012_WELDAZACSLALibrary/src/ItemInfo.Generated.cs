@@ -555,11 +555,13 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		/// <summary>
-		/// Procedure trees: the row's content is this item's content.
+		/// Procedure trees: the row's content is this item's content. The tree is read afresh, so
+		/// its parts are read again too: sections and steps added since it was cached are found.
 		/// </summary>
 		internal void AddContent(SafeDataReader dr)
 		{
 			_MyContent = ContentInfo.Get(dr.GetInt32("ContentID"));
+			_MyContent.RefreshContentParts();
 		}
 		/// <summary>
 		/// Procedure trees: itemInfo is a child row that hangs off this item's content by the row's

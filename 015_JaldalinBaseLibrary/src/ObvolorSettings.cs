@@ -201,9 +201,9 @@ namespace Jaldalin.Base.Library
                     // property, which returns the field once it is non-null instead of re-entering
                     // this block. The result is LocalApplicationData\Temp\WELDAZA, with both
                     // levels created.
-                    _TemporaryFolder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\Temp";
+                    _TemporaryFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Temp");
                     if (!Directory.Exists(TemporaryFolder)) Directory.CreateDirectory(TemporaryFolder);
-                    _TemporaryFolder += @"\WELDAZA";
+                    _TemporaryFolder = Path.Combine(_TemporaryFolder, "WELDAZA");
                     if (!Directory.Exists(TemporaryFolder)) Directory.CreateDirectory(TemporaryFolder);
                 }
                 return _TemporaryFolder;

@@ -122,6 +122,8 @@ namespace Jaldalin.Print.Library
         private string Print(ProcedureInfo myProcedure, string pdfFolder)
         {
             OnStatusChanged("Print " + myProcedure.DisplayNumber, PromsPrinterStatusType.Start);
+            // The folder in this machine's separators, so that the PDF's path opens where it was written.
+            pdfFolder = pdfFolder.Replace('\\', Path.DirectorySeparatorChar);
             if (!Directory.Exists(pdfFolder)) Directory.CreateDirectory(pdfFolder);
             string fileName = Path.Combine(pdfFolder, _Prefix + (_PDFFile ?? CreateFileName(myProcedure.DisplayNumber)));
             if (File.Exists(fileName) && !_OverWrite)

@@ -19,7 +19,9 @@ namespace DevComponents.DotNetBar
 
         public ButtonX() { _SubItems = new SubItemsCollection(Invalidate); }
 
-        public bool Checked { get; set; }
+        private bool _Checked;
+        /// <summary>A checked button is drawn pressed in.</summary>
+        public bool Checked { get { return _Checked; } set { _Checked = value; Invalidate(); } }
         public eButtonColor ColorTable { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public bool ThemeAware { get; set; }
@@ -48,9 +50,21 @@ namespace DevComponents.DotNetBar
             base.OnClick(e);
         }
 
+        /// <summary>Clicks the button from code, also while its form or tab is not shown.</summary>
+        public new void PerformClick()
+        {
+            if (Enabled) OnClick(EventArgs.Empty);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            if (_Checked)
+                ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, Border3DStyle.Sunken);
+            // A button too low for the Windows Forms margins still shows its text.
+            if (Height < Font.Height + 10 && Text.Length > 0 && Image == null)
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
             if (_SubItems.Count == 0) return;
             int x = Width - ArrowWidth + 4, y = Height / 2 - 2;
             e.Graphics.FillPolygon(SystemBrushes.ControlText, new Point[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });

@@ -148,6 +148,11 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        private IEnumerable<TabPage> TabPagesOf()
+        {
+            foreach (TabPage page in TabPages) yield return page;
+        }
+
         private TabItem ItemOf(TabPage page)
         {
             if (page == null) return null;
@@ -173,10 +178,16 @@ namespace DevComponents.DotNetBar
                 SuspendLayout();
                 // A hidden tab's page leaves the control: it keeps the form's binding context, so
                 // that its combos still fill from their data sources.
-                foreach (TabPage page in TabPages)
-                    if (!wanted.Contains(page)) page.BindingContext = BindingContext;
-                TabPages.Clear();
-                foreach (TabPage page in wanted) TabPages.Add(page);
+                // Pages are taken out and put in one by one (not all cleared): the page that holds
+                // the focus stays in the control.
+                foreach (TabPage page in new List<TabPage>(TabPagesOf()))
+                    if (!wanted.Contains(page)) { page.BindingContext = BindingContext; TabPages.Remove(page); }
+                for (int i = 0; i < wanted.Count; i++)
+                    if (i >= TabPages.Count || TabPages[i] != wanted[i])
+                    {
+                        if (TabPages.Contains(wanted[i])) TabPages.Remove(wanted[i]);
+                        TabPages.Insert(i, wanted[i]);
+                    }
                 if (selected != null && TabPages.Contains(selected)) base.SelectedTab = selected;
                 ResumeLayout();
             }

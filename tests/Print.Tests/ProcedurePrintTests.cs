@@ -35,7 +35,7 @@ namespace Jaldalin.Print.Library.Tests
 		/// <summary>
 		/// A new procedure set with one procedure and its step section, in the format above.
 		/// </summary>
-		private static SectionInfo NewStepSection(string procNumber, string procTitle)
+		internal static SectionInfo NewStepSection(string procNumber, string procTitle)
 		{
 			using (SqlConnection cn = Database.WELDAZA_SqlConnection)
 			using (SqlCommand cm = cn.CreateCommand())
