@@ -831,6 +831,7 @@ namespace WELDAZA.CSLA.Library
 						}
 					}
 				}
+				DocVersionInfo.ResetProcedures((parentInfo as DocVersionInfo).VersionID);
 				return newItemID;
 			}
 			try
@@ -873,6 +874,11 @@ namespace WELDAZA.CSLA.Library
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Item.MakeNewItem", ex);
 				throw new DbCslaException("Item.MakeNewItem", ex);
 			}
+			// The parent lists the new item, as after a delete: its parts (or the set's procedures) are read again.
+			IVEDrillDownReadOnly parent = previousInfo != null ? previousInfo.ActiveParent : parentInfo;
+			if (previousInfo != null) previousInfo.RefreshNextItems();
+			if (parent is ItemInfo) (parent as ItemInfo).MyContent.RefreshContentParts();
+			else if (parent is DocVersionInfo) DocVersionInfo.ResetProcedures((parent as DocVersionInfo).VersionID);
 			return newItemID;
 		}
 		#endregion

@@ -53,7 +53,7 @@ namespace Jaldalin.Controls.Library
 		public event obvolorTreeViewStatusEvent Processing;
 		private static void Raise(obvolorTreeViewEvent handler, object sender, TreeNode node, int index)
 		{
-			if (handler != null) handler(sender, new obvolorTreeEventArgs(node, null, index, 0));
+			if (handler != null) handler(sender, new obvolorTreeEventArgs(node, null, index, -1));
 		}
 		#endregion
 		private ProgressBarItem _ProgressBar;
@@ -245,7 +245,7 @@ namespace Jaldalin.Controls.Library
 			{
 				tn.LoadChildren(false);
 				foreach (TreeNode child in tn.Nodes)
-					if (child is VETreeNode && (child as VETreeNode).VEObject.ToString() == newObject.ToString() && ((child as VETreeNode).VEObject.GetType() == newObject.GetType()) && SameObject((child as VETreeNode).VEObject, newObject))
+					if (child is VETreeNode && (child as VETreeNode).VEObject.ToString() == newObject.ToString() && SameObject((child as VETreeNode).VEObject, newObject))
 					{ SelectedNode = child; return; }
 				tn.Nodes.Add(newNode);
 			}

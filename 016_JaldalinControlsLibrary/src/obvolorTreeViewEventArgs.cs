@@ -20,7 +20,7 @@ namespace Jaldalin.Controls.Library
 	public delegate void obvolorTreeViewSectionInfoEvent(object sender, obvolorTreeSectionInfoEventArgs args);
 	public delegate void WordSectionDeletedEvent(object sender, WordSectionEventArgs args);
 
-	/// <summary>A tree command on a node; Destination is the node it goes to (a paste), Index the menu choice, UnitIndex the unit of a multi-unit procedure set (0 for none).</summary>
+	/// <summary>A tree command on a node; Destination is the node it goes to (a paste), Index the menu choice, UnitIndex the unit of a multi-unit procedure set (-1 for none, 0 for all).</summary>
 	public class obvolorTreeEventArgs
 	{
 		private TreeNode _Node;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using iTextSharp.text.pdf;
 using Jaldalin.Base.Library;
+using Jaldalin.Print.Library.Tests;
 using Library.Tests;
 using WELDAZA;
 using WELDAZA.CSLA.Library;
@@ -22,11 +23,11 @@ namespace Program.Tests
     public class PrintDialogTests
     {
         /// <summary>
-        /// Opens the dialog on the procedure, lets choose run on it, presses Create PDF and returns
+        /// Opens the dialog, lets choose run on it, presses Create PDF and returns
         /// the PDFs written. Message boxes are closed unanswered (the change bar question is a "No"),
         /// the status form once it offers to open the PDF.
         /// </summary>
-        private static string[] Print(ProcedureInfo proc, Action<DlgPrintProcedure> choose)
+        private static string[] Print(Func<DlgPrintProcedure> open, Action<DlgPrintProcedure> choose)
         {
             // The release mode is read from the entry assembly, which the test runner's domain lacks: the program's is given.
             typeof(ObvolorSettings).GetField("_ReleaseMode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
@@ -43,10 +44,11 @@ namespace Program.Tests
             answer.Start();
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            using (DlgPrintProcedure dlg = new DlgPrintProcedure(proc))
+            using (DlgPrintProcedure dlg = open())
             {
                 dlg.MySessionInfo = SessionInfo.BeginSession("test", Process.GetCurrentProcess().Id);
-                dlg.SelectedSlave = 0;
+                // As the tree hands it on for a procedure set of no units.
+                dlg.SelectedSlave = -1;
                 dlg.Show();
                 Application.DoEvents();
                 dlg.PDFPath = dir;
@@ -67,7 +69,7 @@ namespace Program.Tests
         public void WatermarkAndChangeBarsChosenOnTheSettingsTab_ReachThePdf()
         {
             ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Print options"), null, "PO-1", "Open the feed valve");
-            string[] pdfs = Print(proc, delegate (DlgPrintProcedure dlg)
+            string[] pdfs = Print(delegate { return new DlgPrintProcedure(proc); }, delegate (DlgPrintProcedure dlg)
             {
                 // The Settings tab is not the one shown: its buttons are clicked from code.
                 Find<ButtonX>(dlg, "btnChgBarOn").PerformClick();
@@ -78,6 +80,21 @@ namespace Program.Tests
             // The watermark's picture, and a change bar: an upright line beside the changed step.
             Assert.Contains(" Do", content);
             Assert.Matches(new Regex(@"(\d+) \d+ m\n\1 \d+ l\nS"), content);
+        }
+    
+
+        [Fact]
+        public void PrintAllProcedures_WritesEachProceduresPdf()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Print all");
+            ProcedureInfo first = Make.Procedure(set, null, "PA-1", "Open the feed valve");
+            Assert.Equal(1, set.Procedures.Count);
+            // Made after the set's procedures were read, as in a session that adds one and prints them all.
+            Make.Procedure(set, first, "PA-2", "Close the drain valve");
+            string[] pdfs = Print(delegate { return new DlgPrintProcedure(set); }, delegate { });
+            Array.Sort(pdfs);
+            Assert.Equal(2, pdfs.Length);
+            Assert.Contains("Close the drain valve", PdfRead.Text(File.ReadAllBytes(pdfs[1]), 1));
         }
     }
 }
