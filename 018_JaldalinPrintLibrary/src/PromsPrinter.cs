@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Document = iTextSharp.text.Document;
+using Jaldalin.Base.Library;
 using Jaldalin.Svg.Library;
 using WELDAZA.CSLA.Library;
 using log4net;
@@ -45,6 +46,10 @@ namespace Jaldalin.Print.Library
         private bool _AllOrAuto;
         private string _Prefix;
         private bool _SaveLinks;
+        /// <summary>
+        /// Transitions print as links to their targets' pages.
+        /// </summary>
+        public bool SaveLinks { get { return _SaveLinks; } }
         private bool _RemoveTrailingHardReturnsAndManualPageBreaks;
         /// <summary>
         /// Step text is printed without the hard returns and manual page breaks at its end.
@@ -167,6 +172,8 @@ namespace Jaldalin.Print.Library
                 float yTop = 792 - (float)(mySection.MyDocStyle.Layout.TopRow ?? mySection.MyDocStyle.Layout.TopMargin ?? 72);
                 MySectionOutline = new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
                     string.Format("{0} {1}", mySection.DisplayNumber, mySection.DisplayText).Trim());
+                if (_SaveLinks) cb.LocalDestination("ItemID" + mySection.ItemID, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch));
+                DebugPagination.WriteLine("Page {0}: section {1}", writer.PageNumber, mySection.ShortPath);
                 if (mySection.IsStepSection)
                 {
                     float yBottom = yTop - (float)(mySection.MyDocStyle.Layout.PageLength ?? (yTop - 72));
@@ -177,10 +184,20 @@ namespace Jaldalin.Print.Library
                 }
                 else
                     PlaceMSWordPages(cb, mySection, readerHelper);
+                int lastPage = writer.PageNumber;
                 writer.PageEmpty = false;
                 doc.NewPage();
+                // For duplex, a section ending on a page's front leaves its back blank, so that the next starts on a front.
+                if (_InsertBlankPages && lastPage % 2 == 1 && progress < sections.Count)
+                {
+                    DebugPagination.WriteLine("Page {0}: blank", lastPage + 1);
+                    writer.PageEmpty = false;
+                    doc.NewPage();
+                }
             }
             if (sections.Count == 0) writer.PageEmpty = false;
+            DebugPagination.TotalPages += writer.PageNumber - 1;
+            DebugPagination.WriteLine("{0}: {1} pages", myProcedure.DisplayNumber, writer.PageNumber - 1);
             OnStatusChanged("Before CloseDocument", PromsPrinterStatusType.Before);
             doc.Close();
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);

@@ -166,13 +166,33 @@ namespace Jaldalin.Print.Library
                 yPageStart = child.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             float yLocation = yPageStart - YOffset;
             bool placed = Rtf != null || _MyGrid != null || _MyImage != null;
-            if (placed && yLocation - Height < yBottomMargin && yLocation < yTopMargin)
+            PromsPrinter printer = MyPageHelper == null ? null : MyPageHelper.MyPromsPrinter;
+            // A step marked for a page break starts a page, unless the print drops manual page breaks.
+            StepConfig config = MyItemInfo.MyConfig as StepConfig;
+            bool manualBreak = config != null && config.Step_NewManualPagebreak && (printer == null || !printer.RemoveTrailingHardReturnsAndManualPageBreaks);
+            if (placed && (yLocation - Height < yBottomMargin || manualBreak) && yLocation < yTopMargin)
             {
                 // What no longer fits starts the next page, at its top margin.
+                DebugPagination.WriteLine("Page {0}: {1} {2}", cb.PdfWriter.PageNumber + 1, manualBreak ? "page break before" : "no room for", MyItemInfo.ShortPath);
                 cb.PdfDocument.NewPage();
                 yPageStart = yTopMargin + YOffset;
                 yLocation = yTopMargin;
                 if (MyPageHelper != null) MyPageHelper.ParaBreaks.Add(this);
+            }
+            string text = System.Text.RegularExpressions.Regex.Replace(MyItemInfo.DisplayText ?? "", @"\\[a-z]+-?[0-9]* ?", "");
+            if (placed)
+                DebugText.WriteLine("{0}\t{1}\t{2}", MyItemInfo.ItemID, MyItemInfo.ShortPath, text);
+            // With links saved, each item is a destination and its transitions link to their targets in this procedure.
+            if (placed && printer != null && printer.SaveLinks)
+            {
+                cb.LocalDestination("ItemID" + MyItemInfo.ItemID, new PdfDestination(PdfDestination.FITH, yLocation + SixLinesPerInch));
+                if (MyItemInfo.MyContent.ContentTransitionCount > 0)
+                    foreach (TransitionInfo tran in MyItemInfo.MyContent.ContentTransitions)
+                    {
+                        ItemInfo to = tran.MyItemToID;
+                        if (to != null && to.MyProcedure != null && MyItemInfo.MyProcedure != null && to.MyProcedure.ItemID == MyItemInfo.MyProcedure.ItemID)
+                            cb.LocalGoto("ItemID" + to.ItemID, XOffset, yLocation - Height + SixLinesPerInch, XOffset + Width, yLocation + 2);
+                    }
             }
             if (_MyTab != null)
                 _MyTab.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
@@ -188,10 +208,9 @@ namespace Jaldalin.Print.Library
             if (placed)
                 DrawChangeBar(cb, yLocation);
             // A high-level step gets a bookmark under its section's.
-            PromsPrinter printer = MyPageHelper == null ? null : MyPageHelper.MyPromsPrinter;
             if (MyItemInfo.IsHigh && printer != null && printer.MySectionOutline != null)
                 new PdfOutline(printer.MySectionOutline, new PdfDestination(PdfDestination.FITH, yLocation + SixLinesPerInch),
-                    ((_MyTab == null ? "" : _MyTab.Text + " ") + System.Text.RegularExpressions.Regex.Replace(MyItemInfo.DisplayText ?? "", @"\\[a-z]+-?[0-9]* ?", "")).Trim());
+                    ((_MyTab == null ? "" : _MyTab.Text + " ") + text).Trim());
             if (_MyBox != null)
                 _MyBox.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);
             foreach (obvolorParagraph child in _ChildrenRight)

@@ -1,4 +1,6 @@
 using System.IO;
+using iTextSharp.text.pdf;
+using Jaldalin.Base.Library;
 using WELDAZA.CSLA.Library;
 using Xunit;
 
@@ -30,6 +32,74 @@ namespace Jaldalin.Print.Library.Tests
 				new ChangeBarDefinition(), "S-1.pdf", false, false, "", false, false);
 			string pdf = printer.Print(Folder(), false, false);
 			Assert.Contains("Vent the tank", PdfRead.Text(File.ReadAllBytes(pdf), 1));
+		}
+	
+
+		private static string Print(ItemInfo item, string file, bool insertBlankPages, bool saveLinks)
+		{
+			PromsPrinter printer = new PromsPrinter(ProcedureInfo.GetItemAndChildren(item.MyProcedure.ItemID), "0", "None", false, false, Folder(), false, true,
+				new ChangeBarDefinition(), file, insertBlankPages, false, "", saveLinks, false);
+			return printer.Print(Folder(), false, false);
+		}
+
+		[Fact]
+		public void PdfLinks_ATransitionLinksToItsTargetsPage()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("L-1", "Links");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Go to the last step", 20001, E_FromType.Step));
+			ItemInfo step = first;
+			for (int i = 0; i < 40; i++)
+				step = ItemInfo.Get(Item.MakeNewItem(null, step, null, "Check step " + i + " with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
+			using (Content content = first.MyContent.Get())
+			using (Item to = Item.Get(step.ItemID))
+				Transition.MakeTransition(content, to, to, 0, 0, null, System.DateTime.Now, "test").Dispose();
+			first.MyContent.RefreshContentTransitions();
+
+			PdfReader reader = new PdfReader(Print(section, "L-1.pdf", false, true));
+			Assert.True(reader.NumberOfPages > 1);
+			PdfArray annots = reader.GetPageN(1).GetAsArray(PdfName.Annots);
+			PdfDictionary action = annots.GetAsDict(0).GetAsDict(PdfName.A);
+			// A go-to the destination on the last page.
+			PdfArray target = (PdfArray)PdfReader.GetPdfObject(action.Get(PdfName.D));
+			Assert.Equal(reader.GetPageOrigRef(reader.NumberOfPages).Number, ((PrIndirectReference)target[0]).Number);
+		}
+
+		[Fact]
+		public void BlankPagesForDuplex_ASectionEndingOnAFrontIsFollowedByABlankBack()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("B-1", "Duplex");
+			Item.MakeNewItem(section, null, null, "First section's step", 20001, E_FromType.Step);
+			SectionInfo second = SectionInfo.Get(Item.MakeNewItem(null, section, "2", "Second", 10000, E_FromType.Section));
+			Item.MakeNewItem(second, null, null, "Second section's step", 20001, E_FromType.Step);
+
+			byte[] pdf = File.ReadAllBytes(Print(section, "B-1.pdf", true, false));
+			Assert.Equal(3, new PdfReader(pdf).NumberOfPages);
+			Assert.DoesNotContain("step", PdfRead.Text(pdf, 2));
+			Assert.Contains("Second section's step", PdfRead.Text(pdf, 3).Replace("\n", ""));
+		}
+
+		[Fact]
+		public void DebugFiles_HoldTheTextAndThePageBreaks_AStepMarkedForABreakStartsAPage()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("D-1", "Debug");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Fill the tank", 20001, E_FromType.Step));
+			ItemInfo second = ItemInfo.Get(Item.MakeNewItem(null, first, null, "Drain the tank", 20001, E_FromType.Step));
+			using (Content content = second.MyContent.Get())
+			{
+				content.Config = "<Config><Step NewManualPagebreak=\"True\" /></Config>";
+				content.Save();
+			}
+			// As the print dialog opens them.
+			string text = Path.Combine(Folder(), "DebugText.txt"), pagination = Path.Combine(Folder(), "DebugPagination.txt");
+			DebugText.Open(text);
+			DebugPagination.Open(pagination);
+			byte[] pdf = File.ReadAllBytes(Print(section, "D-1.pdf", false, false));
+			DebugText.Close();
+			DebugPagination.Close();
+
+			Assert.Contains("Drain the tank", PdfRead.Text(pdf, 2).Replace("\n", ""));
+			Assert.Contains("Fill the tank", File.ReadAllText(text));
+			Assert.Contains("Page 2: page break before " + second.ShortPath, File.ReadAllText(pagination));
 		}
 	}
 }
