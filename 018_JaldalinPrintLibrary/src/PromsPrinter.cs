@@ -367,16 +367,21 @@ namespace Jaldalin.Print.Library
     }
     /// <summary>
     /// A document the printer made beside the PDF (a placekeeper or a continuous action summary),
-    /// shown to the user when asked.
+    /// shown to the user in Word when asked.
     /// </summary>
     public class PrintedWordDocument
     {
         private string _FileName;
         public string FileName { get { return _FileName; } }
         public PrintedWordDocument(string fileName) { _FileName = fileName; }
+        /// <summary>
+        /// Opens the document in Word and shows Word.
+        /// </summary>
         public void Visible()
         {
-            System.Diagnostics.Process.Start(_FileName);
+            LBWordLibrary.LBApplicationClass app = new LBWordLibrary.LBApplicationClass();
+            app.Documents.Open(_FileName);
+            app.Visible = true;
         }
     }
 }

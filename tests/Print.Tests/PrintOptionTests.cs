@@ -101,5 +101,26 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("Fill the tank", File.ReadAllText(text));
 			Assert.Contains("Page 2: page break before " + second.ShortPath, File.ReadAllText(pagination));
 		}
+	
+
+		[Fact]
+		public void ContinuousActionSummary_ListsTheStepsMarkedForIt_AndOpensInWord()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("C-1", "Summary");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Start the pump", 20001, E_FromType.Step));
+			ItemInfo second = ItemInfo.Get(Item.MakeNewItem(null, first, null, "Monitor the level", 20001, E_FromType.Step));
+			using (Content content = second.MyContent.Get())
+			{
+				content.Config = "<Config><Step ContActSum=\"True\" /></Config>";
+				content.Save();
+			}
+			PromsPrinter printer = new PromsPrinter(ProcedureInfo.GetItemAndChildren(section.MyProcedure.ItemID), "0", "None", false, false, Folder(), false, true,
+				new ChangeBarDefinition(), "C-1.pdf", false, true, "CASTMP_", false, false);
+			printer.Print(Folder(), false, true);
+			string summary = File.ReadAllText(printer.MyContActSummary.FileName);
+			Assert.Contains("Monitor the level", summary);
+			Assert.DoesNotContain("Start the pump", summary);
+			printer.MyContActSummary.Visible();
+		}
 	}
 }
