@@ -460,6 +460,7 @@ namespace WELDAZA
             tc.HandleChangeId(tc.SelectedDisplayTabItem.MyItemInfo, tc.SelectedDisplayTabItem);
             SetCaption(tv.SelectedNode as VETreeNode);
             displayApplicability.MyDisplayTabItem = tc.SelectedDisplayTabItem;
+            displayFoldoutMaint.MyItemInfo = tc.SelectedDisplayTabItem.MyItemInfo;
             // The RO lookup is set only when the draft has at least one association. Otherwise the
             // previous lookup stays.
             if (tc.SelectedDisplayTabItem.MyItemInfo.MyDocVersion.DocVersionAssociationCount > 0)

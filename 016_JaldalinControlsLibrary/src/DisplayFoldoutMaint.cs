@@ -46,8 +46,8 @@ namespace Jaldalin.Controls.Library
         {
             if (MyItemInfo != null)
             {
-                // avoid exception due to no sections
-                if (MyItemInfo.MyProcedure.Sections == null || MyItemInfo.MyProcedure.Sections.Count == 0)
+                // avoid exception due to no sections (or no section of the original steps to assign foldouts in)
+                if (MyItemInfo.MyProcedure.Sections == null || MyItemInfo.MyProcedure.Sections.Count == 0 || MainStepSection == null)
                     return;
 
                 _Initializing = true;

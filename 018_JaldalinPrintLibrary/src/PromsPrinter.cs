@@ -146,6 +146,9 @@ namespace Jaldalin.Print.Library
             if (myProcedure.Sections != null) readerHelper.LoadTree(myProcedure);
             OnStatusChanged("Sections", PromsPrinterStatusType.ProgressMax, sections.Count);
             int progress = 0;
+            // Foldouts print facing the steps that use them, not in their place.
+            _Foldouts = sections.FindAll(IsFoldout);
+            sections.RemoveAll(IsFoldout);
             foreach (SectionInfo mySection in sections)
             {
                 OnStatusChanged(mySection.DisplayNumber + " " + mySection.DisplayText, PromsPrinterStatusType.Progress, progress++);
@@ -203,6 +206,42 @@ namespace Jaldalin.Print.Library
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
             OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
             return fileName;
+        }
+        private List<SectionInfo> _Foldouts = new List<SectionInfo>();
+        private int _FacingFoldout;
+        private static bool IsFoldout(SectionInfo section)
+        {
+            return section.IsStepSection && (section.DisplayText ?? "").ToUpper().StartsWith("FOLDOUT");
+        }
+        /// <summary>
+        /// Before a step that is assigned a foldout (StepConfig.Step_FloatingFoldout), the foldout's
+        /// page, so that it faces the step's page; with blank pages for duplex, a step page without
+        /// a foldout gets a blank page there. Returns true when pages were put in and the step starts a
+        /// new page; the current page is ended first when it holds anything (pageUsed).
+        /// </summary>
+        public bool PlaceFoldout(PdfContentByte cb, ItemInfo step, bool pageUsed)
+        {
+            StepConfig config = step.MyConfig as StepConfig;
+            int foldoutID = config == null ? 0 : config.Step_FloatingFoldout;
+            SectionInfo foldout = _Foldouts.Find(delegate (SectionInfo f) { return f.ItemID == foldoutID; });
+            if (_Foldouts.Count == 0 || (step.ActiveSection != null && _Foldouts.Exists(delegate (SectionInfo f) { return f.ItemID == step.ActiveSection.ItemID; })) || foldoutID == _FacingFoldout || (foldout == null && !_InsertBlankPages)) return false;
+            _FacingFoldout = foldoutID;
+            if (pageUsed) cb.PdfDocument.NewPage();
+            SectionInfo section = _MyHelper.MySection;
+            if (foldout != null)
+            {
+                DebugPagination.WriteLine("Page {0}: foldout {1}", cb.PdfWriter.PageNumber, foldout.ShortPath);
+                _MyHelper.MySection = foldout;
+                float yTop = 792 - (float)(foldout.MyDocStyle.Layout.TopRow ?? foldout.MyDocStyle.Layout.TopMargin ?? 72);
+                float yBottom = yTop - (float)(foldout.MyDocStyle.Layout.PageLength ?? (yTop - 72));
+                new obvolorParagraph(null, cb, foldout, (float)(foldout.MyDocStyle.Layout.LeftMargin ?? 72), 0, 0, foldout.ColumnMode, foldout.ActiveFormat).ToPdf(cb, yTop, ref yTop, ref yBottom);
+            }
+            else
+                DebugPagination.WriteLine("Page {0}: blank for no foldout", cb.PdfWriter.PageNumber);
+            cb.PdfWriter.PageEmpty = false;
+            cb.PdfDocument.NewPage();
+            _MyHelper.MySection = section;
+            return true;
         }
         private static bool IsOnPlacekeeper(StepConfig config)
         {

@@ -170,6 +170,11 @@ namespace Jaldalin.Print.Library
             // A step marked for a page break starts a page, unless the print drops manual page breaks.
             StepConfig config = MyItemInfo.MyConfig as StepConfig;
             bool manualBreak = config != null && config.Step_NewManualPagebreak && (printer == null || !printer.RemoveTrailingHardReturnsAndManualPageBreaks);
+            if (placed && MyItemInfo.IsHigh && printer != null && printer.PlaceFoldout(cb, MyItemInfo, yLocation < yTopMargin - 1))
+            {
+                yPageStart = yTopMargin + YOffset;
+                yLocation = yTopMargin;
+            }
             if (placed && (yLocation - Height < yBottomMargin || manualBreak) && yLocation < yTopMargin)
             {
                 // What no longer fits starts the next page, at its top margin.

@@ -122,5 +122,28 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.DoesNotContain("Start the pump", summary);
 			printer.MyContActSummary.Visible();
 		}
+	
+
+		[Fact]
+		public void Foldout_PrintsFacingTheStepAssignedIt_WithBlankPagesAsked()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("F-1", "Foldouts");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Start the pump", 20001, E_FromType.Step));
+			ItemInfo second = ItemInfo.Get(Item.MakeNewItem(null, first, null, "Watch the pressure", 20001, E_FromType.Step));
+			SectionInfo foldout = SectionInfo.Get(Item.MakeNewItem(null, section, "F", "FOLDOUT Pressure chart", 10000, E_FromType.Section));
+			Item.MakeNewItem(foldout, null, null, "Pressure limits", 20001, E_FromType.Step);
+			// As the Foldout Maintenance tab saves the assignment.
+			using (Content content = second.MyContent.Get())
+			{
+				content.Config = "<Config><Step FloatingFoldout=\"" + foldout.ItemID + "\" /></Config>";
+				content.Save();
+			}
+
+			byte[] pdf = File.ReadAllBytes(Print(section, "F-1.pdf", true, false));
+			Assert.Equal(3, new PdfReader(pdf).NumberOfPages);
+			Assert.Contains("Start the pump", PdfRead.Text(pdf, 1).Replace("\n", ""));
+			Assert.Contains("Pressure limits", PdfRead.Text(pdf, 2).Replace("\n", ""));
+			Assert.Contains("Watch the pressure", PdfRead.Text(pdf, 3).Replace("\n", ""));
+		}
 	}
 }
