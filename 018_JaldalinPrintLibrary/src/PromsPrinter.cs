@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Document = iTextSharp.text.Document;
+using Jaldalin.Base.Library;
 using Jaldalin.Svg.Library;
 using WELDAZA.CSLA.Library;
 using log4net;
@@ -45,6 +46,10 @@ namespace Jaldalin.Print.Library
         private bool _AllOrAuto;
         private string _Prefix;
         private bool _SaveLinks;
+        /// <summary>
+        /// Transitions print as links to their targets' pages.
+        /// </summary>
+        public bool SaveLinks { get { return _SaveLinks; } }
         private bool _RemoveTrailingHardReturnsAndManualPageBreaks;
         /// <summary>
         /// Step text is printed without the hard returns and manual page breaks at its end.
@@ -122,6 +127,8 @@ namespace Jaldalin.Print.Library
         private string Print(ProcedureInfo myProcedure, string pdfFolder)
         {
             OnStatusChanged("Print " + myProcedure.DisplayNumber, PromsPrinterStatusType.Start);
+            // The folder in this machine's separators, so that the PDF's path opens where it was written.
+            pdfFolder = pdfFolder.Replace('\\', Path.DirectorySeparatorChar);
             if (!Directory.Exists(pdfFolder)) Directory.CreateDirectory(pdfFolder);
             string fileName = Path.Combine(pdfFolder, _Prefix + (_PDFFile ?? CreateFileName(myProcedure.DisplayNumber)));
             if (File.Exists(fileName) && !_OverWrite)
@@ -139,6 +146,9 @@ namespace Jaldalin.Print.Library
             if (myProcedure.Sections != null) readerHelper.LoadTree(myProcedure);
             OnStatusChanged("Sections", PromsPrinterStatusType.ProgressMax, sections.Count);
             int progress = 0;
+            // Foldouts print facing the steps that use them, not in their place.
+            _Foldouts = sections.FindAll(IsFoldout);
+            sections.RemoveAll(IsFoldout);
             foreach (SectionInfo mySection in sections)
             {
                 OnStatusChanged(mySection.DisplayNumber + " " + mySection.DisplayText, PromsPrinterStatusType.Progress, progress++);
@@ -165,6 +175,8 @@ namespace Jaldalin.Print.Library
                 float yTop = 792 - (float)(mySection.MyDocStyle.Layout.TopRow ?? mySection.MyDocStyle.Layout.TopMargin ?? 72);
                 MySectionOutline = new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
                     string.Format("{0} {1}", mySection.DisplayNumber, mySection.DisplayText).Trim());
+                if (_SaveLinks) cb.LocalDestination("ItemID" + mySection.ItemID, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch));
+                DebugPagination.WriteLine("Page {0}: section {1}", writer.PageNumber, mySection.ShortPath);
                 if (mySection.IsStepSection)
                 {
                     float yBottom = yTop - (float)(mySection.MyDocStyle.Layout.PageLength ?? (yTop - 72));
@@ -175,15 +187,61 @@ namespace Jaldalin.Print.Library
                 }
                 else
                     PlaceMSWordPages(cb, mySection, readerHelper);
+                int lastPage = writer.PageNumber;
                 writer.PageEmpty = false;
                 doc.NewPage();
+                // For duplex, a section ending on a page's front leaves its back blank, so that the next starts on a front.
+                if (_InsertBlankPages && lastPage % 2 == 1 && progress < sections.Count)
+                {
+                    DebugPagination.WriteLine("Page {0}: blank", lastPage + 1);
+                    writer.PageEmpty = false;
+                    doc.NewPage();
+                }
             }
             if (sections.Count == 0) writer.PageEmpty = false;
+            DebugPagination.TotalPages += writer.PageNumber - 1;
+            DebugPagination.WriteLine("{0}: {1} pages", myProcedure.DisplayNumber, writer.PageNumber - 1);
             OnStatusChanged("Before CloseDocument", PromsPrinterStatusType.Before);
             doc.Close();
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
             OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
             return fileName;
+        }
+        private List<SectionInfo> _Foldouts = new List<SectionInfo>();
+        private int _FacingFoldout;
+        private static bool IsFoldout(SectionInfo section)
+        {
+            return section.IsStepSection && (section.DisplayText ?? "").ToUpper().StartsWith("FOLDOUT");
+        }
+        /// <summary>
+        /// Before a step that is assigned a foldout (StepConfig.Step_FloatingFoldout), the foldout's
+        /// page, so that it faces the step's page; with blank pages for duplex, a step page without
+        /// a foldout gets a blank page there. Returns true when pages were put in and the step starts a
+        /// new page; the current page is ended first when it holds anything (pageUsed).
+        /// </summary>
+        public bool PlaceFoldout(PdfContentByte cb, ItemInfo step, bool pageUsed)
+        {
+            StepConfig config = step.MyConfig as StepConfig;
+            int foldoutID = config == null ? 0 : config.Step_FloatingFoldout;
+            SectionInfo foldout = _Foldouts.Find(delegate (SectionInfo f) { return f.ItemID == foldoutID; });
+            if (_Foldouts.Count == 0 || (step.ActiveSection != null && _Foldouts.Exists(delegate (SectionInfo f) { return f.ItemID == step.ActiveSection.ItemID; })) || foldoutID == _FacingFoldout || (foldout == null && !_InsertBlankPages)) return false;
+            _FacingFoldout = foldoutID;
+            if (pageUsed) cb.PdfDocument.NewPage();
+            SectionInfo section = _MyHelper.MySection;
+            if (foldout != null)
+            {
+                DebugPagination.WriteLine("Page {0}: foldout {1}", cb.PdfWriter.PageNumber, foldout.ShortPath);
+                _MyHelper.MySection = foldout;
+                float yTop = 792 - (float)(foldout.MyDocStyle.Layout.TopRow ?? foldout.MyDocStyle.Layout.TopMargin ?? 72);
+                float yBottom = yTop - (float)(foldout.MyDocStyle.Layout.PageLength ?? (yTop - 72));
+                new obvolorParagraph(null, cb, foldout, (float)(foldout.MyDocStyle.Layout.LeftMargin ?? 72), 0, 0, foldout.ColumnMode, foldout.ActiveFormat).ToPdf(cb, yTop, ref yTop, ref yBottom);
+            }
+            else
+                DebugPagination.WriteLine("Page {0}: blank for no foldout", cb.PdfWriter.PageNumber);
+            cb.PdfWriter.PageEmpty = false;
+            cb.PdfDocument.NewPage();
+            _MyHelper.MySection = section;
+            return true;
         }
         private static bool IsOnPlacekeeper(StepConfig config)
         {
@@ -348,16 +406,21 @@ namespace Jaldalin.Print.Library
     }
     /// <summary>
     /// A document the printer made beside the PDF (a placekeeper or a continuous action summary),
-    /// shown to the user when asked.
+    /// shown to the user in Word when asked.
     /// </summary>
     public class PrintedWordDocument
     {
         private string _FileName;
         public string FileName { get { return _FileName; } }
         public PrintedWordDocument(string fileName) { _FileName = fileName; }
+        /// <summary>
+        /// Opens the document in Word and shows Word.
+        /// </summary>
         public void Visible()
         {
-            System.Diagnostics.Process.Start(_FileName);
+            LBWordLibrary.LBApplicationClass app = new LBWordLibrary.LBApplicationClass();
+            app.Documents.Open(_FileName);
+            app.Visible = true;
         }
     }
 }
