@@ -329,7 +329,7 @@ namespace Jaldalin.Controls.Library
             // 
             // itemAnnotationsBindingSource
             // 
-            this.itemAnnotationsBindingSource.DataSource = typeof(WELDAZA.CSLA.Library.ItemAnnotation);
+            this.itemAnnotationsBindingSource.DataSource = typeof(WELDAZA.CSLA.Library.AnnotationInfo);
             // 
             // AnnotationDetails
             // 

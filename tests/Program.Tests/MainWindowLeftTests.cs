@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>The main window's jobs left by the first pass: the annotation grid, closing a tab, enhanced documents, Manage Security from the menu.</summary>
+    [Collection("Main database")]
+    public class MainWindowLeftTests
+    {
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+        }
+
+        static void WithMainWindow(Action<frmWELDAZA> job)
+        {
+            Timer answer = new Timer();
+            answer.Interval = 200;
+            answer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (!(f is frmWELDAZA)) f.Close();
+            };
+            answer.Start();
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    job(main);
+                    if (!main.IsDisposed && main.Visible) main.Close();
+                }
+            }
+            finally { answer.Stop(); }
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        [Fact]
+        public void AnnotationGridShowsTypeDateUserAndText()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Left annot");
+            ProcedureInfo proc = Make.Procedure(set, null, "LA-1", "Open the vent");
+            ItemInfo step = proc.Sections[0].Steps[0];
+            using (Item item = Item.Get(step.ItemID))
+                Annotation.MakeAnnotation(item, AnnotationType.Get(1), "{\\rtf1 Check it}", "Check it", "").Dispose();
+            WithMainWindow(main =>
+            {
+                main.OpenItem(step);
+                Application.DoEvents();
+                DataGridView grid = (DataGridView)Field<AnnotationDetails>(main, "ctrlAnnotationDetails").Controls.Find("dgAnnotations", true)[0];
+                DataGridViewCellCollection cells = grid.Rows[0].Cells;
+                Assert.Equal(AnnotationType.Get(1).Name, cells[0].FormattedValue.ToString());
+                Assert.IsType<DateTime>(cells[1].Value);
+                Assert.Equal(step.ItemAnnotations[0].UserID, cells[2].Value);
+                Assert.Equal("Check it", cells[3].Value);
+            });
+        }
+    }
+}
