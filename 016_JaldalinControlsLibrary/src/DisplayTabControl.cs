@@ -28,7 +28,16 @@ namespace Jaldalin.Controls.Library
 			_MyBar = new DevComponents.DotNetBar.TabControl();
 			_MyBar.Dock = DockStyle.Fill;
 			_MyBar.SelectedIndexChanged += new EventHandler(_MyBar_SelectedIndexChanged);
+			_MyBar.CloseButtonVisible = true;
+			_MyBar.TabItemClose += new DevComponents.DotNetBar.TabItemCloseEventHandler(_MyBar_TabItemClose);
 			Controls.Add(_MyBar);
+		}
+		/// <summary>A user closes a tab with its close button: a Word document is saved and closed, a procedure checked in.</summary>
+		void _MyBar_TabItemClose(object sender, DevComponents.DotNetBar.TabItemCloseEventArgs e)
+		{
+			DisplayTabItem tab = e.TabItem as DisplayTabItem;
+			if (tab != null && tab.MyDSOTabPanel != null) tab.MyDSOTabPanel.CloseDSO();
+			CloseTabItem(tab);
 		}
 		void _MyBar_SelectedIndexChanged(object sender, EventArgs e)
 		{

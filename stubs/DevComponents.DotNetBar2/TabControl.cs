@@ -1,6 +1,7 @@
 // Stand-in for DevComponents DotNetBar: the tab control with its tab items and tab panels, on the
 // Windows Forms tab control. A tab item names a panel (a tab page); the tabs show in the order of
-// Tabs, hidden items drop out, and a user's click on a tab raises the item's Click.
+// Tabs, hidden items drop out, and a user's click on a tab raises the item's Click. With
+// CloseButtonVisible each tab shows a close button (an x), whose click raises TabItemClose.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -72,6 +73,15 @@ namespace DevComponents.DotNetBar
         internal List<TabItem> Items { get { return _List; } }
     }
 
+    public class TabItemCloseEventArgs : EventArgs
+    {
+        public readonly TabItem TabItem;
+        /// <summary>Set by a handler that keeps the tab open.</summary>
+        public bool Cancel;
+        public TabItemCloseEventArgs(TabItem tabItem) { TabItem = tabItem; }
+    }
+    public delegate void TabItemCloseEventHandler(object sender, TabItemCloseEventArgs e);
+
     /// <summary>The panel that a tab item shows, a tab page.</summary>
     public class TabControlPanel : TabPage
     {
@@ -95,6 +105,7 @@ namespace DevComponents.DotNetBar
         private TabItem _PendingTab;
         private TabItem _PressedTab;
         private int _PendingIndex = -1;
+        private bool _CloseButtonVisible;
 
         public TabControl()
         {
@@ -111,6 +122,20 @@ namespace DevComponents.DotNetBar
         public eTabStripStyle Style { get; set; }
         public eTabLayoutType TabLayoutType { get; set; }
         public bool ThemeAware { get; set; }
+        /// <summary>A tab's close button was clicked: the tab is hidden unless a handler cancels.</summary>
+        public event TabItemCloseEventHandler TabItemClose;
+
+        /// <summary>Each tab shows a close button at its right (the tabs are drawn here, made wider for it).</summary>
+        public bool CloseButtonVisible
+        {
+            get { return _CloseButtonVisible; }
+            set
+            {
+                _CloseButtonVisible = value;
+                DrawMode = value ? TabDrawMode.OwnerDrawFixed : TabDrawMode.Normal;
+                Padding = new Point(value ? 14 : 6, 3);
+            }
+        }
 
         /// <summary>False hides the row of tabs; the code then changes panels through SelectedTab.</summary>
         public bool TabsVisible
@@ -210,8 +235,38 @@ namespace DevComponents.DotNetBar
         {
             base.OnMouseUp(e);
             TabItem item = TabAt(e.Location);
-            if (item != null && item == _PressedTab) item.OnClick();
+            TabItem pressed = _PressedTab;
             _PressedTab = null;
+            if (item == null || item != pressed) return;
+            int index = TabPages.IndexOf(item.Page);
+            if (_CloseButtonVisible && CloseButtonRect(GetTabRect(index)).Contains(e.Location))
+            {
+                TabItemCloseEventArgs args = new TabItemCloseEventArgs(item);
+                if (TabItemClose != null) TabItemClose(this, args);
+                if (!args.Cancel) item.Visible = false;
+            }
+            else item.OnClick();
+        }
+
+        private static Rectangle CloseButtonRect(Rectangle tab)
+        {
+            return new Rectangle(tab.Right - 14, tab.Y + (tab.Height - 8) / 2, 8, 8);
+        }
+
+        /// <summary>With close buttons, a tab is drawn as its text and an x at its right.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            base.OnDrawItem(e);
+            if (!_CloseButtonVisible || e.Index < 0 || e.Index >= TabCount) return;
+            Rectangle tab = e.Bounds;
+            TextRenderer.DrawText(e.Graphics, TabPages[e.Index].Text, e.Index == SelectedIndex && SelectedTabFont != null ? SelectedTabFont : Font,
+                new Rectangle(tab.X, tab.Y, tab.Width - 12, tab.Height), ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+            Rectangle x = CloseButtonRect(tab);
+            using (Pen pen = new Pen(ForeColor, 1.5f))
+            {
+                e.Graphics.DrawLine(pen, x.Left, x.Top, x.Right, x.Bottom);
+                e.Graphics.DrawLine(pen, x.Left, x.Bottom, x.Right, x.Top);
+            }
         }
 
         private TabItem TabAt(Point location)

@@ -67,5 +67,26 @@ namespace Program.Tests
                 Assert.Equal("Check it", cells[3].Value);
             });
         }
+    
+        [Fact]
+        public void ClosingAProcedureTabWithItsCloseButtonChecksItIn()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Left close");
+            ProcedureInfo proc = Make.Procedure(set, null, "LC-1", "Close the vent");
+            WithMainWindow(main =>
+            {
+                main.OpenItem(proc);
+                Application.DoEvents();
+                DisplayTabControl tc = Field<DisplayTabControl>(main, "tc");
+                DevComponents.DotNetBar.TabControl bar = Field<DevComponents.DotNetBar.TabControl>(tc, "_MyBar");
+                System.Drawing.Rectangle tab = bar.GetTabRect(bar.SelectedIndex);
+                // A click on the x at the tab's right.
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, tab.Right - 10, tab.Y + tab.Height / 2, 0);
+                foreach (string on in new string[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { click });
+                Assert.Equal(0, bar.TabCount);
+                Assert.DoesNotContain(OwnerInfoList.GetBySessionID(main.MySessionInfo.SessionID), o => o.OwnerItemID == proc.ItemID);
+            });
+        }
     }
 }
