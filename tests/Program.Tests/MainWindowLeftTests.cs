@@ -88,5 +88,61 @@ namespace Program.Tests
                 Assert.DoesNotContain(OwnerInfoList.GetBySessionID(main.MySessionInfo.SessionID), o => o.OwnerItemID == proc.ItemID);
             });
         }
+    
+        static ToolStripMenuItem MenuItem(ToolStripItemCollection items, string text)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                ToolStripMenuItem mi = item as ToolStripMenuItem;
+                if (mi == null) continue;
+                if (mi.Text == text) return mi;
+                ToolStripMenuItem found = MenuItem(mi.DropDownItems, text);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ManageSecurityFromTheMenuAddsAUser()
+        {
+            // Administration > Manage Security, the users list's Add User, a user id typed and OK,
+            // then the dialog closed. Mono's timer does not tick again while its own Tick runs, so
+            // the user's form, shown from one timer's Tick, is answered by another.
+            Timer dialog = new Timer(), user = new Timer();
+            dialog.Interval = user.Interval = 300;
+            dialog.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is dlgManageSecurity)
+                    {
+                        dialog.Stop();
+                        Field<ContextMenuStrip>(f, "cmUsers").Items["addUserToolStripMenuItem"].PerformClick();
+                        f.Close();
+                    }
+            };
+            user.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is frmManageUser && f.Visible)
+                    {
+                        Field<TextBox>(f, "txtUserID").Text = "MENUUSER";
+                        Field<Button>(f, "btnOK").PerformClick();
+                    }
+            };
+            dialog.Start();
+            user.Start();
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    MenuItem(Field<MenuStrip>(main, "ribbonControl1").Items, "Manage Security").PerformClick();
+                    main.Close();
+                }
+            }
+            finally { dialog.Stop(); user.Stop(); }
+            Assert.Contains(UserInfo.GetByUserID("MENUUSER").UserMemberships, m => m.GID == 1);
+        }
     }
 }
