@@ -171,6 +171,31 @@ namespace WELDAZA
                 _DocVersionConfig.Unit_Text = apple.Text;
             }
             _DocVersionConfig.SelectedSlave = 0;
+            // Unlink: the draft's links are dropped, and the linked sets' links back to it.
+            if (_EnhNeedToUnlink)
+            {
+                foreach (DVEnhancedDocument dve in _DocVersionConfig.MyEnhancedDocuments)
+                    using (DocVersion edv = DocVersion.Get(dve.VersionID))
+                    {
+                        if (edv == null) continue;
+                        edv.DocVersionConfig.RemoveEnhancedDocuments(dv.VersionID);
+                        edv.Save();
+                    }
+                _DocVersionConfig.MyEnhancedDocuments.Clear();
+                _DocVersionConfig.SaveEnhancedDocuments();
+            }
+            // New: the set picked is linked as an enhanced document of the new type, and points back to this draft (type 0).
+            if (doingNew && cbxEnhVersions.SelectedIndex > -1)
+            {
+                EnhancedMiniConfig cfg = _Enhanced[_Enhanced.Count - 1];
+                DocVersionInfo edvi = NewEnhVersions[cbxEnhVersions.SelectedIndex];
+                _DocVersionConfig.AddEnhancedDocument(int.Parse(cfg.Type), edvi.VersionID, cfg.Name);
+                using (DocVersion edv = DocVersion.Get(edvi.VersionID))
+                {
+                    edv.DocVersionConfig.AddEnhancedDocument(0, dv.VersionID, dv.Name);
+                    edv.Save();
+                }
+            }
             dv.Save();
             DialogResult = DialogResult.OK;
             Close();

@@ -314,6 +314,35 @@ namespace WELDAZA.CSLA.Library
             }
             set { _MyEnhancedDocuments = value; }
         }
+        /// <summary>Links a set: an enhanced set of the type, or (type 0) the source set.</summary>
+        public void AddEnhancedDocument(int type, int versionID, string name)
+        {
+            MyEnhancedDocuments.Add(new DVEnhancedDocument(type, versionID, name));
+            SaveEnhancedDocuments();
+        }
+        /// <summary>Drops the links to a set.</summary>
+        public void RemoveEnhancedDocuments(int versionID)
+        {
+            MyEnhancedDocuments.RemoveAll(delegate(DVEnhancedDocument ed) { return ed.VersionID == versionID; });
+            SaveEnhancedDocuments();
+        }
+        /// <summary>Writes MyEnhancedDocuments as the Enhanced nodes under the root, in place of those there.</summary>
+        public void SaveEnhancedDocuments()
+        {
+            XmlDocument xd = _Xp.XmlContents;
+            List<XmlNode> old = new List<XmlNode>();
+            foreach (XmlNode node in xd.SelectNodes("//Enhanced")) old.Add(node);
+            foreach (XmlNode node in old) node.ParentNode.RemoveChild(node);
+            foreach (DVEnhancedDocument ed in MyEnhancedDocuments)
+            {
+                XmlElement xe = xd.CreateElement("Enhanced");
+                xe.SetAttribute("Type", ed.Type.ToString());
+                xe.SetAttribute("VersionID", ed.VersionID.ToString());
+                xe.SetAttribute("Name", ed.Name ?? "");
+                xd.DocumentElement.AppendChild(xe);
+            }
+            Changed("MyEnhancedDocuments");
+        }
         public override string ToString()
         {
             // A config with no settings returns an empty string rather than an empty root element.

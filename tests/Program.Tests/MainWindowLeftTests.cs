@@ -42,6 +42,12 @@ namespace Program.Tests
             finally { answer.Stop(); }
         }
 
+        /// <summary>The main program's user settings.</summary>
+        static System.Configuration.ApplicationSettingsBase Settings
+        {
+            get { return (System.Configuration.ApplicationSettingsBase)typeof(frmWELDAZA).Assembly.GetType("WELDAZA.Properties.Settings").GetProperty("Default").GetValue(null); }
+        }
+
         static IEnumerable<Form> GetOpenForms()
         {
             foreach (Form f in Application.OpenForms) yield return f;
@@ -143,6 +149,66 @@ namespace Program.Tests
             }
             finally { dialog.Stop(); user.Stop(); }
             Assert.Contains(UserInfo.GetByUserID("MENUUSER").UserMemberships, m => m.GID == 1);
+        }
+    
+        [Fact]
+        public void EnhancedLinkMadeBehindThePurchaseOptionIsSavedAndOpensItsOwnWindow()
+        {
+            DocVersionInfo source = Make.ProcedureSet("Left source");
+            DocVersionInfo enhanced = Make.ProcedureSet("Left background");
+            // The purchase option is this test's own: a format that sets Mod1, given to the set to link.
+            int formatID;
+            using (Format fmt = Format.New())
+            {
+                fmt.MyParent = Format.Get(1);
+                fmt.Name = "Left Mod1";
+                fmt.Data = System.Text.RegularExpressions.Regex.Replace(FormatInfo.Get(1).Data, "PurchaseOptions=\"[^\"]*\"", "PurchaseOptions=\"Mod1\"");
+                fmt.GenMac = FormatInfo.Get(1).GenMac;
+                fmt.Save();
+                formatID = fmt.FormatID;
+            }
+            using (DocVersion dv = DocVersion.Get(enhanced.VersionID)) { dv.MyFormat = Format.Get(formatID); dv.Save(); }
+            // The source's properties, Enhanced tab: New, the set picked, OK.
+            using (DocVersion dv = DocVersion.Get(source.VersionID))
+            using (frmVersionsProperties props = new frmVersionsProperties(dv.DocVersionConfig))
+            {
+                props.Show();
+                Field<DevComponents.DotNetBar.ButtonX>(props, "btnEnhanced").PerformClick();
+                Field<DevComponents.DotNetBar.ButtonX>(props, "btnNewEnh").PerformClick();
+                ComboBox versions = Field<ComboBox>(props, "cbxEnhVersions");
+                Assert.Equal(1, versions.Items.Count);
+                versions.SelectedIndex = 0;
+                Field<Button>(props, "ppBtnOK").PerformClick();
+            }
+            Assert.Contains(DocVersionInfo.Get(source.VersionID).DocVersionConfig.MyEnhancedDocuments, ed => ed.Type == 1 && ed.VersionID == enhanced.VersionID);
+            Assert.True(DocVersionInfo.Get(enhanced.VersionID).DocVersionConfig.MyEnhancedDocuments.HasSourcePointer);
+            // With separate windows, the enhanced set's folder opens in a main window of its own.
+            Settings["SeparateWindows"] = true;
+            try
+            {
+                WithMainWindow(main =>
+                {
+                    TreeView tv = Field<TreeView>(main, "tv");
+                    tv.Nodes[0].Expand();
+                    foreach (TreeNode node in tv.Nodes[0].Nodes)
+                        if (node.Text == "Left background") node.Expand();
+                    frmWELDAZA child = null;
+                    foreach (Form f in GetOpenForms()) if (f is frmWELDAZA && f != main) child = (frmWELDAZA)f;
+                    Assert.Equal(enhanced.VersionID, child.MyDocVersion.VersionID);
+                    child.Close();
+                });
+            }
+            finally { Settings["SeparateWindows"] = false; }
+            // Unlink (answered Yes) and OK: neither set links the other.
+            using (DocVersion dv = DocVersion.Get(source.VersionID))
+            using (frmVersionsProperties props = new frmVersionsProperties(dv.DocVersionConfig))
+            {
+                props.Show();
+                props.GetType().GetField("_EnhNeedToUnlink", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(props, true);
+                Field<Button>(props, "ppBtnOK").PerformClick();
+            }
+            Assert.Empty(DocVersionInfo.Get(source.VersionID).DocVersionConfig.MyEnhancedDocuments);
+            Assert.Empty(DocVersionInfo.Get(enhanced.VersionID).DocVersionConfig.MyEnhancedDocuments);
         }
     }
 }
