@@ -157,7 +157,7 @@ namespace WELDAZA
         {
             DocVersion dv = _DocVersionConfig.MyDocVersion;
             dv.Name = ppRTxtName.Text;
-            dv.MyFormat = ppCmbxFormat.SelectedIndex == -1 ? null : FormatList.ToFormat((string)ppCmbxFormat.SelectedValue);
+            dv.MyFormat = ppCmbxFormat.SelectedIndex == -1 ? null : ((FormatInfo)ppCmbxFormat.SelectedItem).Get();
             _DocVersionConfig.Print_PDFLocation = ppTxtBxPDFLoc.Text;
             if (ppCmbxChangeBarType.SelectedValue != null)
                 _DocVersionConfig.Print_ChangeBar = (PrintChangeBar)ppCmbxChangeBarType.SelectedValue;

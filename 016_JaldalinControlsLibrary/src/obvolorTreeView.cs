@@ -282,8 +282,8 @@ namespace Jaldalin.Controls.Library
 			if (obj == null || NodeOpenProperty == null) return;
 			object config = null;
 			TreeNode node = SelectedNode;
-			if (obj is FolderInfo) config = new FolderConfig(Folder.Get(((FolderInfo)obj).FolderID));
-			else if (obj is DocVersionInfo) config = new DocVersionConfig(DocVersion.Get(((DocVersionInfo)obj).VersionID));
+			if (obj is FolderInfo) config = Folder.Get(((FolderInfo)obj).FolderID).FolderConfig;
+			else if (obj is DocVersionInfo) config = DocVersion.Get(((DocVersionInfo)obj).VersionID).DocVersionConfig;
 			else if (obj is ProcedureInfo) config = Procedure.Get(((ProcedureInfo)obj).ItemID).ProcedureConfig;
 			else if (obj is SectionInfo) config = Section.Get(((SectionInfo)obj).ItemID).SectionConfig;
 			if (config == null) return;

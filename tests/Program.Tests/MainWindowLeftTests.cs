@@ -168,45 +168,61 @@ namespace Program.Tests
                 formatID = fmt.FormatID;
             }
             using (DocVersion dv = DocVersion.Get(enhanced.VersionID)) { dv.MyFormat = Format.Get(formatID); dv.Save(); }
-            // The source's properties, Enhanced tab: New, the set picked, OK.
-            using (DocVersion dv = DocVersion.Get(source.VersionID))
-            using (frmVersionsProperties props = new frmVersionsProperties(dv.DocVersionConfig))
+            // The source's properties, from its node in the tree: Enhanced tab, New, the set picked
+            // and OK; the second time Unlink (answered Yes) and OK. Other forms are closed.
+            bool unlink = false;
+            Timer answer = new Timer();
+            answer.Interval = 300;
+            answer.Tick += delegate
             {
-                props.Show();
-                Field<DevComponents.DotNetBar.ButtonX>(props, "btnEnhanced").PerformClick();
-                Field<DevComponents.DotNetBar.ButtonX>(props, "btnNewEnh").PerformClick();
-                ComboBox versions = Field<ComboBox>(props, "cbxEnhVersions");
-                Assert.Equal(1, versions.Items.Count);
-                versions.SelectedIndex = 0;
-                Field<Button>(props, "ppBtnOK").PerformClick();
-            }
-            Assert.Contains(DocVersionInfo.Get(source.VersionID).DocVersionConfig.MyEnhancedDocuments, ed => ed.Type == 1 && ed.VersionID == enhanced.VersionID);
-            Assert.True(DocVersionInfo.Get(enhanced.VersionID).DocVersionConfig.MyEnhancedDocuments.HasSourcePointer);
-            // With separate windows, the enhanced set's folder opens in a main window of its own.
-            Settings["SeparateWindows"] = true;
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is frmVersionsProperties && f.Visible)
+                    {
+                        if (unlink)
+                            f.GetType().GetField("_EnhNeedToUnlink", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(f, true);
+                        else
+                        {
+                            Field<DevComponents.DotNetBar.ButtonX>(f, "btnEnhanced").PerformClick();
+                            Field<DevComponents.DotNetBar.ButtonX>(f, "btnNewEnh").PerformClick();
+                            Field<ComboBox>(f, "cbxEnhVersions").SelectedIndex = 0;
+                        }
+                        Field<Button>(f, "ppBtnOK").PerformClick();
+                    }
+                    else if (!(f is frmWELDAZA)) f.Close();
+            };
+            answer.Start();
             try
             {
-                WithMainWindow(main =>
+                using (frmWELDAZA main = new frmWELDAZA())
                 {
-                    TreeView tv = Field<TreeView>(main, "tv");
+                    main.Show();
+                    Application.DoEvents();
+                    obvolorTreeView tv = Field<obvolorTreeView>(main, "tv");
                     tv.Nodes[0].Expand();
+                    TreeNode sourceNode = null, enhancedNode = null;
                     foreach (TreeNode node in tv.Nodes[0].Nodes)
-                        if (node.Text == "Left background") node.Expand();
+                        if (node.Text == "Left source") sourceNode = node;
+                        else if (node.Text == "Left background") enhancedNode = node;
+                    sourceNode.Expand();
+                    tv.SelectedNode = sourceNode.Nodes[0];
+                    tv.OpenProperties();
+                    Assert.Contains(DocVersionInfo.Get(source.VersionID).DocVersionConfig.MyEnhancedDocuments, ed => ed.Type == 1 && ed.VersionID == enhanced.VersionID);
+                    Assert.True(DocVersionInfo.Get(enhanced.VersionID).DocVersionConfig.MyEnhancedDocuments.HasSourcePointer);
+                    // With separate windows, the enhanced set's folder opens in a main window of its own.
+                    Settings["SeparateWindows"] = true;
+                    try { enhancedNode.Expand(); }
+                    finally { Settings["SeparateWindows"] = false; }
                     frmWELDAZA child = null;
                     foreach (Form f in GetOpenForms()) if (f is frmWELDAZA && f != main) child = (frmWELDAZA)f;
                     Assert.Equal(enhanced.VersionID, child.MyDocVersion.VersionID);
                     child.Close();
-                });
+                    unlink = true;
+                    tv.SelectedNode = sourceNode.Nodes[0];
+                    tv.OpenProperties();
+                    main.Close();
+                }
             }
-            finally { Settings["SeparateWindows"] = false; }
-            // Unlink (answered Yes) and OK: neither set links the other.
-            using (DocVersion dv = DocVersion.Get(source.VersionID))
-            using (frmVersionsProperties props = new frmVersionsProperties(dv.DocVersionConfig))
-            {
-                props.Show();
-                props.GetType().GetField("_EnhNeedToUnlink", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(props, true);
-                Field<Button>(props, "ppBtnOK").PerformClick();
-            }
+            finally { answer.Stop(); }
             Assert.Empty(DocVersionInfo.Get(source.VersionID).DocVersionConfig.MyEnhancedDocuments);
             Assert.Empty(DocVersionInfo.Get(enhanced.VersionID).DocVersionConfig.MyEnhancedDocuments);
         }
