@@ -111,6 +111,8 @@ namespace WELDAZA.CSLA.Library
         {
             DocVersionInfoList result = new DocVersionInfoList();
             result.IsReadOnly = false;
+            // Fetched again, so that a set made since the list was cached is offered.
+            Reset();
             foreach (DocVersionInfo dvi in Get())
                 if (!dvi.DocVersionConfig.MyEnhancedDocuments.HasSourcePointer)
                     result.Add(dvi);
