@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace WELDAZA
@@ -12,7 +13,24 @@ namespace WELDAZA
         {
             InitializeComponent();
             Text = title;
-            pg.SelectedObject = myObject;
+            pg.SelectedObject = new Labels(myObject);
+        }
+        /// <summary>
+        /// The object's properties as the grid shows them. Mono's grid keeps a category and a
+        /// property under their labels in one list, so a property labelled as its own category
+        /// (a section's Format, in Format) took the category's place and its other properties
+        /// (Section Type, ...) were not shown: such a property's label gets a trailing space.
+        /// </summary>
+        private class Labels : CustomTypeDescriptor
+        {
+            public Labels(object myObject) : base(myObject as ICustomTypeDescriptor ?? TypeDescriptor.GetProvider(myObject).GetTypeDescriptor(myObject)) { }
+            public override PropertyDescriptorCollection GetProperties(Attribute[] attributes)
+            {
+                PropertyDescriptorCollection pdc = new PropertyDescriptorCollection(null);
+                foreach (PropertyDescriptor pd in base.GetProperties(attributes))
+                    pdc.Add(pd.DisplayName != pd.Category ? pd : TypeDescriptor.CreateProperty(pd.ComponentType, pd, new DisplayNameAttribute(pd.DisplayName + " ")));
+                return pdc;
+            }
         }
         private void InitializeComponent()
         {

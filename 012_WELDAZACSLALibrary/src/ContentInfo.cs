@@ -404,6 +404,9 @@ namespace WELDAZA.CSLA.Library
 			_Config = tmp.Config;
 			_DTS = tmp.DTS;
 			_UserID = tmp.UserID;
+			// An entry (a Word section's document) may have been made since: it is looked up again.
+			_ContentEntryCount = -1;
+			_MyEntry = null;
 			_ContentInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
