@@ -160,9 +160,13 @@ namespace Jaldalin.Controls.Library
             _MyEdWord.BeforeDocumentSaved += new EventHandler(_MyEdWord_BeforeDocumentSaved);
         }
 
+        /// <summary>
+        /// The user saved in the editor: the document is saved to its file and from it to the
+        /// section's document in the database (a save to the temporary file alone was lost).
+        /// </summary>
         void _MyEdWord_BeforeDocumentSaved(object sender, EventArgs e)
         {
-            _MyEdWord.Save();
+            SaveDSO();
         }
         /// <summary>
         /// Blocks the file commands and hotkeys that would create, open or save a document under

@@ -5,8 +5,9 @@
 // way LBWordLibrary reaches it: by the ProgID "Word.Application", late bound), shows the
 // document's text in a text box that can be edited, and saves the text back into the document
 // and the document to its file. The commands and hot keys that the caller disables are kept as
-// settings; the box has no file commands of its own, and Ctrl+S saves only while the save hot
-// key is enabled.
+// settings; above the box stands the word processor's Save command, which, as the real control
+// does, raises BeforeDocumentSaved for the host to save (or saves when no host listens), and
+// Ctrl+S does so only while the save hot key is enabled.
 using System;
 using System.ComponentModel;
 using System.Reflection;
@@ -30,6 +31,7 @@ namespace AxEDWordLib
     public class AxEDWord : UserControl, ISupportInitialize
     {
         private readonly RichTextBox _Text = new RichTextBox();
+        private readonly ToolStrip _Commands = new ToolStrip();
         private object _Application;
         private object _Document;
         private bool _TextChanged;
@@ -48,6 +50,17 @@ namespace AxEDWordLib
             _Text.TextChanged += delegate { if (!_Showing) _TextChanged = true; };
             _Text.KeyDown += Text_KeyDown;
             Controls.Add(_Text);
+            _Commands.GripStyle = ToolStripGripStyle.Hidden;
+            _Commands.Items.Add("Save", null, delegate { SaveCommand(); });
+            Controls.Add(_Commands);
+        }
+
+        /// <summary>The user's save: the host is told first and saves; with no host listening the document is saved here.</summary>
+        private void SaveCommand()
+        {
+            if (_Document == null) return;
+            if (BeforeDocumentSaved != null) BeforeDocumentSaved(this, EventArgs.Empty);
+            else Save();
         }
 
         public void BeginInit() { }
@@ -140,9 +153,7 @@ namespace AxEDWordLib
             if (e.Control && e.KeyCode == Keys.S)
             {
                 e.SuppressKeyPress = true;
-                if (_SaveHotKeyDisabled || _Document == null) return;
-                if (BeforeDocumentSaved != null) BeforeDocumentSaved(this, EventArgs.Empty);
-                else Save();
+                if (!_SaveHotKeyDisabled) SaveCommand();
             }
             else if (e.Control && e.KeyCode == Keys.P)
                 e.SuppressKeyPress = true; // this viewer does not print; the program prints sections itself
@@ -159,7 +170,10 @@ namespace AxEDWordLib
             object range = ContentRange();
             object text = range == null ? null : Invoke(range, "Text", BindingFlags.GetProperty);
             _Showing = true;
-            _Text.Text = text == null ? "" : text.ToString().Replace("\r\n", "\n").Replace('\r', '\n');
+            // the document's last paragraph mark is not shown: Save puts it back
+            string shown = text == null ? "" : text.ToString().Replace("\r\n", "\r");
+            if (shown.EndsWith("\r")) shown = shown.Substring(0, shown.Length - 1);
+            _Text.Text = shown.Replace('\r', '\n');
             _Showing = false;
             _TextChanged = false;
         }

@@ -272,10 +272,11 @@ namespace WordApplication
             _Range = range;
         }
 
+        /// <summary>No name (a format's style that names no font) leaves the font as it is.</summary>
         public string Name
         {
             get { return _Range.Doc.FontName; }
-            set { _Range.Doc.FontName = value; }
+            set { if (!string.IsNullOrEmpty(value)) _Range.Doc.FontName = value; }
         }
 
         public float Size
