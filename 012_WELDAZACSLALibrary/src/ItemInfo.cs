@@ -467,7 +467,13 @@ namespace WELDAZA.CSLA.Library
 			// Raised through every cached copy of this item, then the parent's parts are reloaded
 			// so its lists show the inserted step.
 			OnNewSiblingBefore(new ItemInfoInsertEventArgs(item, EAddpingPart.Before));
-			((ItemInfo)ActiveParent).MyContent.RefreshContentParts();
+			if (ActiveParent is ItemInfo) ((ItemInfo)ActiveParent).MyContent.RefreshContentParts();
+			else if (ActiveParent is DocVersionInfo)
+			{
+				// a procedure's parent is its working draft, whose first procedure may be the new one
+				using (DocVersion dv = DocVersion.Get((ActiveParent as DocVersionInfo).VersionID)) DocVersionInfo.Refresh(dv);
+				DocVersionInfo.ResetProcedures((ActiveParent as DocVersionInfo).VersionID);
+			}
 			return item;
 		}
     private ItemInfo InsertSmartTemplateSubStep(string text, string number, ItemInfo tmp, EAddpingPart adPart, int type, E_FromType fromTypeTop)

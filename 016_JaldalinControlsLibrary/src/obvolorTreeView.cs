@@ -139,6 +139,7 @@ namespace Jaldalin.Controls.Library
 			else if (obj is ProcedureInfo)
 			{
 				_Menu.Items.Add("Open", null, delegate { OpenNode(); });
+				_Menu.Items.Add("Insert Procedure Before", null, delegate { InsertSibling(EAddpingPart.Before); });
 				_Menu.Items.Add("Insert Procedure After", null, delegate { InsertSibling(EAddpingPart.After); });
 				_Menu.Items.Add("New Section", null, delegate { tv_NodeNew(MenuSelections.NewSection); });
 				FormatInfo fmt = (obj as ProcedureInfo).ActiveFormat;
@@ -223,8 +224,8 @@ namespace Jaldalin.Controls.Library
 			TreeNode node = SelectedNode;
 			ItemInfo ii = SelectedObject as ItemInfo;
 			ItemInfo made;
-			if (where == EAddpingPart.Before) // (a section's: InsertSiblingBefore takes the parent for an item)
-				made = ii.InsertSiblingBefore("New Section", "");
+			if (where == EAddpingPart.Before)
+				made = ii.IsProcedure ? ii.InsertSiblingBefore("New Procedure", "New Procedure") : ii.InsertSiblingBefore("New Section", "");
 			else if (ii.IsProcedure)
 				using (Procedure proc = Procedure.MakeProcedure(ii.ActiveParent, ii, "New Procedure", "New Procedure", ii.MyContent.Type ?? 0))
 					made = ProcedureInfo.Get(proc.ItemID);

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 using Jaldalin.Controls.Library;
 using Library.Tests;
@@ -7,7 +9,7 @@ using Xunit;
 
 namespace Controls.Tests
 {
-    /// <summary>Word sections: typed and saved in their Word tab.</summary>
+    /// <summary>Word sections: typed and saved in their Word tab; a procedure inserted before another.</summary>
     [Collection("Main database")]
     public class WordSectionTests
     {
@@ -55,6 +57,32 @@ namespace Controls.Tests
                 form.Show();
                 DisplayTabItem tab = tc.OpenItem(SectionInfo.Get(itemID));
                 Assert.Contains("Check the pump seals weekly.", Find<RichTextBox>(tab.MyDSOTabPanel).Text);
+            }
+        }
+
+        [Fact]
+        public void ProcedureInsertedBeforeAnotherComesFirst()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Word 2"), null, "OP-50", "Open the valve");
+            using (Form form = new Form())
+            {
+                obvolorTreeView tv = new obvolorTreeView();
+                form.Controls.Add(tv);
+                form.Show();
+                tv.Nodes.Add(new VETreeNode(proc.MyDocVersion));
+                (tv.Nodes[0] as VETreeNode).LoadChildren(false);
+                tv.SelectedNode = tv.Nodes[0].Nodes[0];
+                bool inserted = false;
+                tv.NodeInsert += delegate { inserted = true; };
+                typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tv.ContextMenuStrip, new object[] { new CancelEventArgs() });
+                foreach (ToolStripItem item in tv.ContextMenuStrip.Items)
+                    if (item.Text == "Insert Procedure Before") item.PerformClick();
+                ProcedureInfo made = Assert.IsType<ProcedureInfo>((tv.SelectedNode as VETreeNode).VEObject);
+                Assert.True(inserted);
+                Assert.Equal(0, tv.SelectedNode.Index);
+                Assert.Equal(new[] { made.ItemID, proc.ItemID }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(
+                    System.Linq.Enumerable.Cast<ItemInfo>(DocVersionInfo.Get(proc.MyDocVersion.VersionID).Procedures), i => i.ItemID)));
             }
         }
     }
