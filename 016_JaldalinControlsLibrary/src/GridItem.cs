@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Jaldalin.Base.Library;
 using WELDAZA.CSLA.Library;
@@ -18,7 +20,12 @@ namespace Jaldalin.Controls.Library
 		private ObvolorFlexGrid _MyFlexGrid;
 		public ObvolorFlexGrid MyFlexGrid { get { return _MyFlexGrid; } }
 		private string _OrigXml;
-		public override StepRTB MyStepRTB { get { return null; } }
+		// The box a cell is edited in, as a step's text is (so the RO panel inserts into it); hidden
+		// and read-only while no cell is edited.
+		private StepRTB _CellEditor;
+		private int _EditRow = -1, _EditCol = -1;
+		private bool _EditJustStarted;
+		public override StepRTB MyStepRTB { get { return _CellEditor; } }
 		public GridItem()
 		{
 			InitializeComponent();
@@ -37,6 +44,7 @@ namespace Jaldalin.Controls.Library
 		{
 			this.lblTab = new Label();
 			this._MyFlexGrid = new ObvolorFlexGrid();
+			this._CellEditor = new StepRTB();
 			this.SuspendLayout();
 			this.lblTab.AutoSize = false;
 			this.lblTab.Location = new Point(0, 2);
@@ -47,7 +55,17 @@ namespace Jaldalin.Controls.Library
 			this._MyFlexGrid.KeyActionTab = C1.Win.C1FlexGrid.KeyActionEnum.MoveAcross;
 			this._MyFlexGrid.Enter += new EventHandler(_MyFlexGrid_Enter);
 			this._MyFlexGrid.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(_MyFlexGrid_AfterEdit);
-			this._MyFlexGrid.SelChange += delegate { _MyFlexGrid.Invalidate(true); };
+			this._MyFlexGrid.SelChange += new EventHandler(_MyFlexGrid_SelChange);
+			this._MyFlexGrid.RtfCellEditing = true;
+			this._MyFlexGrid.StartEdit += new C1.Win.C1FlexGrid.RowColEventHandler(_MyFlexGrid_StartEdit);
+			this._MyFlexGrid.KeyPress += new KeyPressEventHandler(_MyFlexGrid_KeyPress);
+			this._CellEditor.Visible = false;
+			this._CellEditor.ReadOnly = true;
+			this._CellEditor.BorderStyle = BorderStyle.None;
+			this._CellEditor.ScrollBars = RichTextBoxScrollBars.None;
+			this._CellEditor.KeyDown += new KeyEventHandler(_CellEditor_KeyDown);
+			this._CellEditor.DoSaveContents += new StepRTBEvent(_CellEditor_DoSaveContents);
+			this._MyFlexGrid.Controls.Add(this._CellEditor);
 			this.Controls.Add(this.lblTab);
 			this.Controls.Add(this._MyFlexGrid);
 			this.Size = new Size(400, 30);
@@ -100,27 +118,120 @@ namespace Jaldalin.Controls.Library
 			_MyFlexGrid.AutoSizeRows();
 			SizeToGrid();
 		}
+		#region Cell editing
+		/// <summary>The cell's text in the stored form of step text (RTF commands, links, without the RTF header).</summary>
+		private static string CellStoredText(object value)
+		{
+			string s = value == null ? "" : value.ToString();
+			return s.StartsWith(@"{\rtf") ? DisplayText.StaticStripRtfCommands(s) : s;
+		}
+		// The grid starts an edit (a key, F2, a click on the current cell): the cell is edited in the cell box.
+		void _MyFlexGrid_StartEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
+		{
+			e.Cancel = true;
+			C1.Win.C1FlexGrid.CellRange range = _MyFlexGrid.GetMergedRange(e.Row, e.Col);
+			if (range.r1 != _EditRow || range.c1 != _EditCol) StartCellEdit(e.Row, e.Col);
+			_CellEditor.Focus();
+		}
+		// The key that started the edit replaces the cell's text.
+		void _MyFlexGrid_KeyPress(object sender, KeyPressEventArgs e)
+		{
+			if (!_EditJustStarted || char.IsControl(e.KeyChar)) return;
+			_EditJustStarted = false;
+			_CellEditor.SelectAll();
+			_CellEditor.SelectedText = e.KeyChar.ToString();
+			e.Handled = true;
+		}
+		void _MyFlexGrid_SelChange(object sender, EventArgs e)
+		{
+			if (_EditRow >= 0 && !_MyFlexGrid.GetMergedRange(_MyFlexGrid.Row, _MyFlexGrid.Col).Contains(_EditRow, _EditCol)) EndCellEdit(true);
+			_MyFlexGrid.Invalidate(true);
+		}
+		/// <summary>Shows the cell's text, with its links, in the cell box over the cell.</summary>
+		public void StartCellEdit(int row, int col)
+		{
+			EndCellEdit(true);
+			C1.Win.C1FlexGrid.CellRange range = _MyFlexGrid.GetMergedRange(row, col);
+			if (_CellEditor.MyItemInfo == null) _CellEditor.MyItemInfo = MyItemInfo;
+			string stored = CellStoredText(_MyFlexGrid[range.r1, range.c1]);
+			_CellEditor.OrigDisplayText.OriginalText = stored;
+			_CellEditor.ResetLinks();
+			_CellEditor.SetupRichText(stored, _CellEditor.OrigDisplayText.TextFont);
+			int x = 0, y = 0, w = 0, h = 0;
+			for (int c = 0; c <= range.c2; c++) if (c < range.c1) x += _MyFlexGrid.Cols[c].WidthDisplay; else w += _MyFlexGrid.Cols[c].WidthDisplay;
+			for (int r = 0; r <= range.r2; r++) if (r < range.r1) y += _MyFlexGrid.Rows[r].HeightDisplay; else h += _MyFlexGrid.Rows[r].HeightDisplay;
+			_CellEditor.Bounds = new Rectangle(x + 2, y + 2, Math.Max(4, w - 4), Math.Max(4, h - 4));
+			_EditRow = range.r1; _EditCol = range.c1;
+			_CellEditor.ReadOnly = false;
+			_CellEditor.Visible = true;
+			_CellEditor.BringToFront();
+			_CellEditor.Select(_CellEditor.TextLength, 0);
+			_CellEditor.ClearUndoRedo();
+			_EditJustStarted = true;
+		}
+		/// <summary>Puts the cell box's text (with its links) into the cell being edited.</summary>
+		private void CommitCell()
+		{
+			string db = _CellEditor.GetDbText().TrimEnd('\r', '\n');
+			if (db == CellStoredText(_MyFlexGrid[_EditRow, _EditCol])) return;
+			_MyFlexGrid[_EditRow, _EditCol] = db.Contains("\\") ? _MyFlexGrid.RtfCell(db) : db;
+		}
+		/// <summary>Ends the cell's edit, keeping the text typed or not.</summary>
+		public void EndCellEdit(bool keep)
+		{
+			if (_EditRow < 0) return;
+			if (keep) CommitCell();
+			_EditRow = _EditCol = -1;
+			_EditJustStarted = false;
+			bool focused = _CellEditor.Focused;
+			_CellEditor.Visible = false;
+			_CellEditor.ReadOnly = true;
+			if (focused) _MyFlexGrid.Focus();
+			_MyFlexGrid.AutoSizeRows();
+			SizeToGrid();
+		}
+		void _CellEditor_KeyDown(object sender, KeyEventArgs e)
+		{
+			_EditJustStarted = false;
+			if (e.KeyCode == Keys.Escape || (e.KeyCode == Keys.Enter && !e.Shift))
+			{
+				EndCellEdit(e.KeyCode == Keys.Enter);
+				e.Handled = e.SuppressKeyPress = true;
+			}
+		}
+		// The RO panel put an RO into the cell box: the cell is saved (with the RO's usage), and the box takes the link's id.
+		void _CellEditor_DoSaveContents(object sender, EventArgs args)
+		{
+			if (_EditRow < 0) return;
+			CommitCell();
+			SaveGrid();
+			_CellEditor.OrigDisplayText.OriginalText = CellStoredText(_MyFlexGrid[_EditRow, _EditCol]);
+			_CellEditor.ResetLinks();
+		}
+		#endregion
 		#region Table commands
 		private int CurRow { get { return Math.Max(0, _MyFlexGrid.Row); } }
 		private int CurCol { get { return Math.Max(0, _MyFlexGrid.Col); } }
-		public void InsertRowBefore() { _MyFlexGrid.InsertRow(CurRow); SizeToGrid(); }
-		public void InsertRowAfter() { _MyFlexGrid.InsertRow(_MyFlexGrid.Selection.r2 + 1); SizeToGrid(); }
-		public void InsertColumnBefore() { _MyFlexGrid.InsertCol(CurCol); SizeToGrid(); }
-		public void InsertColumnAfter() { _MyFlexGrid.InsertCol(_MyFlexGrid.Selection.c2 + 1); SizeToGrid(); }
+		public void InsertRowBefore() { EndCellEdit(true); _MyFlexGrid.InsertRow(CurRow); SizeToGrid(); }
+		public void InsertRowAfter() { EndCellEdit(true); _MyFlexGrid.InsertRow(_MyFlexGrid.Selection.r2 + 1); SizeToGrid(); }
+		public void InsertColumnBefore() { EndCellEdit(true); _MyFlexGrid.InsertCol(CurCol); SizeToGrid(); }
+		public void InsertColumnAfter() { EndCellEdit(true); _MyFlexGrid.InsertCol(_MyFlexGrid.Selection.c2 + 1); SizeToGrid(); }
 		public void RemoveSelectedRows()
 		{
+			EndCellEdit(true);
 			C1.Win.C1FlexGrid.CellRange sel = _MyFlexGrid.Selection;
 			for (int r = sel.r2; r >= sel.r1 && _MyFlexGrid.Rows.Count > 1; r--) _MyFlexGrid.RemoveRow(r);
 			SizeToGrid();
 		}
 		public void RemoveSelectedColumns()
 		{
+			EndCellEdit(true);
 			C1.Win.C1FlexGrid.CellRange sel = _MyFlexGrid.Selection;
 			for (int c = sel.c2; c >= sel.c1 && _MyFlexGrid.Cols.Count > 1; c--) _MyFlexGrid.RemoveCol(c);
 			SizeToGrid();
 		}
-		public void MergeCells() { _MyFlexGrid.MergeCells(_MyFlexGrid.Selection); }
-		public void SplitCells() { _MyFlexGrid.SplitCells(_MyFlexGrid.Selection); }
+		public void MergeCells() { EndCellEdit(true); _MyFlexGrid.MergeCells(_MyFlexGrid.Selection); }
+		public void SplitCells() { EndCellEdit(true); _MyFlexGrid.SplitCells(_MyFlexGrid.Selection); }
 		/// <summary>Shows the lines of the selected cells in the border picker.</summary>
 		public void InitializeBorder(BorderSelectionPanel panel)
 		{
@@ -129,6 +240,7 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Gives the selected cells the sides the border picker shows.</summary>
 		public void SetBorders(BorderSelectionPanel panel)
 		{
+			EndCellEdit(true);
 			_MyFlexGrid.SetBorders(_MyFlexGrid.Selection, panel.TopBorder, panel.InsideHorizontalBorder, panel.BottomBorder, panel.LeftBorder, panel.InsideVerticalBorder, panel.RightBorder);
 		}
 		/// <summary>
@@ -168,39 +280,89 @@ namespace Jaldalin.Controls.Library
 			return table;
 		}
 		#endregion
-		/// <summary>Saves the grid (and its cells' text as the content's text) when it has changed since loaded or saved.</summary>
+		/// <summary>Ends a cell's edit and saves the grid.</summary>
 		public override void SaveContents()
+		{
+			EndCellEdit(true);
+			SaveGrid();
+		}
+		// An RO link in a cell: its usage id (or <NewID> when new), ROID and RO database id.
+		private static readonly Regex RoCellLink = new Regex(@"#Link:ReferencedObject:(<NewID>|[0-9]+) ([0-9a-zA-Z]+) ([0-9]+)");
+		private bool _Saving;
+		/// <summary>
+		/// Saves the grid (and its cells' text as the content's text) when it has changed since loaded
+		/// or saved. An RO put into a cell gets its usage in the content's RO usages, whose id the
+		/// link then holds, and the usage of a link gone from the cells is removed, as for step text.
+		/// </summary>
+		private void SaveGrid()
 		{
 			if (MyItemInfo == null) return;
 			string xml = GridXml(_MyFlexGrid);
 			if (xml == _OrigXml) return;
 			int contentID = MyItemInfo.MyContent.ContentID;
-			using (Grid grid = Grid.Get(contentID))
+			List<ContentRoUsage> added = new List<ContentRoUsage>();
+			List<string> kept = new List<string>();
+			_Saving = true;
+			try
 			{
-				if (grid == null)
-					using (Content content = Content.Get(contentID))
-						Grid.MakeGrid(content, xml, "", DateTime.Now, ObvolorSettings.UserID);
-				else
+				using (Content content = Content.Get(contentID))
 				{
-					grid.Data = xml;
-					grid.DTS = DateTime.Now;
-					grid.UserID = ObvolorSettings.UserID;
-					grid.Save();
+					for (int r = 0; r < _MyFlexGrid.Rows.Count; r++)
+						for (int c = 0; c < _MyFlexGrid.Cols.Count; c++)
+							foreach (Match m in RoCellLink.Matches(_MyFlexGrid[r, c] as string ?? ""))
+								if (m.Groups[1].Value != "<NewID>") kept.Add(m.Groups[1].Value);
+								else using (RODb rodb = RODb.GetJustRoDb(int.Parse(m.Groups[3].Value)))
+									added.Add(content.ContentRoUsages.Add(m.Groups[2].Value, rodb));
+					bool removed = false;
+					foreach (Match m in RoCellLink.Matches(_OrigXml ?? ""))
+						if (m.Groups[1].Value != "<NewID>" && !kept.Contains(m.Groups[1].Value))
+							foreach (ContentRoUsage rou in content.ContentRoUsages)
+								if (rou.ROUsageID.ToString() == m.Groups[1].Value) { content.ContentRoUsages.Remove(rou); removed = true; break; }
+					if (added.Count > 0 || removed) content.Save();
+				}
+				if (added.Count > 0)
+				{
+					int k = 0;
+					for (int r = 0; r < _MyFlexGrid.Rows.Count; r++)
+						for (int c = 0; c < _MyFlexGrid.Cols.Count; c++)
+						{
+							string s = _MyFlexGrid[r, c] as string;
+							if (s != null && s.Contains("<NewID>"))
+								_MyFlexGrid[r, c] = RoCellLink.Replace(s, delegate(Match m)
+								{
+									return m.Groups[1].Value != "<NewID>" || k >= added.Count ? m.Value : "#Link:ReferencedObject:" + added[k++].ROUsageID + " " + m.Groups[2].Value + " " + m.Groups[3].Value;
+								});
+						}
+					xml = GridXml(_MyFlexGrid);
+				}
+				using (Grid grid = Grid.Get(contentID))
+				{
+					if (grid == null)
+						using (Content content = Content.Get(contentID))
+							Grid.MakeGrid(content, xml, "", DateTime.Now, ObvolorSettings.UserID);
+					else
+					{
+						grid.Data = xml;
+						grid.DTS = DateTime.Now;
+						grid.UserID = ObvolorSettings.UserID;
+						grid.Save();
+					}
+				}
+				_OrigXml = xml;
+				using (Content content = Content.Get(contentID))
+				{
+					content.Text = _MyFlexGrid.GetSearchableText();
+					content.DTS = DateTime.Now;
+					content.UserID = ObvolorSettings.UserID;
+					content.Save();
 				}
 			}
-			_OrigXml = xml;
-			using (Content content = Content.Get(contentID))
-			{
-				content.Text = _MyFlexGrid.GetSearchableText();
-				content.DTS = DateTime.Now;
-				content.UserID = ObvolorSettings.UserID;
-				content.Save();
-			}
+			finally { _Saving = false; }
 		}
 		public override void SaveCurrentAndContents() { SaveContents(); }
 		public override void RefreshContent()
 		{
-			if (_MyFlexGrid.ContainsFocus) return;
+			if (_MyFlexGrid.ContainsFocus || _Saving || _EditRow >= 0) return;
 			LoadGrid();
 			RefreshTab();
 		}

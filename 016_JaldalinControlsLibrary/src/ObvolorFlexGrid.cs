@@ -138,11 +138,16 @@ namespace Jaldalin.Controls.Library
 			if (!s.StartsWith(@"{\rtf")) return s;
 			s = Regex.Replace(s, @"\\v #Link:.*?\[END>", "");
 			s = DisplayText.StaticStripRtfCommands(s).Replace("<START]", "");
-			return Regex.Replace(s, @"\\u([0-9]+)\??", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
+			s = Regex.Replace(s, @"\\u([0-9]+)\??", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
+			// the hidden marks and the formatting that stripping keeps
+			return Regex.Replace(s, @"\\(?:v|b|i|ulnone|ul|up|dn)[0-9]* ?", "");
 		}
-		// A cell is edited as plain text.
+		private bool _RtfCellEditing = false;
+		/// <summary>Whether the grid's owner edits cells as RTF in a box of its own; else a cell is edited as plain text.</summary>
+		public bool RtfCellEditing { get { return _RtfCellEditing; } set { _RtfCellEditing = value; } }
 		private void ObvolorFlexGrid_StartEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
 		{
+			if (_RtfCellEditing) return;
 			object value = this[e.Row, e.Col];
 			if (value is string && ((string)value).StartsWith(@"{\rtf")) this[e.Row, e.Col] = CellText(value);
 		}
@@ -216,8 +221,13 @@ namespace Jaldalin.Controls.Library
 				{
 					string s = this[r, c] as string;
 					if (s != null && !s.StartsWith(@"{\rtf"))
-						this[r, c] = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + ToRtfText(s) + "}";
+						this[r, c] = RtfCell(ToRtfText(s));
 				}
+		}
+		/// <summary>A cell's RTF: stored-form text (RTF commands without the header) in the grid's font.</summary>
+		public string RtfCell(string storedText)
+		{
+			return @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + storedText + "}";
 		}
 		private static string ToRtfText(string value)
 		{
