@@ -63,6 +63,7 @@ namespace Jaldalin.Controls.Library
 			this._CellEditor.ReadOnly = true;
 			this._CellEditor.BorderStyle = BorderStyle.None;
 			this._CellEditor.ScrollBars = RichTextBoxScrollBars.None;
+			this._CellEditor.WordWrap = false;
 			this._CellEditor.KeyDown += new KeyEventHandler(_CellEditor_KeyDown);
 			this._CellEditor.DoSaveContents += new StepRTBEvent(_CellEditor_DoSaveContents);
 			this._MyFlexGrid.Controls.Add(this._CellEditor);

@@ -144,6 +144,7 @@ namespace Jaldalin.Controls.Library
 		}
 		private bool _RtfCellEditing = false;
 		/// <summary>Whether the grid's owner edits cells as RTF in a box of its own; else a cell is edited as plain text.</summary>
+		[Browsable(false)]
 		public bool RtfCellEditing { get { return _RtfCellEditing; } set { _RtfCellEditing = value; } }
 		private void ObvolorFlexGrid_StartEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
 		{
@@ -239,6 +240,21 @@ namespace Jaldalin.Controls.Library
 				else sb.Append(c);
 			}
 			return sb.ToString();
+		}
+		/// <summary>Sets each row's height to fit the text its cells show (RTF without its commands), wrapped at the columns' widths.</summary>
+		public new void AutoSizeRows()
+		{
+			Font font = Styles.Normal.Font ?? Font;
+			using (Graphics g = CreateGraphics())
+				for (int r = 0; r < Rows.Count; r++)
+				{
+					int height = font.Height;
+					for (int c = 0; c < Cols.Count; c++)
+						if (GetMergedRange(r, c).IsSingleCell)
+							height = Math.Max(height, TextRenderer.MeasureText(g, CellText(this[r, c]), font,
+								new Size(Math.Max(1, Cols[c].WidthDisplay - 6), int.MaxValue), TextFormatFlags.WordBreak).Height);
+					Rows[r].Height = height + 4;
+				}
 		}
 		/// <summary>The cells' text, without RTF, a row a line and cells split by tabs: what searches read.</summary>
 		public string GetSearchableText()

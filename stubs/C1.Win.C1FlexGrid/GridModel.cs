@@ -90,6 +90,8 @@ namespace C1.Win.C1FlexGrid
         internal CellStyle[] Styles = new CellStyle[0];
         internal int _Height = -1;
         public int HeightDisplay { get { return _Height < 0 ? _Owner.DefaultSize : _Height; } }
+        /// <summary>The row's own height, or -1 for the default one.</summary>
+        public int Height { get { return _Height; } set { _Height = value; _Owner.Grid.SyncSizes(); } }
         internal void InsertColumn(int index)
         {
             EnsureColumns(index);

@@ -70,14 +70,24 @@ namespace Controls.Tests
 				StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
 				table = GridItem.InsertTable(panel.SelectedEditItem, 3, 2);
 				GridItem gi = (GridItem)panel.SelectedEditItem;
-				gi.StartCellEdit(1, 1);
+				gi.MyFlexGrid.StartEditing(1, 1);
 				StepRTB rtb = gi.MyStepRTB;
 				rtb.SelectedText = "at ";
 				// what the RO panel does with the selected item's box
 				rtb.InsertRO("100 psig", "#Link:ReferencedObject:<NewID> 004700000001 " + roDb.RODbID);
 				rtb.OnDoSaveContents(rtb, System.EventArgs.Empty);
-				gi.EndCellEdit(true);
-				gi.StartCellEdit(1, 1);
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+			}
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				form.Controls.Add(tc);
+				form.Show();
+				StepPanel panel = tc.OpenItem(table).MyStepTabPanel.MyStepPanel;
+				GridItem gi = (GridItem)panel._LookupEditItems[table.ItemID];
+				Assert.Equal("at 100 psig", ObvolorFlexGrid.CellText(gi.MyFlexGrid[1, 1]).Trim());
+				gi.MyFlexGrid.StartEditing(1, 1);
+				StepRTB rtb = gi.MyStepRTB;
 				rtb.Select(rtb.TextLength, 0);
 				rtb.SelectedText = " max";
 				Assert.Equal("at 100 psig max", rtb.Text.TrimEnd());
@@ -88,15 +98,6 @@ namespace Controls.Tests
 			Assert.True(m.Success, data);
 			Assert.Equal("004700000001", RoUsageInfo.Get(int.Parse(m.Groups[1].Value)).ROID);
 			Assert.Contains("#Link:ReferencedObject:" + m.Groups[1].Value + " ", ContentInfo.Get(table.MyContent.ContentID).Text);
-			using (Form form = new Form())
-			{
-				DisplayTabControl tc = new DisplayTabControl();
-				form.Controls.Add(tc);
-				form.Show();
-				StepPanel panel = tc.OpenItem(table).MyStepTabPanel.MyStepPanel;
-				GridItem gi = (GridItem)panel._LookupEditItems[table.ItemID];
-				Assert.Equal("at 100 psig max", ObvolorFlexGrid.CellText(gi.MyFlexGrid[1, 1]).Trim());
-			}
 		}
 
 		[Fact]
