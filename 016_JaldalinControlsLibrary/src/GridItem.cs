@@ -175,7 +175,7 @@ namespace Jaldalin.Controls.Library
 		{
 			string db = _CellEditor.GetDbText().TrimEnd('\r', '\n');
 			if (db == CellStoredText(_MyFlexGrid[_EditRow, _EditCol])) return;
-			_MyFlexGrid[_EditRow, _EditCol] = db.Contains("\\") ? _MyFlexGrid.RtfCell(db) : db;
+			_MyFlexGrid[_EditRow, _EditCol] = db.Contains("\\") ? ObvolorFlexGrid.RtfCell(db, _CellEditor.Font) : db;
 		}
 		/// <summary>Ends the cell's edit, keeping the text typed or not.</summary>
 		public void EndCellEdit(bool keep)

@@ -222,13 +222,13 @@ namespace Jaldalin.Controls.Library
 				{
 					string s = this[r, c] as string;
 					if (s != null && !s.StartsWith(@"{\rtf"))
-						this[r, c] = RtfCell(ToRtfText(s));
+						this[r, c] = RtfCell(ToRtfText(s), Font);
 				}
 		}
-		/// <summary>A cell's RTF: stored-form text (RTF commands without the header) in the grid's font.</summary>
-		public string RtfCell(string storedText)
+		/// <summary>A cell's RTF: stored-form text (RTF commands without the header) in a font.</summary>
+		public static string RtfCell(string storedText, Font font)
 		{
-			return @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + storedText + "}";
+			return @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + font.Name + @";}}\f0\fs" + (int)(font.SizeInPoints * 2) + " " + storedText + "}";
 		}
 		private static string ToRtfText(string value)
 		{
