@@ -64,6 +64,7 @@ namespace Jaldalin.Controls.Library
 			this._CellEditor.BorderStyle = BorderStyle.None;
 			this._CellEditor.ScrollBars = RichTextBoxScrollBars.None;
 			this._CellEditor.WordWrap = false;
+			this._CellEditor.PreviewKeyDown += delegate(object sender, PreviewKeyDownEventArgs e) { if (e.KeyCode == Keys.Tab) e.IsInputKey = true; };
 			this._CellEditor.KeyDown += new KeyEventHandler(_CellEditor_KeyDown);
 			this._CellEditor.DoSaveContents += new StepRTBEvent(_CellEditor_DoSaveContents);
 			this._MyFlexGrid.Controls.Add(this._CellEditor);
@@ -197,6 +198,16 @@ namespace Jaldalin.Controls.Library
 			if (e.KeyCode == Keys.Escape || (e.KeyCode == Keys.Enter && !e.Shift))
 			{
 				EndCellEdit(e.KeyCode == Keys.Enter);
+				e.Handled = e.SuppressKeyPress = true;
+			}
+			else if (e.KeyCode == Keys.Tab)
+			{
+				// Tab moves across to the next cell (Shift+Tab back), as the grid's KeyActionTab has it
+				C1.Win.C1FlexGrid.CellRange range = _MyFlexGrid.GetMergedRange(_EditRow, _EditCol);
+				int cols = _MyFlexGrid.Cols.Count, n = _MyFlexGrid.Rows.Count * cols;
+				int k = e.Shift ? range.r1 * cols + range.c1 - 1 : range.r1 * cols + range.c2 + 1;
+				EndCellEdit(true);
+				if (k >= 0 && k < n) _MyFlexGrid.Select(k / cols, k % cols);
 				e.Handled = e.SuppressKeyPress = true;
 			}
 		}

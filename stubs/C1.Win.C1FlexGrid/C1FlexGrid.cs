@@ -262,6 +262,12 @@ namespace C1.Win.C1FlexGrid
         #endregion
 
         #region selection and mouse
+        /// <summary>The grid focused hands the focus to its view, which takes the keys.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            _View.Focus();
+        }
         /// <summary>Row of the current cell, or -1.</summary>
         public int Row
         {
