@@ -138,11 +138,17 @@ namespace Jaldalin.Controls.Library
 			if (!s.StartsWith(@"{\rtf")) return s;
 			s = Regex.Replace(s, @"\\v #Link:.*?\[END>", "");
 			s = DisplayText.StaticStripRtfCommands(s).Replace("<START]", "");
-			return Regex.Replace(s, @"\\u([0-9]+)\??", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
+			s = Regex.Replace(s, @"\\u([0-9]+)\??", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
+			// the hidden marks and the formatting that stripping keeps
+			return Regex.Replace(s, @"\\(?:v|b|i|ulnone|ul|up|dn)[0-9]* ?", "");
 		}
-		// A cell is edited as plain text.
+		private bool _RtfCellEditing = false;
+		/// <summary>Whether the grid's owner edits cells as RTF in a box of its own; else a cell is edited as plain text.</summary>
+		[Browsable(false)]
+		public bool RtfCellEditing { get { return _RtfCellEditing; } set { _RtfCellEditing = value; } }
 		private void ObvolorFlexGrid_StartEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
 		{
+			if (_RtfCellEditing) return;
 			object value = this[e.Row, e.Col];
 			if (value is string && ((string)value).StartsWith(@"{\rtf")) this[e.Row, e.Col] = CellText(value);
 		}
@@ -216,8 +222,13 @@ namespace Jaldalin.Controls.Library
 				{
 					string s = this[r, c] as string;
 					if (s != null && !s.StartsWith(@"{\rtf"))
-						this[r, c] = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + ToRtfText(s) + "}";
+						this[r, c] = RtfCell(ToRtfText(s), Font);
 				}
+		}
+		/// <summary>A cell's RTF: stored-form text (RTF commands without the header) in a font.</summary>
+		public static string RtfCell(string storedText, Font font)
+		{
+			return @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + font.Name + @";}}\f0\fs" + (int)(font.SizeInPoints * 2) + " " + storedText + "}";
 		}
 		private static string ToRtfText(string value)
 		{
@@ -229,6 +240,21 @@ namespace Jaldalin.Controls.Library
 				else sb.Append(c);
 			}
 			return sb.ToString();
+		}
+		/// <summary>Sets each row's height to fit the text its cells show (RTF without its commands), wrapped at the columns' widths.</summary>
+		public new void AutoSizeRows()
+		{
+			Font font = Styles.Normal.Font ?? Font;
+			using (Graphics g = CreateGraphics())
+				for (int r = 0; r < Rows.Count; r++)
+				{
+					int height = font.Height;
+					for (int c = 0; c < Cols.Count; c++)
+						if (GetMergedRange(r, c).IsSingleCell)
+							height = Math.Max(height, TextRenderer.MeasureText(g, CellText(this[r, c]), font,
+								new Size(Math.Max(1, Cols[c].WidthDisplay - 6), int.MaxValue), TextFormatFlags.WordBreak).Height);
+					Rows[r].Height = height + 4;
+				}
 		}
 		/// <summary>The cells' text, without RTF, a row a line and cells split by tabs: what searches read.</summary>
 		public string GetSearchableText()
