@@ -221,10 +221,17 @@ namespace Jaldalin.Print.Library
         /// </summary>
         public bool PlaceFoldout(PdfContentByte cb, ItemInfo step, bool pageUsed)
         {
+            return PlaceFoldout(cb, step, pageUsed, false);
+        }
+        /// <summary>
+        /// Again: the step runs onto another page, which gets its foldout (or blank page) in front too.
+        /// </summary>
+        public bool PlaceFoldout(PdfContentByte cb, ItemInfo step, bool pageUsed, bool again)
+        {
             StepConfig config = step.MyConfig as StepConfig;
             int foldoutID = config == null ? 0 : config.Step_FloatingFoldout;
             SectionInfo foldout = _Foldouts.Find(delegate (SectionInfo f) { return f.ItemID == foldoutID; });
-            if (_Foldouts.Count == 0 || (step.ActiveSection != null && _Foldouts.Exists(delegate (SectionInfo f) { return f.ItemID == step.ActiveSection.ItemID; })) || foldoutID == _FacingFoldout || (foldout == null && !_InsertBlankPages)) return false;
+            if (_Foldouts.Count == 0 || (step.ActiveSection != null && _Foldouts.Exists(delegate (SectionInfo f) { return f.ItemID == step.ActiveSection.ItemID; })) || (foldoutID == _FacingFoldout && !again) || (foldout == null && !_InsertBlankPages)) return false;
             _FacingFoldout = foldoutID;
             if (pageUsed) cb.PdfDocument.NewPage();
             SectionInfo section = _MyHelper.MySection;

@@ -179,7 +179,10 @@ namespace Jaldalin.Print.Library
             {
                 // What no longer fits starts the next page, at its top margin.
                 DebugPagination.WriteLine("Page {0}: {1} {2}", cb.PdfWriter.PageNumber + 1, manualBreak ? "page break before" : "no room for", MyItemInfo.ShortPath);
-                cb.PdfDocument.NewPage();
+                // The new page of a step faces its foldout too.
+                ItemInfo high = MyItemInfo.MyHLS;
+                if (printer == null || high == null || !printer.PlaceFoldout(cb, high, true, true))
+                    cb.PdfDocument.NewPage();
                 yPageStart = yTopMargin + YOffset;
                 yLocation = yTopMargin;
                 if (MyPageHelper != null) MyPageHelper.ParaBreaks.Add(this);

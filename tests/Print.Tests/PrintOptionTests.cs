@@ -145,5 +145,29 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("Pressure limits", PdfRead.Text(pdf, 2).Replace("\n", ""));
 			Assert.Contains("Watch the pressure", PdfRead.Text(pdf, 3).Replace("\n", ""));
 		}
+
+		[Fact]
+		public void Foldout_AStepRunningOntoAnotherPageFacesItsFoldoutThereToo()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("F-2", "Foldouts");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Watch the pressure", 20001, E_FromType.Step));
+			ItemInfo sub = ItemInfo.Get(Item.MakeNewItem(first, null, null, "Check valve 0 with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
+			for (int i = 1; i < 20; i++)
+				sub = ItemInfo.Get(Item.MakeNewItem(null, sub, null, "Check valve " + i + " with text long enough to wrap onto a second line of its column", 20001, E_FromType.Step));
+			SectionInfo foldout = SectionInfo.Get(Item.MakeNewItem(null, section, "F", "FOLDOUT Pressure chart", 10000, E_FromType.Section));
+			Item.MakeNewItem(foldout, null, null, "Pressure limits", 20001, E_FromType.Step);
+			using (Content content = first.MyContent.Get())
+			{
+				content.Config = "<Config><Step FloatingFoldout=\"" + foldout.ItemID + "\" /></Config>";
+				content.Save();
+			}
+
+			byte[] pdf = File.ReadAllBytes(Print(section, "F-2.pdf", false, false));
+			Assert.Equal(4, new PdfReader(pdf).NumberOfPages);
+			Assert.Contains("Pressure limits", PdfRead.Text(pdf, 1).Replace("\n", ""));
+			Assert.Contains("Watch the pressure", PdfRead.Text(pdf, 2).Replace("\n", ""));
+			Assert.Contains("Pressure limits", PdfRead.Text(pdf, 3).Replace("\n", ""));
+			Assert.Contains("Check valve 19", PdfRead.Text(pdf, 4).Replace("\n", ""));
+		}
 	}
 }
