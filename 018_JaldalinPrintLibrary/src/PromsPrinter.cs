@@ -207,6 +207,17 @@ namespace Jaldalin.Print.Library
             OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
             return fileName;
         }
+        /// <summary>
+        /// The PDF that a print of all procedures writes for another procedure of this one's set, named as the
+        /// print dialog names it; null when this print is not of all procedures.
+        /// </summary>
+        public string PdfFileOf(ProcedureInfo procedure)
+        {
+            ProcedureInfo mine = _MyItem as ProcedureInfo ?? _MyItem.MyProcedure;
+            if (!_AllOrAuto || procedure.MyDocVersion == null || mine.MyDocVersion == null || procedure.MyDocVersion.VersionID != mine.MyDocVersion.VersionID) return null;
+            DocVersionConfig config = procedure.MyDocVersion.DocVersionConfig;
+            return _Prefix + config.Print_PDFFilePrefix + procedure.PDFNumber.Replace("?", "_") + config.Print_PDFFileSuffix + ".pdf";
+        }
         private List<SectionInfo> _Foldouts = new List<SectionInfo>();
         private int _FacingFoldout;
         private static bool IsFoldout(SectionInfo section)

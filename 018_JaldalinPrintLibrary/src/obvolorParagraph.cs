@@ -190,17 +190,28 @@ namespace Jaldalin.Print.Library
             string text = System.Text.RegularExpressions.Regex.Replace(MyItemInfo.DisplayText ?? "", @"\\[a-z]+-?[0-9]* ?", "");
             if (placed)
                 DebugText.WriteLine("{0}\t{1}\t{2}", MyItemInfo.ItemID, MyItemInfo.ShortPath, text);
-            // With links saved, each item is a destination and its transitions link to their targets in this procedure.
+            // With links saved, each item is a destination and its transitions link to their targets in this procedure,
+            // or in another procedure's PDF of the same print of all procedures; its ROs open in the RO editor.
             if (placed && printer != null && printer.SaveLinks)
             {
                 cb.LocalDestination("ItemID" + MyItemInfo.ItemID, new PdfDestination(PdfDestination.FITH, yLocation + SixLinesPerInch));
+                // The text lies below yLocation, a line for each twelve points of its height.
+                float yLow = yLocation - Height - 2, yHigh = yLocation;
                 if (MyItemInfo.MyContent.ContentTransitionCount > 0)
                     foreach (TransitionInfo tran in MyItemInfo.MyContent.ContentTransitions)
                     {
                         ItemInfo to = tran.MyItemToID;
-                        if (to != null && to.MyProcedure != null && MyItemInfo.MyProcedure != null && to.MyProcedure.ItemID == MyItemInfo.MyProcedure.ItemID)
-                            cb.LocalGoto("ItemID" + to.ItemID, XOffset, yLocation - Height + SixLinesPerInch, XOffset + Width, yLocation + 2);
+                        if (to == null || to.MyProcedure == null || MyItemInfo.MyProcedure == null) continue;
+                        if (to.MyProcedure.ItemID == MyItemInfo.MyProcedure.ItemID)
+                            cb.LocalGoto("ItemID" + to.ItemID, XOffset, yLow, XOffset + Width, yHigh);
+                        else if (printer.PdfFileOf(to.MyProcedure) != null)
+                            cb.RemoteGoto(printer.PdfFileOf(to.MyProcedure), "ItemID" + to.ItemID, XOffset, yLow, XOffset + Width, yHigh);
                     }
+                if (MyItemInfo.MyContent.ContentRoUsageCount > 0)
+                    foreach (RoUsageInfo ro in MyItemInfo.MyContent.ContentRoUsages)
+                        if (ro.MyRODb != null)
+                            cb.SetAction(new PdfAction(ExeInfo.GetROEditorPath(), "\"" + ro.MyRODb.FolderPath + "\" " + ro.ROID, "open", ro.MyRODb.FolderPath),
+                                XOffset, yLow, XOffset + Width, yHigh);
             }
             if (_MyTab != null)
                 _MyTab.ToPdf(cb, yPageStart, ref yTopMargin, ref yBottomMargin);

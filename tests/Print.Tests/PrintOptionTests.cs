@@ -65,6 +65,51 @@ namespace Jaldalin.Print.Library.Tests
 		}
 
 		[Fact]
+		public void PdfLinks_AnROOpensTheROEditorAtIt()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("L-2", "RO links");
+			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Raise pressure to 100 psig", 20001, E_FromType.Step));
+			RODb roDb = RODb.MakeRODb("Print RO", "/tmp/roprint", "", "");
+			using (Content content = step.MyContent.Get())
+			{
+				content.ContentRoUsages.Add("004500000001", roDb);
+				content.Save();
+			}
+			step.MyContent.RefreshContentRoUsages();
+
+			PdfReader reader = new PdfReader(Print(section, "L-2.pdf", false, true));
+			PdfDictionary action = reader.GetPageN(1).GetAsArray(PdfName.Annots).GetAsDict(0).GetAsDict(PdfName.A);
+			// As the RO editor is started: its RO folder, then the RO.
+			Assert.Equal(PdfName.Launch, action.GetAsName(PdfName.S));
+			PdfDictionary win = action.GetAsDict(PdfName.Win);
+			Assert.Equal(ExeInfo.GetROEditorPath(), win.GetAsString(PdfName.F).ToUnicodeString());
+			Assert.Equal("\"/tmp/roprint\" 004500000001", win.GetAsString(PdfName.P).ToUnicodeString());
+		}
+
+		[Fact]
+		public void PdfLinks_PrintingAll_ATransitionToAnotherProcedureLinksToItsPdf()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("L-3", "From");
+			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Go to the other procedure", 20001, E_FromType.Step));
+			Procedure other = Procedure.MakeProcedure(section.MyDocVersion, section.MyProcedure, "L-4", "To", 0);
+			SectionInfo otherSection = SectionInfo.Get(Section.MakeSection(ProcedureInfo.Get(other.ItemID), null, "1", "Procedure Steps", 10000).ItemID);
+			ItemInfo target = ItemInfo.Get(Item.MakeNewItem(otherSection, null, null, "Stop the pump", 20001, E_FromType.Step));
+			using (Content content = step.MyContent.Get())
+			using (Item to = Item.Get(target.ItemID))
+				Transition.MakeTransition(content, to, to, 0, 0, null, System.DateTime.Now, "test").Dispose();
+			step.MyContent.RefreshContentTransitions();
+
+			// As Print All Procedures hands each procedure on.
+			PromsPrinter printer = new PromsPrinter(ProcedureInfo.GetItemAndChildren(section.MyProcedure.ItemID), "0", "None", false, false, Folder(), false, true,
+				new ChangeBarDefinition(), "L-3.pdf", false, true, "", true, false);
+			PdfReader reader = new PdfReader(printer.Print(Folder(), false, false));
+			PdfDictionary action = reader.GetPageN(1).GetAsArray(PdfName.Annots).GetAsDict(0).GetAsDict(PdfName.A);
+			Assert.Equal(PdfName.Gotor, action.GetAsName(PdfName.S));
+			Assert.Equal("L-4.pdf", action.GetAsString(PdfName.F).ToUnicodeString());
+			Assert.Equal("ItemID" + target.ItemID, action.GetAsString(PdfName.D).ToUnicodeString());
+		}
+
+		[Fact]
 		public void BlankPagesForDuplex_ASectionEndingOnAFrontIsFollowedByABlankBack()
 		{
 			SectionInfo section = ProcedurePrintTests.NewStepSection("B-1", "Duplex");
