@@ -17,8 +17,22 @@ namespace WELDAZA.CSLA.Library
             get
             {
                 if (_StepConfig == null)
+                {
                     _StepConfig = new StepConfig(this);
+                    _StepConfig.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(_StepConfig_PropertyChanged);
+                }
                 return _StepConfig;
+            }
+        }
+        /// <summary>
+        /// What is set on the step (the Tags panel's page break, summary and placekeeper choices) is kept in its content.
+        /// </summary>
+        private void _StepConfig_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            using (Item item = Get())
+            {
+                item.MyContent.Config = _StepConfig.ToString();
+                item.Save();
             }
         }
         public ConfigDynamicTypeDescriptor MyConfig

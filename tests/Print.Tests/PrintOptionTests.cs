@@ -170,6 +170,26 @@ namespace Jaldalin.Print.Library.Tests
 	
 
 		[Fact]
+		public void Placekeeper_ListsTheStepMarkedForItOnTheStep_BesideThePdf()
+		{
+			SectionInfo section = ProcedurePrintTests.NewStepSection("K-1", "Placekeeper");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Start the pump", 20001, E_FromType.Step));
+			ItemInfo second = ItemInfo.Get(Item.MakeNewItem(null, first, null, "Monitor the level", 20001, E_FromType.Step));
+			// As the Tags panel marks it.
+			((StepConfig)second.MyConfig).Step_Placekeeper = "Y";
+			Assert.Contains("Placekeeper=\"Y\"", Content.Get(second.MyContent.ContentID).Config);
+
+			PromsPrinter printer = new PromsPrinter(ProcedureInfo.GetItemAndChildren(section.MyProcedure.ItemID), "0", "None", false, false, Folder(), false, true,
+				new ChangeBarDefinition(), "K-1.pdf", false, false, "", false, false);
+			string pdf = printer.Print(Folder(), true, false);
+			Assert.Equal(Path.Combine(Folder(), "K-1_Placekeeper.rtf"), printer.MyPlacekeeper.FileName);
+			string placekeeper = File.ReadAllText(printer.MyPlacekeeper.FileName);
+			Assert.Contains("Monitor the level", placekeeper);
+			Assert.DoesNotContain("Start the pump", placekeeper);
+			printer.MyPlacekeeper.Visible();
+		}
+
+		[Fact]
 		public void Foldout_PrintsFacingTheStepAssignedIt_WithBlankPagesAsked()
 		{
 			SectionInfo section = ProcedurePrintTests.NewStepSection("F-1", "Foldouts");
