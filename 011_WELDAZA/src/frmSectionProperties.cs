@@ -18,6 +18,12 @@ namespace WELDAZA
             : base(ForSection(sectionConfig), "Section Properties")
         {
             _SectionConfig = sectionConfig;
+            // The steps that the Foldout Maintenance tab offers for foldouts are this section's when it holds the original steps.
+            cbxOriginalSteps.Text = "Original Steps";
+            cbxOriginalSteps.Location = new System.Drawing.Point(8, 9);
+            cbxOriginalSteps.AutoSize = true;
+            cbxOriginalSteps.Checked = sectionConfig.Section_OriginalSteps == "Y";
+            btnOK.Parent.Controls.Add(cbxOriginalSteps);
             btnOK.Click += new EventHandler(btnOK_Click);
             if (sectionConfig.MySection != null) AddLibDocChoice();
         }
@@ -55,8 +61,11 @@ namespace WELDAZA
             pan.Controls.Add(cbLibDoc);
             Controls.Add(pan);
         }
+        private CheckBox cbxOriginalSteps = new CheckBox();
         private void btnOK_Click(object sender, EventArgs e)
         {
+            if (cbxOriginalSteps.Checked != (_SectionConfig.Section_OriginalSteps == "Y"))
+                _SectionConfig.Section_OriginalSteps = cbxOriginalSteps.Checked ? "Y" : "N";
             Section section = _SectionConfig.MySection;
             if (section == null) return;
             section.Save();

@@ -207,6 +207,17 @@ namespace Jaldalin.Print.Library
             OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
             return fileName;
         }
+        /// <summary>
+        /// The PDF that a print of all procedures writes for another procedure of this one's set, named as the
+        /// print dialog names it; null when this print is not of all procedures.
+        /// </summary>
+        public string PdfFileOf(ProcedureInfo procedure)
+        {
+            ProcedureInfo mine = _MyItem as ProcedureInfo ?? _MyItem.MyProcedure;
+            if (!_AllOrAuto || procedure.MyDocVersion == null || mine.MyDocVersion == null || procedure.MyDocVersion.VersionID != mine.MyDocVersion.VersionID) return null;
+            DocVersionConfig config = procedure.MyDocVersion.DocVersionConfig;
+            return _Prefix + config.Print_PDFFilePrefix + procedure.PDFNumber.Replace("?", "_") + config.Print_PDFFileSuffix + ".pdf";
+        }
         private List<SectionInfo> _Foldouts = new List<SectionInfo>();
         private int _FacingFoldout;
         private static bool IsFoldout(SectionInfo section)
@@ -221,10 +232,17 @@ namespace Jaldalin.Print.Library
         /// </summary>
         public bool PlaceFoldout(PdfContentByte cb, ItemInfo step, bool pageUsed)
         {
+            return PlaceFoldout(cb, step, pageUsed, false);
+        }
+        /// <summary>
+        /// Again: the step runs onto another page, which gets its foldout (or blank page) in front too.
+        /// </summary>
+        public bool PlaceFoldout(PdfContentByte cb, ItemInfo step, bool pageUsed, bool again)
+        {
             StepConfig config = step.MyConfig as StepConfig;
             int foldoutID = config == null ? 0 : config.Step_FloatingFoldout;
             SectionInfo foldout = _Foldouts.Find(delegate (SectionInfo f) { return f.ItemID == foldoutID; });
-            if (_Foldouts.Count == 0 || (step.ActiveSection != null && _Foldouts.Exists(delegate (SectionInfo f) { return f.ItemID == step.ActiveSection.ItemID; })) || foldoutID == _FacingFoldout || (foldout == null && !_InsertBlankPages)) return false;
+            if (_Foldouts.Count == 0 || (step.ActiveSection != null && _Foldouts.Exists(delegate (SectionInfo f) { return f.ItemID == step.ActiveSection.ItemID; })) || (foldoutID == _FacingFoldout && !again) || (foldout == null && !_InsertBlankPages)) return false;
             _FacingFoldout = foldoutID;
             if (pageUsed) cb.PdfDocument.NewPage();
             SectionInfo section = _MyHelper.MySection;

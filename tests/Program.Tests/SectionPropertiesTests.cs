@@ -51,5 +51,25 @@ namespace Program.Tests
             foreach (DocumentInfo di in DocumentInfoList.GetLibraries(true))
                 if (di.DocID == libDoc.DocID) Assert.Equal(si.ItemID, di.LibraryDocumentUsageList[0].ItemID);
         }
+
+        [Fact]
+        public void OriginalStepsTickedInTheSectionProperties_GivesTheFoldoutMaintenanceTabItsSteps()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Original steps"), null, "OS-1", "Open the feed valve");
+            // As the tree hands the section's properties to the main window.
+            using (frmSectionProperties form = new frmSectionProperties(Section.Get(proc.Sections[0].ItemID).SectionConfig))
+            {
+                form.Show();
+                CheckBox originalSteps = null;
+                foreach (Control panel in form.Controls)
+                    foreach (Control c in panel.Controls)
+                        if (c.Text == "Original Steps") originalSteps = (CheckBox)c;
+                originalSteps.Checked = true;
+                form.AcceptButton.PerformClick();
+            }
+            Jaldalin.Controls.Library.DisplayFoldoutMaint foldoutMaint = new Jaldalin.Controls.Library.DisplayFoldoutMaint();
+            foldoutMaint.MyItemInfo = ProcedureInfo.Get(proc.ItemID);
+            Assert.Equal(proc.Sections[0].ItemID, foldoutMaint.MainStepSection.ItemID);
+        }
     }
 }
