@@ -99,7 +99,7 @@ namespace PrintMSWord
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
             // The document must be closed first so the file is complete before it is opened in the
             // default viewer.
-            System.Diagnostics.Process.Start(fileName);
+            Jaldalin.Base.Library.ShellFile.Open(fileName);
             OnStatusChanged("OpenPDF", PromsPrinterStatusType.OpenPDF);
         }
 

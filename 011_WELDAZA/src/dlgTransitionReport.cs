@@ -154,7 +154,7 @@ namespace WELDAZA
             // when no viewer can open it.
             this.Close();
             // Must match the output path given to PDFTransitionReport in the Load handler.
-            Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\WELDAZA\\TransitionReport.pdf");
+            ShellFile.Open(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\WELDAZA\\TransitionReport.pdf");
         }
     }
 }

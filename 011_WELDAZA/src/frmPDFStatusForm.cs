@@ -203,9 +203,9 @@ namespace WELDAZA
                     // the first exists.
                     if (MyPromsPrinter.BeforePageNumberPdf != null)
                     {
-                        System.Diagnostics.Process.Start(MyPromsPrinter.BeforePageNumberPdf);
+                        ShellFile.Open(MyPromsPrinter.BeforePageNumberPdf);
                         if(MyPromsPrinter.BeforePageNumber2Pdf != null)
-                            System.Diagnostics.Process.Start(MyPromsPrinter.BeforePageNumber2Pdf);
+                            ShellFile.Open(MyPromsPrinter.BeforePageNumber2Pdf);
                     }
                 }
             }
@@ -244,7 +244,7 @@ namespace WELDAZA
         {
             if (pdffile != null && pdffile != "" && !OnlyShowContinuousActionSummary)
             {
-                System.Diagnostics.Process p = System.Diagnostics.Process.Start(pdffile);
+                System.Diagnostics.Process p = ShellFile.Open(pdffile);
                 p.WaitForInputIdle();
             }
             if(OnlyShowContinuousActionSummary && !string.IsNullOrEmpty(pdffile))

@@ -351,7 +351,7 @@ namespace WELDAZA
                 fs.Write(buffer, 0, buffer.Length);
                 fs.Close();
                 // The PDF opens in whatever program the shell associates with the file type.
-                Process.Start(fileName);
+                ShellFile.Open(fileName);
             }
             catch (Exception)
             {

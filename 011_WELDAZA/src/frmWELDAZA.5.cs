@@ -228,7 +228,7 @@ namespace WELDAZA
         }
         private void ShowReport(string fileName)
         {
-            try { Process.Start(fileName); }
+            try { ShellFile.Open(fileName); }
             catch (Exception ex) { MessageBox.Show(this, fileName + "\r\n" + ex.Message, "Report written"); }
         }
         #endregion

@@ -124,7 +124,7 @@ namespace Jaldalin.Base.Library
 		/// </summary>
 		public void Show() {
 			Close();
-			if(FileName != null) Process.Start(FileName); 
+			if(FileName != null) ShellFile.Open(FileName); 
 		}
 	}
 }

@@ -98,7 +98,7 @@ namespace Jaldalin.Print.Library
 					if ( doc.IsOpen () )
 					{
 						doc.Close ();
-						Process.Start ( _FileName );
+						Jaldalin.Base.Library.ShellFile.Open ( _FileName );
 					}
 				}
 			}
@@ -138,7 +138,7 @@ namespace Jaldalin.Print.Library
 					{
 						doc.Close ();
                         if (openReport)
-                            Process.Start(_FileName);
+                            Jaldalin.Base.Library.ShellFile.Open(_FileName);
 					}
 				}
 			}

@@ -81,7 +81,7 @@ namespace Jaldalin.Print.Library
                 if (document.IsOpen())
                 {
                     document.Close();
-                    System.Diagnostics.Process.Start(_FileName);
+                    Jaldalin.Base.Library.ShellFile.Open(_FileName);
                 }
             }
 
@@ -321,7 +321,7 @@ namespace Jaldalin.Print.Library
                 if (document.IsOpen())
                 {
                     document.Close();
-                    System.Diagnostics.Process.Start(_FileName);
+                    Jaldalin.Base.Library.ShellFile.Open(_FileName);
                 }
             }
 

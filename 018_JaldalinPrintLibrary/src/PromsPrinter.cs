@@ -357,7 +357,7 @@ namespace Jaldalin.Print.Library
         public PrintedWordDocument(string fileName) { _FileName = fileName; }
         public void Visible()
         {
-            System.Diagnostics.Process.Start(_FileName);
+            Jaldalin.Base.Library.ShellFile.Open(_FileName);
         }
     }
 }

@@ -468,7 +468,7 @@ namespace LBWordLibrary
         }
 
         private static void OpenPDF(string pdfFileName)
-        { _AcrobatProcesses.Add(Process.Start(pdfFileName)); }
+        { _AcrobatProcesses.Add(Jaldalin.Base.Library.ShellFile.Open(pdfFileName)); }
 
         private static List<Process> _AcrobatProcesses = new List<Process>();
 
