@@ -86,7 +86,7 @@ namespace WELDAZA.CSLA.Library
         public override string ToString()
         {
             string searchpath = System.Text.RegularExpressions.Regex.Replace(this.MyItemInfo.SearchPath, "^..+?\u0007", "");
-            searchpath = searchpath.Replace("\u0011", (searchpath[0] == '\u0011' ? "" : " - ")).Replace("\\u8209?", "-");
+            searchpath = searchpath.Replace("\u0011", (searchpath[0] == '\u0011' ? "" : " - ")).Replace("\\u8209?", "-").Trim('\u0007').Replace("\u0007", " - "); // the levels that follow, separated by char(7)
             return string.Format("{0} Annotation {1}", searchpath, ListString());
         }
 

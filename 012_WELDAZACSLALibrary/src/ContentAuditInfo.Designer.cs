@@ -75,7 +75,7 @@ namespace WELDAZA.CSLA.Library
         public override string ToString()
         {
             string path = System.Text.RegularExpressions.Regex.Replace(this.Path, "^..+?\u0007", "");
-            path = path.Replace("\u0011", (path[0] == '\u0011' ? "" : " - ")).Replace("\\u8209?", "-");
+            path = path.Replace("\u0011", (path[0] == '\u0011' ? "" : " - ")).Replace("\\u8209?", "-").Trim('\u0007').Replace("\u0007", " - "); // the levels that follow, separated by char(7)
             return string.Format("{4} item {0} by {1} on {2} @ {3}", 
                 this.ActionWhat, this.UserID, (this.ActionWhen == DateTime.MinValue ? this.DTS.ToShortDateString() : this.ActionWhen.ToShortDateString()), (this.ActionWhen == DateTime.MinValue ? this.DTS.ToShortTimeString() : this.ActionWhen.ToShortTimeString()), path);
         }
