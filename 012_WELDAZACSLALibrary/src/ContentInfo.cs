@@ -404,6 +404,7 @@ namespace WELDAZA.CSLA.Library
 			_Config = tmp.Config;
 			_DTS = tmp.DTS;
 			_UserID = tmp.UserID;
+			_ContentTransitionCount = _ContentRoUsageCount = -1; // the save may have linked or unlinked some: requeried
 			_ContentInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
