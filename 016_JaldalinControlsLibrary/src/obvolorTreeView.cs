@@ -124,6 +124,7 @@ namespace Jaldalin.Controls.Library
 			{
 				_Menu.Items.Add("New Procedure", null, delegate { tv_NodeNew(MenuSelections.NewProcedure); });
 				AddSpecificInformation((obj as DocVersionInfo).ActiveFormat);
+				_Menu.Items.Add("Export Procedure Set", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 0); });
 				ItemInfo copied = ClipboardStatus == null ? null : ClipboardStatus(this, new obvolorTreeEventArgs(SelectedNode));
 				if (copied != null && copied.IsProcedure)
 					_Menu.Items.Add("Paste Procedure", null, delegate { PasteProcedure(copied, EAddpingPart.Child, false); });
