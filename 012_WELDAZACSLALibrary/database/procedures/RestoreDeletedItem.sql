@@ -1,10 +1,11 @@
 -- RestoreDeletedItem: brings back an item deleted by the delete @DeleteID, with what that delete removed below it (contents,
 -- items, parts, grids, images, entries, annotations, from their audit rows). With @Level 2 it goes back to its former place
--- when that is still there; otherwise it goes right after the item @CurrentID.
+-- when that is still there; with @Level 0 (it stood before @CurrentID) right before the item @CurrentID; otherwise right after it.
 DELETE FROM MoveWork;
 INSERT INTO MoveWork (ItemID, Head, NewHead, Target)
 SELECT a.ItemID, p.ContentID, p.FromType,
-  CASE WHEN @Level = 2 AND a.PreviousID IN (SELECT ItemID FROM Items) THEN a.PreviousID
+  CASE WHEN @Level = 0 THEN (SELECT PreviousID FROM Items WHERE ItemID = @CurrentID)
+    WHEN @Level = 2 AND a.PreviousID IN (SELECT ItemID FROM Items) THEN a.PreviousID
     WHEN @Level = 2 AND a.PreviousID IS NULL AND p.ContentID IS NOT NULL THEN NULL ELSE @CurrentID END
 FROM ItemAudits a
 LEFT JOIN PartAudits p ON p.AuditID = (SELECT MAX(x.AuditID) FROM PartAudits x WHERE x.ItemID = a.ItemID
