@@ -1078,6 +1078,8 @@ namespace WELDAZA.CSLA.Library
 			if (MyParent != null) MyParent.MyContent.RefreshContentParts();
 			RefreshNextItems();
 			ItemInfo restored = ItemInfo.Get(iai.ItemID);
+			RefreshPlace(); // this item may now follow the restored one
+			if (restored != null) restored.ResetOrdinals();
 			if (restored != null && rofst != null) restored.UpdateROText();
 			OnInfoRestored(restored);
 			return restored;
