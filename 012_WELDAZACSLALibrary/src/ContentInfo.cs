@@ -407,6 +407,7 @@ namespace WELDAZA.CSLA.Library
 			// An entry (a Word section's document) may have been made since: it is looked up again.
 			_ContentEntryCount = -1;
 			_MyEntry = null;
+			_ContentTransitionCount = _ContentRoUsageCount = -1; // the save may have linked or unlinked some: requeried
 			_ContentInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}
