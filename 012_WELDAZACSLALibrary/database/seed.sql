@@ -29,15 +29,15 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
     </SectData>
     <StepData>
       <Step Index="0" Type="Base"/>
-      <Step Index="1" Type="High" ParentType="Base"><Font Style="Bold"/></Step>
-      <Step Index="2" Type="Substep" ParentType="Base"/>
-      <Step Index="3" Type="Caution" ParentType="Base"/>
-      <Step Index="4" Type="Note" ParentType="Base"/>
+      <Step Index="1" Type="High" ParentType="Base"><Font Style="Bold"/><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
+      <Step Index="2" Type="Substep" ParentType="Base"><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
+      <Step Index="3" Type="Caution" ParentType="Base"><TabData IdentEdit="CAUTION"/><StepEditData><TypeMenu InMenu="true"/></StepEditData></Step>
+      <Step Index="4" Type="Note" ParentType="Base"><TabData IdentEdit="NOTE"/><StepEditData><TypeMenu InMenu="true"/></StepEditData></Step>
       <Step Index="5" Type="Table" ParentType="Base"/>
       <Step Index="6" Type="Figure" ParentType="Base"/>
-      <Step Index="7" Type="Sequential" ParentType="Substep"/>
-      <Step Index="8" Type="AND" ParentType="Substep"/>
-      <Step Index="9" Type="OR" ParentType="Substep"/>
+      <Step Index="7" Type="Sequential" ParentType="Substep"><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
+      <Step Index="8" Type="AND" ParentType="Substep"><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
+      <Step Index="9" Type="OR" ParentType="Substep"><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
       <Step Index="10" Type="RNOType" ParentType="Base"/>
       <Step Index="11" Type="Title" ParentType="Base"/>
       <Step Index="12" Type="Borderless" ParentType="Table"/>
@@ -47,8 +47,8 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
     <TransData>
       <TransTypeData>
         <TransTypes Index="0" TransType="0" TransFormat="{Proc Num}" TransMenu="Procedure" TransUI="ProcMenu, ProcCur, ToProc"/>
-        <TransTypes Index="1" TransType="1" TransFormat="Step {First Step}" TransMenu="Step in this procedure" TransUI="ProcCur, SectCur, ToStp"/>
-        <TransTypes Index="2" TransType="2" TransFormat="{Proc Num}, Step {First Step}" TransMenu="Step in another procedure" TransUI="ProcMenu, SectMenuStep, ToStp"/>
+        <TransTypes Index="1" TransType="1" TransFormat="Step {First Step}" TransMenu="Step in this procedure" TransUI="ProcCur, SectCur, ToStp, ToSStp"/>
+        <TransTypes Index="2" TransType="2" TransFormat="{Proc Num}, Step {First Step}" TransMenu="Step in another procedure" TransUI="ProcMenu, SectMenuStep, ToStp, ToSStp"/>
       </TransTypeData>
     </TransData>
     <ROData/>

@@ -475,12 +475,14 @@ namespace WELDAZA.CSLA.Library
 			set { _MyFooter = value; }
 		}
 		/// <summary>
-		/// The tab shown before the item: its number, or its place among its siblings for a step.
+		/// The tab shown before the item: its number; for a step, the label its type's tab data
+		/// gives (a caution's or note's), else its place among its siblings.
 		/// </summary>
 		public virtual void SetupTags()
 		{
 			_TagsSetup = true;
-			string tab = IsStep ? Ordinal.ToString() + "." : DisplayNumber;
+			string ident = IsStep && FormatStepData != null ? FormatStepData.TabData.IdentEdit : null;
+			string tab = ident ?? (IsStep ? Ordinal.ToString() + "." : DisplayNumber);
 			_MyTab = new Tab(GetItemFont());
 			_MyTab.Text = tab;
 			_MyTab.CleanText = tab;
