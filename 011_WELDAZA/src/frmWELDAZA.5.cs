@@ -178,7 +178,8 @@ namespace WELDAZA
             displayTags.IsVisible = ei != null;
             displayTags.Mydvi = SelectedDVI;
             displayTags.MyEditItem = ei;
-            displayTransition.MyRTB = ei == null ? null : ei.MyStepRTB;
+            // A figure's hidden box holds no text a transition could go into.
+            displayTransition.MyRTB = ei == null || ei is ImageItem ? null : ei.MyStepRTB;
             displayRO.MyRTB = ei == null ? null : ei.MyStepRTB;
             displayApplicability.MyDisplayTabItem = tc.SelectedDisplayTabItem;
         }
@@ -189,6 +190,7 @@ namespace WELDAZA
         {
             ProcedureInfo pi = args.Proc as ProcedureInfo;
             if (pi == null) return;
+            tc.SaveCurrentEditItem(pi);
             DlgPrintProcedure dlg = new DlgPrintProcedure(pi);
             dlg.MySessionInfo = MySessionInfo;
             dlg.ShowDialog(this);

@@ -31,8 +31,8 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
       <Step Index="0" Type="Base"/>
       <Step Index="1" Type="High" ParentType="Base"><Font Style="Bold"/><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
       <Step Index="2" Type="Substep" ParentType="Base"><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>
-      <Step Index="3" Type="Caution" ParentType="Base"><TabData IdentEdit="CAUTION"/><StepEditData><TypeMenu InMenu="true"/></StepEditData></Step>
-      <Step Index="4" Type="Note" ParentType="Base"><TabData IdentEdit="NOTE"/><StepEditData><TypeMenu InMenu="true"/></StepEditData></Step>
+      <Step Index="3" Type="Caution" ParentType="Base"><TabData IdentEdit="CAUTION" IdentWidth="54"/><StepEditData><TypeMenu InMenu="true"/></StepEditData></Step>
+      <Step Index="4" Type="Note" ParentType="Base"><TabData IdentEdit="NOTE" IdentWidth="54"/><StepEditData><TypeMenu InMenu="true"/></StepEditData></Step>
       <Step Index="5" Type="Table" ParentType="Base"/>
       <Step Index="6" Type="Figure" ParentType="Base"/>
       <Step Index="7" Type="Sequential" ParentType="Substep"><StepEditData><TypeMenu InMenu="true" RnoInMenu="true"/></StepEditData></Step>

@@ -221,12 +221,33 @@ namespace Jaldalin.Controls.Library
 		/// </summary>
 		public EditItem AddChildItem(E_FromType fromType, int? type)
 		{
+			ItemInfo ii = MakeChildItem(fromType, type);
+			ChildRelation relation = fromType == E_FromType.RNO ? ChildRelation.RNO : (fromType == E_FromType.Caution || fromType == E_FromType.Note) ? ChildRelation.Before : ChildRelation.After;
+			return ShowNewItem(this, relation, ii);
+		}
+		private ItemInfo MakeChildItem(E_FromType fromType, int? type)
+		{
 			SaveContents();
 			ItemInfoList list = fromType == E_FromType.Step ? _MyItemInfo.Steps : fromType == E_FromType.Caution ? _MyItemInfo.Cautions
 				: fromType == E_FromType.Note ? _MyItemInfo.Notes : fromType == E_FromType.RNO ? _MyItemInfo.RNOs : fromType == E_FromType.Table ? _MyItemInfo.Tables : null;
-			ItemInfo ii = list != null && list.Count > 0 ? list[list.Count - 1].InsertSiblingAfter("", null, type) : _MyItemInfo.InsertChild(fromType, type, "");
-			ChildRelation relation = fromType == E_FromType.RNO ? ChildRelation.RNO : (fromType == E_FromType.Caution || fromType == E_FromType.Note) ? ChildRelation.Before : ChildRelation.After;
-			return ShowNewItem(this, relation, ii);
+			return list != null && list.Count > 0 ? list[list.Count - 1].InsertSiblingAfter("", null, type) : _MyItemInfo.InsertChild(fromType, type, "");
+		}
+		/// <summary>
+		/// Makes a figure (an ImageItem, in the step's table part) under this step, its image taken
+		/// from the source (a file the user picks, or the clipboard), shown, selected and saved.
+		/// </summary>
+		public EditItem AddChildFigure(ImageItem.E_ImageSource source)
+		{
+			ItemInfo ii = MakeChildItem(E_FromType.Table, StepType("Figure"));
+			ImageItem ei = new ImageItem(ii, _MyStepPanel, this, ChildRelation.After, true, GetNextItem(E_FromType.Step, ii), source);
+			_MyStepPanel.Reflow();
+			// no image chosen: no figure
+			if (ei.MyPictureBox.Image == null) { ei.DeleteItem(false); return null; }
+			ei.SetAllTabs();
+			_MyStepPanel.SelectedEditItem = ei;
+			ei.ItemSelect();
+			ei.SaveContents();
+			return ei;
 		}
 		/// <summary>
 		/// Pastes a copy of the copied step "Before" or "After" this item, or in its place ("Replace"),

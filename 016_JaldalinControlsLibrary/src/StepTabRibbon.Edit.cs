@@ -67,6 +67,11 @@ namespace Jaldalin.Controls.Library
 			items.Add("RNO", null, delegate { InsertChild(E_FromType.RNO); });
 			items.Add("Caution", null, delegate { InsertChild(E_FromType.Caution); });
 			items.Add("Note", null, delegate { InsertChild(E_FromType.Note); });
+			items.Add("Figure...", null, delegate
+			{
+				ItemInfo ii = MyEditItem == null ? null : MyEditItem.MyItemInfo;
+				if (ii != null && ii.IsStep && !ii.IsTable && !ii.IsFigure) MyEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+			});
 		}
 		private void InsertChild(E_FromType fromType)
 		{
