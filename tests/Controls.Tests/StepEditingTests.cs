@@ -252,5 +252,62 @@ namespace Controls.Tests
 				Assert.True(rtb.SelectionFont.Size < rtb.Font.Size);
 			}
 		}
+
+		[Fact]
+		public void CautionAndNoteTabsAreTheirFormatsLabels()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 7"), null, "OP-47", "Drain the tank");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				EditItem step = Open(form, proc.Sections[0].Steps[0], out tc).SelectedEditItem;
+				EditItem caution = step.AddChildItem(E_FromType.Caution, step.ChildStepType(E_FromType.Caution));
+				EditItem note = step.AddChildItem(E_FromType.Note, step.ChildStepType(E_FromType.Note));
+				Assert.Equal("CAUTION", caution.TabText.Trim());
+				Assert.Equal("NOTE", note.TabText.Trim());
+				Assert.Equal("1.", step.TabText.Trim());
+			}
+		}
+
+		[Fact]
+		public void TagsPanelOffersTheStepTypesOfTheSelectedSubstepsLevel()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 8"), null, "OP-48", "Fill the tank");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				EditItem step = Open(form, proc.Sections[0].Steps[0], out tc).SelectedEditItem;
+				EditItem sub = step.AddChildItem(E_FromType.Step, step.ChildStepType(E_FromType.Step));
+				DisplayTags tags = new DisplayTags();
+				form.Controls.Add(tags);
+				tags.MyEditItem = sub;
+				ListBox types = Find<ListBox>(tags, "listBoxStepTypes");
+				Assert.Equal(new[] { "Substep", "Sequential", "AND", "OR" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<string>(types.Items)));
+				Assert.Equal(0, types.SelectedIndex);
+			}
+		}
+
+		[Fact]
+		public void TransitionPanelSavesATransitionToTheStepChosenInItsTree()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 9"), null, "OP-49", "Close the valve", "Open the vent");
+			ItemInfo target = proc.Sections[0].Steps[1];
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, proc.Sections[0].Steps[0], out tc);
+				StepRTB rtb = panel.SelectedEditItem.MyStepRTB;
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = ", then ";
+				DisplayTransition tran = new DisplayTransition();
+				form.Controls.Add(tran);
+				tran.MyRTB = rtb;
+				Find<ListBox>(tran, "listBoxTranFmt").SelectedIndex = 1; // Step in this procedure
+				TreeView tree = Find<TreeView>(tran, "tvTran");
+				tree.SelectedNode = System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<TreeNode>(tree.Nodes), n => ((VETreeNode)n).VEObject is ItemInfo && ((ItemInfo)((VETreeNode)n).VEObject).ItemID == target.ItemID);
+				typeof(DisplayTransition).GetMethod("btnTranSave_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tran, new object[] { null, EventArgs.Empty });
+				Assert.Equal("Close the valve, then Step 2", rtb.Text.TrimEnd());
+			}
+		}
 	}
 }
