@@ -44,6 +44,14 @@ namespace Jaldalin.Controls.Library
 			set { _MyFontFamily = value; }
 		}
 		public StepRTB() { }
+		// Mono's box loses the formats of text put in before its window is made: they are put back.
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			string rtf = Rtf;
+			base.OnHandleCreated(e);
+			// (less the paragraph end Mono's RTF adds at the end, which would be read as a new line)
+			if (Rtf != rtf) SetRtf(Regex.Replace(rtf, @"\\par\s*\}\s*$", "}"));
+		}
 		public StepRTB(IContainer container)
 		{
 			container.Add(this);

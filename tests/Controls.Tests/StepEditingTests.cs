@@ -309,5 +309,26 @@ namespace Controls.Tests
 				Assert.Equal("Close the valve, then Step 2", rtb.Text.TrimEnd());
 			}
 		}
+
+		[Fact]
+		public void SavedFormatsShowWhenTheProcedureIsOpened()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open it", @"Check pressure \b now");
+			ItemInfo step = proc.Sections[0].Steps[1];
+			using (Content c = Content.Get(step.MyContent.ContentID)) { c.Type = 20002; c.Save(); } // a substep: its font is not bold
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				tc.Dock = DockStyle.Fill;
+				form.Controls.Add(tc);
+				form.Show();
+				StepRTB rtb = tc.OpenItem(ProcedureInfo.Get(proc.ItemID)).MyStepTabPanel.MyStepPanel._LookupEditItems[step.ItemID].MyStepRTB;
+				Application.DoEvents();
+				rtb.Select(2, 1);
+				Assert.False(rtb.SelectionFont.Bold);
+				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
+				Assert.True(rtb.SelectionFont.Bold);
+			}
+		}
 	}
 }
