@@ -23,6 +23,8 @@ namespace Jaldalin.Controls.Library
 		{
 			InitializeComponent();
 			_MyStepRTB.VwMode = myStepPanel == null ? E_ViewMode.Edit : myStepPanel.VwMode;
+			// Mono's box drops the formats of text loaded before its window is made, so it is made first.
+			IntPtr window = _MyStepRTB.Handle;
 			_MyStepRTB.MyItemInfo = itemInfo;
 			SetupEditItem(itemInfo, myStepPanel, myParentEditItem, myChildRelation, expand, nextEditItem, false);
 			RefreshTab();

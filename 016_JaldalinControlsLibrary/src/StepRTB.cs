@@ -44,14 +44,6 @@ namespace Jaldalin.Controls.Library
 			set { _MyFontFamily = value; }
 		}
 		public StepRTB() { }
-		// Mono's box loses the formats of text put in before its window is made: they are put back.
-		protected override void OnHandleCreated(EventArgs e)
-		{
-			string rtf = Rtf;
-			base.OnHandleCreated(e);
-			// (less the paragraph end Mono's RTF adds at the end, which would be read as a new line)
-			if (Rtf != rtf) SetRtf(Regex.Replace(rtf, @"\\par\s*\}\s*$", "}"));
-		}
 		public StepRTB(IContainer container)
 		{
 			container.Add(this);
@@ -192,7 +184,9 @@ namespace Jaldalin.Controls.Library
 		public void AddRtfText(string text)
 		{
 			int start = SelectionStart, others = TextLength - SelectionLength;
-			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + PadRuns(GroupHidden(text)) + "}";
+			// the style of the item's font too (a high level step's bold): the box's window, made first (RTBItem), does not add it
+			string style = (Font.Bold ? @"\b" : "") + (Font.Italic ? @"\i" : "") + (Font.Underline ? @"\ul" : "");
+			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + style + " " + PadRuns(GroupHidden(text)) + "}";
 			RemovePads();
 			Select(Math.Min(start + TextLength - others, TextLength), 0);
 		}

@@ -328,6 +328,9 @@ namespace Controls.Tests
 				Assert.False(rtb.SelectionFont.Bold);
 				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
 				Assert.True(rtb.SelectionFont.Bold);
+				StepRTB high = tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepPanel._LookupEditItems[proc.Sections[0].Steps[0].ItemID].MyStepRTB;
+				high.Select(2, 1);
+				Assert.True(high.SelectionFont.Bold); // a high level step's font is bold
 			}
 		}
 	}
