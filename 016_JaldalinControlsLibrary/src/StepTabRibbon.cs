@@ -82,6 +82,7 @@ namespace Jaldalin.Controls.Library
 		{
 			ItemInfo proc = MyProcedure;
 			if (proc == null || proc.MyDocVersion.DocVersionAssociationCount == 0) return;
+			if (MyEditItem != null) MyEditItem.SaveContents();
 			using (DocVersion dv = DocVersion.Get(proc.MyDocVersion.VersionID))
 			{
 				DocVersionAssociation dva = dv.DocVersionAssociations[0];
@@ -91,6 +92,11 @@ namespace Jaldalin.Controls.Library
 				finally { origROFst.ROTableUpdate -= new ROFstInfoROTableUpdateEvent(ObvolorFlexGrid.ROTableUpdate); }
 			}
 			SetUpdRoValBtn(NewerRoFst());
+			// the steps shown read their new values, and the main window's RO panel the new RO.FST
+			if (MyEditItem != null && MyEditItem.MyStepPanel != null)
+				foreach (EditItem ei in new System.Collections.Generic.List<EditItem>(MyEditItem.MyStepPanel._LookupEditItems.Values))
+					if (ei is RTBItem) ei.RefreshContent();
+			OnPanelTabDisplay("DisplayROUpdateROFST");
 		}
 		private StepRTB _MyStepRTB;
 		public StepRTB MyStepRTB { get { return _MyStepRTB; } set { _MyStepRTB = value; } }
