@@ -184,7 +184,9 @@ namespace Jaldalin.Controls.Library
 		public void AddRtfText(string text)
 		{
 			int start = SelectionStart, others = TextLength - SelectionLength;
-			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + " " + PadRuns(GroupHidden(text)) + "}";
+			// the style of the item's font too (a high level step's bold): the box's window, made first (RTBItem), does not add it
+			string style = (Font.Bold ? @"\b" : "") + (Font.Italic ? @"\i" : "") + (Font.Underline ? @"\ul" : "");
+			SelectedRtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 " + Font.Name + @";}}{\colortbl ;\red0\green0\blue255;}\f0\fs" + (int)(Font.SizeInPoints * 2) + style + " " + PadRuns(GroupHidden(text)) + "}";
 			RemovePads();
 			Select(Math.Min(start + TextLength - others, TextLength), 0);
 		}
