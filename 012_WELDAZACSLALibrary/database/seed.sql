@@ -23,7 +23,7 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
       <SectionNumber><Font Family="Arial" Size="10" Style="Bold"/></SectionNumber>
       <SectionHeader><Font Family="Arial" Size="10" Style="Bold"/></SectionHeader>
       <StepSectionData>
-        <StepSectionLayoutData PMode="1"/>
+        <StepSectionLayoutData PMode="2"/>
         <StepSectionPrintData/>
       </StepSectionData>
     </SectData>

@@ -65,7 +65,8 @@ namespace Jaldalin.Print.Library
                 YOffset = boxed ? yoff + SixLinesPerInch : yoff;
                 float xText = xoff;
                 VE_Font font = itemInfo.FormatStepData == null ? itemInfo.GetItemFont() : itemInfo.FormatStepData.Font;
-                Tab tab = itemInfo.MyTab;
+                // A figure has no tab, as in the step editor.
+                Tab tab = itemInfo.IsFigure ? null : itemInfo.MyTab;
                 if (tab != null && !string.IsNullOrEmpty(tab.CleanText) && tab.CleanText.Trim() != "")
                 {
                     _MyTab = new obvolorTab(cb, this, tab.Text ?? tab.CleanText, tab.CleanText, xoff, YOffset, tab.MyFont ?? font, false, "Arial Unicode MS", false);
