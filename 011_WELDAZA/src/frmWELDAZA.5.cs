@@ -191,6 +191,8 @@ namespace WELDAZA
             if (pi == null) return;
             DlgPrintProcedure dlg = new DlgPrintProcedure(pi);
             dlg.MySessionInfo = MySessionInfo;
+            // The unit, as the ribbon's Continuous Action Summary hands it on: it also chooses where the PDF goes.
+            dlg.SelectedSlave = pi.ProcedureConfig.SelectedSlave == 0 ? -1 : pi.ProcedureConfig.SelectedSlave;
             dlg.ShowDialog(this);
         }
         private void MyStepTabRibbon_AddProcToDocVersionInTree(object sender, StepTabRibbonEventArgs args)
