@@ -272,8 +272,9 @@ namespace WELDAZA
 
         private void btnOpenFolder_Click(object sender, EventArgs e)
         {
-            // "/select," opens the folder with the file highlighted.
-            System.Diagnostics.Process.Start("Explorer", "/select," + _PdfFile);
+            // "/select," opens the folder with the file highlighted; without Explorer the folder is opened.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) Jaldalin.Base.Library.ShellFile.Open(System.IO.Path.GetDirectoryName(_PdfFile));
+            else System.Diagnostics.Process.Start("Explorer", "/select," + _PdfFile);
             OpenPDFandPlacekeeper(null); // --- just show placekeeper
             Close();
         }

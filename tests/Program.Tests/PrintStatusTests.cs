@@ -21,7 +21,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void RibbonsCreatePdf_WritesThePdfInTheFolderTypedInTheDialog()
+        public void RibbonsCreatePdf_WritesThePdfInTheFolderTypedInTheDialog_WhichOpenFolderOpens()
         {
             // The release mode is read from the entry assembly, which the test runner's domain lacks: the program's is given.
             typeof(ObvolorSettings).GetField("_ReleaseMode", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
@@ -29,6 +29,13 @@ namespace Program.Tests
             ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Ribbon print"), null, "RP-1", "Open the feed valve");
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            // A stand-in xdg-open, first on the path, notes what Open Folder hands it.
+            string bin = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")), noted = Path.Combine(bin, "noted");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + noted + ".tmp; mv " + noted + ".tmp " + noted + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             bool typed = false;
             // As a user: the folder is typed in the dialog and Create PDF pressed; message boxes are
             // closed unanswered, the status window once it offers to open the PDF.
@@ -46,7 +53,11 @@ namespace Program.Tests
                         // Pressed after this tick, which (running) would not tick again meanwhile.
                         f.BeginInvoke((MethodInvoker)((Button)f.Controls.Find("btnCreatePDF", true)[0]).PerformClick);
                     }
-                    else if (f is frmPDFStatusForm ? f.Controls.Find("btnOpenPDF", true)[0].Visible : !(f is frmWELDAZA)) f.Close();
+                    else if (f is frmPDFStatusForm)
+                    {
+                        if (f.Controls.Find("btnOpenPDF", true)[0].Visible) ((Button)f.Controls.Find("btnOpenFolder", true)[0]).PerformClick();
+                    }
+                    else if (!(f is frmWELDAZA)) f.Close();
             };
             answer.Start();
             try
@@ -61,10 +72,14 @@ namespace Program.Tests
                     main.Close();
                 }
             }
-            finally { answer.Stop(); }
+            finally { answer.Stop(); Environment.SetEnvironmentVariable("PATH", path); }
             string[] pdfs = Directory.GetFiles(dir, "*.pdf");
+            for (int i = 0; i < 50 && !File.Exists(noted); i++) System.Threading.Thread.Sleep(100);
+            string opened = File.Exists(noted) ? File.ReadAllText(noted).Trim() : null;
             Directory.Delete(dir, true);
+            Directory.Delete(bin, true);
             Assert.Single(pdfs);
+            Assert.Equal(dir, opened);
         }
     }
 }
