@@ -364,12 +364,14 @@ namespace WELDAZA.CSLA.Library
 			get { return ConvertToDisplayText(MyContent.Text); }
 		}
 		/// <summary>
-		/// Stored text to plain text: links keep only the words shown, RTF commands are dropped.
+		/// Stored text to plain text: links keep only the words shown (their hidden text's end, \v0, too),
+		/// RTF commands are dropped, and unicode escapes (a symbol's \u916?) become their characters.
 		/// </summary>
 		public static string ConvertToDisplayText(string txt)
 		{
 			if (txt == null) return null;
-			return WELDAZA.CSLA.Library.DisplayText.StaticStripRtfCommands(StripLinks(txt));
+			string text = WELDAZA.CSLA.Library.DisplayText.StaticStripRtfCommands(StripLinks(txt)).Replace(@"\v0 ", "").Replace(@"\v0", "");
+			return Regex.Replace(text, @"\\u(-?[0-9]+)\?", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
 		}
 		/// <summary>
 		/// Removes the hidden link parts (<START] and #Link:...[END>), keeping the text shown.
