@@ -2067,6 +2067,7 @@ namespace RODBInterface
             } else {
                 scs = null;
                 string fldinfo = use.GetAttribute("FieldsInUse");
+                if(fldinfo == "") return null; //no fields defined yet: no RO definition
                 int indx = 0;
                 string currRecId = fldinfo.Substring(indx,8);
                 while(currRecId != null) {

@@ -1780,6 +1780,11 @@ namespace ROEditor
 				roListView_ClearListDisplay();
 				ObvolorXmlElement parelem = (ObvolorXmlElement) roTreeView.SelectedNode.Tag;
 				XmlSchema myschema = myrodb.RODB_GetSchema(parelem);
+				if(myschema == null)
+				{
+					MessageBox.Show("RO Definition does not exist, check RO Definition under Properties for the Group that contains this RO.");
+					return;
+				}
 				XmlNode walker = parelem.ParentNode;
 				ObvolorXmlElement vngroupnd = parelem;
 				// Climbs to the top-level group. That group's leading text, before any child

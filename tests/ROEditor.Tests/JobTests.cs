@@ -345,6 +345,18 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void NewROInATopGroupWithNoFieldsOnlyShowsAMessage()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				Editor.Select(f, Editor.NewGroup(f, "Graphics"));
+				Priv.Click(f, "menuNewRefObj_Click");
+				Assert.Null(Editor.Edit(f));
+			}
+			Assert.Contains("Definition does not exist", Dialogs.Messages.Single());
+		}
+
+		[Fact]
 		public void RefusesATopGroupWhoseNameIsTaken()
 		{
 			using (Form1 f = Editor.Open(db))
