@@ -169,7 +169,7 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				CanReadProperty("RODbROFsts", true);
-				if (_RODbROFstCount < 0 || (_RODbROFstCount > 0 && _RODbROFsts == null)) _RODbROFsts = ROFstInfoList.GetByRODbID(_RODbID);
+				if (_RODbROFstCount < 0 || _RODbROFsts == null) _RODbROFsts = ROFstInfoList.GetByRODbID(_RODbID);
 				if (_RODbROFstCount < 0) _RODbROFstCount = _RODbROFsts.Count;
 				return _RODbROFsts;
 			}

@@ -291,7 +291,8 @@ namespace Jaldalin.Controls.Library
 			if (config == null) return;
 			if (NodeOpenProperty(this, new obvolorTreePropertyEventArgs(obj.ToString() + " Properties", config)) != DialogResult.OK) return;
 			node.Text = obj.ToString();
-			// A working draft's RO database may have changed: the RO panel reads it again.
+			// A working draft's RO database may have changed: its associations and the RO panel are read again.
+			if (obj is DocVersionInfo) (obj as DocVersionInfo).RefreshDocVersionAssociations();
 			if (obj is DocVersionInfo && (obj as DocVersionInfo).DocVersionAssociationCount > 0 && TabDisplay != null)
 				TabDisplay(this, new StepPanelTabDisplayEventArgs("DisplayROUpdateROFST"));
 		}

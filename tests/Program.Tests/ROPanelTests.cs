@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>The main window's RO panel after the draft's properties attach an RO folder.</summary>
+    [Collection("Main database")]
+    public class ROPanelTests
+    {
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void AttachingAnROFolderShowsItsROsAtOnce()
+        {
+            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            {
+                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
+                {
+                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
+                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
+                }
+                DocVersionInfo set = Make.ProcedureSet("RO panel 1");
+                RODb.MakeRODb("Panel RO", ro.Dir, "cstring", null).Save().Dispose();
+                RODbInfoList.Reset(); // the list of RO databases is read again, as after the RO database dialog
+                // Properties of the draft from the tree: the RO folder picked in the RO Database list, then OK.
+                Timer answer = new Timer();
+                answer.Interval = 300;
+                answer.Tick += delegate
+                {
+                    foreach (Form f in new List<Form>(GetOpenForms()))
+                        if (f is frmVersionsProperties && f.Visible)
+                        {
+                            ComboBox roDbs = Field<ComboBox>(f, "cmbRoDb");
+                            roDbs.SelectedIndex = roDbs.FindStringExact("Panel RO (" + ro.Dir + ")");
+                            Field<Button>(f, "ppBtnOK").PerformClick();
+                        }
+                        else if (!(f is frmWELDAZA)) f.Close();
+                };
+                answer.Start();
+                try
+                {
+                    using (frmWELDAZA main = new frmWELDAZA())
+                    {
+                        main.Show();
+                        Application.DoEvents();
+                        obvolorTreeView tv = Field<obvolorTreeView>(main, "tv");
+                        tv.Nodes[0].Expand();
+                        foreach (TreeNode node in tv.Nodes[0].Nodes)
+                            if (node.Text == "RO panel 1") { node.Expand(); tv.SelectedNode = node.Nodes[0]; }
+                        tv.OpenProperties();
+                        ROFSTLookup lookup = Field<DisplayRO>(main, "displayRO").MyROFSTLookup;
+                        Assert.NotNull(lookup.GetROIDByAccPagID("<SP-SP1>", null, null));
+                        main.Close();
+                    }
+                }
+                finally { answer.Stop(); }
+            }
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+    }
+}
