@@ -181,6 +181,7 @@ namespace WELDAZA
                 // Loads the index into the database. Progress goes through DoProgressBarRefresh,
                 // which does nothing when no progress bar was supplied.
                 ROFstInfo lroFst = ROFstInfo.AddRoFst(roDbInfo, _docVersion, new ROFstInfoProgressBarRefresh(DoProgressBarRefresh));
+                _docVersion.Save().Dispose(); // the caller reads the associations again from the database
                 DialogResult = DialogResult.OK;
                 Close();
             }

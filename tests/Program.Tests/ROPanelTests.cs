@@ -66,6 +66,46 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void ANewROFolderAddedThroughTheBrowseButtonStaysAttached()
+        {
+            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            {
+                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
+                {
+                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
+                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
+                }
+                DocVersionInfo set = Make.ProcedureSet("RO panel 2");
+                // The RO database dialog from the draft's "..." button: a name and the RO folder typed, then OK.
+                Timer answer = new Timer();
+                answer.Interval = 300;
+                answer.Tick += delegate
+                {
+                    foreach (Form f in new List<Form>(GetOpenForms()))
+                        if (f is frmRODbProperties && f.Visible)
+                        {
+                            Field<RichTextBox>(f, "ppRTxtName").Text = "Browsed RO";
+                            Field<TextBox>(f, "ppTxtPath").Text = ro.Dir;
+                            f.BeginInvoke((MethodInvoker)delegate { f.GetType().GetMethod("ppBtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null }); });
+                        }
+                        else if (!(f is frmVersionsProperties)) f.Close();
+                };
+                answer.Start();
+                try
+                {
+                    using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(set.VersionID).DocVersionConfig))
+                    {
+                        props.Show();
+                        props.GetType().GetMethod("ppBtnRoDbBrowse_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(props, new object[] { null, null });
+                        Assert.StartsWith("Browsed RO", Field<TextBox>(props, "tbRoDb").Text);
+                    }
+                }
+                finally { answer.Stop(); }
+                using (DocVersion dv = DocVersion.Get(set.VersionID)) Assert.Equal(1, dv.DocVersionAssociationCount);
+            }
+        }
+
         static IEnumerable<Form> GetOpenForms()
         {
             foreach (Form f in Application.OpenForms) yield return f;
