@@ -29,6 +29,8 @@ namespace Jaldalin.Controls.Library
 			SetupEditItem(itemInfo, myStepPanel, myParentEditItem, myChildRelation, expand, nextEditItem, false);
 			RefreshTab();
 			IdentifyMe(false);
+			// A change saved elsewhere (a section's title in its properties) is shown at once, so a later edit here saves.
+			itemInfo.MyContent.Changed += new ContentInfoEvent(MyContent_ChangedElsewhere);
 		}
 		private void InitializeComponent()
 		{
@@ -85,7 +87,10 @@ namespace Jaldalin.Controls.Library
 		public override void SaveContents()
 		{
 			if (_MyStepRTB.OrigDisplayText == null || _MyStepRTB.ReadOnly || _MyStepRTB.Rtf == _MyStepRTB.OrigRTF) return;
-			if (_MyStepRTB.OrigDisplayText.Save(_MyStepRTB.GetDbText()))
+			_Saving = true;
+			bool saved = _MyStepRTB.OrigDisplayText.Save(_MyStepRTB.GetDbText());
+			_Saving = false;
+			if (saved)
 			{
 				_MyStepRTB.OrigRTF = _MyStepRTB.Rtf;
 				_MyStepRTB.ResetLinks();
@@ -93,6 +98,9 @@ namespace Jaldalin.Controls.Library
 			}
 		}
 		public override void SaveCurrentAndContents() { SaveContents(); }
+		// The text is shown again when its content is saved elsewhere, not when this item saves it.
+		private bool _Saving;
+		private void MyContent_ChangedElsewhere(object sender) { if (!_Saving) MyContent_Changed(sender); }
 		public override void RefreshContent()
 		{
 			_MyStepRTB.MyItemInfo = MyItemInfo;
@@ -206,6 +214,7 @@ namespace Jaldalin.Controls.Library
 		protected override void Dispose(bool disposing)
 		{
 			_BeingDisposed = true;
+			if (MyItemInfo != null) MyItemInfo.MyContent.Changed -= new ContentInfoEvent(MyContent_ChangedElsewhere);
 			DisposeOfChildren(MyAfterEditItems);
 			DisposeOfChildren(MyBeforeEditItems);
 			DisposeOfChildren(MyRNOEditItems);
