@@ -285,12 +285,6 @@ namespace C1.Win.C1FlexGrid
             if (row < 0 || col < 0 || row >= _View.RowCount || col >= _View.ColumnCount) return;
             _View.CurrentCell = _View[col, row];
         }
-        /// <summary>Makes the cell current and starts editing it, as a key or F2 does; false when it is not edited.</summary>
-        public bool StartEditing(int row, int col)
-        {
-            Select(row, col);
-            return _View.CurrentCell != null && _View.BeginEdit(true) || _View.IsCurrentCellInEditMode;
-        }
         /// <summary>Row under the mouse, or -1.</summary>
         public int MouseRow { get { return _MouseRow; } }
         /// <summary>Column under the mouse, or -1.</summary>

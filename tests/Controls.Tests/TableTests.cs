@@ -70,7 +70,7 @@ namespace Controls.Tests
 				StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
 				table = GridItem.InsertTable(panel.SelectedEditItem, 3, 2);
 				GridItem gi = (GridItem)panel.SelectedEditItem;
-				gi.MyFlexGrid.StartEditing(1, 1);
+				StartEditing(gi.MyFlexGrid, 1, 1);
 				StepRTB rtb = gi.MyStepRTB;
 				rtb.SelectedText = "at ";
 				// what the RO panel does with the selected item's box
@@ -86,7 +86,7 @@ namespace Controls.Tests
 				StepPanel panel = tc.OpenItem(table).MyStepTabPanel.MyStepPanel;
 				GridItem gi = (GridItem)panel._LookupEditItems[table.ItemID];
 				Assert.Equal("at 100 psig", ObvolorFlexGrid.CellText(gi.MyFlexGrid[1, 1]).Trim());
-				gi.MyFlexGrid.StartEditing(1, 1);
+				StartEditing(gi.MyFlexGrid, 1, 1);
 				StepRTB rtb = gi.MyStepRTB;
 				rtb.Select(rtb.TextLength, 0);
 				rtb.SelectedText = " max";
@@ -134,6 +134,18 @@ namespace Controls.Tests
 				Assert.Equal(GridLinePattern.Single, g.MyBorders.VerticalLines[0, 1]);
 				Assert.Equal(GridLinePattern.Single, g.MyBorders.VerticalLines[2, 0]);
 			}
+		}
+
+		/// <summary>Makes the cell current and starts editing it, as a key or F2 does in the grid's view.</summary>
+		static void StartEditing(ObvolorFlexGrid grid, int row, int col)
+		{
+			foreach (Control c in grid.Controls)
+				if (c is DataGridView)
+				{
+					DataGridView view = (DataGridView)c;
+					view.CurrentCell = view[col, row];
+					view.BeginEdit(true);
+				}
 		}
 	}
 }
