@@ -408,6 +408,9 @@ namespace WELDAZA.CSLA.Library
 			_ContentEntryCount = -1;
 			_MyEntry = null;
 			_ContentTransitionCount = _ContentRoUsageCount = -1; // the save may have linked or unlinked some: requeried
+			// So may its image (a figure inserted in the editor): looked up again.
+			_MyImage = null;
+			_ImageLooked = false;
 			_ContentInfoExtension.Refresh(this);
 			OnChange();// raise an event
 		}

@@ -1,0 +1,51 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Controls.Tests
+{
+	/// <summary>A figure inserted into a step, in the tab control as the main window opens it.</summary>
+	[Collection("Main database")]
+	public class FigureTests
+	{
+		[Fact]
+		public void InsertedFigureIsShownAgainWhenItsProcedureIsReopened()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Figure 1"), null, "OP-61", "Check the tank level");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure61.png");
+			new Bitmap(40, 20).Save(file);
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				tc.Dock = DockStyle.Fill;
+				form.Controls.Add(tc);
+				form.Show();
+				DisplayTabItem tab = tc.OpenItem(step);
+				// the file is picked in the open dialog as a user picks it: its name typed, then Open
+				Timer t = new Timer();
+				t.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f != form && f.AcceptButton != null)
+						{
+							t.Stop();
+							foreach (Control c in f.Controls)
+								if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
+							f.AcceptButton.PerformClick();
+							return;
+						}
+				};
+				t.Start();
+				EditItem figure = tab.MyStepTabPanel.MyStepPanel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+				tc.CloseTabItem(tab);
+				// opened again: the figure with its picture, not an RO figure
+				ImageItem again = tc.OpenItem(step).MyStepTabPanel.MyStepPanel._LookupEditItems[figure.MyItemInfo.ItemID] as ImageItem;
+				Assert.NotNull(again.MyPictureBox.Image);
+			}
+		}
+	}
+}
