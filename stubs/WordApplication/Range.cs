@@ -173,7 +173,8 @@ namespace WordApplication
 
         /// <summary>
         /// Moves by paragraphs (4), lines (5) or screens (7, a page of lines): down to the start of
-        /// the next, up to the start of the current one or, from there, of the previous. With
+        /// the next (from the last paragraph, to the document's end, past its mark), up to the
+        /// start of the current one or, from there, of the previous. With
         /// Extend the end moves (the start, going up) and the other stays; otherwise the selection
         /// ends up empty at the new place.
         /// </summary>
@@ -222,7 +223,7 @@ namespace WordApplication
             if (direction > 0)
             {
                 int mark = text.IndexOf('\r', position);
-                return mark < 0 || mark + 1 >= text.Length ? position : mark + 1;
+                return mark < 0 ? position : mark + 1;
             }
             int before = position - 1 - (position > 0 && text[position - 1] == '\r' ? 1 : 0);
             return before < 0 ? 0 : text.LastIndexOf('\r', before) + 1;
