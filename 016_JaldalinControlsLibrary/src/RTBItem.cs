@@ -46,6 +46,8 @@ namespace Jaldalin.Controls.Library
 			this._MyStepRTB.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
 			this._MyStepRTB.Enter += new EventHandler(_MyStepRTB_Enter);
 			this._MyStepRTB.ContentsResized += new ContentsResizedEventHandler(_MyStepRTB_ContentsResized);
+			this._MyStepRTB.TextChanged += new EventHandler(_MyStepRTB_LayoutChanged);
+			this._MyStepRTB.SizeChanged += new EventHandler(_MyStepRTB_SizeChanged);
 			this._MyStepRTB.KeyDown += new KeyEventHandler(_MyStepRTB_KeyDown);
 			this._MyStepRTB.DoSaveContents += new StepRTBEvent(_MyStepRTB_DoSaveContents);
 			this.Controls.Add(this.lblTab);
@@ -65,6 +67,19 @@ namespace Jaldalin.Controls.Library
 			_MyStepRTB.Height = h;
 			Height = h + 4;
 			if (MyStepPanel != null) MyStepPanel.Reflow();
+		}
+		// Mono's box raises no ContentsResized: its text's height is taken from where its last line lies, when the text
+		// or the width changes; after a width change, once that resize is over (Mono's window keeps the size it had when
+		// its size is set again within its resize).
+		void _MyStepRTB_LayoutChanged(object sender, EventArgs e)
+		{
+			if (IsDisposed) return;
+			int h = _MyStepRTB.GetPositionFromCharIndex(_MyStepRTB.TextLength).Y - _MyStepRTB.GetPositionFromCharIndex(0).Y + _MyStepRTB.Font.Height;
+			_MyStepRTB_ContentsResized(sender, new ContentsResizedEventArgs(new Rectangle(0, 0, _MyStepRTB.Width, h)));
+		}
+		void _MyStepRTB_SizeChanged(object sender, EventArgs e)
+		{
+			if (IsHandleCreated) BeginInvoke(new EventHandler(_MyStepRTB_LayoutChanged), sender, e);
 		}
 		void _MyStepRTB_KeyDown(object sender, KeyEventArgs e)
 		{
