@@ -117,7 +117,7 @@ namespace Jaldalin.Controls.Library
 		private int _RNOLeft = 0;
 		/// <summary>
 		/// Lays the items out again: cautions and notes above their item, its RNOs in the right-hand
-		/// column beside it, then its substeps indented under it.
+		/// column beside it (an RNO's RNOs under it), then its substeps indented under it.
 		/// </summary>
 		public void Reflow()
 		{
@@ -135,7 +135,8 @@ namespace Jaldalin.Controls.Library
 			int right = inRNO || _RNOLeft == 0 ? ClientSize.Width : _RNOLeft;
 			ei.Location = new Point(x + left, y);
 			ei.Width = Math.Max(100, right - left - 4);
-			int rnoY = y;
+			// an RNO's RNO stays in the RNO column, under its parent RNO
+			int rnoY = inRNO ? y + ei.Height : y;
 			foreach (EditItem r in ei.MyRNOEditItems) rnoY = Place(r, inRNO ? depth + 1 : 0, rnoY, x, true);
 			y = Math.Max(y + ei.Height, rnoY);
 			foreach (EditItem a in ei.MyAfterEditItems) y = Place(a, depth + 1, y, x, inRNO);
