@@ -44,6 +44,8 @@ namespace Jaldalin.Controls.Library
 			AttachedControl = _MyStepTabPanel;
 			Text = procedure.TabTitle;
 			Tooltip = procedure.TabToolTip;
+			// The title follows the procedure's number and title when they are saved (in its properties).
+			procedure.MyContent.Changed += delegate { Text = procedure.TabTitle; Tooltip = procedure.TabToolTip; };
 			_MyStepTabPanel.MyStepPanel.MyProcedureItemInfo = procedure;
 		}
 		/// <summary>The tab of a Word document (a Word section's, when itemInfo is given, or a library document).</summary>
