@@ -120,6 +120,9 @@ namespace WELDAZA
         private bool tv_DeleteItemInfo(object sender, obvolorTreeItemInfoEventArgs args)
         {
             tc.SaveCurrentEditItem();
+            // A deleted procedure's tab closes, as a deleted section's does.
+            StepTabPanel stp = args.MyItemInfo.IsProcedure ? tc.GetProcedureTabPanel(args.MyItemInfo) : null;
+            if (stp != null) tc.CloseTabItem(stp.MyDisplayTabItem);
             Item.DeleteItemAndChildren(args.MyItemInfo);
             displayHistory.RefreshChangeList();
             return true;
