@@ -32,8 +32,8 @@ namespace DevComponents.DotNetBar
 
 namespace DevComponents.DotNetBar.Rendering
 {
-    // The project only casts its saved setting to this type; the stand-in has no colour schemes.
-    public enum eOffice2007ColorScheme { }
+    // The colour schemes that Options offers; the saved setting is one of them (0, the default, is Blue).
+    public enum eOffice2007ColorScheme { Blue, Black, Silver, VistaGlass }
 }
 
 namespace DevComponents.AdvTree

@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Rendering;
 using Jaldalin.Controls.Library;
 using Library.Tests;
 using WELDAZA;
@@ -80,6 +82,46 @@ namespace Program.Tests
             foreach (ToolStripItem item in tv.ContextMenuStrip.Items)
                 if (item.Text == text) { item.PerformClick(); return; }
             Assert.Fail(text + " is not in the menu");
+        }
+
+        [Fact]
+        public void ColorSchemeChosenInOptionsRecoloursTheWindowAndTheNextStart()
+        {
+            using (frmWELDAZA main = new frmWELDAZA())
+            {
+                main.Show();
+                Application.DoEvents();
+                MenuStrip ribbon = Field<MenuStrip>(main, "ribbonControl1");
+                System.Drawing.Color before = ribbon.BackColor;
+                try
+                {
+                    using (frmSysOptions options = new frmSysOptions())
+                    {
+                        options.Show();
+                        Field<ComboBox>(options, "cmbColor").SelectedItem = eOffice2007ColorScheme.Black;
+                        Field<Button>(options, "btnOK").PerformClick();
+                    }
+                    System.Drawing.Color black = ribbon.BackColor;
+                    Assert.NotEqual(before, black);
+                    // A new start begins with the stand-in's first scheme and reads the saved one.
+                    RibbonPredefinedColorSchemes.ChangeOffice2007ColorTable(eOffice2007ColorScheme.Blue);
+                    using (frmWELDAZA next = new frmWELDAZA())
+                    {
+                        next.Show();
+                        Application.DoEvents();
+                        Assert.Equal(black, Field<MenuStrip>(next, "ribbonControl1").BackColor);
+                        next.Close();
+                    }
+                }
+                finally
+                {
+                    System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(frmWELDAZA).Assembly.GetType("WELDAZA.Properties.Settings").GetProperty("Default").GetValue(null);
+                    settings["SystemColor"] = 0;
+                    settings.Save();
+                    RibbonPredefinedColorSchemes.ChangeOffice2007ColorTable(eOffice2007ColorScheme.Blue);
+                }
+                main.Close();
+            }
         }
     }
 }
