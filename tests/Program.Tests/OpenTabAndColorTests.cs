@@ -78,6 +78,8 @@ namespace Program.Tests
 
         static void Click(obvolorTreeView tv, string text)
         {
+            // The menu acts on the node under the pointer, if any: the pointer is put away from the tree.
+            Cursor.Position = new System.Drawing.Point(Screen.PrimaryScreen.Bounds.Right - 1, Screen.PrimaryScreen.Bounds.Bottom - 1);
             typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tv.ContextMenuStrip, new object[] { new CancelEventArgs() });
             foreach (ToolStripItem item in tv.ContextMenuStrip.Items)
                 if (item.Text == text) { item.PerformClick(); return; }
