@@ -176,6 +176,8 @@ namespace Jaldalin.Print.Library
                 MySectionOutline = new PdfOutline(cb.RootOutline, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch),
                     string.Format("{0} {1}", mySection.DisplayNumber, mySection.DisplayText).Trim());
                 if (_SaveLinks) cb.LocalDestination("ItemID" + mySection.ItemID, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch));
+                // A transition to the procedure itself goes to its first page.
+                if (_SaveLinks && progress == 1) cb.LocalDestination("ItemID" + myProcedure.ItemID, new PdfDestination(PdfDestination.FITH, yTop + obvolorPrintObject.SixLinesPerInch));
                 DebugPagination.WriteLine("Page {0}: section {1}", writer.PageNumber, mySection.ShortPath);
                 if (mySection.IsStepSection)
                 {
