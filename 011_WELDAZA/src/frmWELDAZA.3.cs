@@ -144,6 +144,9 @@ namespace WELDAZA
                         displayLibDocs.LibDocListFillIn(tc);
                         displayLibDocs.SetSelectedLibDoc();
                     }
+                    // The Foldout Maintenance tab is filled again, with the section's Original Steps as saved.
+                    if (drop == DialogResult.OK && displayFoldoutMaint.MyItemInfo != null)
+                        displayFoldoutMaint.MyItemInfo = displayFoldoutMaint.MyItemInfo;
                     MySessionInfo.CheckInItem(i);
                 }
             }

@@ -257,6 +257,8 @@ namespace WELDAZA.CSLA.Library
         {
             base.RefreshFields(tmp);
             ExtensionRefreshFields(tmp);
+            // The config is read again, so what the section's properties saved is seen at once.
+            _SectionConfig = null;
         }
 
         private bool? _HasStepCheckOffs = null;
