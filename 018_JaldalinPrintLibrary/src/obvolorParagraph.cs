@@ -115,9 +115,9 @@ namespace Jaldalin.Print.Library
                     _MyBox.Height = yoff - yBox + SixLinesPerInch / 2;
                     yoff = yBox + 7 + _MyBox.Height;
                 }
-                // RNOs start level with the step, in the next column; with one column they follow it.
+                // RNOs start level with the step, in the next column; with one column, or in the RNO column, they follow it.
                 float yRight = yoff;
-                if (columnMode > 1)
+                if (columnMode > 1 && !itemInfo.IsInRNO)
                     yRight = AddChildren(cb, itemInfo.RNOs, _ChildrenRight, left + rnoOffset, YOffset, rnoOffset, columnMode, formatInfo);
                 else
                     yoff = AddChildren(cb, itemInfo.RNOs, _ChildrenBelow, xText, yoff + (itemInfo.RNOs == null ? 0 : SixLinesPerInch), rnoOffset, columnMode, formatInfo);
