@@ -268,6 +268,14 @@ namespace Jaldalin.Controls.Library
     }
 
 
+    private void tabTranSearch_Click(object sender, EventArgs e)
+    {
+      // The Tag holds the version IDs of the sets searched (the checked ones, else the current one),
+      // comma separated; the transition types and categories come from the first one's format.
+      cbxTranVersion.Tag = lstCheckedDocVersions.Count > 0 ? DVISearchList : _MyDocVersion == null ? null : _MyDocVersion.VersionID.ToString();
+      if (cbxTranVersion.Tag != null) cbxTranFormatFillIn(cbxTranVersion.Tag.ToString());
+    }
+
     private void cbxTranFormatFillIn(string vid)
     {
       vid = (vid.IndexOf(",") < 0) ? vid : vid.Substring(0, cbxTranVersion.Tag.ToString().IndexOf(","));

@@ -477,6 +477,7 @@ namespace Jaldalin.Controls.Library
             this.tabTranSearch.AttachedControl = this.tabControlPanel5;
             this.tabTranSearch.Name = "tabTranSearch";
             this.tabTranSearch.Text = "Transitions";
+            this.tabTranSearch.Click += new System.EventHandler(this.tabTranSearch_Click);
             // 
             // tabControlPanel2
             // 
