@@ -248,6 +248,8 @@ namespace DevComponents.DotNetBar
             TabItem item = TabAt(e.Location);
             TabItem pressed = _PressedTab;
             _PressedTab = null;
+            // A half-shown tab scrolls the row when pressed, so it may be released over another: it was still clicked.
+            if (item != pressed && pressed != null && pressed.IsSelected) pressed.OnClick();
             if (item == null || item != pressed) return;
             int index = TabPages.IndexOf(item.Page);
             if (_CloseButtonVisible && CloseButtonRect(GetTabRect(index)).Contains(e.Location))

@@ -18,6 +18,8 @@ namespace Controls.Tests
 			ItemInfo step = proc.Sections[0].Steps[0];
 			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure61.png");
 			new Bitmap(40, 20).Save(file);
+			// Mono's open dialog starts in the desktop folder and stops on a message box where there is none
+			System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
 			using (Form form = new Form())
 			{
 				DisplayTabControl tc = new DisplayTabControl();
