@@ -636,7 +636,7 @@ namespace WELDAZA
             PendingTransitions.Save(transitionsFile);
             ProcedureInfo lastProcedure = null;
             foreach (ProcedureInfo proc in MyDocVersion.Procedures)
-                lastProcedure = proc;
+                if (proc.ItemID != pi.ItemID) lastProcedure = proc;
             try
             {
                 // The delete runs with the change manager on and then turns it back off, because
@@ -655,9 +655,8 @@ namespace WELDAZA
                 TurnChangeManagerOff.Execute();
                 return;
             }
-            // The last procedure was taken before the delete, so the import is placed after it. If
-            // the overwritten procedure was itself last, that reference belongs to the deleted
-            // item.
+            // The last procedure other than the overwritten one was taken before the delete, so the
+            // import is placed after it (first when the set held only the overwritten one).
             _MyNewProcedure = AddProcedure(xd.DocumentElement, MyDocVersion, lastProcedure);
             AddTransitions(PendingTransitions);
             FixFloatingFoldouts();

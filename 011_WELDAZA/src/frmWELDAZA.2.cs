@@ -135,7 +135,6 @@ namespace WELDAZA
                 fi = (((VETreeNode)args.Node).VEObject as FolderInfo);
             if (((VETreeNode)args.Node).VEObject is DocVersionInfo)
                 dvi = (((VETreeNode)args.Node).VEObject as DocVersionInfo);
-            if (dvi != null && args.Index == 0) { fi = dvi.MyFolder; dvi = null; } // a working draft is exported with its folder
             if (((VETreeNode)args.Node).VEObject is ProcedureInfo)
                 pi = (((VETreeNode)args.Node).VEObject as ProcedureInfo);
             string sMsg; bool b; int iCheckOutItemID;

@@ -124,7 +124,7 @@ namespace Jaldalin.Controls.Library
 			{
 				_Menu.Items.Add("New Procedure", null, delegate { tv_NodeNew(MenuSelections.NewProcedure); });
 				AddSpecificInformation((obj as DocVersionInfo).ActiveFormat);
-				_Menu.Items.Add("Export Procedure Set", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 0); });
+				_Menu.Items.Add("Import Procedure", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 1); });
 				ItemInfo copied = ClipboardStatus == null ? null : ClipboardStatus(this, new obvolorTreeEventArgs(SelectedNode));
 				if (copied != null && copied.IsProcedure)
 					_Menu.Items.Add("Paste Procedure", null, delegate { PasteProcedure(copied, EAddpingPart.Child, false); });
@@ -147,6 +147,7 @@ namespace Jaldalin.Controls.Library
 				if (NodePSI != null && fmt != null && fmt.PlantFormat.FormatData.ProcData.PSI != null)
 					_Menu.Items.Add("Procedure Specific Information", null, delegate { NodePSI(this, new obvolorTreeEventArgs(SelectedNode)); });
 				_Menu.Items.Add("Print", null, delegate { Raise(PrintProcedure, this, SelectedNode, 0); });
+				_Menu.Items.Add("Export Procedure", null, delegate { Raise(ExportImportProcedureSets, this, SelectedNode, 0); });
 				_Menu.Items.Add("Approve", null, delegate { Raise(ApproveProcedure, this, SelectedNode, 0); });
 				_Menu.Items.Add("Print Transition Report", null, delegate { Raise(PrintTransitionReport, this, SelectedNode, 0); });
 				_Menu.Items.Add("Create Continuous Action Summary", null, delegate { Raise(CreateContinuousActionSummary, this, SelectedNode, 0); });

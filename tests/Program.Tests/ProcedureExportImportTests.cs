@@ -1,0 +1,94 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using ROEditor.Tests;
+using WELDAZA;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Program.Tests
+{
+    [Collection("Main database")]
+    public class ProcedureExportImportTests
+    {
+        static DocVersionInfo Draft(string name, RODb roDb)
+        {
+            DocVersionInfo set = Make.ProcedureSet(name);
+            DocVersion dv = DocVersion.Get(set.VersionID);
+            ROFstInfo.AddRoFst(RODbInfo.Get(roDb.RODbID), dv, null);
+            dv.Save().Dispose();
+            set.RefreshDocVersionAssociations(); // as the tree does after the draft's properties
+            return set;
+        }
+
+        static void Menu(obvolorTreeView tv, TreeNode node, string text)
+        {
+            tv.SelectedNode = node;
+            typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(tv.ContextMenuStrip, new object[] { new CancelEventArgs() });
+            tv.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
+        }
+
+        [Fact]
+        public void AProcedureExportedFromItsMenuImportsIntoAnotherDraftAndAgainAsksToOverwrite()
+        {
+            using (RODatabase ro = new RODatabase())
+            {
+                using (ROEditor.Form1 f = Editor.Open(ro))
+                {
+                    Editor.NewRO(f, Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
+                    Priv.Click(f, "menuToolsROFST_Click");
+                }
+                RODb roDb = RODb.MakeRODb("Procedure export RO", ro.Dir, "cstring", null);
+                roDb.Save().Dispose();
+                DocVersionInfo from = Draft("Procedure export 1", roDb), to = Draft("Procedure import 1", roDb);
+                ProcedureInfo proc = Make.Procedure(from, null, "PX-1", "Align the feed pump", "Start the feed pump");
+                ItemInfo first = proc.Sections[0].Steps[0];
+                DisplayText dt = new DisplayText(first, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
+                Assert.True(dt.Save(dt.OriginalText + @" per \v <START]\v0 Step ?\v #Link:Transition:1 <NewID> " + first.NextItem.ItemID + @"[END>\v0 "));
+                // Sessions that other tests' windows left open would refuse the checkout, as other users' sessions do.
+                SessionInfoList._SessionInfoList = null;
+                foreach (SessionInfo s in SessionInfoList.Get()) s.EndSession();
+                // The dialogs are worked as a user would: export to the file offered, import that file; message boxes get a Yes.
+                string file = null;
+                Dialogs.Answer = DialogResult.Yes;
+                Dialogs.OnDialog = delegate (Form f)
+                {
+                    string mode = f.Text.StartsWith("Export") ? "Export" : "Import";
+                    if (file == null) { ((Button)f.Controls.Find("btnExport", true)[0]).PerformClick(); file = f.Controls.Find("txtExport", true)[0].Text; }
+                    else f.Controls.Find("txtImport", true)[0].Text = file;
+                    ((Button)f.Controls.Find("btnDo" + mode, true)[0]).PerformClick();
+                    f.Close();
+                };
+                using (frmWELDAZA main = new frmWELDAZA())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    obvolorTreeView tv = (obvolorTreeView)main.Controls.Find("tv", true)[0];
+                    TreeNode procNode = new VETreeNode(proc), draftNode = new VETreeNode(to);
+                    tv.Nodes.Add(procNode);
+                    tv.Nodes.Add(draftNode);
+                    Menu(tv, procNode, "Export Procedure");
+                    Menu(tv, draftNode, "Import Procedure");
+                    Menu(tv, draftNode, "Import Procedure");
+                    main.Close();
+                }
+                Assert.Contains(Dialogs.Messages, m => m.StartsWith("Overwrite Existing Procedure: The procedure you are importing (PX-1) already exists"));
+                DocVersionInfo target = DocVersionInfo.Get(to.VersionID);
+                target.ResetProcedures();
+                ProcedureInfo copy = ProcedureInfo.GetItemAndChildren(target.Procedures.Cast<ProcedureInfo>().Single().ItemID);
+                Assert.Equal("PX-1", copy.DisplayNumber);
+                ItemInfo copied = copy.Sections[0].Steps[0];
+                Assert.Equal("Start the feed pump", copied.NextItem.DisplayText);
+                copied.MyContent.RefreshContentTransitions();
+                TransitionInfo tran = copied.MyContent.ContentTransitions[0];
+                Assert.Equal(copied.NextItem.ItemID, tran.ToID);
+                Assert.Contains("#Link:Transition:1 " + tran.TransitionID + " " + tran.ToID, copied.MyContent.Text);
+            }
+        }
+    }
+}
