@@ -910,6 +910,7 @@ namespace WELDAZA.CSLA.Library
 				throw new System.Security.SecurityException("User not authorized to remove a Item");
 			// the neighbours and the parent that list the item, read before it goes
 			ItemInfo previous = item.MyPrevious, next = item.NextItem, parent = item.ActiveParent as ItemInfo;
+			DocVersionInfo set = previous == null ? item.ActiveParent as DocVersionInfo : null; // a set's first procedure
 			try
 			{
 				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
@@ -929,6 +930,8 @@ namespace WELDAZA.CSLA.Library
 				if (previous != null) previous.RefreshNextItems();
 				if (next != null) RefreshMoved(next.ItemID);
 				if (parent != null) parent.MyContent.RefreshContentParts();
+				// the set now starts at the next procedure: a cached copy of the set, older than that change, is dropped to be read again
+				if (set != null) DocVersion.Get(set.VersionID).Dispose();
 			}
 			catch (Exception ex)
 			{

@@ -74,6 +74,7 @@ namespace Program.Tests
                     tv.Nodes.Add(draftNode);
                     Menu(tv, procNode, "Export Procedure");
                     Menu(tv, draftNode, "Import Procedure");
+                    DocVersion.Get(to.VersionID); // a copy of the set left in the cache, as its Properties leave one
                     Menu(tv, draftNode, "Import Procedure");
                     main.Close();
                 }
