@@ -118,7 +118,7 @@ namespace WELDAZA
                                 // Only the first association of the document set is repointed to
                                 // the reused index.
                                 _docVersion.DocVersionAssociations[0].MyROFst = ROFst.Get(myMaxROFstID);
-                                _docVersion.Save().Dispose();
+                                _docVersion.Save(); // the draft's properties still edit and save it
                                 DialogResult = DialogResult.OK;
                                 Close();
                                 return;
@@ -181,7 +181,7 @@ namespace WELDAZA
                 // Loads the index into the database. Progress goes through DoProgressBarRefresh,
                 // which does nothing when no progress bar was supplied.
                 ROFstInfo lroFst = ROFstInfo.AddRoFst(roDbInfo, _docVersion, new ROFstInfoProgressBarRefresh(DoProgressBarRefresh));
-                _docVersion.Save().Dispose(); // the caller reads the associations again from the database
+                _docVersion.Save(); // the caller reads the associations again from the database, and still edits and saves the draft
                 DialogResult = DialogResult.OK;
                 Close();
             }

@@ -43,9 +43,16 @@ namespace Program.Tests
                     Editor.NewRO(f, Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
                     Priv.Click(f, "menuToolsROFST_Click");
                 }
-                RODb roDb = RODb.MakeRODb("Procedure export RO", ro.Dir, "cstring", null);
-                roDb.Save().Dispose();
-                DocVersionInfo from = Draft("Procedure export 1", roDb), to = Draft("Procedure import 1", roDb);
+                // The importing draft's RO folder, added through its Properties' RO database dialog; the Properties then save the draft.
+                DocVersionInfo to = Make.ProcedureSet("Procedure import 1");
+                DocVersion dv = DocVersion.Get(to.VersionID);
+                frmRODbProperties props = new frmRODbProperties(dv, null);
+                props.Controls.Find("ppRTxtName", true)[0].Text = "Procedure import RO";
+                props.Controls.Find("ppTxtPath", true)[0].Text = ro.Dir;
+                Priv.Click(props, "ppBtnOk_Click");
+                dv.Save();
+                to.RefreshDocVersionAssociations();
+                DocVersionInfo from = Draft("Procedure export 1", RODb.GetByFolderPath(ro.Dir));
                 ProcedureInfo proc = Make.Procedure(from, null, "PX-1", "Align the feed pump", "Start the feed pump");
                 ItemInfo first = proc.Sections[0].Steps[0];
                 DisplayText dt = new DisplayText(first, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
@@ -74,7 +81,7 @@ namespace Program.Tests
                     tv.Nodes.Add(draftNode);
                     Menu(tv, procNode, "Export Procedure");
                     Menu(tv, draftNode, "Import Procedure");
-                    DocVersion.Get(to.VersionID); // a copy of the set left in the cache, as its Properties leave one
+                    DocVersion.Get(to.VersionID); // the draft's Properties, opened again, keep a copy of it
                     Menu(tv, draftNode, "Import Procedure");
                     main.Close();
                 }
