@@ -250,7 +250,7 @@ namespace Jaldalin.Controls.Library
 		}
 		#region Undo
 		// The box's own undo (Mono's) joins several changes into one; each change's RTF is kept here instead
-		// (with its characters above 127 as \uN?, which Mono's reads back right).
+		// (with its characters above 255 as \uN?, which Mono's reads back right).
 		private Stack<string> _UndoRtf = new Stack<string>();
 		private Stack<string> _RedoRtf = new Stack<string>();
 		private string _LastRtf;
@@ -327,7 +327,7 @@ namespace Jaldalin.Controls.Library
 			SelectionFont = new Font(f.FontFamily, already ? Font.SizeInPoints : hp / 2f, f.Style);
 			RememberChange();
 		}
-		/// <summary>Characters the box's RTF writes as \'hh (symbols, hard spaces) in the stored form, \uN?.</summary>
+		/// <summary>Characters the box's RTF writes as \'hh (symbols, hard spaces) in the stored form: \'HH below 256 (as the search panel looks for them), \uN? above.</summary>
 		// (Mono's writes any character above 127 as \' and its code in hex, two digits or more, so the
 		// characters of the text, in order, tell where each code ends.)
 		private string Latin1ToUnicode(string rtf)
@@ -340,7 +340,8 @@ namespace Jaldalin.Controls.Library
 				if (k >= chars.Count) return m.Value;
 				string hex = ((int)chars[k]).ToString("X2");
 				if (!m.Groups[1].Value.StartsWith(hex, StringComparison.OrdinalIgnoreCase)) return m.Value;
-				return @"\u" + (int)chars[k++] + "?" + m.Groups[1].Value.Substring(hex.Length);
+				int code = chars[k++];
+				return (code < 256 ? @"\'" + hex : @"\u" + code + "?") + m.Groups[1].Value.Substring(hex.Length);
 			});
 		}
 		/// <summary>Stored superscript and subscript runs (\up, \dn) in the sizes the box shows them in.</summary>
