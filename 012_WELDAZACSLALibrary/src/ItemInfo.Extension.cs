@@ -365,13 +365,13 @@ namespace WELDAZA.CSLA.Library
 		}
 		/// <summary>
 		/// Stored text to plain text: links keep only the words shown (their hidden text's end, \v0, too),
-		/// RTF commands are dropped, and unicode escapes (a symbol's \u916?) become their characters.
+		/// RTF commands are dropped, and unicode escapes (a symbol's \u916?, or \'B0 below 256) become their characters.
 		/// </summary>
 		public static string ConvertToDisplayText(string txt)
 		{
 			if (txt == null) return null;
 			string text = WELDAZA.CSLA.Library.DisplayText.StaticStripRtfCommands(StripLinks(txt)).Replace(@"\v0 ", "").Replace(@"\v0", "");
-			return Regex.Replace(text, @"\\u(-?[0-9]+)\?", delegate(Match m) { return ((char)int.Parse(m.Groups[1].Value)).ToString(); });
+			return Regex.Replace(text, @"\\u(-?[0-9]+)\?|\\'([0-9a-fA-F]{2})", delegate(Match m) { return ((char)(m.Groups[1].Success ? int.Parse(m.Groups[1].Value) : Convert.ToInt32(m.Groups[2].Value, 16))).ToString(); });
 		}
 		/// <summary>
 		/// Removes the hidden link parts (<START] and #Link:...[END>), keeping the text shown.

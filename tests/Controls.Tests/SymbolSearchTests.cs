@@ -37,6 +37,7 @@ namespace Controls.Tests
 				Assert.Equal(new[] { step.ItemID, proc.Sections[0].Steps[2].ItemID }, search.SearchResults.Cast<ItemInfo>().Select(i => i.ItemID).ToArray());
 			}
 			Assert.Equal(@"Press the \'B0 button", ContentInfo.Get(step.MyContent.ContentID).Text);
+			Assert.Equal("Press the \u00B0 button", ItemInfo.Get(step.ItemID).DisplayText);
 		}
 	}
 }
