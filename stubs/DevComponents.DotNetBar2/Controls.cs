@@ -218,7 +218,8 @@ namespace DevComponents.DotNetBar
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            Color back = _TitleStyle.BackColor1.Color.IsEmpty ? SystemColors.GradientActiveCaption : _TitleStyle.BackColor1.Color;
+            // A title whose colour the designer left to the scheme takes the bars' colour of the scheme in force.
+            Color back = _TitleStyle.BackColor1.Color.IsEmpty ? RibbonPredefinedColorSchemes.BarColor : _TitleStyle.BackColor1.Color;
             using (Brush brush = new SolidBrush(back))
                 e.Graphics.FillRectangle(brush, TitleBounds);
             Rectangle text = new Rectangle(4, 0, Width - TitleHeight - 4, TitleHeight);

@@ -1,5 +1,5 @@
 // Stand-in for DevComponents DotNetBar: the Office 2007 styled forms, here plain Windows Forms forms,
-// and the Office 2007 colour schemes, here a bar colour and a panel colour each.
+// and the Office 2007 colour schemes, here a bar colour (tool strips, panel titles) and a panel colour each.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -40,11 +40,14 @@ namespace DevComponents.DotNetBar
                 if (form is Office2007RibbonForm) Apply(form);
         }
 
+        internal static Color BarColor { get { return _Palette[(int)_Scheme][0]; } }
+
         internal static void Apply(Control control)
         {
             Color[] colors = _Palette[(int)_Scheme];
             ToolStrip strip = control as ToolStrip;
             if (control is Form) control.BackColor = colors[1];
+            else if (control is ExpandablePanel) control.Invalidate(); // its title takes BarColor
             else if (strip != null)
             {
                 // The system renderer fills a strip with its BackColor (a tool strip's own); the professional one keeps its colours.
