@@ -642,7 +642,7 @@ namespace WELDAZA
                 // The delete runs with the change manager on and then turns it back off, because
                 // btnDoImport_Click turned it off around the whole import.
                 TurnChangeManagerOn.Execute();
-                Item.DeleteItemAndChildren(pi);
+                MyFrmWELDAZA.tv_DeleteItemInfo(this, new Jaldalin.Controls.Library.obvolorTreeItemInfoEventArgs(pi)); // as a tree delete: its open tab closes first
                 TurnChangeManagerOff.Execute();
             }
             catch (Exception ex)

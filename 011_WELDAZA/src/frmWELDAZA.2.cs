@@ -197,7 +197,10 @@ namespace WELDAZA
                     MySessionInfo.CheckInItem(iCheckOutItemID);
                     // optionally refresh folder display
                     if (fDialog.MyNewProcedure != null)
+                    {
+                        ((VETreeNode)args.Node).ChildrenLoaded = false; // the draft's procedures are shown again, without one that was overwritten
                         tv.AddNewNode(fDialog.MyNewProcedure);
+                    }
                     if (fDialog.ExternalTransitionItem != null)
                         tc.OpenItem(fDialog.ExternalTransitionItem);
                 }

@@ -117,7 +117,8 @@ namespace WELDAZA
             _MyMRIList.Add(args.MyItemInfo);
             tc.OpenItem(args.MyItemInfo);
         }
-        private bool tv_DeleteItemInfo(object sender, obvolorTreeItemInfoEventArgs args)
+        // Also the delete of a procedure that an import overwrites (dlgExportImport.ImportProcedureOverwrite).
+        internal bool tv_DeleteItemInfo(object sender, obvolorTreeItemInfoEventArgs args)
         {
             tc.SaveCurrentEditItem();
             // A deleted procedure's tab closes, as a deleted section's does.

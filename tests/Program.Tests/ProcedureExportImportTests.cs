@@ -81,8 +81,13 @@ namespace Program.Tests
                     tv.Nodes.Add(draftNode);
                     Menu(tv, procNode, "Export Procedure");
                     Menu(tv, draftNode, "Import Procedure");
+                    ItemInfo imported = (ItemInfo)((VETreeNode)tv.SelectedNode).VEObject;
+                    main.OpenItem(imported);
                     DocVersion.Get(to.VersionID); // the draft's Properties, opened again, keep a copy of it
                     Menu(tv, draftNode, "Import Procedure");
+                    // The overwritten procedure's node and open tab go; the import's node shows, selected.
+                    Assert.Same(tv.SelectedNode, draftNode.Nodes.Cast<TreeNode>().Single());
+                    Assert.Null(((DisplayTabControl)main.Controls.Find("tc", true)[0]).GetProcedureTabPanel(imported));
                     main.Close();
                 }
                 Assert.Contains(Dialogs.Messages, m => m.StartsWith("Overwrite Existing Procedure: The procedure you are importing (PX-1) already exists"));
