@@ -199,6 +199,7 @@ namespace WELDAZA
                     if (fDialog.MyNewProcedure != null)
                     {
                         ((VETreeNode)args.Node).ChildrenLoaded = false; // the draft's procedures are shown again, without one that was overwritten
+                        tv.SelectedNode = args.Node; // closing the overwritten one's tab selected the next tab's node
                         tv.AddNewNode(fDialog.MyNewProcedure);
                     }
                     if (fDialog.ExternalTransitionItem != null)

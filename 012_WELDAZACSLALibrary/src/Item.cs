@@ -930,8 +930,9 @@ namespace WELDAZA.CSLA.Library
 				if (previous != null) previous.RefreshNextItems();
 				if (next != null) RefreshMoved(next.ItemID);
 				if (parent != null) parent.MyContent.RefreshContentParts();
-				// the set now starts at the next procedure: a cached copy of the set, older than that change, is dropped to be read again
-				if (set != null) DocVersion.Get(set.VersionID).Dispose();
+				// the set now starts at the next procedure: a cached copy of the set, older than that change, is dropped to be read again,
+				// and its read-only copies (whose procedures list starts at its first) take the change
+				if (set != null) { DocVersion.Get(set.VersionID).Dispose(); using (DocVersion dv = DocVersion.Get(set.VersionID)) DocVersionInfo.Refresh(dv); }
 			}
 			catch (Exception ex)
 			{

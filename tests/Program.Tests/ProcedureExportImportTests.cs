@@ -82,18 +82,21 @@ namespace Program.Tests
                     Menu(tv, procNode, "Export Procedure");
                     Menu(tv, draftNode, "Import Procedure");
                     ItemInfo imported = (ItemInfo)((VETreeNode)tv.SelectedNode).VEObject;
+                    Make.Procedure(to, imported, "PX-2"); // a procedure after it, which the set keeps
+                    main.OpenItem(proc);
                     main.OpenItem(imported);
                     DocVersion.Get(to.VersionID); // the draft's Properties, opened again, keep a copy of it
                     Menu(tv, draftNode, "Import Procedure");
-                    // The overwritten procedure's node and open tab go; the import's node shows, selected.
-                    Assert.Same(tv.SelectedNode, draftNode.Nodes.Cast<TreeNode>().Single());
+                    // The overwritten procedure's node and open tab go; the import's node shows after the set's other procedure, selected.
+                    Assert.Equal(new[] { "PX-2", "PX-1" }, draftNode.Nodes.Cast<VETreeNode>().Select(n => ((ItemInfo)n.VEObject).DisplayNumber));
+                    Assert.Same(tv.SelectedNode, draftNode.LastNode);
                     Assert.Null(((DisplayTabControl)main.Controls.Find("tc", true)[0]).GetProcedureTabPanel(imported));
                     main.Close();
                 }
                 Assert.Contains(Dialogs.Messages, m => m.StartsWith("Overwrite Existing Procedure: The procedure you are importing (PX-1) already exists"));
                 DocVersionInfo target = DocVersionInfo.Get(to.VersionID);
                 target.ResetProcedures();
-                ProcedureInfo copy = ProcedureInfo.GetItemAndChildren(target.Procedures.Cast<ProcedureInfo>().Single().ItemID);
+                ProcedureInfo copy = ProcedureInfo.GetItemAndChildren(target.Procedures.Cast<ProcedureInfo>().Last().ItemID);
                 Assert.Equal("PX-1", copy.DisplayNumber);
                 ItemInfo copied = copy.Sections[0].Steps[0];
                 Assert.Equal("Start the feed pump", copied.NextItem.DisplayText);
