@@ -197,7 +197,11 @@ namespace WELDAZA
                     MySessionInfo.CheckInItem(iCheckOutItemID);
                     // optionally refresh folder display
                     if (fDialog.MyNewProcedure != null)
+                    {
+                        ((VETreeNode)args.Node).ChildrenLoaded = false; // the draft's procedures are shown again, without one that was overwritten
+                        tv.SelectedNode = args.Node; // closing the overwritten one's tab selected the next tab's node
                         tv.AddNewNode(fDialog.MyNewProcedure);
+                    }
                     if (fDialog.ExternalTransitionItem != null)
                         tc.OpenItem(fDialog.ExternalTransitionItem);
                 }
