@@ -26,6 +26,13 @@ namespace Jaldalin.Controls.Library
 			_VEObject = veObject;
 			Tag = veObject;
 			if (veObject.HasChildren) Nodes.Add(DummyText);
+			// The text follows the item's number and text when they are saved (in the editor or its properties), while the node is in a tree.
+			if (veObject is ItemInfo) (veObject as ItemInfo).MyContent.Changed += MyContent_Changed;
+		}
+		private void MyContent_Changed(object sender)
+		{
+			if (TreeView == null) (sender as ContentInfo).Changed -= MyContent_Changed;
+			else Text = _VEObject.ToString();
 		}
 		public static VETreeNode GetFolder(int folderID)
 		{

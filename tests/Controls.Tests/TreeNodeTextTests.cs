@@ -1,0 +1,42 @@
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Controls.Tests
+{
+	/// <summary>The tree's nodes beside the step editor, as the main window shows them.</summary>
+	[Collection("Main database")]
+	public class TreeNodeTextTests
+	{
+		[Fact]
+		public void NodesShowTheTextsSavedInTheEditor()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Node text 1"), null, "OP-71", "Open the valve", "Hold");
+			ItemInfo step = proc.Sections[0].Steps[0];
+			using (Form form = new Form())
+			{
+				form.Size = new System.Drawing.Size(800, 600);
+				obvolorTreeView tv = new obvolorTreeView();
+				DisplayTabControl tc = new DisplayTabControl();
+				tc.Dock = DockStyle.Fill;
+				form.Controls.Add(tc);
+				form.Controls.Add(tv);
+				form.Show();
+				tv.Nodes.Add(new VETreeNode(proc.MyDocVersion));
+				tv.AdjustTree(step);
+				TreeNode stepNode = tv.SelectedNode, sectionNode = stepNode.Parent;
+				StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
+				panel.SelectedEditItem.MyStepRTB.SelectAll();
+				panel.SelectedEditItem.MyStepRTB.SelectedText = "Close the valve";
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].ItemID];
+				panel.SelectedEditItem.MyStepRTB.SelectAll();
+				panel.SelectedEditItem.MyStepRTB.SelectedText = "Cooldown";
+				panel.SelectedEditItem = panel._LookupEditItems[step.ItemID];
+				Assert.Equal("Close the valve", stepNode.Text);
+				Assert.Equal("1 Cooldown", sectionNode.Text);
+			}
+		}
+	}
+}
