@@ -134,7 +134,8 @@ namespace Jaldalin.Controls.Library
 			int left = inRNO ? _RNOLeft + depth * Indent : depth * Indent;
 			int right = inRNO || _RNOLeft == 0 ? ClientSize.Width : _RNOLeft;
 			ei.Location = new Point(x + left, y);
-			ei.Width = Math.Max(100, right - left - 4);
+			// a figure keeps its own width, its picture's (ImageItem sizes itself), not the column's
+			if (!(ei is ImageItem)) ei.Width = Math.Max(100, right - left - 4);
 			// an RNO's RNO stays in the RNO column, under its parent RNO
 			int rnoY = inRNO ? y + ei.Height : y;
 			foreach (EditItem r in ei.MyRNOEditItems) rnoY = Place(r, inRNO ? depth + 1 : 0, rnoY, x, true);

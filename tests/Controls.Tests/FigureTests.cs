@@ -47,6 +47,8 @@ namespace Controls.Tests
 				// opened again: the figure with its picture, not an RO figure
 				ImageItem again = tc.OpenItem(step).MyStepTabPanel.MyStepPanel._LookupEditItems[figure.MyItemInfo.ItemID] as ImageItem;
 				Assert.NotNull(again.MyPictureBox.Image);
+				// as wide as its picture, as when it was inserted, not cut to the step column
+				Assert.Equal(again.TableWidth, again.Width);
 			}
 		}
 	}
