@@ -122,7 +122,7 @@ namespace ROEditor
       if(ret)
       {
         RODBInterface.ObvolorXmlElement RootGroupNode=(RODBInterface.ObvolorXmlElement)TheMainNode.FirstChild;
-        StatusWin.BarMax=(DbCount*2);
+        StatusWin.BarMax=Math.Max(DbCount*2,1); // the bar's label divides by its Maximum
         StatusWin.BarStepValue=1;
         StatusWin.BarValue=0;
 
@@ -135,7 +135,7 @@ namespace ROEditor
         // String offsets are counted from the end of the fixed-size DB info entries. With 2
         // tables, the first title starts at 2 * struct size, and each string takes its length plus
         // 1 for its terminator.
-        uint currLen=DbPtrArray[0].GetStructSize()*(uint) DbCount; 
+        uint currLen=new ROFST_FILE.ROFST_DbInfo().GetStructSize()*(uint) DbCount; 
         // save initial title offset for first one, will increment after each one.
 
         // write out the DB Info sections
