@@ -63,6 +63,16 @@ namespace Jaldalin.Controls.Library
 			Controls.Add(_Strip);
 			Height = 25;
 		}
+		/// <summary>
+		/// Mono's tool strip, laid out narrow while its tab was hidden, puts the buttons that come back
+		/// from its overflow when the tab is shown where the overflow had them, over the others: once
+		/// shown, it is laid out again.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible) _Strip.PerformLayout();
+		}
 		void btnSave_Click(object sender, EventArgs e)
 		{
 			if (MyEditItem != null) MyEditItem.SaveContents();
