@@ -910,7 +910,7 @@ namespace WELDAZA.CSLA.Library
 				throw new System.Security.SecurityException("User not authorized to remove a Item");
 			// the neighbours and the parent that list the item, read before it goes
 			ItemInfo previous = item.MyPrevious, next = item.NextItem, parent = item.ActiveParent as ItemInfo;
-			DocVersionInfo set = previous == null ? item.ActiveParent as DocVersionInfo : null; // a set's first procedure
+			DocVersionInfo set = item.ActiveParent as DocVersionInfo; // a procedure's set
 			try
 			{
 				using (SqlConnection cn = Database.WELDAZA_SqlConnection)
@@ -932,7 +932,9 @@ namespace WELDAZA.CSLA.Library
 				if (parent != null) parent.MyContent.RefreshContentParts();
 				// the set now starts at the next procedure: a cached copy of the set, older than that change, is dropped to be read again,
 				// and its read-only copies (whose procedures list starts at its first) take the change
-				if (set != null) { DocVersion.Get(set.VersionID).Dispose(); using (DocVersion dv = DocVersion.Get(set.VersionID)) DocVersionInfo.Refresh(dv); }
+				if (set != null && previous == null) { DocVersion.Get(set.VersionID).Dispose(); using (DocVersion dv = DocVersion.Get(set.VersionID)) DocVersionInfo.Refresh(dv); }
+				// the set's procedures list, read before the delete, is read again without the deleted procedure
+				if (set != null) DocVersionInfo.ResetProcedures(set.VersionID);
 			}
 			catch (Exception ex)
 			{
