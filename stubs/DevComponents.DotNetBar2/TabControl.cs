@@ -205,6 +205,11 @@ namespace DevComponents.DotNetBar
                 // that its combos still fill from their data sources.
                 // Pages are taken out and put in one by one (not all cleared): the page that holds
                 // the focus stays in the control.
+                // Mono's tab control, when the selected page is taken out, keeps its index without
+                // showing the page that moves into it: the next page that stays is selected first.
+                if (selected != null && !wanted.Contains(selected))
+                    for (int i = TabPages.IndexOf(selected) + 1; i < TabPages.Count; i++)
+                        if (wanted.Contains(TabPages[i])) { base.SelectedTab = TabPages[i]; break; }
                 foreach (TabPage page in new List<TabPage>(TabPagesOf()))
                     if (!wanted.Contains(page)) { page.BindingContext = BindingContext; TabPages.Remove(page); }
                 for (int i = 0; i < wanted.Count; i++)
