@@ -28,6 +28,13 @@ namespace Jaldalin.Controls.Library
 			if (veObject.HasChildren) Nodes.Add(DummyText);
 			// The text follows the item's number and text when they are saved (in the editor or its properties), while the node is in a tree.
 			if (veObject is ItemInfo) (veObject as ItemInfo).MyContent.Changed += MyContent_Changed;
+			// A node made while its item had no children (a new section) gets an expander when one is added (a step typed in the editor).
+			if (veObject is ItemInfo) (veObject as ItemInfo).NewChild += MyItem_NewChild;
+		}
+		private void MyItem_NewChild(object sender, ItemInfoInsertEventArgs args)
+		{
+			if (TreeView == null) (_VEObject as ItemInfo).NewChild -= MyItem_NewChild;
+			else if (Nodes.Count == 0) { _ChildrenLoaded = false; Nodes.Add(DummyText); }
 		}
 		private void MyContent_Changed(object sender)
 		{

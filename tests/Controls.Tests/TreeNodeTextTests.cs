@@ -36,6 +36,13 @@ namespace Controls.Tests
 				panel.SelectedEditItem = panel._LookupEditItems[step.ItemID];
 				Assert.Equal("Close the valve", stepNode.Text);
 				Assert.Equal("1 Cooldown", sectionNode.Text);
+				// A section made in the tree without steps shows an expander once one is added under it, and expanding loads it.
+				VETreeNode newNode = new VETreeNode(SectionInfo.Get(Section.MakeSection(proc, proc.Sections[0], "", "New Section", 10000).ItemID), false);
+				sectionNode.Parent.Nodes.Add(newNode);
+				(newNode.VEObject as ItemInfo).InsertChild(E_FromType.Step, 20001, "Vent");
+				Assert.Equal(1, newNode.Nodes.Count);
+				newNode.LoadChildren(false);
+				Assert.Equal("Vent", newNode.Nodes[0].Text);
 			}
 		}
 	}
