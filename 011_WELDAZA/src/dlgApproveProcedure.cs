@@ -290,6 +290,8 @@ namespace WELDAZA
             FlexGridAddEvents();
             _MyApproval.StatusUpdated += new ApprovalStatusChangeEvent(_MyApproval_StatusUpdated);
             _CheckForMore = false;
+            // SendToBack builds the select list at once, which needs the session.
+            MySessionInfo = myFrmWELDAZA.MySessionInfo;
             pnlSelect.SendToBack();
             this.Width = pnlSelect.Width + this.Width - this.ClientSize.Width;
         }

@@ -10,6 +10,7 @@ using Jaldalin.Controls.Library;
 using Jaldalin.Print.Library;
 using Jaldalin.Print.Library.Tests;
 using Library.Tests;
+using ROEditor.Tests;
 using WELDAZA;
 using WELDAZA.CSLA.Library;
 using Xunit;
@@ -71,6 +72,44 @@ namespace Program.Tests
                 Assert.Contains("charging pump", PdfRead.Text(vi.PDF, 1));
                 Assert.Contains(pi.ItemID.ToString(), vi.ApprovedXML);
             }
+        }
+
+        [Fact]
+        public void ApproveSomeWithAProcedureOpenListsTheDraftAndApprovesOnlyTheTickedOne()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Approve some 1");
+            ProcedureInfo p1 = Make.Procedure(set, null, "AS-1", "Open the drain");
+            ProcedureInfo p2 = Make.Procedure(set, p1, "AS-2", "Close the drain");
+            List<string> listed = new List<string>();
+            // The select list: the second procedure ticked, OK, then approved; the Summary of Changes is declined.
+            Dialogs.Start();
+            Dialogs.Answer = DialogResult.No;
+            Dialogs.OnDialog = delegate (Form f)
+            {
+                if (!(f is dlgApproveProcedure)) return; // the PDF status closes itself
+                CheckedListBox procs = (CheckedListBox)f.Controls.Find("clbMore", true)[0];
+                listed.AddRange(procs.Items.Cast<object>().Select(i => i.ToString()));
+                procs.SetItemChecked(1, true);
+                Click(f, "btnOkay");
+                ((ComboBox)f.Controls.Find("cmbRevisionStage2", true)[0]).SelectedIndex = 1; // "Approved"
+                Click(f, "btnApprove2");
+            };
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    main.OpenItem(p1);
+                    typeof(frmWELDAZA).GetMethod("tv_ApproveSomeProcedures", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(main, new object[] { main, new obvolorTreeEventArgs(new VETreeNode(set)) });
+                    main.Close();
+                }
+            }
+            finally { Dialogs.Stop(); }
+            Assert.Equal(new[] { "AS-1", "AS-2" }, listed);
+            Assert.Null(RevisionInfo.GetCurrentByItemID(p1.ItemID));
+            Assert.NotNull(RevisionInfo.GetCurrentByItemID(p2.ItemID));
         }
 
         [Fact]
