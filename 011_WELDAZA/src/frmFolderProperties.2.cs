@@ -163,6 +163,9 @@ namespace WELDAZA
             localStageInfo.Name = tbRevisionStage.Text;
             localStageInfo.IsApproved = rbApprovalStage.Checked ? 1 : 0;
             RefreshRevisionStagesList();
+            // The rebind can leave no stage selected, which the name box's check needs; as Remove
+            // does, the list selects again after it, here the applied stage.
+            lbRevisionStages.SelectedItem = localStageInfo;
         }
 
         private void btnAnnoTypeApply_Click(object sender, EventArgs e)
@@ -178,6 +181,8 @@ namespace WELDAZA
             // An empty box stores print location 0.
             localAnnotationTypeInfo.PrntLoc = txbPrntLoc.Text == "" ? 0 : int.Parse(txbPrntLoc.Text);
             RefreshAnnotationTypeList();
+            // As for stages: the applied type stays selected for the name box's check.
+            lbAnnotationTypes.SelectedItem = localAnnotationTypeInfo;
         }
 
         /// <summary>

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using WELDAZA;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>An annotation type and a revision stage made in the top folder's properties.</summary>
+    [Collection("Main database")]
+    public class FolderPropertiesTests
+    {
+        /// <summary>As a user's click, which takes the focus (and so validates the box left) first; a box that keeps the focus stops it.</summary>
+        static void Click(Form frm, string name)
+        {
+            Button button = (Button)frm.Controls.Find(name, true)[0];
+            if (button.Focus()) button.PerformClick();
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        [Fact]
+        public void NewAnnotationTypeAndRevisionStageAppliedThenOK_AreSaved_ASecondTypeOfTheSameNameIsRefused()
+        {
+            using (frmFolderProperties frm = new frmFolderProperties(Folder.Get(1).FolderConfig))
+            {
+                frm.Show();
+                Click(frm, "btnAnnoTypes");
+                Click(frm, "btnAnnoTypeNew");
+                frm.Controls.Find("tbxAnnotationDescription", true)[0].Text = "Operator Note";
+                Click(frm, "btnAnnoTypeApply");
+                Click(frm, "btnRevisionStages");
+                Click(frm, "btnRevisionStageNew");
+                frm.Controls.Find("tbRevisionStage", true)[0].Text = "Operator Review";
+                Click(frm, "btnRevisionStageApply");
+                Click(frm, "ppBtnOK");
+            }
+            Assert.Contains(AnnotationTypeInfoList.Get(), at => at.Name == "Operator Note");
+            Assert.Contains(StageInfoList.Get(), st => st.Name == "Operator Review");
+            // A second type given the same name is refused with the page's own message (answered as a user does).
+            List<string> messages = new List<string>();
+            Timer answer = new Timer();
+            answer.Interval = 200;
+            answer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (!(f is frmFolderProperties)) { messages.Add(f.Text); f.Close(); }
+            };
+            answer.Start();
+            using (frmFolderProperties frm = new frmFolderProperties(Folder.Get(1).FolderConfig))
+            {
+                frm.Show();
+                Click(frm, "btnAnnoTypes");
+                Click(frm, "btnAnnoTypeNew");
+                frm.Controls.Find("tbxAnnotationDescription", true)[0].Text = "Operator Note";
+                Click(frm, "btnAnnoTypeApply");
+                Assert.NotEqual("Operator Note", ((ListBox)frm.Controls.Find("lbAnnotationTypes", true)[0]).Text);
+            }
+            answer.Stop();
+            Assert.Equal(new string[] { "Annotation Type" }, messages);
+        }
+    }
+}
