@@ -176,6 +176,7 @@ namespace WELDAZA
                 }
 
                 RODb roDb = RODb.MakeRODb(ppRTxtName.Text, ppTxtPath.Text, "cstring", null);
+                RODbInfoList.Reset(); // the list of RO databases (drop-down and checks above) is read again with this one
                 RODbInfo roDbInfo = RODbInfo.Get(roDb.RODbID);
                 roDb.Save().Dispose();
                 // Loads the index into the database. Progress goes through DoProgressBarRefresh,

@@ -77,33 +77,60 @@ namespace Program.Tests
                     ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
                 }
                 DocVersionInfo set = Make.ProcedureSet("RO panel 2");
-                // The RO database dialog from the draft's "..." button: a name and the RO folder typed, then OK.
-                Timer answer = new Timer();
-                answer.Interval = 300;
-                answer.Tick += delegate
-                {
-                    foreach (Form f in new List<Form>(GetOpenForms()))
-                        if (f is frmRODbProperties && f.Visible)
-                        {
-                            Field<RichTextBox>(f, "ppRTxtName").Text = "Browsed RO";
-                            Field<TextBox>(f, "ppTxtPath").Text = ro.Dir;
-                            f.BeginInvoke((MethodInvoker)delegate { f.GetType().GetMethod("ppBtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null }); });
-                        }
-                        else if (!(f is frmVersionsProperties)) f.Close();
-                };
-                answer.Start();
-                try
-                {
-                    using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(set.VersionID).DocVersionConfig))
-                    {
-                        props.Show();
-                        props.GetType().GetMethod("ppBtnRoDbBrowse_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(props, new object[] { null, null });
-                        Assert.StartsWith("Browsed RO", Field<TextBox>(props, "tbRoDb").Text);
-                    }
-                }
-                finally { answer.Stop(); }
+                Assert.StartsWith("Browsed RO", MakeRODbFromBrowseButton(set, "Browsed RO", ro.Dir));
                 using (DocVersion dv = DocVersion.Get(set.VersionID)) Assert.Equal(1, dv.DocVersionAssociationCount);
             }
+        }
+
+        [Fact]
+        public void AnRODatabaseMadeForOneDraftIsOfferedToTheNext()
+        {
+            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            {
+                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
+                {
+                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
+                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
+                }
+                MakeRODbFromBrowseButton(Make.ProcedureSet("RO panel 3"), "Plant RO", ro.Dir);
+                // The second draft's properties: the RO database made for the first one is picked in the RO Database list.
+                using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(Make.ProcedureSet("RO panel 4").VersionID).DocVersionConfig))
+                {
+                    props.Show();
+                    ComboBox roDbs = Field<ComboBox>(props, "cmbRoDb");
+                    roDbs.SelectedIndex = roDbs.FindStringExact("Plant RO (" + ro.Dir + ")");
+                    Assert.StartsWith("Plant RO", Field<TextBox>(props, "tbRoDb").Text);
+                }
+            }
+        }
+
+        /// <summary>The RO database dialog from the draft's "..." button: a name and the RO folder typed, then OK. Gives the draft's RO Database text.</summary>
+        static string MakeRODbFromBrowseButton(DocVersionInfo set, string name, string dir)
+        {
+            Timer answer = new Timer();
+            answer.Interval = 300;
+            answer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is frmRODbProperties && f.Visible)
+                    {
+                        Field<RichTextBox>(f, "ppRTxtName").Text = name;
+                        Field<TextBox>(f, "ppTxtPath").Text = dir;
+                        f.BeginInvoke((MethodInvoker)delegate { f.GetType().GetMethod("ppBtnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, null }); });
+                    }
+                    else if (!(f is frmVersionsProperties)) f.Close();
+            };
+            answer.Start();
+            try
+            {
+                using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(set.VersionID).DocVersionConfig))
+                {
+                    props.Show();
+                    props.GetType().GetMethod("ppBtnRoDbBrowse_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(props, new object[] { null, null });
+                    return Field<TextBox>(props, "tbRoDb").Text;
+                }
+            }
+            finally { answer.Stop(); }
         }
 
         static IEnumerable<Form> GetOpenForms()
