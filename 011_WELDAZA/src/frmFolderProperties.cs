@@ -591,7 +591,10 @@ namespace WELDAZA
         {
             // The list does not notify the ListBox when it changes. Setting DataSource to null and
             // then back forces the control to rebind and show added, removed or renamed entries.
+            // The rebind selects the binding's position, which a removal leaves past a shrunk list
+            // until the binding is refreshed from the list.
             lbAnnotationTypes.DataSource = null;
+            ((CurrencyManager)lbAnnotationTypes.BindingContext[myLocalAnnotationTypeInfoList]).Refresh();
             lbAnnotationTypes.DataSource = myLocalAnnotationTypeInfoList;
             lbAnnotationTypes.DisplayMember = "Name";
         }
@@ -732,6 +735,7 @@ namespace WELDAZA
         private void RefreshRevisionStagesList()
         {
             lbRevisionStages.DataSource = null;
+            ((CurrencyManager)lbRevisionStages.BindingContext[myLocalStageInfoList]).Refresh();
             lbRevisionStages.DataSource = myLocalStageInfoList;
             lbRevisionStages.DisplayMember = "Name";
         }

@@ -62,5 +62,31 @@ namespace Program.Tests
             answer.Stop();
             Assert.Equal(new string[] { "Annotation Type" }, messages);
         }
+
+        [Fact]
+        public void NewThenRemoveOnAnnotationTypesAndRevisionStages_SelectsTheEntryBefore_OKSavesNoNewEntry()
+        {
+            int types = AnnotationTypeInfoList.Get().Count;
+            int stages = StageInfoList.Get().Count;
+            using (frmFolderProperties frm = new frmFolderProperties(Folder.Get(1).FolderConfig))
+            {
+                frm.Show();
+                ListBox lbAnnotationTypes = (ListBox)frm.Controls.Find("lbAnnotationTypes", true)[0];
+                ListBox lbRevisionStages = (ListBox)frm.Controls.Find("lbRevisionStages", true)[0];
+                Click(frm, "btnAnnoTypes");
+                object lastType = lbAnnotationTypes.Items[lbAnnotationTypes.Items.Count - 1];
+                Click(frm, "btnAnnoTypeNew");
+                Click(frm, "btnAnnoTypeRemove");
+                Assert.Same(lastType, lbAnnotationTypes.SelectedItem);
+                Click(frm, "btnRevisionStages");
+                object lastStage = lbRevisionStages.Items[lbRevisionStages.Items.Count - 1];
+                Click(frm, "btnRevisionStageNew");
+                Click(frm, "btnRevisionStageRemove");
+                Assert.Same(lastStage, lbRevisionStages.SelectedItem);
+                Click(frm, "ppBtnOK");
+            }
+            Assert.Equal(types, AnnotationTypeInfoList.Get().Count);
+            Assert.Equal(stages, StageInfoList.Get().Count);
+        }
     }
 }
