@@ -290,12 +290,25 @@ namespace Jaldalin.Controls.Library
 			else if (obj is ProcedureInfo) config = Procedure.Get(((ProcedureInfo)obj).ItemID).ProcedureConfig;
 			else if (obj is SectionInfo) config = Section.Get(((SectionInfo)obj).ItemID).SectionConfig;
 			if (config == null) return;
-			if (NodeOpenProperty(this, new obvolorTreePropertyEventArgs(obj.ToString() + " Properties", config)) != DialogResult.OK) return;
+			if (NodeOpenProperty(this, new obvolorTreePropertyEventArgs(obj.ToString() + " Properties", config)) != DialogResult.OK) { DropEdits(config); return; }
 			node.Text = obj.ToString();
 			// A working draft's RO database may have changed: its associations and the RO panel are read again.
 			if (obj is DocVersionInfo) (obj as DocVersionInfo).RefreshDocVersionAssociations();
 			if (obj is DocVersionInfo && (obj as DocVersionInfo).DocVersionAssociationCount > 0 && TabDisplay != null)
 				TabDisplay(this, new StepPanelTabDisplayEventArgs("DisplayROUpdateROFST"));
+		}
+		/// <summary>
+		/// The dialog edited the cached object (and content) that the next Get returns: when it was
+		/// not saved they leave the caches, so neither reopening nor a later save takes the edits.
+		/// </summary>
+		private static void DropEdits(object config)
+		{
+			if (config is FolderConfig) (config as FolderConfig).MyFolder.Dispose();
+			else if (config is DocVersionConfig) (config as DocVersionConfig).MyDocVersion.Dispose();
+			Item item = config is ProcedureConfig ? (Item)(config as ProcedureConfig).MyProcedure : config is SectionConfig ? (config as SectionConfig).MySection : null;
+			if (item == null) return;
+			item.MyContent.Dispose();
+			item.Dispose();
 		}
 		/// <summary>
 		/// Pastes a copy of the copied procedure (a new item with the copy's content) at the end of

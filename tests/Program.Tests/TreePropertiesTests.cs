@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Jaldalin.Controls.Library;
+using Library.Tests;
+using WELDAZA;
+using WELDAZA.CSLA.Library;
+using Xunit;
+
+namespace Program.Tests
+{
+    /// <summary>Properties from the main window's tree.</summary>
+    [Collection("Main database")]
+    public class TreePropertiesTests
+    {
+        [Fact]
+        public void ProcedurePropertiesCancelled_KeepNoneOfTheirEdits()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Tree props cancel"), null, "TP-1", "A step");
+            // The title is changed in the dialog, which is then closed without OK.
+            Timer answer = new Timer();
+            answer.Interval = 200;
+            answer.Tick += delegate
+            {
+                List<Form> forms = new List<Form>();
+                foreach (Form f in Application.OpenForms) forms.Add(f);
+                foreach (Form f in forms)
+                {
+                    if (f is frmProcedureProperties)
+                        ((ProcedureConfig)f.GetType().GetField("_ProcedureConfig", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Title = "Renamed";
+                    if (!(f is frmWELDAZA)) f.Close();
+                }
+            };
+            answer.Start();
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    obvolorTreeView tv = (obvolorTreeView)typeof(frmWELDAZA).GetField("tv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                    tv.AdjustTree(proc);
+                    tv.OpenProperties();
+                    main.Close();
+                }
+            }
+            finally { answer.Stop(); }
+            // Reopened (or saved by a later job) the procedure has its own title.
+            using (Procedure p = Procedure.Get(proc.ItemID))
+                Assert.Equal("Procedure TP-1", p.ProcedureConfig.Title);
+        }
+    }
+}
