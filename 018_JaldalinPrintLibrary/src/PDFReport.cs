@@ -21,6 +21,8 @@ namespace Jaldalin.Print.Library
         private DocumentInfoList _LibDocList;
         private Dictionary<string, ItemInfoList> _ROUsages;
         private string _FileName;
+        // The PDF's file: the library's writer flushes it on Close but never closes it, so it is closed here.
+        private FileStream _Stream;
         public string FileName { get { return _FileName; } }
         public PDFReport(string reportTitle, string typesSelected, ItemInfoList resultList, string fileName)
         {
@@ -47,7 +49,7 @@ namespace Jaldalin.Print.Library
             string folder = Path.GetDirectoryName(_FileName);
             if (folder != "" && !Directory.Exists(folder)) Directory.CreateDirectory(folder);
             Document document = new Document(PageSize.Letter, 36, 36, 36, 36);
-            PdfWriter.GetInstance(document, new FileStream(_FileName, FileMode.Create));
+            PdfWriter.GetInstance(document, _Stream = new FileStream(_FileName, FileMode.Create));
             document.Open();
             document.Add(new Paragraph(_ReportTitle ?? "", pdf.GetFont("Arial Unicode MS", 14f, Font.BOLD, BaseColor.Black)));
             return document;
@@ -76,6 +78,7 @@ namespace Jaldalin.Print.Library
                 document.Add(table);
             }
             document.Close();
+            _Stream.Close();
         }
         /// <summary>The ROs, each with the location and text of the steps that use it.</summary>
         public void BuildROUsageReport()
@@ -98,6 +101,7 @@ namespace Jaldalin.Print.Library
                             document.Add(new Paragraph("    " + ii.Path + ": " + ii.DisplayText, f3));
                 }
             document.Close();
+            _Stream.Close();
         }
         /// <summary>The library documents, each with the procedures and sections that use it.</summary>
         public void BuildLibDocReport()
@@ -125,6 +129,7 @@ namespace Jaldalin.Print.Library
                     if (uses == 0) document.Add(new Paragraph("    (not used)", f3));
                 }
             document.Close();
+            _Stream.Close();
         }
     }
 }

@@ -21,6 +21,8 @@ namespace Program.Tests
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pdf");
             PDFReport report = new PDFReport("Search for 'tank'", "", found, file);
             report.BuildReport();
+            // Printed again, as by a second click of the panel's Print: the first file is closed.
+            report.BuildReport();
             string text = PdfRead.Text(File.ReadAllBytes(report.FileName), 1);
             File.Delete(report.FileName);
             Assert.Contains("Search for 'tank'", text);
