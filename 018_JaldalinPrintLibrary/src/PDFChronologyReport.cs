@@ -32,6 +32,8 @@ namespace Jaldalin.Print.Library
         }
 
         private string _FileName;
+        // The PDF's file: the library's writer flushes it on Close but never closes it, so it is closed here.
+        private FileStream _Stream;
         public string FileName
         {
             get { return _FileName; }
@@ -98,6 +100,7 @@ namespace Jaldalin.Print.Library
 					if ( doc.IsOpen () )
 					{
 						doc.Close ();
+						_Stream.Close ();
 						Jaldalin.Base.Library.ShellFile.Open ( _FileName );
 					}
 				}
@@ -137,6 +140,7 @@ namespace Jaldalin.Print.Library
 					if ( doc.IsOpen () )
 					{
 						doc.Close ();
+						_Stream.Close ();
                         if (openReport)
                             Jaldalin.Base.Library.ShellFile.Open(_FileName);
 					}
@@ -164,7 +168,7 @@ namespace Jaldalin.Print.Library
 					fileName = fileName + indext + ".pdf";
 				try
 				{
-					PdfWriter writer = PdfWriter.GetInstance ( document, new FileStream ( fileName, FileMode.Create ) );
+					PdfWriter writer = PdfWriter.GetInstance ( document, _Stream = new FileStream ( fileName, FileMode.Create ) );
 					document.SetMargins ( 36f, 36f, 36f, 36f );
 					document.Open ();
 					_FileName = fileName;

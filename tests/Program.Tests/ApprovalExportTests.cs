@@ -182,6 +182,7 @@ namespace Program.Tests
                     try { new PDFChronologyReport(file, args.ProcedureInfo, args.AuditList, args.AnnotationList).BuildChronology(); }
                     catch (System.ComponentModel.Win32Exception) { } // no PDF viewer here
                     texts.Add(PdfRead.Text(File.ReadAllBytes(file), 1));
+                    File.Open(file, FileMode.Open, FileAccess.Write).Close(); // closed, so it can be printed again
                 };
                 history.SummaryPrintRequest += delegate (object sender, DisplayHistoryReportEventArgs args)
                 {
