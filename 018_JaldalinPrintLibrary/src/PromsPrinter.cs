@@ -134,7 +134,9 @@ namespace Jaldalin.Print.Library
             if (File.Exists(fileName) && !_OverWrite)
                 fileName = Path.Combine(pdfFolder, Path.GetFileNameWithoutExtension(fileName) + DateTime.Now.ToString("_yyyyMMddHHmmss") + ".pdf");
             Document doc = new Document(PageSize.Letter);
-            PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(fileName, FileMode.Create));
+            // The library's writer flushes the file on Close but never closes it, so it is closed below.
+            FileStream stream = new FileStream(fileName, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(doc, stream);
             writer.ViewerPreferences = PdfWriter.PageModeUseOutlines;
             doc.Open();
             PdfContentByte cb = MyContentByte = writer.DirectContent;
@@ -205,6 +207,7 @@ namespace Jaldalin.Print.Library
             DebugPagination.WriteLine("{0}: {1} pages", myProcedure.DisplayNumber, writer.PageNumber - 1);
             OnStatusChanged("Before CloseDocument", PromsPrinterStatusType.Before);
             doc.Close();
+            stream.Close();
             OnStatusChanged("CloseDocument", PromsPrinterStatusType.CloseDocument);
             OnStatusChanged(fileName, PromsPrinterStatusType.Progress, sections.Count);
             return fileName;

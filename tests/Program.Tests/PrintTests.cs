@@ -51,6 +51,7 @@ namespace Program.Tests
             answer.Stop();
             string[] pdfs = Directory.GetFiles(dir, "*.pdf");
             Assert.Single(pdfs);
+            File.Open(pdfs[0], FileMode.Open, FileAccess.Write).Close(); // closed, so it can be printed again
             string text = PdfRead.Text(File.ReadAllBytes(pdfs[0]), 1);
             Directory.Delete(dir, true);
             Assert.Contains("Open the feed valve", text);
