@@ -18,6 +18,8 @@ namespace Jaldalin.Print.Library
     {
         private DocVersionInfo _MyDocVersion;
         private string _FileName;
+        // The PDF's file: the library's writer flushes it on Close but never closes it, so it is closed here.
+        private FileStream _Stream;
         private ItemInfoList _MyItemInfoList;
         public DocVersionInfo MyDocVersion
         {
@@ -81,6 +83,7 @@ namespace Jaldalin.Print.Library
                 if (document.IsOpen())
                 {
                     document.Close();
+                    _Stream.Close();
                     Jaldalin.Base.Library.ShellFile.Open(_FileName);
                 }
             }
@@ -109,7 +112,7 @@ namespace Jaldalin.Print.Library
                 try
                 {
                     PdfWriter writer =
-                        PdfWriter.GetInstance(document, new FileStream(pdfFileName, FileMode.Create));
+                        PdfWriter.GetInstance(document, _Stream = new FileStream(pdfFileName, FileMode.Create));
                     document.SetMargins(36, 36, 36, 36);
                     document.Open();
                     // _FileName is updated only after Open succeeds, so Process.Start later opens
@@ -321,6 +324,7 @@ namespace Jaldalin.Print.Library
                 if (document.IsOpen())
                 {
                     document.Close();
+                    _Stream.Close();
                     Jaldalin.Base.Library.ShellFile.Open(_FileName);
                 }
             }

@@ -53,7 +53,9 @@ namespace Jaldalin.Print.Library
             string folder = Path.GetDirectoryName(_FileName.Replace('\\', Path.DirectorySeparatorChar));
             if (folder != "" && !Directory.Exists(folder)) Directory.CreateDirectory(folder);
             Document document = new Document(PageSize.Letter, 36, 36, 72, 72);
-            PdfWriter writer = PdfWriter.GetInstance(document, new FileStream(_FileName, FileMode.Create));
+            // The library's writer flushes the file on Close but never closes it, so it is closed below.
+            FileStream stream = new FileStream(_FileName, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(document, stream);
             writer.PageEvent = new MyPageEvent(this);
             document.Open();
             Font f1 = pdf.GetFont("Arial Unicode MS", 14f, Font.BOLD, BaseColor.Black);
@@ -79,6 +81,7 @@ namespace Jaldalin.Print.Library
                 }
             if (!any) document.Add(new Paragraph("No transitions found", f3));
             document.Close();
+            stream.Close();
         }
         private bool AddProcedure(Document document, ProcedureInfo pi, TransitionInfoList transitions, Font f2, Font f3)
         {

@@ -87,6 +87,7 @@ namespace Program.Tests
             catch (System.ComponentModel.Win32Exception) { } // no PDF viewer to open it on this machine
             answer.Stop();
             string text = PdfRead.Text(File.ReadAllBytes(Path.Combine(dir, "AllInconsistencies.pdf")), 1);
+            File.Open(Path.Combine(dir, "AllInconsistencies.pdf"), FileMode.Open, FileAccess.Write).Close(); // closed, so it can be made again
             Directory.Delete(dir, true);
             Assert.Contains("Approved Procedures Inconsistencies Report", text);
         }
@@ -284,6 +285,7 @@ namespace Program.Tests
             }
             Assert.True(dlg.IsDisposed);
             Assert.Contains("TR-1 1.2", PdfRead.Text(File.ReadAllBytes(pdf), 1)); // the transition to the second step
+            File.Open(pdf, FileMode.Open, FileAccess.Write).Close(); // closed, so it can be printed again
         }
 
         [Fact]
