@@ -264,6 +264,8 @@ namespace WELDAZA
                 if (mi.MyGroup.GroupName == "Administrators")
                 {
                     int cnt=0;
+                    // The cached group may hold its members as read before this dialog added some.
+                    mi.MyGroup.RefreshGroupMemberships();
                     foreach (MembershipInfo gi in mi.MyGroup.GroupMemberships)
                         if (Object.ReferenceEquals(gi.EndDate, null) || gi.EndDate == String.Empty)
                             cnt++;

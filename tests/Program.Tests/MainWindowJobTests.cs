@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Jaldalin.Controls.Library;
@@ -181,6 +182,49 @@ namespace Program.Tests
             foreach (UserInfo ui in UserInfoList.Get()) if (ui.UserID == "JOBUSER") count++;
             Assert.Equal(1, count);
             Assert.Contains(UserInfo.GetByUserID("JOBUSER").UserMemberships, m => m.GID == 1);
+        }
+
+        [Fact]
+        public void ManageSecurityRemovesAnAdministratorWhileAnotherStays()
+        {
+            // A group of administrators with one member, whose members are read (as the session
+            // reads its user's); a second member then joins it, as a user's default group does.
+            Group admins = Group.MakeGroup("Administrators", 0, "");
+            User first = User.MakeUser("ADMINONE", "", "", "", "", "", "", "", "", "", "", DateTime.Now, "test");
+            User second = User.MakeUser("ADMINTWO", "", "", "", "", "", "", "", "", "", "", DateTime.Now, "test");
+            Membership.MakeMembership(first, admins, null, "");
+            GroupInfo read = GroupInfo.Get(admins.GID);
+            read.RefreshGroupMemberships();
+            Assert.Single(read.GroupMemberships);
+            Membership.MakeMembership(second, admins, null, "");
+            // The second is picked in the group's members and Remove Member is answered Yes.
+            Type messageBox = typeof(MessageBox).Assembly.GetType("System.Windows.Forms.MessageBox+MessageBoxForm");
+            Timer yes = new Timer();
+            yes.Interval = 200;
+            yes.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f.GetType() == messageBox)
+                    {
+                        Button b = f.Controls.OfType<Button>().FirstOrDefault(c => c.Text.Replace("&", "") == "Yes");
+                        if (b != null) b.PerformClick(); else f.Close();
+                    }
+            };
+            yes.Start();
+            WithMainWindow(main =>
+            {
+                using (dlgManageSecurity dlg = new dlgManageSecurity())
+                {
+                    dlg.Show(main);
+                    Application.DoEvents();
+                    ListBox groups = Field<ListBox>(dlg, "lstGroups"), members = Field<ListBox>(dlg, "lstMembers");
+                    groups.SelectedIndex = Field<GroupInfoList>(dlg, "myGroupInfoList").ToList().FindIndex(g => g.GID == admins.GID);
+                    members.SelectedIndex = members.Items.IndexOf("ADMINTWO");
+                    Call(dlg, "removeMemberToolStripMenuItem_Click", dlg, EventArgs.Empty);
+                }
+            }, typeof(dlgManageSecurity), messageBox);
+            yes.Stop();
+            Assert.False(string.IsNullOrEmpty(MembershipInfoList.GetByGID(admins.GID).First(m => m.MyUser.UserID == "ADMINTWO").EndDate));
         }
 
         [Fact]
