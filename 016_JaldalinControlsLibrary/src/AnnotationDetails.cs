@@ -435,7 +435,8 @@ namespace Jaldalin.Controls.Library
             }
             else
             {
-                btnRemoveAnnotation.Enabled = true;
+                // A new note (none chosen) has nothing to remove.
+                btnRemoveAnnotation.Enabled = CurrentAnnotation != null;
                 cbGridAnnoType.Enabled = true;
                 rtxbComment.Enabled = true;
             }

@@ -71,6 +71,10 @@ namespace Program.Tests
                 Assert.IsType<DateTime>(cells[1].Value);
                 Assert.Equal(step.ItemAnnotations[0].UserID, cells[2].Value);
                 Assert.Equal("Check it", cells[3].Value);
+                // Add starts a new note: none is chosen, so there is none to remove.
+                AnnotationDetails details = Field<AnnotationDetails>(main, "ctrlAnnotationDetails");
+                ((Button)details.Controls.Find("btnAddAnnotation", true)[0]).PerformClick();
+                Assert.False(details.Controls.Find("btnRemoveAnnotation", true)[0].Enabled);
             });
         }
     
