@@ -261,6 +261,8 @@ namespace WELDAZA.CSLA.Library
             // Save returns a new object. d must be reassigned, because the Pdf rows and RO usages
             // below use the saved copy.
             d = d.Save();   // Save Document to DB
+            // An unused library document, opened by itself from the library documents, has no section to lay out its PDF.
+            if (myItemInfo == null) return;
 
             // Create a PDF
             List<string> RoPhrases = new List<string>();

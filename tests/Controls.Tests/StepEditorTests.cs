@@ -74,7 +74,7 @@ namespace Controls.Tests
         [Fact]
         public void LibraryDocumentOpensInATabOfItsOwn()
         {
-            Document doc = Document.MakeDocument("Valve lineup sheet", System.Text.Encoding.ASCII.GetBytes("Line up valve V-1\r\nLine up valve V-2\r\n"), "", "", "DOC");
+            Document doc = Document.MakeDocument("Valve lineup sheet", System.Text.Encoding.ASCII.GetBytes("Line up valve V-1\r\nLine up valve V-2\r\n"), "", "", ".DOC");
             using (Form form = new Form())
             {
                 DisplayTabControl tc = new DisplayTabControl();
@@ -86,6 +86,13 @@ namespace Controls.Tests
                 Assert.Same(tab, tc.OpenDSOTabPage(DocumentInfo.Get(doc.DocID)));
                 RichTextBox shown = Find<RichTextBox>(tab.MyDSOTabPanel);
                 Assert.Contains("Line up valve V-2", shown.Text);
+                // Edited there and saved with its Save: no error is shown.
+                shown.Text = "Line up valve V-3";
+                int shownBoxes = 0;
+                Timer t = new Timer(); t.Interval = 300; t.Tick += delegate { foreach (Form f in new System.Collections.Generic.List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms))) if (f != form) { f.Close(); shownBoxes++; } }; t.Start();
+                (Find<ToolStrip>(tab.MyDSOTabPanel).Items[0]).PerformClick();
+                t.Stop();
+                Assert.Equal(0, shownBoxes);
             }
         }
 
