@@ -514,8 +514,9 @@ namespace RODBInterface
                 wtr.WriteString(ele.GetAttribute("MenuTitle"));
                 wtr.WriteEndAttribute();
                 while(curr!=null) {
+                    // The group's own field values; not its ROs read under it (records of their own, with a RecID), even of one field.
                     if((curr is System.Xml.XmlText) || ((curr.ChildNodes.Count==1) &&
-                        (curr.Name!="obvolorGroup"))) {
+                        (curr.Name!="obvolorGroup") && !((XmlElement)curr).HasAttribute("RecID"))) {
                         curr.WriteTo(wtr);
                     }
                     curr = curr.NextSibling;

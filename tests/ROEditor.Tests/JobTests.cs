@@ -245,6 +245,33 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void GroupPropertiesKeepAnROOfOneFieldOutOfTheGroupsRecord()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.NewGroup(f, "Limits");
+				Editor.Select(f, g);
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Limits", -1));
+				Editor.NewField(def, "Value", "rbSingleLine", Editor.Length("10"));
+				Editor.Use(def, "Value");
+				Priv.Get<TextBox>(def, "tbRetVal").Text = Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Value>";
+				Priv.Click(def, "btnOK_Click");
+				Priv.Click(f, "menuNewRefObj_Click");
+				Editor.Type(f, "Value", "150");
+				Editor.Toolbar(f, "Save");
+				Editor.AccPageID(f, g, "<Value>", "L-");
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Limits");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal(new[] { "150" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
 		public void RODefinitionChangesTheMenuTitles()
 		{
 			using (Form1 f = Editor.Open(db))
