@@ -164,12 +164,21 @@ namespace WELDAZA
             _DocVersionConfig.Print_DisableDuplex = ppChbxDisAutoDuplex.Checked;
             foreach (MiniConfig apple in _Apples)
             {
-                if (apple.Index == 0) continue;
+                // A new applicability (index 0) becomes the next unit.
+                if (apple.Index == 0) apple.Index = _DocVersionConfig.MaxSlaveIndex + 1;
                 _DocVersionConfig.SelectedSlave = apple.Index;
                 _DocVersionConfig.Unit_Name = apple.Name;
                 _DocVersionConfig.Unit_Number = apple.Number;
                 _DocVersionConfig.Unit_Text = apple.Text;
             }
+            // A deleted unit keeps its number with no name, which the list leaves out.
+            if (_DeletedApples != null)
+                foreach (MiniConfig apple in _DeletedApples)
+                    if (apple.Index > 0)
+                    {
+                        _DocVersionConfig.SelectedSlave = apple.Index;
+                        _DocVersionConfig.Unit_Name = string.Empty;
+                    }
             _DocVersionConfig.SelectedSlave = 0;
             // Unlink: the draft's links are dropped, and the linked sets' links back to it.
             if (_EnhNeedToUnlink)

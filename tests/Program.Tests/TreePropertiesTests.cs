@@ -3,6 +3,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using Jaldalin.Controls.Library;
 using Library.Tests;
+using ROEditor.Tests;
+using DevComponents.DotNetBar;
 using WELDAZA;
 using WELDAZA.CSLA.Library;
 using Xunit;
@@ -49,5 +51,47 @@ namespace Program.Tests
             using (Procedure p = Procedure.Get(proc.ItemID))
                 Assert.Equal("Procedure TP-1", p.ProcedureConfig.Title);
         }
-    }
+
+        [Fact]
+        public void ApplicabilityMadeInTheDraftsPropertiesIsSaved_AndDeletedIsGone()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Tree props units");
+            Dialogs.Start();
+            Dialogs.Answer = DialogResult.Yes; // the delete's question
+            try
+            {
+                // New on the Applicability page, then OK.
+                using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(set.VersionID).DocVersionConfig))
+                {
+                    props.Show();
+                    Field<ButtonX>(props, "btnApplicability").PerformClick();
+                    Field<ButtonX>(props, "btnNewApple").PerformClick();
+                    Field<Button>(props, "ppBtnOK").PerformClick();
+                }
+                DocVersionConfig config = DocVersionInfo.Get(set.VersionID).DocVersionConfig;
+                config.SelectedSlave = 1;
+                Assert.Equal("New Applicability", config.Unit_Name);
+                // Reopened: the unit chosen, Delete, then OK.
+                using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(set.VersionID).DocVersionConfig))
+                {
+                    props.Show();
+                    Field<ButtonX>(props, "btnApplicability").PerformClick();
+                    Field<ListBox>(props, "lbApplicabilities").SelectedIndex = 0;
+                    Field<ButtonX>(props, "btnDelApple").PerformClick();
+                    Field<Button>(props, "ppBtnOK").PerformClick();
+                }
+            }
+            finally { Dialogs.Stop(); }
+            using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(set.VersionID).DocVersionConfig))
+            {
+                props.Show();
+                Assert.Empty(Field<List<MiniConfig>>(props, "_Apples"));
+            }
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+}
 }
