@@ -1082,11 +1082,24 @@ namespace WELDAZA.CSLA.Library
 			if (MyParent != null) MyParent.MyContent.RefreshContentParts();
 			RefreshNextItems();
 			ItemInfo restored = ItemInfo.Get(iai.ItemID);
+			if (restored != null) DropEditableCopies(restored);
 			RefreshPlace(); // this item may now follow the restored one
 			if (restored != null) restored.ResetOrdinals();
 			if (restored != null && rofst != null) restored.UpdateROText();
 			OnInfoRestored(restored);
 			return restored;
+		}
+		/// <summary>
+		/// The editable copies of the restored items and their contents, still cached from before the delete,
+		/// hold the row versions their rows had then (a restored row has a new one): they are dropped, to be read again when saved.
+		/// </summary>
+		private static void DropEditableCopies(ItemInfo item)
+		{
+			using (Item.Get(item.ItemID)) { }
+			using (Content.Get(item.MyContent.ContentID)) { }
+			if (item.MyContent.ContentPartCount > 0)
+				foreach (PartInfo part in item.MyContent.ContentParts)
+					foreach (ItemInfo child in part.MyItems) DropEditableCopies(child);
 		}
 		#endregion
 	}

@@ -85,6 +85,26 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void StepRestoredAfterItsDeleteSavesItsEdits()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open the valve", "Start the pump");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			int first = sect.Steps[0].ItemID, second = sect.Steps[1].ItemID;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				EditItem step = Open(form, sect.Steps[1], out tc).SelectedEditItem;
+				step.MyStepRTB.SelectedText = "Now ";
+				step.SaveContents();
+				Assert.True(step.DeleteItem(false));
+			}
+			// restored from the History tab (the deleted next step of the first), then edited
+			ItemInfo restored = Fresh(first).RestoreSibling(System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<ItemAuditInfo>(ItemAuditInfoList.Get(first))), null);
+			Assert.True(new DisplayText(restored, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false).Save("Start the pump fast"));
+			Assert.Equal("Start the pump fast", Fresh(second).MyContent.Text);
+		}
+
+		[Fact]
 		public void CopiedStepIsPastedAfterAnotherAndInPlaceOfOne()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent");
