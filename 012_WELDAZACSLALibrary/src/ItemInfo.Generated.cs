@@ -316,7 +316,8 @@ namespace WELDAZA.CSLA.Library
 		}
 		public override string ToString()
 		{
-			return string.Format("{0} {1}", DisplayNumber, DisplayText).Trim();
+			// shown plain (tree nodes, messages): without the bold, italics, underline and super/subscript commands that DisplayText keeps
+			return Regex.Replace(string.Format("{0} {1}", DisplayNumber, DisplayText), @"(?<!\\)\\(?:b|i|ulnone|ul|up|dn)[0-9]*(?![a-z]) ?", "").Trim();
 		}
 		protected override object GetIdValue()
 		{

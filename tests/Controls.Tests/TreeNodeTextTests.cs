@@ -30,6 +30,8 @@ namespace Controls.Tests
 				StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
 				panel.SelectedEditItem.MyStepRTB.SelectAll();
 				panel.SelectedEditItem.MyStepRTB.SelectedText = "Close the valve";
+				panel.SelectedEditItem.MyStepRTB.Select(10, 5);
+				panel.SelectedEditItem.MyStepRTB.ToggleFontStyle(System.Drawing.FontStyle.Underline);
 				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].ItemID];
 				panel.SelectedEditItem.MyStepRTB.SelectAll();
 				panel.SelectedEditItem.MyStepRTB.SelectedText = "Cooldown";
