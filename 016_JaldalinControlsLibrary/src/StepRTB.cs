@@ -159,11 +159,12 @@ namespace Jaldalin.Controls.Library
 			}
 		}
 		// Mono's RTF reader gives a run of one character the format of the run before it: each run is
-		// read with a pad character after it, which is taken out again once the text is in the box.
+		// read with a pad character after it, which is taken out again once the text is in the box
+		// (a run of one space too, between two format changes).
 		private const char Pad = '\x7F';
 		private static string PadRuns(string rtf)
 		{
-			return Regex.Replace(rtf, @"(?<=[^;}\s\\{])(?=\\(?:b|i|ul|ulnone|up|dn|fs|v)(?:-?[0-9]+)?(?![a-z])|\})", Pad.ToString());
+			return Regex.Replace(rtf, @"(?<=[^;}\s\\{]|  )(?=\\(?:b|i|ul|ulnone|up|dn|fs|v)(?:-?[0-9]+)?(?![a-z])|\})", Pad.ToString());
 		}
 		private void RemovePads()
 		{

@@ -87,7 +87,7 @@ namespace Controls.Tests
 		[Fact]
 		public void StepRestoredAfterItsDeleteSavesItsEdits()
 		{
-			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open the valve", "Start the pump");
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 11"), null, "OP-51", "Open the valve", "Start the pump");
 			SectionInfo sect = proc.Sections[0] as SectionInfo;
 			int first = sect.Steps[0].ItemID, second = sect.Steps[1].ItemID;
 			using (Form form = new Form())
@@ -333,7 +333,7 @@ namespace Controls.Tests
 		[Fact]
 		public void SavedFormatsShowWhenTheProcedureIsOpened()
 		{
-			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open it", @"Check pressure \b now");
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open it", @"Check \ul pressure\ul0  \b now");
 			ItemInfo step = proc.Sections[0].Steps[1];
 			using (Content c = Content.Get(step.MyContent.ContentID)) { c.Type = 20002; c.Save(); } // a substep: its font is not bold
 			using (Form form = new Form())
@@ -348,6 +348,8 @@ namespace Controls.Tests
 				Assert.False(rtb.SelectionFont.Bold);
 				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
 				Assert.True(rtb.SelectionFont.Bold);
+				rtb.Select(14, 1); // the space between the underlined word and the bold one is neither
+				Assert.False(rtb.SelectionFont.Underline || rtb.SelectionFont.Bold);
 				StepRTB high = tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepPanel._LookupEditItems[proc.Sections[0].Steps[0].ItemID].MyStepRTB;
 				high.Select(2, 1);
 				Assert.True(high.SelectionFont.Bold); // a high level step's font is bold
