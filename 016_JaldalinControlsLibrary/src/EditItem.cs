@@ -239,7 +239,9 @@ namespace Jaldalin.Controls.Library
 		public EditItem AddChildFigure(ImageItem.E_ImageSource source)
 		{
 			ItemInfo ii = MakeChildItem(E_FromType.Table, StepType("Figure"));
-			ImageItem ei = new ImageItem(ii, _MyStepPanel, this, ChildRelation.After, true, GetNextItem(E_FromType.Step, ii), source);
+			// the step's last table or figure stands before its substeps
+			EditItem next = GetNextItem(E_FromType.Step, ii) ?? _MyAfterEditItems.Find(delegate(EditItem after) { return !after.MyItemInfo.IsTablePart; });
+			ImageItem ei = new ImageItem(ii, _MyStepPanel, this, ChildRelation.After, true, next, source);
 			_MyStepPanel.Reflow();
 			// no image chosen: no figure
 			if (ei.MyPictureBox.Image == null) { ei.DeleteItem(false); return null; }

@@ -16,6 +16,7 @@ namespace Controls.Tests
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Figure 1"), null, "OP-61", "Check the tank level");
 			ItemInfo step = proc.Sections[0].Steps[0];
+			ItemInfo substep = step.InsertChild(E_FromType.Step, 20002, "Vent");
 			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure61.png");
 			new Bitmap(40, 20).Save(file);
 			// Mono's open dialog starts in the desktop folder and stops on a message box where there is none
@@ -43,6 +44,7 @@ namespace Controls.Tests
 				};
 				t.Start();
 				EditItem figure = tab.MyStepTabPanel.MyStepPanel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+				Assert.True(figure.Bottom <= tab.MyStepTabPanel.MyStepPanel._LookupEditItems[substep.ItemID].Top); // above the step's substep, as printed
 				tc.CloseTabItem(tab);
 				// opened again: the figure with its picture, not an RO figure
 				ImageItem again = tc.OpenItem(step).MyStepTabPanel.MyStepPanel._LookupEditItems[figure.MyItemInfo.ItemID] as ImageItem;
