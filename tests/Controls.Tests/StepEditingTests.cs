@@ -85,6 +85,26 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void StepRestoredAfterItsDeleteSavesItsEdits()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 11"), null, "OP-51", "Open the valve", "Start the pump");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			int first = sect.Steps[0].ItemID, second = sect.Steps[1].ItemID;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				EditItem step = Open(form, sect.Steps[1], out tc).SelectedEditItem;
+				step.MyStepRTB.SelectedText = "Now ";
+				step.SaveContents();
+				Assert.True(step.DeleteItem(false));
+			}
+			// restored from the History tab (the deleted next step of the first), then edited
+			ItemInfo restored = Fresh(first).RestoreSibling(System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<ItemAuditInfo>(ItemAuditInfoList.Get(first))), null);
+			Assert.True(new DisplayText(restored, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false).Save("Start the pump fast"));
+			Assert.Equal("Start the pump fast", Fresh(second).MyContent.Text);
+		}
+
+		[Fact]
 		public void CopiedStepIsPastedAfterAnotherAndInPlaceOfOne()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent");
@@ -313,7 +333,7 @@ namespace Controls.Tests
 		[Fact]
 		public void SavedFormatsShowWhenTheProcedureIsOpened()
 		{
-			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open it", @"Check pressure \b now");
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open it", @"Check \ul pressure\ul0  \b now");
 			ItemInfo step = proc.Sections[0].Steps[1];
 			using (Content c = Content.Get(step.MyContent.ContentID)) { c.Type = 20002; c.Save(); } // a substep: its font is not bold
 			using (Form form = new Form())
@@ -328,6 +348,8 @@ namespace Controls.Tests
 				Assert.False(rtb.SelectionFont.Bold);
 				rtb.Select(rtb.Text.TrimEnd().Length - 2, 1);
 				Assert.True(rtb.SelectionFont.Bold);
+				rtb.Select(14, 1); // the space between the underlined word and the bold one is neither
+				Assert.False(rtb.SelectionFont.Underline || rtb.SelectionFont.Bold);
 				StepRTB high = tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepPanel._LookupEditItems[proc.Sections[0].Steps[0].ItemID].MyStepRTB;
 				high.Select(2, 1);
 				Assert.True(high.SelectionFont.Bold); // a high level step's font is bold
