@@ -1909,6 +1909,8 @@ namespace ROEditor
 						walker = (ObvolorXmlElement) walker.NextSibling;
 					}
 				roTreeView.Refresh();
+				// The list's items hold the ROs the clean-up took out of the tree, so it goes too.
+				roListView_ClearListDisplay();
 				roTreeView_ClearEditDisplay(false);
 				Cursor.Current = Cursors.Default;
 			}

@@ -345,6 +345,24 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void OpensAnROFromTheGroupsListAfterROFST()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuToolsROFST_Click");
+				Assert.Null(Priv.Get<ListView>(f, "roListView"));
+				Editor.Select(f, Editor.Root(f));
+				Editor.Select(f, g);
+				Priv.Get<ListView>(f, "roListView").Items[0].Selected = true;
+				Priv.Click(f, "roListView_OnDoubleClick");
+				Assert.Equal("100", ((TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Value"]).Text);
+			}
+		}
+
+		[Fact]
 		public void NewROInATopGroupWithNoFieldsOnlyShowsAMessage()
 		{
 			using (Form1 f = Editor.Open(db))
