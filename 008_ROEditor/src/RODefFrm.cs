@@ -253,7 +253,6 @@ namespace ROEditor
 			// 
 			// btnOK
 			// 
-			this.btnOK.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOK.Location = new System.Drawing.Point(512, 376);
 			this.btnOK.Name = "btnOK";
 			this.btnOK.Size = new System.Drawing.Size(88, 24);
@@ -1054,6 +1053,9 @@ namespace ROEditor
 					}
 				}
 			}
+			// OK closes the form only here, so a refused value above leaves it open for the
+			// correction instead of dropping every change.
+			DialogResult = DialogResult.OK;
 		}
 
 		private void btnEdit_Click(object sender, System.EventArgs e)

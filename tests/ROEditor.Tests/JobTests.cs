@@ -267,6 +267,21 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void KeepsTheRODefinitionOpenForARefusedMenuValue()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				def.Show();
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Nope>";
+				Priv.Get<Button>(def, "btnOK").PerformClick();
+				Assert.Equal(DialogResult.None, def.DialogResult);
+			}
+			Assert.Contains("Menu Value not in In Use field list", Dialogs.Messages.Single());
+		}
+
+		[Fact]
 		public void DefinesEachFieldType()
 		{
 			using (Form1 f = Editor.Open(db))
