@@ -294,6 +294,21 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void KeepsTheRODefinitionOpenForARefusedMenuValue()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				def.Show();
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Nope>";
+				Priv.Get<Button>(def, "btnOK").PerformClick();
+				Assert.Equal(DialogResult.None, def.DialogResult);
+			}
+			Assert.Contains("Menu Value not in In Use field list", Dialogs.Messages.Single());
+		}
+
+		[Fact]
 		public void DefinesEachFieldType()
 		{
 			using (Form1 f = Editor.Open(db))
@@ -369,6 +384,24 @@ namespace ROEditor.Tests
 			FstDb dbi = ReadFST().Single();
 			Assert.Equal("Graphics", dbi.Title);
 			Assert.Empty(dbi.ROs);
+		}
+
+		[Fact]
+		public void OpensAnROFromTheGroupsListAfterROFST()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuToolsROFST_Click");
+				Assert.Null(Priv.Get<ListView>(f, "roListView"));
+				Editor.Select(f, Editor.Root(f));
+				Editor.Select(f, g);
+				Priv.Get<ListView>(f, "roListView").Items[0].Selected = true;
+				Priv.Click(f, "roListView_OnDoubleClick");
+				Assert.Equal("100", ((TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Value"]).Text);
+			}
 		}
 
 		[Fact]
