@@ -406,6 +406,7 @@ namespace WELDAZA
                 _Apples.Remove(apple);
                 bsApples.DataSource = null;
                 bsApples.DataSource = _Apples;
+                btnDelApple.Enabled = _Apples.Count > 0; // with none left there is nothing to delete
             }
         }
 

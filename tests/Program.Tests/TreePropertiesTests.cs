@@ -78,6 +78,7 @@ namespace Program.Tests
                     Field<ButtonX>(props, "btnApplicability").PerformClick();
                     Field<ListBox>(props, "lbApplicabilities").SelectedIndex = 0;
                     Field<ButtonX>(props, "btnDelApple").PerformClick();
+                    Assert.False(Field<ButtonX>(props, "btnDelApple").Enabled);
                     Field<Button>(props, "ppBtnOK").PerformClick();
                 }
             }
