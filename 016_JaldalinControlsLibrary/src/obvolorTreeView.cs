@@ -198,11 +198,12 @@ namespace Jaldalin.Controls.Library
 				foreach (VersionInfo vi in ri.RevisionVersions)
 				{
 					string stage = vi.MyStage == null ? "" : vi.MyStage.Name;
-					// A version of a stage that is not the approved one is marked as such on its pages.
+					// A version of a stage that is not the approved one is marked as such on its pages;
+					// its procedure PDF was printed with that watermark at approval.
 					string watermark = vi.MyStage == null || vi.MyStage.IsApproved != 0 ? string.Empty : stage;
 					string name = FileName(pi.DisplayNumber + " Rev " + ri.RevisionNumber + " " + stage);
 					ToolStripMenuItem ver = new ToolStripMenuItem(stage + " " + vi.DTS.ToString("g"));
-					AddPdf(ver, "View Procedure", name + ".pdf", vi.PDF, watermark);
+					AddPdf(ver, "View Procedure", name + ".pdf", vi.PDF, string.Empty);
 					AddPdf(ver, "View Summary of Changes", name + " Summary.pdf", vi.SummaryPDF, watermark);
 					rev.DropDownItems.Add(ver);
 				}

@@ -177,6 +177,7 @@ namespace Controls.Tests
             byte[] pdf = System.Text.Encoding.ASCII.GetBytes("%PDF-1.4 approved");
             Revision rev = Revision.MakeRevision(proc.ItemID, "2", DateTime.Today, "", "");
             WELDAZA.CSLA.Library.Version.MakeVersion(rev, Stage.New("Approved", "", 1, DateTime.Now, "test").Save(), pdf, null, DateTime.Now, "test");
+            WELDAZA.CSLA.Library.Version.MakeVersion(rev, Stage.New("Review", "", 0, DateTime.Now, "test").Save(), pdf, pdf, DateTime.Now, "test");
             using (Form form = new Form())
             {
                 obvolorTreeView tv = Tree(form, proc.MyDocVersion);
@@ -188,6 +189,11 @@ namespace Controls.Tests
                 Click(tv, "Versions", "Revision 2", "Approved", "View Procedure");
                 Assert.Equal(pdf, viewed.MyBuffer);
                 Assert.Equal("OP-61 Rev 2 Approved.pdf", viewed.MyFilename);
+                // A review version's PDF bears its watermark from the approval; its summary is marked when shown.
+                Click(tv, "Versions", "Revision 2", "Review", "View Procedure");
+                Assert.Equal(string.Empty, viewed.MyWatermark);
+                Click(tv, "Versions", "Revision 2", "Review", "View Summary of Changes");
+                Assert.Equal("Review", viewed.MyWatermark);
                 Click(tv, "Insert Procedure After");
                 Assert.Same(tv.SelectedNode, inserted);
                 Assert.IsType<ProcedureInfo>((inserted as VETreeNode).VEObject);
