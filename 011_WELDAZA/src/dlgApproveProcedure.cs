@@ -183,8 +183,9 @@ namespace WELDAZA
 
         private void InitializePanelSelect()
         {
-            // The list is built only once. Keys are the bare DisplayNumber, so a duplicate number
-            // makes Add throw.
+            // The list is built only once. Keys are the bare DisplayNumber; a number that another
+            // procedure of the set already has (every new procedure's is "New Procedure") is told
+            // apart by the procedure's title and item.
             if (clbMore.Items.Count == 0)
             {
                 ProcedureInfo myProc;
@@ -194,14 +195,16 @@ namespace WELDAZA
                     myProc = (ProcedureInfo)myInfo;
                     myOwner = OwnerInfo.GetByItemID(myProc.ItemID, CheckOutType.Procedure);
                     myProc.MyDocVersion.DocVersionConfig.SelectedSlave = _MyDocVersion.DocVersionConfig.SelectedSlave;
+                    string key = myProc.DisplayNumber;
+                    if (tmpProcedures.ContainsKey(key)) key = string.Format("{0} - {1} (item {2})", key, myProc.DisplayText, myProc.ItemID);
                     if (myOwner != null && myOwner.SessionID != MySessionInfo.SessionID)
                     {
-                        string tmp = myProc.DisplayNumber + string.Format(" Checked out to {0}", myOwner.SessionUserID);
+                        string tmp = key + string.Format(" Checked out to {0}", myOwner.SessionUserID);
                         clbMore.Items.Add(tmp);
                     }
                     else
-                        clbMore.Items.Add(myProc.DisplayNumber);
-                    tmpProcedures.Add(myProc.DisplayNumber, myProc);
+                        clbMore.Items.Add(key);
+                    tmpProcedures.Add(key, myProc);
                 }
             }
             // Setting checks raises ItemCheck, which looks up the owner again and may show a

@@ -79,7 +79,7 @@ namespace Program.Tests
         {
             DocVersionInfo set = Make.ProcedureSet("Approve some 1");
             ProcedureInfo p1 = Make.Procedure(set, null, "AS-1", "Open the drain");
-            ProcedureInfo p2 = Make.Procedure(set, p1, "AS-2", "Close the drain");
+            ProcedureInfo p2 = Make.Procedure(set, p1, "AS-1", "Close the drain"); // the same number, as new procedures have
             List<string> listed = new List<string>();
             // The select list: the second procedure ticked, OK, then approved; the Summary of Changes is declined.
             Dialogs.Start();
@@ -107,7 +107,7 @@ namespace Program.Tests
                 }
             }
             finally { Dialogs.Stop(); }
-            Assert.Equal(new[] { "AS-1", "AS-2" }, listed);
+            Assert.Equal(new[] { "AS-1", "AS-1 - Procedure AS-1 (item " + p2.ItemID + ")" }, listed);
             Assert.Null(RevisionInfo.GetCurrentByItemID(p1.ItemID));
             Assert.NotNull(RevisionInfo.GetCurrentByItemID(p2.ItemID));
         }
