@@ -527,6 +527,7 @@ namespace WELDAZA.CSLA.Library
 
         public static void ResetProcedures(int versionID)
         {
+            ConvertListToDictionary();
             string key = versionID.ToString();
             // Reset is applied to every cached instance of this VersionID, not only this one.
             if (_CacheByPrimaryKey.ContainsKey(key))

@@ -200,5 +200,23 @@ namespace Controls.Tests
                 Assert.Equal(1, inserted.Index);
             }
         }
+
+        [Fact]
+        public void ProcedureInsertedAfterTheLastIsInTheDraftsProcedures()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Tree 7");
+            ProcedureInfo first = Make.Procedure(set, null, "OP-71", "Fill the tank");
+            ProcedureInfo last = Make.Procedure(set, first, "OP-72", "Drain the tank");
+            using (Form form = new Form())
+            {
+                // The draft as the main window's tree has it: read with its folder's drafts.
+                obvolorTreeView tv = Tree(form, FolderInfo.Get(set.FolderID));
+                Select(tv, last.ItemID);
+                DocVersionInfo draft = (tv.Nodes[0].Nodes[0] as VETreeNode).VEObject as DocVersionInfo;
+                Assert.Equal(2, draft.Procedures.Count);
+                Click(tv, "Insert Procedure After");
+                Assert.Equal(3, draft.Procedures.Count); // as Approve All and Print All list them
+            }
+        }
     }
 }
