@@ -255,8 +255,9 @@ namespace Jaldalin.Print.Library
             if (helper.TextLayer != null) cb.BeginLayer(helper.TextLayer);
             cb.SetColorStroke(new BaseColor(PrintOverride.OverrideChangeBarColor(System.Drawing.Color.Black)));
             cb.SetLineWidth(1);
-            cb.MoveTo(x, yLocation + 2);
-            cb.LineTo(x, yLocation - Height + SixLinesPerInch / 2);
+            // The text lies below yLocation, a line for each twelve points of its height.
+            cb.MoveTo(x, yLocation);
+            cb.LineTo(x, yLocation - Height - 2);
             cb.Stroke();
             string text = cbd.MyChangeBarText == PrintChangeBarText.RevNum ? helper.Rev :
                 cbd.MyChangeBarText == PrintChangeBarText.UserDef ? cbd.MyChangeBarMessage :

@@ -77,9 +77,11 @@ namespace Program.Tests
                 Find<ComboBox>(dlg, "cbxWaterMark").SelectedValue = PrintWatermark.Draft;
             });
             string content = System.Text.Encoding.ASCII.GetString(new PdfReader(pdfs[0]).GetPageContent(1));
-            // The watermark's picture, and a change bar: an upright line beside the changed step.
+            // The watermark's picture, and a change bar: an upright line beside the changed step, as long as its line of text.
             Assert.Contains(" Do", content);
-            Assert.Matches(new Regex(@"(\d+) \d+ m\n\1 \d+ l\nS"), content);
+            Match bar = new Regex(@"(\d+) (\d+) m\n\1 (\d+) l\nS").Match(content);
+            Assert.True(bar.Success);
+            Assert.True(int.Parse(bar.Groups[2].Value) - int.Parse(bar.Groups[3].Value) >= 12);
         }
     
 
