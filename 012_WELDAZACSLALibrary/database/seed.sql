@@ -46,9 +46,9 @@ VALUES (1, 1, 'Base', 'Base format', '<PlantFormat>
     <BoxData/>
     <TransData>
       <TransTypeData>
-        <TransTypes Index="0" TransType="0" TransFormat="{Proc Num}" TransMenu="Procedure" TransUI="ProcMenu, ProcCur, ToProc"/>
+        <TransTypes Index="0" TransType="0" TransFormat="{Proc Num}" TransMenu="Procedure" TransUI="ProcMenu, ProcCur, ToProc, ToSets"/>
         <TransTypes Index="1" TransType="1" TransFormat="Step {First Step}" TransMenu="Step in this procedure" TransUI="ProcCur, SectCur, ToStp, ToSStp"/>
-        <TransTypes Index="2" TransType="2" TransFormat="{Proc Num}, Step {First Step}" TransMenu="Step in another procedure" TransUI="ProcMenu, SectMenuStep, ToStp, ToSStp"/>
+        <TransTypes Index="2" TransType="2" TransFormat="{Proc Num}, Step {First Step}" TransMenu="Step in another procedure" TransUI="ProcMenu, SectMenuStep, ToStp, ToSStp, ToSets"/>
       </TransTypeData>
     </TransData>
     <ROData/>

@@ -331,6 +331,32 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void TransitionPanelSavesATransitionToAStepOfAnotherProcedure()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Editing 12");
+			ProcedureInfo proc = Make.Procedure(set, null, "OP-51", "Close the valve");
+			ProcedureInfo other = Make.Procedure(set, proc, "OP-52", "Stop the pump");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepRTB rtb = Open(form, proc.Sections[0].Steps[0], out tc).SelectedEditItem.MyStepRTB;
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = ", then ";
+				DisplayTransition tran = new DisplayTransition();
+				form.Controls.Add(tran);
+				tran.MyRTB = rtb;
+				Find<ListBox>(tran, "listBoxTranFmt").SelectedIndex = 2; // Step in another procedure: the procedure is chosen
+				ComboBox procs = Find<ComboBox>(tran, "cbTranProcs");
+				Assert.True(procs.Enabled);
+				procs.SelectedIndex = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Cast<ItemInfo>(procs.Items)).FindIndex(i => i.ItemID == other.ItemID);
+				TreeView tree = Find<TreeView>(tran, "tvTran");
+				tree.SelectedNode = System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<TreeNode>(tree.Nodes), n => ((VETreeNode)n).VEObject is ItemInfo && ((ItemInfo)((VETreeNode)n).VEObject).ItemID == other.Sections[0].Steps[0].ItemID);
+				typeof(DisplayTransition).GetMethod("btnTranSave_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tran, new object[] { null, EventArgs.Empty });
+				Assert.Equal("Close the valve, then OP-52, Step 1", rtb.Text.TrimEnd());
+			}
+		}
+
+		[Fact]
 		public void SavedFormatsShowWhenTheProcedureIsOpened()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 10"), null, "OP-50", "Open it", @"Check \ul pressure\ul0  \b now");
