@@ -248,7 +248,7 @@ namespace Jaldalin.Controls.Library
 		public void CloseTabItem(DisplayTabItem myTabItem)
 		{
 			if (myTabItem == null) return;
-			if (myTabItem.MyStepTabPanel != null) SaveCurrentEditItem();
+			if (myTabItem.MyStepTabPanel != null && myTabItem.MyStepTabPanel.SelectedEditItem != null) myTabItem.MyStepTabPanel.SelectedEditItem.SaveContents();
 			myTabItem.Visible = false;
 			_MyDisplayTabItems.Remove(myTabItem.MyKey);
 			if (myTabItem.OwnerID != 0 && MySessionInfo != null) MySessionInfo.CheckInItem(myTabItem.OwnerID);

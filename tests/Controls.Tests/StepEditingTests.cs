@@ -381,5 +381,23 @@ namespace Controls.Tests
 				Assert.True(high.SelectionFont.Bold); // a high level step's font is bold
 			}
 		}
+
+		[Fact]
+		public void StepTypedInATabClosedWhileAnotherIsSelectedIsSaved()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Editing 13");
+			ProcedureInfo proc = Make.Procedure(set, null, "OP-53", "Open the valve");
+			ProcedureInfo other = Make.Procedure(set, proc, "OP-54", "Start the pump");
+			int step = proc.Sections[0].Steps[0].ItemID;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, proc.Sections[0].Steps[0], out tc);
+				panel.SelectedEditItem.MyStepRTB.SelectedText = " and stop the pump";
+				tc.OpenItem(other);
+				tc.CloseTabItem(panel.MyStepTabPanel.MyDisplayTabItem);
+			}
+			Assert.Equal("Open the valve and stop the pump", Fresh(step).MyContent.Text);
+		}
 	}
 }
