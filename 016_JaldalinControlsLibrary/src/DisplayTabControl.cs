@@ -170,6 +170,11 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Saves the item being edited in the selected procedure tab.</summary>
 		public void SaveCurrentEditItem()
 		{
+			// At shutdown (the main window's closing) every open procedure keeps its edit, not only the selected one's.
+			if (ShuttingDown)
+				foreach (DisplayTabItem tab in _MyDisplayTabItems.Values)
+					if (tab != SelectedDisplayTabItem && tab.MyStepTabPanel != null && tab.MyStepTabPanel.SelectedEditItem != null)
+						tab.MyStepTabPanel.SelectedEditItem.SaveContents();
 			if (SelectedDisplayTabItem != null && SelectedDisplayTabItem.MyStepTabPanel != null && SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem != null)
 				SelectedDisplayTabItem.MyStepTabPanel.SelectedEditItem.SaveContents();
 		}

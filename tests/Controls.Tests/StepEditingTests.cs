@@ -396,8 +396,16 @@ namespace Controls.Tests
 				panel.SelectedEditItem.MyStepRTB.SelectedText = " and stop the pump";
 				tc.OpenItem(other);
 				tc.CloseTabItem(panel.MyStepTabPanel.MyDisplayTabItem);
+				// At exit (the main window's closing) a tab that is not selected keeps its edit too.
+				StepRTB rtb = tc.OpenItem(other.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel.SelectedEditItem.MyStepRTB;
+				rtb.Select(rtb.Text.TrimEnd().Length, 0);
+				rtb.SelectedText = " now";
+				tc.OpenItem(proc);
+				tc.ShuttingDown = true;
+				tc.SaveCurrentEditItem();
 			}
 			Assert.Equal("Open the valve and stop the pump", Fresh(step).MyContent.Text);
+			Assert.Equal("Start the pump now", Fresh(other.Sections[0].Steps[0].ItemID).MyContent.Text);
 		}
 	}
 }
