@@ -200,12 +200,12 @@ namespace Jaldalin.Controls.Library
                     MyROFSTLookup = value.DocVersionAssociations[0].MyROFst.GetROFSTLookup(value);
                 }
                 StartAdvTreeStepTypesFillIn();
-                // The set given is the one checked in the tree of sets to search.
+                // The set given is the one checked in the tree of sets to search; a set the tree lacks
+                // (made after it was filled) fills it again.
                 if (value != null && !_PreSelecting)
                 {
-                    if (!_ProcSetsFilled) AdvTreeProcSetsFillIn();
                     _PreSelecting = true;
-                    try { advTreeProcSetsPreSelect(); }
+                    try { if (!_ProcSetsFilled || !advTreeProcSetsPreSelect()) { AdvTreeProcSetsFillIn(); advTreeProcSetsPreSelect(); } }
                     finally { _PreSelecting = false; }
                 }
             }

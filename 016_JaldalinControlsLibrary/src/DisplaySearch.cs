@@ -67,7 +67,7 @@ namespace Jaldalin.Controls.Library
             return rval;
         }
 
-        private void advTreeProcSetsPreSelect()
+        private bool advTreeProcSetsPreSelect()
         {
             bool keepgoing = true;
 
@@ -101,8 +101,10 @@ namespace Jaldalin.Controls.Library
                 if (!keepgoing && n != null)
                 {
                     n.Checked = true;
+                    return true;
                 }
             }
+            return false;
 
         }
         /// <summary>

@@ -118,6 +118,28 @@ namespace Controls.Tests
         }
 
         [Fact]
+        public void SearchFindsTheTextInASetMadeAfterTheListOfSetsWasFilled()
+        {
+            DocVersionInfo first = Make.ProcedureSet("Search 3");
+            using (Form form = new Form())
+            {
+                DisplaySearch search = new DisplaySearch();
+                search.Dock = DockStyle.Fill;
+                form.Size = new System.Drawing.Size(400, 800);
+                form.Controls.Add(search);
+                form.Show();
+                search.Mydocversion = first;
+                DocVersionInfo later = Make.ProcedureSet("Search 4");
+                ProcedureInfo proc = Make.Procedure(later, null, "OP-37", "Purge the header");
+                search.Mydocversion = later;
+                Find<ComboBox>(search, "cbxTextSearchText").Text = "header";
+                Find<Button>(search, "btnSearch").PerformClick();
+                Assert.Equal(new[] { proc.Sections[0].Steps[0].ItemID },
+                    System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(search.SearchResults), i => i.ItemID)));
+            }
+        }
+
+        [Fact]
         public void AnnotationSearchFindsTheTextOfTheChosenType()
         {
             DocVersionInfo set = Make.ProcedureSet("Search 2");
