@@ -121,10 +121,13 @@ namespace WELDAZA
         internal bool tv_DeleteItemInfo(object sender, obvolorTreeItemInfoEventArgs args)
         {
             tc.SaveCurrentEditItem();
-            // A deleted procedure's tab closes, as a deleted section's does.
-            StepTabPanel stp = args.MyItemInfo.IsProcedure ? tc.GetProcedureTabPanel(args.MyItemInfo) : null;
-            if (stp != null) tc.CloseTabItem(stp.MyDisplayTabItem);
-            Item.DeleteItemAndChildren(args.MyItemInfo);
+            // A deleted procedure's tab closes, as a deleted section's does (SectionShouldClose); a deleted step
+            // shown in the open tab is deleted there, as the editor's Delete does: it leaves the tab and the rest are renumbered.
+            StepTabPanel stp = tc.GetProcedureTabPanel(args.MyItemInfo);
+            EditItem ei = null;
+            if (stp != null && args.MyItemInfo.IsProcedure) tc.CloseTabItem(stp.MyDisplayTabItem);
+            else if (stp != null) stp.MyStepPanel._LookupEditItems.TryGetValue(args.MyItemInfo.ItemID, out ei);
+            if (ei == null || !ei.DeleteItem(false)) Item.DeleteItemAndChildren(args.MyItemInfo);
             displayHistory.RefreshChangeList();
             return true;
         }

@@ -61,19 +61,52 @@ namespace Program.Tests
                 tv.SelectedNode = set.Nodes[0].Nodes[1];
                 Click(tv, "Copy");
                 tv.SelectedNode = set.Nodes[0].Nodes[0];
-                Timer yes = new Timer();
-                yes.Interval = 100;
-                yes.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms)
-                        foreach (Control c in f.Controls)
-                            if (c is Button && c.Text.Replace("&", "") == "Yes") { yes.Stop(); ((Button)c).PerformClick(); return; }
-                };
-                yes.Start();
+                Yes();
                 Click(tv, "Replace Existing Procedure");
                 Assert.Null(Field<DisplayTabControl>(main, "tc").GetProcedureTabPanel(open));
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void AStepDeletedFromTheTreeLeavesTheOpenTabAndTheNextStepIsRenumberedAndSaved()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Tab delete"), null, "TD-1", "Open valve V-1", "Start pump P-2", "Check flow F-3");
+            int second = proc.Sections[0].Steps[1].ItemID, third = proc.Sections[0].Steps[2].ItemID;
+            using (frmWELDAZA main = new frmWELDAZA())
+            {
+                main.Show();
+                Application.DoEvents();
+                main.OpenItem(proc);
+                obvolorTreeView tv = Field<obvolorTreeView>(main, "tv");
+                TreeNode node = null;
+                foreach (TreeNode n in tv.Nodes[0].Nodes) if (n.Text == "Tab delete") node = n;
+                for (int i = 0; i < 4; i++) { node.Expand(); if (i < 3) node = node.Nodes[0]; } // folder, draft, procedure, section
+                tv.SelectedNode = node.Nodes[1];
+                Yes();
+                Click(tv, "Delete");
+                StepPanel sp = Field<DisplayTabControl>(main, "tc").GetProcedureTabPanel(proc).MyStepPanel;
+                Assert.False(sp._LookupEditItems.ContainsKey(second));
+                EditItem next = sp._LookupEditItems[third];
+                Assert.Equal("2.", next.TabText.Trim());
+                next.MyStepRTB.AppendText(" now");
+                next.SaveContents();
+                main.Close();
+            }
+            Assert.Equal("Check flow F-3 now", ItemInfo.Get(third).MyContent.Text);
+        }
+
+        static void Yes()
+        {
+            Timer yes = new Timer();
+            yes.Interval = 100;
+            yes.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    foreach (Control c in f.Controls)
+                        if (c is Button && c.Text.Replace("&", "") == "Yes") { yes.Stop(); ((Button)c).PerformClick(); return; }
+            };
+            yes.Start();
         }
 
         static void Click(obvolorTreeView tv, string text)
