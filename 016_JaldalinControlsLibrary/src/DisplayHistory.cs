@@ -626,6 +626,9 @@ namespace Jaldalin.Controls.Library
             restoredItemInfo.UpdateTransitionText();
             restoredItemInfo.UpdateROText();
           }
+          // The shown items beside the restored one read their places again, as after an insert.
+          EditItem restoredItem;
+          if (MyEditItem.MyStepPanel._LookupEditItems.TryGetValue(restoredItemInfo.ItemID, out restoredItem)) EditItem.RefreshPlaces(restoredItem.MySiblings);
           // Tabs are reset starting from the previous edit item when one exists, so the numbering
           // also covers an item inserted before the current one.
           if (MyEditItem.MyPreviousEditItem != null)

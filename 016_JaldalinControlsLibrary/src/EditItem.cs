@@ -51,7 +51,7 @@ namespace Jaldalin.Controls.Library
 		public List<EditItem> MyBeforeEditItems { get { return _MyBeforeEditItems; } }
 		private List<EditItem> _MyRNOEditItems = new List<EditItem>();
 		public List<EditItem> MyRNOEditItems { get { return _MyRNOEditItems; } }
-		private List<EditItem> MySiblings
+		internal List<EditItem> MySiblings
 		{
 			get
 			{
@@ -202,7 +202,7 @@ namespace Jaldalin.Controls.Library
 			return ei;
 		}
 		/// <summary>The shown items read their places (and so their numbers) again after an insert or delete among them.</summary>
-		private static void RefreshPlaces(List<EditItem> siblings)
+		internal static void RefreshPlaces(List<EditItem> siblings)
 		{
 			if (siblings != null) foreach (EditItem ei in siblings) ei.MyItemInfo.RefreshPlace();
 		}

@@ -407,5 +407,37 @@ namespace Controls.Tests
 			Assert.Equal("Open the valve and stop the pump", Fresh(step).MyContent.Text);
 			Assert.Equal("Start the pump now", Fresh(other.Sections[0].Steps[0].ItemID).MyContent.Text);
 		}
+
+		[Fact]
+		public void StepRestoredFromHistoryRenumbersTheStepsAfterIt()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 14"), null, "OP-55", "Open valve V-1", "Start pump P-2", "Check flow F-3", "Stop pump P-4");
+			SectionInfo sect = proc.Sections[0] as SectionInfo;
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, sect.Steps[1], out tc);
+				Assert.True(panel.SelectedEditItem.DeleteItem(false));
+				// the main window's user (here one of the administrators) may restore
+				Membership.MakeMembership(User.MakeUser("HISTUSER", "", "", "", "", "", "", "", "", "", "", DateTime.Now, "HISTUSER"), Group.Get(1), "", "");
+				DisplayHistory.MyUserInfo = UserInfo.GetByUserID("HISTUSER");
+				DisplayHistory history = new DisplayHistory();
+				history.Dock = DockStyle.Right;
+				form.Controls.Add(history);
+				// History tab of step 1: Change Details > Deleted Items > Next Step > Restore > Yes
+				history.MyEditItem = panel._LookupEditItems[sect.Steps[0].ItemID];
+				((TabControl)history.Controls.Find("tabControl1", true)[0]).SelectedIndex = 1;
+				TreeView audits = (TreeView)history.Controls.Find("tvAudits", true)[0];
+				audits.SelectedNode = audits.Nodes[audits.Nodes.Count - 1].Nodes[0];
+				Timer yes = new Timer(); yes.Interval = 100;
+				yes.Tick += delegate { foreach (Form f in Application.OpenForms) foreach (Control c in f.Controls) if (c is Button && c.Text.Replace("&", "") == "Yes") { yes.Stop(); (c as Button).PerformClick(); return; } };
+				yes.Start();
+				((Button)history.Controls.Find("btnRestore", true)[0]).PerformClick();
+				yes.Stop();
+				ItemInfoList steps = Fresh(sect.ItemID).Steps;
+				Assert.Equal(4, steps.Count);
+				for (int i = 0; i < 4; i++) Assert.Equal((i + 1) + ".", panel._LookupEditItems[steps[i].ItemID].TabText.Trim());
+			}
+		}
 	}
 }
