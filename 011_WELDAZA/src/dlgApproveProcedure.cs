@@ -292,6 +292,7 @@ namespace WELDAZA
             InitializeComponent();
             FlexGridAddEvents();
             _MyApproval.StatusUpdated += new ApprovalStatusChangeEvent(_MyApproval_StatusUpdated);
+            SetupComboBoxes();
             _CheckForMore = false;
             // SendToBack builds the select list at once, which needs the session.
             MySessionInfo = myFrmWELDAZA.MySessionInfo;

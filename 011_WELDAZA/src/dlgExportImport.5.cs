@@ -167,6 +167,7 @@ namespace WELDAZA
 			XmlNode xn = xd.DocumentElement;
 			string name = AttributeText(xn, "name");
 			FromFolderName = name;
+			parent.Reset_ChildFolders(); // read again: the cached folder does not list a set imported since it was read
 			foreach (Folder child in parent.ChildFolders)
 				if (child.Name == name) return null;
 			Folder f = Folder.MakeFolder(parent, parent.MyConnection, name, AttributeText(xn, "title"), AttributeText(xn, "shortname"),

@@ -290,7 +290,7 @@ namespace WELDAZA
                 // Clearing MyDocVersion stops the procedure-import branch below from also running
                 // after a folder import.
                 MyDocVersion = null;
-                blnImported = true;
+                blnImported = _MyNewFolder != null; // null when the import was refused
                 MyFrmWELDAZA.DisablePing = false;
                 TurnChangeManagerOn.Execute();
 			}

@@ -75,12 +75,13 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void ApproveSomeWithAProcedureOpenListsTheDraftAndApprovesOnlyTheTickedOne()
+        public void ApproveSomeWithAProcedureOpenListsTheDraftShowsTheStageAndApprovesOnlyTheTickedOne()
         {
             DocVersionInfo set = Make.ProcedureSet("Approve some 1");
             ProcedureInfo p1 = Make.Procedure(set, null, "AS-1", "Open the drain");
             ProcedureInfo p2 = Make.Procedure(set, p1, "AS-1", "Close the drain"); // the same number, as new procedures have
             List<string> listed = new List<string>();
+            string shown = null;
             // The select list: the second procedure ticked, OK, then approved; the Summary of Changes is declined.
             Dialogs.Start();
             Dialogs.Answer = DialogResult.No;
@@ -91,7 +92,9 @@ namespace Program.Tests
                 listed.AddRange(procs.Items.Cast<object>().Select(i => i.ToString()));
                 procs.SetItemChecked(1, true);
                 Click(f, "btnOkay");
-                ((ComboBox)f.Controls.Find("cmbRevisionStage2", true)[0]).SelectedIndex = 1; // "Approved"
+                ComboBox stage = (ComboBox)f.Controls.Find("cmbRevisionStage2", true)[0];
+                shown = stage.Text; // the stage the approval records when none is chosen
+                stage.SelectedIndex = 1; // "Approved"
                 Click(f, "btnApprove2");
             };
             try
@@ -108,6 +111,7 @@ namespace Program.Tests
             }
             finally { Dialogs.Stop(); }
             Assert.Equal(new[] { "AS-1", "AS-1 - Procedure AS-1 (item " + p2.ItemID + ")" }, listed);
+            Assert.Equal("Review", shown);
             Assert.Null(RevisionInfo.GetCurrentByItemID(p1.ItemID));
             Assert.NotNull(RevisionInfo.GetCurrentByItemID(p2.ItemID));
         }
@@ -145,7 +149,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void ExportedFolderImportsIntoAnotherFolderWithItsSteps()
+        public void ExportedFolderImportsIntoAnotherFolderWithItsStepsOnlyOnce()
         {
             DocVersionInfo set = Make.ProcedureSet("Export 1");
             ProcedureInfo proc = Make.Procedure(set, null, "EX-1", "Align the feed pump", "Start the feed pump");
@@ -174,7 +178,6 @@ namespace Program.Tests
                     Pick(dlg, "txtImport", file);
                     Click(dlg, "btnDoImport");
                     answer.Stop();
-                    File.Delete(file);
                     ProcedureInfo copy = ProcedureInfo.GetItemAndChildren(dlg.MyNewFolder.FolderDocVersions[0].Procedures[0].ItemID);
                     Assert.Equal("EX-1", copy.DisplayNumber);
                     List<string> steps = new List<string>();
@@ -187,6 +190,20 @@ namespace Program.Tests
                     Assert.Contains("#Link:Transition:1 " + tran.TransitionID + " " + tran.ToID, copied.MyContent.Text);
                     Assert.Equal("Check the pump", copied.ItemAnnotations[0].SearchText);
                 }
+                // Imported again, the set is refused and the import is not reported finished.
+                Dialogs.Start();
+                try
+                {
+                    using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
+                    {
+                        dlg.Show();
+                        Pick(dlg, "txtImport", file);
+                        Click(dlg, "btnDoImport");
+                    }
+                }
+                finally { Dialogs.Stop(); }
+                File.Delete(file);
+                Assert.Equal(new[] { "Duplicate Import Error: You can not import the same procedure set more than once" }, Dialogs.Messages);
             }
         }
 
