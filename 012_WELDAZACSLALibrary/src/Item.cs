@@ -941,6 +941,8 @@ namespace WELDAZA.CSLA.Library
 				if (_MyLog.IsErrorEnabled) _MyLog.Error("Item.DeleteItemAndChildren", ex);
 				throw new DbCslaException("Item.DeleteItemAndChildren", ex);
 			}
+			// those that show the item (the tree, the History panel) and its parent's lists are told
+			item.OnDeleted(item);
 		}
 	}
 }

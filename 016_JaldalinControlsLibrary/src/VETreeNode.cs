@@ -30,11 +30,33 @@ namespace Jaldalin.Controls.Library
 			if (veObject is ItemInfo) (veObject as ItemInfo).MyContent.Changed += MyContent_Changed;
 			// A node made while its item had no children (a new section) gets an expander when one is added (a step typed in the editor).
 			if (veObject is ItemInfo) (veObject as ItemInfo).NewChild += MyItem_NewChild;
+			// The list of children follows the items inserted, deleted or restored (in the editor or its History panel).
+			if (veObject is ItemInfo) (veObject as ItemInfo).NewSiblingAfter += MyItem_NewSibling;
+			if (veObject is ItemInfo) (veObject as ItemInfo).NewSiblingBefore += MyItem_NewSibling;
+			if (veObject is ItemInfo) ItemInfo.ItemDeleted += ItemInfo_ItemDeleted;
+			if (veObject is ItemInfo) ItemInfo.InfoRestored += ItemInfo_InfoRestored;
 		}
 		private void MyItem_NewChild(object sender, ItemInfoInsertEventArgs args)
 		{
 			if (TreeView == null) (_VEObject as ItemInfo).NewChild -= MyItem_NewChild;
 			else if (Nodes.Count == 0) { _ChildrenLoaded = false; Nodes.Add(DummyText); }
+			else if (_ChildrenLoaded) { _ChildrenLoaded = false; LoadChildren(false); }
+		}
+		private void MyItem_NewSibling(object sender, ItemInfoInsertEventArgs args)
+		{
+			if (TreeView == null) { (sender as ItemInfo).NewSiblingAfter -= MyItem_NewSibling; (sender as ItemInfo).NewSiblingBefore -= MyItem_NewSibling; }
+			else (Parent == null ? TreeView.Nodes : Parent.Nodes).Insert(Index + (args.AddType == EAddpingPart.After ? 1 : 0), new VETreeNode(args.ItemInserted, false));
+		}
+		private void ItemInfo_ItemDeleted(object sender)
+		{
+			if (TreeView == null) ItemInfo.ItemDeleted -= ItemInfo_ItemDeleted;
+			else if ((sender as ItemInfo).ItemID == (_VEObject as ItemInfo).ItemID) Remove();
+		}
+		private void ItemInfo_InfoRestored(object sender)
+		{
+			ItemInfo restored = sender as ItemInfo;
+			if (TreeView == null) ItemInfo.InfoRestored -= ItemInfo_InfoRestored;
+			else if (_ChildrenLoaded && restored != null && restored.MyParent != null && restored.MyParent.ItemID == (_VEObject as ItemInfo).ItemID) { _ChildrenLoaded = false; LoadChildren(false); }
 		}
 		private void MyContent_Changed(object sender)
 		{

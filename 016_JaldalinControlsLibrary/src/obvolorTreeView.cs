@@ -268,7 +268,9 @@ namespace Jaldalin.Controls.Library
 			else
 			{
 				TreeNodeCollection siblings = node.Parent == null ? Nodes : node.Parent.Nodes;
-				siblings.Insert(node.Index + (where == EAddpingPart.After ? 1 : 0), newNode);
+				// An insert before a node has shown the new item already (VETreeNode follows NewSiblingBefore): that node is selected.
+				foreach (TreeNode n in siblings) if (n is VETreeNode && SameObject((n as VETreeNode).VEObject, made)) newNode = n as VETreeNode;
+				if (newNode.TreeView == null) siblings.Insert(node.Index + (where == EAddpingPart.After ? 1 : 0), newNode);
 			}
 			SelectedNode = newNode;
 			return newNode;

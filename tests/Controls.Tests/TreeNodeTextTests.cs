@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using Jaldalin.Controls.Library;
 using Library.Tests;
@@ -45,6 +46,31 @@ namespace Controls.Tests
 				Assert.Equal(1, newNode.Nodes.Count);
 				newNode.LoadChildren(false);
 				Assert.Equal("Vent", newNode.Nodes[0].Text);
+			}
+		}
+		[Fact]
+		public void SectionListsTheStepsInsertedDeletedAndRestoredInTheEditor()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Node list 1"), null, "OP-72", "Open the valve", "Start the pump");
+			ItemInfo first = proc.Sections[0].Steps[0], second = proc.Sections[0].Steps[1];
+			using (Form form = new Form())
+			{
+				obvolorTreeView tv = new obvolorTreeView();
+				DisplayTabControl tc = new DisplayTabControl();
+				form.Controls.Add(tc);
+				form.Controls.Add(tv);
+				form.Show();
+				tv.Nodes.Add(new VETreeNode(proc.MyDocVersion));
+				tv.AdjustTree(second);
+				TreeNode sectionNode = tv.SelectedNode.Parent;
+				System.Func<string> listed = () => string.Join(" ", sectionNode.Nodes.Cast<VETreeNode>().Select(n => (n.VEObject as ItemInfo).ItemID));
+				EditItem edited = tc.OpenItem(second).MyStepTabPanel.MyStepPanel.SelectedEditItem;
+				int third = edited.AddSiblingItem(false, null).MyItemInfo.ItemID;
+				Assert.Equal(first.ItemID + " " + second.ItemID + " " + third, listed());
+				Assert.True(edited.DeleteItem(false));
+				Assert.Equal(first.ItemID + " " + third, listed());
+				ItemInfo.Get(first.ItemID).RestoreItem(ItemAuditInfoList.Get(first.ItemID).Cast<ItemAuditInfo>().Single(), null);
+				Assert.Equal(first.ItemID + " " + second.ItemID + " " + third, listed());
 			}
 		}
 	}
