@@ -193,13 +193,25 @@ namespace DevComponents.AdvTree
         protected override void OnAfterExpand(TreeViewEventArgs e)
         {
             base.OnAfterExpand(e);
-            if (AfterExpand != null) AfterExpand(this, new AdvTreeNodeEventArgs());
+            RaiseLaidOut(AfterExpand);
         }
 
         protected override void OnAfterCollapse(TreeViewEventArgs e)
         {
             base.OnAfterCollapse(e);
-            if (AfterCollapse != null) AfterCollapse(this, new AdvTreeNodeEventArgs());
+            RaiseLaidOut(AfterCollapse);
+        }
+
+        /// <summary>
+        /// Mono's tree view places the nodes that an expand shows (or a collapse hides) only after its
+        /// OnAfterExpand/OnAfterCollapse, and the AdvTree's handlers read the nodes' Bounds: the
+        /// event is raised once the nodes are placed.
+        /// </summary>
+        private void RaiseLaidOut(AdvTreeNodeEventHandler handler)
+        {
+            if (handler == null) return;
+            if (IsHandleCreated) BeginInvoke(handler, this, new AdvTreeNodeEventArgs());
+            else handler(this, new AdvTreeNodeEventArgs());
         }
 
         void ISupportInitialize.BeginInit() { BeginUpdate(); }

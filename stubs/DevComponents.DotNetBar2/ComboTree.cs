@@ -81,6 +81,13 @@ namespace DevComponents.DotNetBar.Controls
 
         public override string Text { get { return _Box.Text; } set { _Box.Text = value; } }
 
+        /// <summary>The drop-down's tree shows its nodes in the combo box's font.</summary>
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            _DropDown.Font = _Tree.Font = Font;
+        }
+
         private void ShowDropDown()
         {
             _Tree.Width = Math.Max(_Tree.Width, Width);
