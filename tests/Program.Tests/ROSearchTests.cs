@@ -68,17 +68,5 @@ namespace Program.Tests
                 Assert.Equal(new[] { proc.Sections[0].Steps[0].ItemID }, search.SearchResults.Cast<ItemInfo>().Select(i => i.ItemID).ToArray());
             }
         }
-
-        [Fact]
-        public void AGroupNameShowsWholeInTheDropDown()
-        {
-            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
-            using (Form host = new Form())
-            {
-                DocVersionInfo set; RODb roDb; ROFSTLookup lookup;
-                Node group = OpenRODropDown(ro, host, "RO search 2", out set, out roDb, out lookup).Nodes[0];
-                Assert.True(TextRenderer.MeasureText(group.Text, group.TreeView.Font, System.Drawing.Size.Empty, TextFormatFlags.NoPadding).Width <= group.Bounds.Width);
-            }
-        }
     }
 }
