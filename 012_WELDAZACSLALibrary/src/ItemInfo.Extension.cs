@@ -918,6 +918,9 @@ namespace WELDAZA.CSLA.Library
 			ItemInfo item = GetTyped(newItemID);
 			item.UpdateTransitionText();
 			item.UpdatePastedStepTransitionText();
+			// raised as by an insert, so that those showing the siblings (the tree) list the copy
+			if (before) OnNewSiblingBefore(new ItemInfoInsertEventArgs(item, EAddpingPart.Before));
+			else OnNewSiblingAfter(new ItemInfoInsertEventArgs(item, EAddpingPart.After));
 			((ItemInfo)ActiveParent).MyContent.RefreshContentParts();
 			return item;
 		}
