@@ -179,8 +179,7 @@ namespace ROEditor
 			}
 			else if (rbImage.Checked)
 			{
-				// Image fields are written here directly, with no follow-up editor; this dialog
-				// stays open afterwards.
+				// Image fields are written here directly, with no follow-up editor.
 				string fname = CvtUserFldToFld(this.tbFieldName.Text);
 				myrof.SetFieldType(0x20);  // Image Field
 				myrof.SetFieldname(fname);
@@ -190,22 +189,27 @@ namespace ROEditor
 					success = myrodb.RODB_NewFieldRecord(myrof, myelem, schemastr, editlevel, null);
 				else
 					success = myrodb.RODB_UpdateFieldRecord(myrof, myelem, schemastr, origname, fname, editlevel, false);
+				Close();
 				return;
 			}
 			else if (rbCombination.Checked)
 			{
 				tmp = 0x80;
 				myrof.SetFieldType(tmp);
-				// The combination editor does all saving itself, and this dialog stays open after
-				// it returns.
+				// The combination editor does all saving itself.
 				FieldCombFrm fcfrm = new FieldCombFrm(myrof, this.myrodb, myelem, editlevel, origname, avlist, iulist);
 				fcfrm.ShowDialog();
+				Close();
 				return;  // will not do anything else!!
 			}
 			
 			else
 			{
 				MessageBox.Show("Must define a field type.");
+				// A new field left without a type is not saved, so it gets no name and the
+				// definition form leaves it out.
+				if (original_type == 0)
+					myrof.SetFieldname(null);
 				return;
 			}
 

@@ -1740,6 +1740,8 @@ namespace ROEditor
 						MessageBox.Show("Subgroup Definition does not exist, check Subgroup Definition under Properties for the Group that contains this Subgroup.");
 						return;
 					}
+					// As for a new RO, the selected group's children are read first.
+					LoadKids(roTreeView.SelectedNode);
 						// create a new one
 					ObvolorXmlElement newonetmp = (ObvolorXmlElement) curelem.OwnerDocument.CreateElement("obvolorGroup");
 					if(curelem.Name != "obvolorGroup") // if the user clicked 'RO'
@@ -1778,6 +1780,9 @@ namespace ROEditor
 					return;
 				// clear what is on it
 				roListView_ClearListDisplay();
+				// The group left selected after Create RO.FST or Properties has its children
+				// dropped; they are read now, so the saved RO is not listed again on expand.
+				LoadKids(roTreeView.SelectedNode);
 				ObvolorXmlElement parelem = (ObvolorXmlElement) roTreeView.SelectedNode.Tag;
 				XmlSchema myschema = myrodb.RODB_GetSchema(parelem);
 				if(myschema == null)
@@ -1839,6 +1844,8 @@ namespace ROEditor
 				{
 					XmlNode parel  = elem.ParentNode;
 					parel.RemoveChild(elem);
+					// The deleted RO's edit form goes too, so it can no longer be saved.
+					roTreeView_ClearEditDisplay(true);
 					// The list is refreshed from the parent before the selected node is removed.
 					updateRoListView(roTreeView.SelectedNode.Parent);
 					roTreeView.SelectedNode.Remove();

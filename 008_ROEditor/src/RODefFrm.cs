@@ -387,8 +387,8 @@ namespace ROEditor
 			SetUpListBoxes();
 
 			// Do stuff for adding and removing fields
-			lboxInUse.GotFocus += new EventHandler(lboxInUse_GotFocus);
-			lboxAvail.GotFocus += new EventHandler(lboxAvail_GotFocus);
+			lboxInUse.Enter += new EventHandler(lboxInUse_GotFocus);
+			lboxAvail.Enter += new EventHandler(lboxAvail_GotFocus);
 			// These originals decide on OK whether each value was edited and needs validating and
 			// saving.
 			origRetVal = tbRetVal.Text;
@@ -408,7 +408,7 @@ namespace ROEditor
 		}
 
 		/// <summary>
-		/// Focus on one list clears the selection in the other, so Edit and Add/Remove act on a
+		/// Entering one list clears the selection in the other, so Edit and Add/Remove act on a
 		/// single list.
 		/// </summary>
 		protected void lboxInUse_GotFocus(object sender, EventArgs e)

@@ -223,6 +223,20 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void DeletingTheROBeingEditedClosesItsForm()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.Select(f, Editor.NewRO(f, g, "SP1", "100"));
+				Assert.NotNull(Editor.Edit(f));
+				Priv.Click(f, "menuRODelete_Click");
+				Assert.Null(Editor.Edit(f));
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
 		public void GroupPropertiesRenameEveryROsAccessoryPageID()
 		{
 			using (Form1 f = Editor.Open(db))
@@ -353,6 +367,76 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void ImageAndCombinationFieldTypeDialogsCloseAfterTheSave()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.NewGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				int closed = 0;
+				foreach (string type in new[] { "rbImage", "rbCombination" })
+				{
+					Dialogs.OnDialog = dlg =>
+					{
+						if (dlg is FieldTypeDefFrm)
+						{
+							int before = closed;
+							dlg.FormClosing += delegate { closed++; };
+							Priv.Get<TextBox>(dlg, "tbFieldName").Text = type;
+							Priv.Get<RadioButton>(dlg, type).Checked = true;
+							Priv.Click(dlg, "btnContinue_Click");
+							if (closed == before) { closed--; dlg.Close(); }
+						}
+						else
+						{
+							Priv.Get<CheckBox>(dlg, "cbFixed").Checked = true;
+							Priv.Get<TextBox>(dlg, "tbFixed").Text = "12";
+							Priv.Click(dlg, "btnOK_Click");
+						}
+					};
+					Priv.Click(def, "btnNew_Click");
+				}
+				Assert.Equal(2, closed);
+			}
+		}
+
+		[Fact]
+		public void ANewFieldRefusedForNoTypeAndCancelledIsNotListed()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.NewGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
+				Dialogs.OnDialog = dlg =>
+				{
+					Priv.Get<TextBox>(dlg, "tbFieldName").Text = "Ghost";
+					Priv.Click(dlg, "btnContinue_Click");
+					dlg.Close();
+				};
+				Priv.Click(def, "btnNew_Click");
+				Assert.Empty(Priv.Get<ListBox>(def, "lboxAvail").Items);
+			}
+			Assert.Contains("Must define a field type.", Dialogs.Messages.Single());
+		}
+
+		[Fact]
+		public void AFieldListClickedAfterAFieldDialogOffersAdd()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.NewGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				def.Show();
+				Editor.NewField(def, "Name", "rbSingleLine", Editor.Length("20"));
+				ListBox avail = Priv.Get<ListBox>(def, "lboxAvail");
+				avail.SelectedIndex = 0;
+				avail.Select();
+				Application.DoEvents();
+				Assert.True(Priv.Get<Button>(def, "btnAdd").Enabled);
+			}
+		}
+
+		[Fact]
 		public void CreatesROFSTThatTheFileClassesReadBack()
 		{
 			using (Form1 f = Editor.Open(db))
@@ -401,6 +485,22 @@ namespace ROEditor.Tests
 				Priv.Get<ListView>(f, "roListView").Items[0].Selected = true;
 				Priv.Click(f, "roListView_OnDoubleClick");
 				Assert.Equal("100", ((TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Value"]).Text);
+			}
+		}
+
+		[Fact]
+		public void NewROInTheGroupLeftSelectedAfterROFSTIsListedOnce()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuToolsROFST_Click");
+				Editor.NewRO(f, g, "SP2", "200");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal(new[] { "SP1", "SP2" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 			}
 		}
 
