@@ -187,7 +187,8 @@ namespace WELDAZA
                     // Every text or logical field got a control under the same case-insensitive
                     // type test, so these lookups find one.
                     StepRTB srtb = _DicStepRtb[field.name];
-                    string rtf = srtb.Rtf;
+                    // Mono's box ends its RTF lines with LF alone; the stripping below takes CRLF.
+                    string rtf = System.Text.RegularExpressions.Regex.Replace(srtb.Rtf, "\r?\n", "\r\n");
                     string str = DisplayText.StaticStripRtfCommands(rtf);
                     string oldStr = pc.GetValue("PSI", field.name);
                     if (oldStr != str)

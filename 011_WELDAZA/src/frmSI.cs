@@ -172,7 +172,8 @@ namespace WELDAZA
                 {
                     StepRTB stepRTB = (StepRTB)_DicStepRtb[siField.name];
 
-                    string rtf = stepRTB.Rtf;
+                    // Mono's box ends its RTF lines with LF alone; the stripping below takes CRLF.
+                    string rtf = System.Text.RegularExpressions.Regex.Replace(stepRTB.Rtf, "\r?\n", "\r\n");
                     // The stored value is plain text, so RTF markup is removed before comparing
                     // and saving.
                     string newText = DisplayText.StaticStripRtfCommands(rtf);
