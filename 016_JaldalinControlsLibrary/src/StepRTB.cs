@@ -302,7 +302,7 @@ namespace Jaldalin.Controls.Library
 		{
 			if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
 			if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
-			if (keyData == (Keys.Control | Keys.V)) { PasteText(); return true; }
+			if (keyData == (Keys.Control | Keys.V) && !ReadOnly) { PasteText(); return true; }
 			return base.ProcessCmdKey(ref msg, keyData);
 		}
 		#endregion
