@@ -908,6 +908,8 @@ namespace WELDAZA.CSLA.Library
 		{
 			if (!CanDeleteObject())
 				throw new System.Security.SecurityException("User not authorized to remove a Item");
+			// those that keep the item or its children (the bookmarks) let them go
+			item.OnBeforeDelete();
 			// the neighbours and the parent that list the item, read before it goes
 			ItemInfo previous = item.MyPrevious, next = item.NextItem, parent = item.ActiveParent as ItemInfo;
 			DocVersionInfo set = item.ActiveParent as DocVersionInfo; // a procedure's set

@@ -64,6 +64,8 @@ namespace Jaldalin.Controls.Library
             // Detach first; assigning the same list object again would not rebind, so adds and
             // removes would not show.
             lbxBookMarks.DataSource = null;
+            // Mono's binding keeps the list's last position, which a remove or clear leaves past its end.
+            lbxBookMarks.BindingContext = new BindingContext();
             lbxBookMarks.DisplayMember = "MenuTitle";
             lbxBookMarks.DataSource = _MyBookMarks;
             btnClrBookMrks.Enabled = lbxBookMarks.Items.Count > 0;

@@ -149,6 +149,8 @@ namespace Jaldalin.Controls.Library
 				{
 					_MyEditItem = ei;
 					ei.MyStepPanel.SelectedEditItem = ei;
+					// The main window, following the selection, may take the focus: the keys stay here.
+					if (ActiveControl != null) ActiveControl.Focus();
 					ShowFound(ei.MyStepRTB);
 					return true;
 				}

@@ -60,6 +60,9 @@ namespace Jaldalin.Controls.Library
 			btnUpdROVal.Click += new EventHandler(btnUpdROVal_Click);
 			btnUpdROVal.Enabled = false;
 			SetupTableMenu();
+			// Mono leaves the strip's overflow open when an item of a drop-down shown in it is clicked.
+			foreach (ToolStripItem item in _Strip.Items)
+				if (item is ToolStripDropDownButton) ((ToolStripDropDownButton)item).DropDownItemClicked += delegate { _Strip.OverflowButton.HideDropDown(); };
 			Controls.Add(_Strip);
 			Height = 25;
 		}

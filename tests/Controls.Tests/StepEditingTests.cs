@@ -202,6 +202,29 @@ namespace Controls.Tests
 			}
 		}
 
+		[Fact]
+		public void PanelChosenInTheRibbonsOverflowClosesTheOverflow()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 20"), null, "OP-70", "Vent the tank");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				Open(form, proc.Sections[0].Steps[0], out tc);
+				string asked = null;
+				tc.PanelTabDisplay += delegate(object sender, StepPanelTabDisplayEventArgs args) { asked = args.PanelTabName; };
+				ToolStrip strip = (ToolStrip)tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepTabRibbon.Controls[0];
+				form.Width = 500;
+				Application.DoEvents();
+				ToolStripDropDownButton panels = (ToolStripDropDownButton)System.Linq.Enumerable.Single(System.Linq.Enumerable.Cast<ToolStripItem>(strip.Items), i => i.Text == "Panels");
+				Assert.Equal(ToolStripItemPlacement.Overflow, panels.Placement);
+				strip.OverflowButton.ShowDropDown();
+				panels.ShowDropDown();
+				panels.DropDownItems[4].PerformClick();
+				Assert.Equal("FndRpl", asked);
+				Assert.False(strip.OverflowButton.DropDown.Visible);
+			}
+		}
+
 		private static T Find<T>(Control parent, string name) where T : Control
 		{
 			foreach (Control c in parent.Controls)
@@ -304,6 +327,45 @@ namespace Controls.Tests
 				ListBox types = Find<ListBox>(tags, "listBoxStepTypes");
 				Assert.Equal(new[] { "Substep", "Sequential", "AND", "OR" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<string>(types.Items)));
 				Assert.Equal(0, types.SelectedIndex);
+			}
+		}
+
+		[Fact]
+		public void BookmarkRemovedOrClearedLeavesTheListShown()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 21"), null, "OP-73", "Drain the tank", "Vent the tank");
+			using (Form form = new Form())
+			{
+				DisplayBookMarks marks = new DisplayBookMarks();
+				form.Controls.Add(marks);
+				form.Show();
+				// a new user's settings: no bookmarks kept from before
+				((System.Configuration.ApplicationSettingsBase)typeof(DisplayBookMarks).Assembly.GetType("Jaldalin.Controls.Library.Properties.Settings").GetProperty("Default").GetValue(null, null))["BookMarks"] = null;
+				marks.SetupBookMarks();
+				marks.AddBookMark(proc.Sections[0].Steps[0]);
+				marks.AddBookMark(proc.Sections[0].Steps[1]);
+				ListBox list = Find<ListBox>(marks, "lbxBookMarks");
+				list.SelectedIndex = 1;
+				Find<Button>(marks, "btnRmvCurBookMrk").PerformClick();
+				Assert.Equal(1, list.Items.Count);
+				Find<Button>(marks, "btnClrBookMrks").PerformClick();
+				Assert.Equal(0, list.Items.Count);
+			}
+		}
+
+		[Fact]
+		public void BookmarkOfAStepDeletedInTheEditorIsRemoved()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 22"), null, "OP-74", "Drain the tank", "Vent the tank");
+			ItemInfo second = proc.Sections[0].Steps[1];
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, second, out tc);
+				MostRecentItemList marks = new MostRecentItemList();
+				marks.Add(second);
+				panel._LookupEditItems[second.ItemID].DeleteItem(false);
+				Assert.Empty(marks);
 			}
 		}
 

@@ -92,6 +92,29 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void FindNextToAnotherStepKeepsTheKeysInTheFindWindow()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Job find");
+            ProcedureInfo proc = Make.Procedure(set, null, "JF-1", "Open the drain", "Close the vent");
+            WithMainWindow(main =>
+            {
+                main.OpenItem(proc.Sections[0].Steps[0]);
+                Application.DoEvents();
+                Call(main, "tc_PanelTabDisplay", main, new StepPanelTabDisplayEventArgs("FndRpl"));
+                FindReplace dlg = main.dlgFindReplace;
+                Field<TextBox>(dlg, "txtFind").Text = "vent";
+                Application.DoEvents();
+                Assert.True(dlg.ContainsFocus);
+                Assert.True(dlg.FindNext());
+                Application.DoEvents();
+                Assert.Equal(proc.Sections[0].Steps[1].ItemID, dlg.MyEditItem.MyItemInfo.ItemID);
+                // The next Enter goes to the find window again.
+                Assert.True(dlg.ContainsFocus);
+                dlg.Dispose();
+            }, typeof(FindReplace));
+        }
+
+        [Fact]
         public void OpenedProcedureIsCheckedOutWithTheUsersRoleAndCheckedInOnClose()
         {
             DocVersionInfo set = Make.ProcedureSet("Job checkout");
