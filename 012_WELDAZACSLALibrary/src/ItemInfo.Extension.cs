@@ -428,6 +428,17 @@ namespace WELDAZA.CSLA.Library
 		{
 			get { return MyDocVersion != null ? MyDocVersion.SearchDVPath : ""; }
 		}
+		/// <summary>
+		/// SearchPath without the procedure set's path: the procedure, then each level.
+		/// </summary>
+		public string ShortSearchPath
+		{
+			get
+			{
+				string segment = IsStep ? PathSegment : (DisplayNumber + " " + DisplayText).Trim();
+				return MyParent != null ? MyParent.ShortSearchPath + "\u0007" + segment : segment;
+			}
+		}
 		public VE_Font GetItemFont()
 		{
 			FormatData fd = ActiveFormat.PlantFormat.FormatData;

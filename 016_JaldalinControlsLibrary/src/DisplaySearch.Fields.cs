@@ -193,13 +193,15 @@ namespace Jaldalin.Controls.Library
             get { return _MyDocVersion; }
             set
             {
+                // The step types checked stay while the same set is given again (an item of it selected).
+                bool otherSet = value == null || _MyDocVersion == null || value.VersionID != _MyDocVersion.VersionID;
                 _MyDocVersion = value;
                 if (value != null && value.DocVersionAssociationCount > 0)
                 {
                     _MyRODbID = value.DocVersionAssociations[0].MyROFst.RODbID;
                     MyROFSTLookup = value.DocVersionAssociations[0].MyROFst.GetROFSTLookup(value);
                 }
-                StartAdvTreeStepTypesFillIn();
+                if (otherSet) StartAdvTreeStepTypesFillIn();
                 // The set given is the one checked in the tree of sets to search; a set the tree lacks
                 // (made after it was filled) fills it again.
                 if (value != null && !_PreSelecting)
@@ -256,14 +258,14 @@ namespace Jaldalin.Controls.Library
         }
         private void panSearchButtons_Resize(object sender, EventArgs e)
         {
-            cmbResultsStyle.Width = Math.Max(50, panSearchButtons.Width - cmbResultsStyle.Left - 4);
+            cmbResultsStyle.Width = Math.Max(50, btnClearSearchResults.Left - cmbResultsStyle.Left - 4);
         }
         private string ResultsText()
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            if (_SearchResults != null)
-                foreach (ItemInfo ii in _SearchResults)
-                    sb.AppendLine(ii.SearchPath ?? ii.ToString());
+            // The results as listed: in the chosen style and order.
+            foreach (object item in lbSrchResults.Items)
+                sb.AppendLine(lbSrchResults.GetItemText(item));
             return sb.ToString();
         }
         private void btnCopySearchResults_Click(object sender, EventArgs e)
