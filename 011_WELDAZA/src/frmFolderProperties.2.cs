@@ -32,6 +32,8 @@ namespace WELDAZA
             _LastStageInfoIndex = lbRevisionStages.SelectedIndex;
 
             LocalStageInfo localStageInfo = lbRevisionStages.SelectedValue as LocalStageInfo;
+            // The stage type, as the name, is offered only for a stage.
+            gpApprvStageTypes.Enabled = localStageInfo != null;
             if (localStageInfo == null)
             {
                 tbRevisionStage.Text = "";

@@ -638,8 +638,9 @@ namespace WELDAZA
             myLocalAnnotationTypeInfoList.Remove(lati);
             // The selected index is read after the item is removed from the list but before the
             // rebind, so it is still the old position. If the removed item was last, the previous
-            // item is selected. Otherwise the item that moved into that position is selected and
-            // loaded.
+            // item is selected. Otherwise the item that moved into that position is selected.
+            // Either is loaded, also none once the list is empty (the name box then clears and
+            // is disabled).
             int index = lbAnnotationTypes.SelectedIndex;
             btnAnnoTypeRemove.Enabled = false;
             btnAnnoTypeUndo.Enabled = false;
@@ -648,10 +649,8 @@ namespace WELDAZA
             if (index > lbAnnotationTypes.Items.Count - 1)
                 lbAnnotationTypes.SelectedIndex = index - 1;
             else
-            {
                 lbAnnotationTypes.SelectedIndex = index;
-                LoadLocalAnnotationTypeInfo();
-            }
+            LoadLocalAnnotationTypeInfo();
         }
 
         private void txbAnnotationPrntLoc_Validating(object sender, CancelEventArgs e)
@@ -745,7 +744,7 @@ namespace WELDAZA
             LocalStageInfo lsi = lbRevisionStages.SelectedValue as LocalStageInfo;
             myLocalStageInfoList.Remove(lsi);
             // Same rule as for annotation types: the index is captured before the rebind. Removing
-            // the last item selects the one before it.
+            // the last item selects the one before it; removing the only one loads none.
             int index = lbRevisionStages.SelectedIndex;
             btnRevisionStageRemove.Enabled = false;
             btnRevisoinStageUndo.Enabled = false;
@@ -754,10 +753,8 @@ namespace WELDAZA
             if (index > lbRevisionStages.Items.Count - 1)
                 lbRevisionStages.SelectedIndex = index - 1;
             else
-            {
                 lbRevisionStages.SelectedIndex = index;
-                LoadLocalStageInfo();
-            }
+            LoadLocalStageInfo();
         }
 
         private void btnRevisionStageUndo_Click(object sender, EventArgs e)

@@ -88,5 +88,23 @@ namespace Program.Tests
             Assert.Equal(types, AnnotationTypeInfoList.Get().Count);
             Assert.Equal(stages, StageInfoList.Get().Count);
         }
+
+        [Fact]
+        public void RemovingEveryRevisionStage_LeavesNoneToEdit()
+        {
+            using (frmFolderProperties frm = new frmFolderProperties(Folder.Get(1).FolderConfig))
+            {
+                frm.Show();
+                ListBox lbRevisionStages = (ListBox)frm.Controls.Find("lbRevisionStages", true)[0];
+                Click(frm, "btnRevisionStages");
+                Click(frm, "btnRevisionStageNew");
+                for (int i = lbRevisionStages.Items.Count; i > 0; i--) Click(frm, "btnRevisionStageRemove");
+                // The name box and the stage type are off and the name gone; the dialog closes without OK.
+                Control name = frm.Controls.Find("tbRevisionStage", true)[0];
+                Assert.Equal("", name.Text);
+                Assert.False(name.Enabled);
+                Assert.False(frm.Controls.Find("gpApprvStageTypes", true)[0].Enabled);
+            }
+        }
     }
 }
