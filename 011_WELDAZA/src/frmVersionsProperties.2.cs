@@ -95,7 +95,7 @@ namespace WELDAZA
             for (int i = 1; i <= _DocVersionConfig.MaxSlaveIndex; i++)
             {
                 _DocVersionConfig.SelectedSlave = i;
-                if (_DocVersionConfig.Unit_Name == string.Empty) continue;
+                if (_DocVersionConfig.Unit_OwnName == string.Empty) continue; // deleted (a unit's name falls back to the Unit group's)
                 MiniConfig apple = new MiniConfig();
                 apple.Index = i;
                 apple.Name = _DocVersionConfig.Unit_Name;

@@ -130,6 +130,11 @@ namespace WELDAZA.CSLA.Library
             else _Xp["Unit", item] = value;
             Changed(propertyName);
         }
+        /// <summary>
+        /// The selected unit's own name, without the Unit group's; empty for a deleted unit.
+        /// </summary>
+        [Browsable(false)]
+        public string Unit_OwnName { get { return _Xp.SlaveValue(_SelectedSlave, "Name"); } }
         [Category("Unit")]
         [DisplayName("Name")]
         [Description("Unit Name")]

@@ -56,6 +56,8 @@ namespace Program.Tests
         public void ApplicabilityMadeInTheDraftsPropertiesIsSaved_AndDeletedIsGone()
         {
             DocVersionInfo set = Make.ProcedureSet("Tree props units");
+            // The draft's Unit group has a name (the property grid's Unit, Name), which a unit without its own name reads.
+            using (DocVersion dv = DocVersion.Get(set.VersionID)) { dv.DocVersionConfig.Unit_Name = "Plant Site"; dv.Save(); }
             Dialogs.Start();
             Dialogs.Answer = DialogResult.Yes; // the delete's question
             try
