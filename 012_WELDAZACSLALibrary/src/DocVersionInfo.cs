@@ -874,7 +874,7 @@ namespace WELDAZA.CSLA.Library
                         DocVersionConfig.SelectedSlave = i;
                         try
                         {
-                            _UnitNames[findex] = DocVersionConfig.Unit_Name;
+                            _UnitNames[findex] = DocVersionConfig.Unit_OwnName; // empty for a deleted unit
                             findex++;
                         }
                         catch

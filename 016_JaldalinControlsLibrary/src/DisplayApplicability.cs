@@ -37,7 +37,8 @@ namespace Jaldalin.Controls.Library
 				{
 					AddUnit("All", 0);
 					string[] names = dvi.UnitNames;
-					for (int i = 0; i < names.Length; i++) AddUnit(names[i], i + 1);
+					for (int i = 0; i < names.Length; i++)
+						if (!string.IsNullOrEmpty(names[i])) AddUnit(names[i], i + 1); // a deleted unit has no name
 				}
 				_Loading = false;
 			}

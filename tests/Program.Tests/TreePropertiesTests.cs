@@ -92,6 +92,48 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void UnitDeletedInTheDraftsProperties_IsNotOfferedInTheApplicabilityPanel()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Tree props panel"), null, "TP-2", "A step");
+            int versionID = proc.MyDocVersion.VersionID;
+            using (DocVersion dv = DocVersion.Get(versionID))
+            {
+                DocVersionConfig config = dv.DocVersionConfig;
+                config.Unit_Name = "Plant Site"; // the Unit group's
+                for (config.SelectedSlave = 1; config.SelectedSlave <= 3; config.SelectedSlave++) config.Unit_Name = "Unit " + config.SelectedSlave;
+                config.SelectedSlave = 0;
+                dv.Save();
+            }
+            Dialogs.Start();
+            Dialogs.Answer = DialogResult.Yes;
+            try
+            {
+                using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(versionID).DocVersionConfig))
+                {
+                    props.Show();
+                    Field<ButtonX>(props, "btnApplicability").PerformClick();
+                    Field<ListBox>(props, "lbApplicabilities").SelectedIndex = 1;
+                    Field<ButtonX>(props, "btnDelApple").PerformClick();
+                    Field<Button>(props, "ppBtnOK").PerformClick();
+                }
+            }
+            finally { Dialogs.Stop(); }
+            // The procedure opened: the panel offers All and the units left.
+            using (Form form = new Form())
+            {
+                DisplayTabControl tc = new DisplayTabControl();
+                form.Controls.Add(tc);
+                form.Show();
+                tc.OpenItem(ItemInfo.Get(proc.ItemID));
+                DisplayApplicability panel = new DisplayApplicability();
+                panel.MyDisplayTabItem = tc.SelectedDisplayTabItem;
+                List<string> units = new List<string>();
+                foreach (Control c in panel.Controls[0].Controls) units.Add(c.Text);
+                Assert.Equal(new string[] { "All", "Unit 1", "Unit 3" }, units);
+            }
+        }
+
         static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
