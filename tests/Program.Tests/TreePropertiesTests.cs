@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using Jaldalin.Controls.Library;
@@ -127,11 +128,51 @@ namespace Program.Tests
                 form.Show();
                 tc.OpenItem(ItemInfo.Get(proc.ItemID));
                 DisplayApplicability panel = new DisplayApplicability();
+                form.Controls.Add(panel);
                 panel.MyDisplayTabItem = tc.SelectedDisplayTabItem;
                 List<string> units = new List<string>();
                 foreach (Control c in panel.Controls[0].Controls) units.Add(c.Text);
                 Assert.Equal(new string[] { "All", "Unit 1", "Unit 3" }, units);
             }
+        }
+
+        [Fact]
+        public void DraftPropertiesInThePropertyGrid_AreSavedOnOK()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Tree props grid");
+            // The options' Property Pages: Property Grid.
+            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(frmWELDAZA).Assembly.GetType("WELDAZA.Properties.Settings").GetProperty("Default").GetValue(null);
+            object style = settings["PropPageStyle"];
+            settings["PropPageStyle"] = 3;
+            // The grid's PDF Location is changed (as the grid sets what is typed in it), then OK.
+            Timer answer = new Timer();
+            answer.Interval = 200;
+            answer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is frmPropGrid)
+                    {
+                        ICustomTypeDescriptor shown = (ICustomTypeDescriptor)Field<PropertyGrid>(f, "pg").SelectedObject;
+                        PropertyDescriptor pdf = shown.GetProperties()["Print_PDFLocation"];
+                        pdf.SetValue(shown.GetPropertyOwner(pdf), "/tmp/grid pdfs");
+                        ((Button)f.AcceptButton).PerformClick();
+                    }
+            };
+            answer.Start();
+            try
+            {
+                // The tree's Properties on the working draft, as the main window answers it.
+                using (frmWELDAZA main = new frmWELDAZA())
+                    typeof(frmWELDAZA).GetMethod("tv_NodeOpenProperty", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main,
+                        new object[] { null, new obvolorTreePropertyEventArgs("Working Draft Properties", DocVersion.Get(set.VersionID).DocVersionConfig) });
+            }
+            finally { answer.Stop(); settings["PropPageStyle"] = style; }
+            Assert.Equal("/tmp/grid pdfs", DocVersionInfo.Get(set.VersionID).DocVersionConfig.Print_PDFLocation);
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
         }
 
         static T Field<T>(object o, string name)
