@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using Jaldalin.Controls.Library;
@@ -56,6 +57,8 @@ namespace Program.Tests
         public void ApplicabilityMadeInTheDraftsPropertiesIsSaved_AndDeletedIsGone()
         {
             DocVersionInfo set = Make.ProcedureSet("Tree props units");
+            // The draft's Unit group has a name (the property grid's Unit, Name), which a unit without its own name reads.
+            using (DocVersion dv = DocVersion.Get(set.VersionID)) { dv.DocVersionConfig.Unit_Name = "Plant Site"; dv.Save(); }
             Dialogs.Start();
             Dialogs.Answer = DialogResult.Yes; // the delete's question
             try
@@ -88,6 +91,88 @@ namespace Program.Tests
                 props.Show();
                 Assert.Empty(Field<List<MiniConfig>>(props, "_Apples"));
             }
+        }
+
+        [Fact]
+        public void UnitDeletedInTheDraftsProperties_IsNotOfferedInTheApplicabilityPanel()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Tree props panel"), null, "TP-2", "A step");
+            int versionID = proc.MyDocVersion.VersionID;
+            using (DocVersion dv = DocVersion.Get(versionID))
+            {
+                DocVersionConfig config = dv.DocVersionConfig;
+                config.Unit_Name = "Plant Site"; // the Unit group's
+                for (config.SelectedSlave = 1; config.SelectedSlave <= 3; config.SelectedSlave++) config.Unit_Name = "Unit " + config.SelectedSlave;
+                config.SelectedSlave = 0;
+                dv.Save();
+            }
+            Dialogs.Start();
+            Dialogs.Answer = DialogResult.Yes;
+            try
+            {
+                using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(versionID).DocVersionConfig))
+                {
+                    props.Show();
+                    Field<ButtonX>(props, "btnApplicability").PerformClick();
+                    Field<ListBox>(props, "lbApplicabilities").SelectedIndex = 1;
+                    Field<ButtonX>(props, "btnDelApple").PerformClick();
+                    Field<Button>(props, "ppBtnOK").PerformClick();
+                }
+            }
+            finally { Dialogs.Stop(); }
+            // The procedure opened: the panel offers All and the units left.
+            using (Form form = new Form())
+            {
+                DisplayTabControl tc = new DisplayTabControl();
+                form.Controls.Add(tc);
+                form.Show();
+                tc.OpenItem(ItemInfo.Get(proc.ItemID));
+                DisplayApplicability panel = new DisplayApplicability();
+                form.Controls.Add(panel);
+                panel.MyDisplayTabItem = tc.SelectedDisplayTabItem;
+                List<string> units = new List<string>();
+                foreach (Control c in panel.Controls[0].Controls) units.Add(c.Text);
+                Assert.Equal(new string[] { "All", "Unit 1", "Unit 3" }, units);
+            }
+        }
+
+        [Fact]
+        public void DraftPropertiesInThePropertyGrid_AreSavedOnOK()
+        {
+            DocVersionInfo set = Make.ProcedureSet("Tree props grid");
+            // The options' Property Pages: Property Grid.
+            System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(frmWELDAZA).Assembly.GetType("WELDAZA.Properties.Settings").GetProperty("Default").GetValue(null);
+            object style = settings["PropPageStyle"];
+            settings["PropPageStyle"] = 3;
+            // The grid's PDF Location is changed (as the grid sets what is typed in it), then OK.
+            Timer answer = new Timer();
+            answer.Interval = 200;
+            answer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(GetOpenForms()))
+                    if (f is frmPropGrid)
+                    {
+                        ICustomTypeDescriptor shown = (ICustomTypeDescriptor)Field<PropertyGrid>(f, "pg").SelectedObject;
+                        PropertyDescriptor pdf = shown.GetProperties()["Print_PDFLocation"];
+                        pdf.SetValue(shown.GetPropertyOwner(pdf), "/tmp/grid pdfs");
+                        ((Button)f.AcceptButton).PerformClick();
+                    }
+            };
+            answer.Start();
+            try
+            {
+                // The tree's Properties on the working draft, as the main window answers it.
+                using (frmWELDAZA main = new frmWELDAZA())
+                    typeof(frmWELDAZA).GetMethod("tv_NodeOpenProperty", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main,
+                        new object[] { null, new obvolorTreePropertyEventArgs("Working Draft Properties", DocVersion.Get(set.VersionID).DocVersionConfig) });
+            }
+            finally { answer.Stop(); settings["PropPageStyle"] = style; }
+            Assert.Equal("/tmp/grid pdfs", DocVersionInfo.Get(set.VersionID).DocVersionConfig.Print_PDFLocation);
+        }
+
+        static IEnumerable<Form> GetOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
         }
 
         static T Field<T>(object o, string name)
