@@ -408,7 +408,7 @@ namespace ROEditor
 		}
 
 		/// <summary>
-		/// Entering one list clears the selection in the other, so Edit and Add/Remove act on a
+		/// Focus on one list clears the selection in the other, so Edit and Add/Remove act on a
 		/// single list.
 		/// </summary>
 		protected void lboxInUse_GotFocus(object sender, EventArgs e)

@@ -744,7 +744,7 @@ namespace WELDAZA
             LocalStageInfo lsi = lbRevisionStages.SelectedValue as LocalStageInfo;
             myLocalStageInfoList.Remove(lsi);
             // Same rule as for annotation types: the index is captured before the rebind. Removing
-            // the last item selects the one before it; removing the only one loads none.
+            // the last item selects the one before it.
             int index = lbRevisionStages.SelectedIndex;
             btnRevisionStageRemove.Enabled = false;
             btnRevisoinStageUndo.Enabled = false;

@@ -49,7 +49,7 @@ namespace Controls.Tests
 			}
 		}
 		[Fact]
-		public void SectionListsTheStepsInsertedDeletedAndRestoredInTheEditor()
+		public void SectionListsTheStepsInsertedDeletedRestoredAndPastedInTheEditor()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Node list 1"), null, "OP-72", "Open the valve", "Start the pump");
 			ItemInfo first = proc.Sections[0].Steps[0], second = proc.Sections[0].Steps[1];
@@ -71,27 +71,10 @@ namespace Controls.Tests
 				Assert.Equal(first.ItemID + " " + third, listed());
 				ItemInfo.Get(first.ItemID).RestoreItem(ItemAuditInfoList.Get(first.ItemID).Cast<ItemAuditInfo>().Single(), null);
 				Assert.Equal(first.ItemID + " " + second.ItemID + " " + third, listed());
-			}
-		}
-		[Fact]
-		public void SectionListsTheStepsPastedInTheEditor()
-		{
-			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Node paste 1"), null, "OP-73", "Open the valve", "Start the pump");
-			ItemInfo first = proc.Sections[0].Steps[0], second = proc.Sections[0].Steps[1];
-			using (Form form = new Form())
-			{
-				obvolorTreeView tv = new obvolorTreeView();
-				DisplayTabControl tc = new DisplayTabControl();
-				form.Controls.Add(tc);
-				form.Controls.Add(tv);
-				form.Show();
-				tv.Nodes.Add(new VETreeNode(proc.MyDocVersion));
-				tv.AdjustTree(second);
-				TreeNode sectionNode = tv.SelectedNode.Parent;
-				EditItem edited = tc.OpenItem(second).MyStepTabPanel.MyStepPanel.SelectedEditItem;
-				int after = edited.PasteItem(first, "After", false).MyItemInfo.ItemID;
-				int before = edited.PasteItem(first, "Before", false).MyItemInfo.ItemID;
-				Assert.Equal(new[] { first.ItemID, before, second.ItemID, after }, sectionNode.Nodes.Cast<VETreeNode>().Select(n => (n.VEObject as ItemInfo).ItemID));
+				EditItem shown = tc.SelectedDisplayTabItem.MyStepTabPanel.MyStepPanel.SelectedEditItem;
+				int after = shown.PasteItem(first, "After", false).MyItemInfo.ItemID;
+				int before = shown.PasteItem(first, "Before", false).MyItemInfo.ItemID;
+				Assert.Equal(first.ItemID + " " + second.ItemID + " " + before + " " + third + " " + after, listed());
 			}
 		}
 	}
