@@ -51,9 +51,11 @@ namespace WELDAZA
             {
                 frmPropGrid frmPG = new frmPropGrid(args.ConfigObject, args.Title);
                 drop = frmPG.ShowDialog();
-                // The grid edits the config; on OK its folder or working draft is saved, as their dialogs' OK does.
+                // The grid edits the config; on OK its folder, working draft, procedure or section is saved, as their dialogs' OK does.
                 if (drop == DialogResult.OK && args.FolderConfig != null) args.FolderConfig.MyFolder.Save();
                 if (drop == DialogResult.OK && args.DocVersionConfig != null) args.DocVersionConfig.MyDocVersion.Save();
+                if (drop == DialogResult.OK && args.ProcedureConfig != null) args.ProcedureConfig.MyProcedure.Save();
+                if (drop == DialogResult.OK && args.SectionConfig != null) args.SectionConfig.MySection.Save();
             }
             else
             {

@@ -137,14 +137,15 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void DraftPropertiesInThePropertyGrid_AreSavedOnOK()
+        public void DraftAndProcedurePropertiesInThePropertyGrid_AreSavedOnOK()
         {
             DocVersionInfo set = Make.ProcedureSet("Tree props grid");
+            ProcedureInfo proc = Make.Procedure(set, null, "TP-3", "A step");
             // The options' Property Pages: Property Grid.
             System.Configuration.ApplicationSettingsBase settings = (System.Configuration.ApplicationSettingsBase)typeof(frmWELDAZA).Assembly.GetType("WELDAZA.Properties.Settings").GetProperty("Default").GetValue(null);
             object style = settings["PropPageStyle"];
             settings["PropPageStyle"] = 3;
-            // The grid's PDF Location is changed (as the grid sets what is typed in it), then OK.
+            // The grid's PDF Location (a draft's) or Number and Title (a procedure's) are changed (as the grid sets what is typed in it), then OK.
             Timer answer = new Timer();
             answer.Interval = 200;
             answer.Tick += delegate
@@ -153,21 +154,41 @@ namespace Program.Tests
                     if (f is frmPropGrid)
                     {
                         ICustomTypeDescriptor shown = (ICustomTypeDescriptor)Field<PropertyGrid>(f, "pg").SelectedObject;
-                        PropertyDescriptor pdf = shown.GetProperties()["Print_PDFLocation"];
-                        pdf.SetValue(shown.GetPropertyOwner(pdf), "/tmp/grid pdfs");
+                        PropertyDescriptorCollection properties = shown.GetProperties();
+                        if (properties["Print_PDFLocation"] != null) properties["Print_PDFLocation"].SetValue(shown.GetPropertyOwner(properties["Print_PDFLocation"]), "/tmp/grid pdfs");
+                        else
+                        {
+                            properties["Number"].SetValue(shown.GetPropertyOwner(properties["Number"]), "OP-7");
+                            properties["Title"].SetValue(shown.GetPropertyOwner(properties["Title"]), "Grid Title");
+                        }
                         ((Button)f.AcceptButton).PerformClick();
                     }
             };
             answer.Start();
+            string shownInTheTree;
             try
             {
-                // The tree's Properties on the working draft, as the main window answers it.
+                // The tree's Properties on the working draft, then on the procedure, as the main window answers them.
                 using (frmWELDAZA main = new frmWELDAZA())
-                    typeof(frmWELDAZA).GetMethod("tv_NodeOpenProperty", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main,
-                        new object[] { null, new obvolorTreePropertyEventArgs("Working Draft Properties", DocVersion.Get(set.VersionID).DocVersionConfig) });
+                {
+                    main.Show();
+                    Application.DoEvents();
+                    obvolorTreeView tv = (obvolorTreeView)typeof(frmWELDAZA).GetField("tv", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                    tv.AdjustTree(proc);
+                    tv.SelectedNode = tv.SelectedNode.Parent;
+                    tv.OpenProperties();
+                    tv.AdjustTree(proc);
+                    tv.OpenProperties();
+                    shownInTheTree = tv.SelectedNode.Text;
+                    settings["PropPageStyle"] = style; // before Close saves the settings
+                    main.Close();
+                }
             }
             finally { answer.Stop(); settings["PropPageStyle"] = style; }
             Assert.Equal("/tmp/grid pdfs", DocVersionInfo.Get(set.VersionID).DocVersionConfig.Print_PDFLocation);
+            Assert.Equal("OP-7 Grid Title", shownInTheTree);
+            using (Procedure p = Procedure.Get(proc.ItemID))
+                Assert.Equal("OP-7 Grid Title", p.MyContent.Number + " " + p.MyContent.Text);
         }
 
         static IEnumerable<Form> GetOpenForms()
