@@ -35,7 +35,8 @@ namespace Program.Tests
                 cm.CommandText = "SELECT MAX(FormatID) FROM Formats";
                 formatID = Convert.ToInt32(cm.ExecuteScalar());
             }
-            DocVersion dv = DocVersion.MakeDocVersion(Folder.Get(1), "SI", "SI", null, Format.Get(formatID), null);
+            // The set has a folder of its own: a draft in the top folder would hide the other folders from the tree.
+            DocVersion dv = DocVersion.MakeDocVersion(Folder.MakeFolder(Folder.Get(1), Connection.Get(1), "SI", "SI", "SI", null, null, ""), "SI", "SI", null, Format.Get(formatID), null);
             DocVersionInfo set = DocVersionInfo.Get(dv.VersionID);
             ProcedureInfo proc = Make.Procedure(set, null, "SI-1", "A step");
             // "Unit 2" typed in each dialog's field, then OK.
