@@ -56,9 +56,9 @@ namespace Jaldalin.Print.Library
             if (rnoOffset == 0) rnoOffset = columnMode > 1 ? columnWidth : 0;
             if (itemInfo.IsStep)
             {
-                // Cautions and notes come above the step, at its left edge.
-                yoff = AddChildren(cb, itemInfo.Cautions, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo);
-                yoff = AddChildren(cb, itemInfo.Notes, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo);
+                // Cautions and notes come above the step, at its left edge, a blank line before what follows them.
+                yoff = AddChildren(cb, itemInfo.Cautions, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo) + (itemInfo.Cautions == null ? 0 : SixLinesPerInch);
+                yoff = AddChildren(cb, itemInfo.Notes, _ChildrenAbove, xoff, yoff, rnoOffset, columnMode, formatInfo) + (itemInfo.Notes == null ? 0 : SixLinesPerInch);
                 // A boxed item keeps a line above its text for the box's top.
                 bool boxed = itemInfo.FormatStepData != null && itemInfo.FormatStepData.StepLayoutData.STBoxindex != null;
                 float yBox = yoff;
@@ -221,8 +221,8 @@ namespace Jaldalin.Print.Library
             if (_MyGrid != null)
                 Rtf2Pdf.GridAt(cb, _MyGrid, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin, false);
             else if (_MyImage != null)
-                // FigureAt places the top 12 points above the y it is given.
-                Rtf2Pdf.FigureAt(cb, _MyImage, XOffset, yLocation - 12, _ImageWidth, Height - SixLinesPerInch, Prefix + MyItemInfo.ItemID, yBottomMargin, false);
+                // FigureAt places the top 12 points above the y it is given; the figure's line of space is above it, as a table's is.
+                Rtf2Pdf.FigureAt(cb, _MyImage, XOffset, yLocation - 12 - SixLinesPerInch, _ImageWidth, Height - SixLinesPerInch, Prefix + MyItemInfo.ItemID, yBottomMargin, false);
             else if (Rtf != null)
                 Rtf2Pdf.TextAt(cb, IParagraph, XOffset, yLocation, Width, Height, Prefix + MyItemInfo.ItemID, yBottomMargin);
             if (placed)

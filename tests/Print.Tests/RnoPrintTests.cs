@@ -34,6 +34,7 @@ namespace Jaldalin.Print.Library.Tests
 			SectionInfo section = SectionInfo.Get(Section.MakeSection(ProcedureInfo.Get(proc.ItemID), null, "1", "Procedure Steps", 10000).ItemID);
 			ItemInfo step = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Open valve V-101", 20001, E_FromType.Step));
 			Item.MakeNewItem(step, null, null, "Close valve V-102", 20001, E_FromType.RNO);
+			Item.MakeNewItem(step, null, null, "Hot surfaces nearby", 20003, E_FromType.Caution);
 			// And a figure under it, as Insert > Figure makes it.
 			ItemInfo figure = ItemInfo.Get(Item.MakeNewItem(step, null, null, "", 20006, E_FromType.Table));
 			using (MemoryStream png = new MemoryStream())
@@ -60,6 +61,11 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.True(float.Parse(rnoAt[0]) > float.Parse(stepAt[0]) + 100);
 			// The step's and the RNO's tabs; the figure has none.
 			Assert.Equal(2, texts.FindAll(t => t == "1.").Count);
+			// A blank line between the caution above the step and the step.
+			Assert.True(float.Parse(at[texts.IndexOf("Hot surfaces nearby")].Split(' ')[1]) - float.Parse(stepAt[1]) >= 24);
+			// The figure's top is a line below the step's text, clear of its descenders.
+			Match placed = Regex.Match(Encoding.ASCII.GetString(new PdfReader(pdf).GetPageContent(1)), @"\S+ 0 0 (\S+) \S+ (\S+) cm /img");
+			Assert.True(float.Parse(placed.Groups[1].Value) + float.Parse(placed.Groups[2].Value) <= float.Parse(stepAt[1]) - 6);
 		}
 	}
 }
