@@ -367,16 +367,18 @@ namespace WELDAZA
             xd.Load(txtImport.Text);
             pbImportProcedure.Maximum = 1;
             //Do RO Folder Checks
-            string sROPath = xd.DocumentElement.Attributes.GetNamedItem("rofolderpath").InnerText; 
-            int iRODbID = int.Parse(xd.DocumentElement.Attributes.GetNamedItem("rodbid").InnerText);
-            int iROFstID = int.Parse(xd.DocumentElement.Attributes.GetNamedItem("rofstid").InnerText);
+            // A procedure of a draft with no RO database is exported without them (ExportItem), and has no ROs to check.
+            XmlNode xROPath = xd.DocumentElement.Attributes.GetNamedItem("rofolderpath");
+            string sROPath = xROPath == null ? null : xROPath.InnerText; 
+            int iRODbID = xROPath == null ? 0 : int.Parse(xd.DocumentElement.Attributes.GetNamedItem("rodbid").InnerText);
+            int iROFstID = xROPath == null ? 0 : int.Parse(xd.DocumentElement.Attributes.GetNamedItem("rofstid").InnerText);
             // When the target set already has referenced-object associations, the first one
             // decides the RO database. The user is asked only if its folder path differs from the
             // path recorded in the file.
             if (MyDocVersion.DocVersionAssociationCount > 0) // if any existing ROs, just use ro of first
             {
                 MyRODb = RODb.GetJustRoDb(MyDocVersion.DocVersionAssociations[0].MyROFst.MyRODb.RODbID);
-                if (MyRODb.FolderPath != sROPath)
+                if (sROPath != null && MyRODb.FolderPath != sROPath)
                 {
                     dlgImpHowToHandleROs hro = new dlgImpHowToHandleROs();
                     hro.ImportedROFolder = sROPath;     

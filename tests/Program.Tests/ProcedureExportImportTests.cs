@@ -91,6 +91,14 @@ namespace Program.Tests
                     Assert.Equal(new[] { "PX-2", "PX-1" }, draftNode.Nodes.Cast<VETreeNode>().Select(n => ((ItemInfo)n.VEObject).DisplayNumber));
                     Assert.Same(tv.SelectedNode, draftNode.LastNode);
                     Assert.Null(((DisplayTabControl)main.Controls.Find("tc", true)[0]).GetProcedureTabPanel(imported));
+                    // A procedure of a draft with no RO database, exported without RO attributes, imports too (into the exporting draft here).
+                    TreeNode plainNode = new VETreeNode(Make.Procedure(Make.ProcedureSet("Procedure export 2"), null, "PX-3", "Vent the tank")), fromNode = new VETreeNode(from);
+                    tv.Nodes.Add(plainNode);
+                    tv.Nodes.Add(fromNode);
+                    file = null;
+                    Menu(tv, plainNode, "Export Procedure");
+                    Menu(tv, fromNode, "Import Procedure");
+                    Assert.Equal("PX-3", ((ItemInfo)((VETreeNode)tv.SelectedNode).VEObject).DisplayNumber);
                     main.Close();
                 }
                 Assert.Contains(Dialogs.Messages, m => m.StartsWith("Overwrite Existing Procedure: The procedure you are importing (PX-1) already exists"));
