@@ -32,6 +32,13 @@ namespace WELDAZA
                 return pdc;
             }
         }
+        /// <summary>
+        /// Edit Item Properties shows the grid without ShowDialog, where a button's DialogResult closes nothing: OK and Cancel close it.
+        /// </summary>
+        private void btn_Click(object sender, EventArgs e)
+        {
+            if (!Modal) Close();
+        }
         private void InitializeComponent()
         {
             this.pg = new System.Windows.Forms.PropertyGrid();
@@ -50,10 +57,12 @@ namespace WELDAZA
             this.btnOK.Location = new System.Drawing.Point(232, 6);
             this.btnOK.Size = new System.Drawing.Size(75, 25);
             this.btnOK.Text = "OK";
+            this.btnOK.Click += new System.EventHandler(this.btn_Click);
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(313, 6);
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += new System.EventHandler(this.btn_Click);
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(400, 500);

@@ -88,7 +88,12 @@ namespace Program.Tests
                 // The bookmarks tab, shown as the step's ribbon asks, marks the selected step.
                 Call(main, "tc_PanelTabDisplay", main, new StepPanelTabDisplayEventArgs("Bookmarks"));
                 Assert.Contains(Field<MostRecentItemList>(Field<DisplayBookMarks>(main, "displayBookMarks"), "_MyBookMarks"), m => m.ItemID == step.ItemID);
-            });
+                // Administration, Edit Item Properties shows the step's edit item in a grid, which its Cancel closes.
+                Call(main, "btnEditItem_Click", main, EventArgs.Empty);
+                frmPropGrid grid = GetOpenForms().OfType<frmPropGrid>().Single();
+                Field<Button>(grid, "btnCancel").PerformClick();
+                Assert.False(grid.Visible);
+            }, typeof(frmPropGrid));
         }
 
         [Fact]
