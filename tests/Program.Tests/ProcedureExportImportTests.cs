@@ -28,6 +28,8 @@ namespace Program.Tests
         static void Menu(obvolorTreeView tv, TreeNode node, string text)
         {
             tv.SelectedNode = node;
+            node.EnsureVisible();
+            Cursor.Position = tv.PointToScreen(new System.Drawing.Point(node.Bounds.X + 2, node.Bounds.Y + 2)); // the right click is on the node, which the menu selects
             typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(tv.ContextMenuStrip, new object[] { new CancelEventArgs() });
             tv.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
@@ -93,8 +95,8 @@ namespace Program.Tests
                     Assert.Null(((DisplayTabControl)main.Controls.Find("tc", true)[0]).GetProcedureTabPanel(imported));
                     // A procedure of a draft with no RO database, exported without RO attributes, imports too (into the exporting draft here).
                     TreeNode plainNode = new VETreeNode(Make.Procedure(Make.ProcedureSet("Procedure export 2"), null, "PX-3", "Vent the tank")), fromNode = new VETreeNode(from);
-                    tv.Nodes.Add(plainNode);
-                    tv.Nodes.Add(fromNode);
+                    tv.Nodes.Insert(0, plainNode); // at the top, where the window shows them
+                    tv.Nodes.Insert(1, fromNode);
                     file = null;
                     Menu(tv, plainNode, "Export Procedure");
                     Menu(tv, fromNode, "Import Procedure");
