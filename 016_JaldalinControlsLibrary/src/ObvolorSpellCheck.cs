@@ -8,7 +8,7 @@ using WeCantSpell.Hunspell;
 namespace Jaldalin.Controls.Library
 {
 	/// <summary>
-	/// The spell checker of the step editor: walks the procedure's items from the selected one, each
+	/// The spell checker of the step editor: walks the procedure's items from the selected one (round to the start), each
 	/// checking its own words (EditItem.SpellCheckNext) against the en_US Hunspell dictionary
 	/// (Debian's hunspell-en-us, read by WeCantSpell.Hunspell).
 	/// </summary>
@@ -27,8 +27,9 @@ namespace Jaldalin.Controls.Library
 			}
 			_Ignored.Clear();
 			List<EditItem> items = FindReplace.ItemsInOrder(_MyEditItem.MyStepPanel);
-			for (int i = Math.Max(0, items.IndexOf(_MyEditItem)); i < items.Count; i++)
-				if (!items[i].SpellCheckNext()) return;
+			// from the selected item to the end, then round from the start to the item before it
+			for (int k = 0, i = Math.Max(0, items.IndexOf(_MyEditItem)); k < items.Count; k++)
+				if (!items[(i + k) % items.Count].SpellCheckNext()) return;
 			MessageBox.Show("The spell check is complete.", "Spell Check", MessageBoxButtons.OK, MessageBoxIcon.Information);
 		}
 		// Debian's hunspell-en-us, or a copy beside the program.
@@ -61,10 +62,10 @@ namespace Jaldalin.Controls.Library
 			}
 			return null;
 		}
-		/// <summary>Offers the suggestions for an unknown word: Yes (change it to what is chosen), Ignore, or Cancel.</summary>
-		internal static DialogResult Ask(IWin32Window owner, string word, out string change)
+		/// <summary>Offers the suggestions for an unknown word: Yes (change it to what is chosen, where the text may be changed), Ignore, or Cancel.</summary>
+		internal static DialogResult Ask(IWin32Window owner, string word, bool canChange, out string change)
 		{
-			using (SpellDialog dlg = new SpellDialog(word, Dictionary.Suggest(word)))
+			using (SpellDialog dlg = new SpellDialog(word, Dictionary.Suggest(word), canChange))
 			{
 				DialogResult dr = dlg.ShowDialog(owner);
 				change = dlg.Change;
@@ -77,7 +78,7 @@ namespace Jaldalin.Controls.Library
 			private TextBox txtChange = new TextBox();
 			private ListBox lstSuggestions = new ListBox();
 			public string Change { get { return txtChange.Text; } }
-			public SpellDialog(string word, IEnumerable<string> suggestions)
+			public SpellDialog(string word, IEnumerable<string> suggestions, bool canChange)
 			{
 				Text = "Spell Check";
 				FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -96,6 +97,8 @@ namespace Jaldalin.Controls.Library
 				if (lstSuggestions.Items.Count > 0) txtChange.Text = (string)lstSuggestions.Items[0];
 				lstSuggestions.SelectedIndexChanged += delegate { if (lstSuggestions.SelectedItem != null) txtChange.Text = (string)lstSuggestions.SelectedItem; };
 				Button btnChange = AddButton("btnChange", "Change", DialogResult.Yes, 35);
+				// a step shown read-only (view mode) is checked, not changed
+				btnChange.Enabled = canChange;
 				AddButton("btnIgnore", "Ignore", DialogResult.Ignore, 65);
 				CancelButton = AddButton("btnCancel", "Cancel", DialogResult.Cancel, 95);
 				AcceptButton = btnChange;

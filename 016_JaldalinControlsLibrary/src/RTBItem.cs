@@ -179,7 +179,7 @@ namespace Jaldalin.Controls.Library
 		public override string SelectedTextForFind { get { return _MyStepRTB.SelectedText; } }
 		/// <summary>
 		/// Checks the words shown (not link markup): each unknown one is selected and offered with
-		/// its suggestions, to change (saved), ignore, or cancel the whole check (false).
+		/// its suggestions, to change (saved; in edit mode only), ignore, or cancel the whole check (false).
 		/// </summary>
 		public override bool SpellCheckNext()
 		{
@@ -190,7 +190,7 @@ namespace Jaldalin.Controls.Library
 				_MyStepRTB.Select(m.Index, m.Length);
 				_MyStepRTB.HideSelection = false;
 				string change;
-				DialogResult dr = ObvolorSpellCheck.Ask(this, m.Value, out change);
+				DialogResult dr = ObvolorSpellCheck.Ask(this, m.Value, !_MyStepRTB.ReadOnly, out change);
 				_MyStepRTB.HideSelection = true;
 				if (dr == DialogResult.Cancel) return false;
 				pos = m.Index + m.Length;

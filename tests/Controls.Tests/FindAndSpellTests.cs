@@ -53,17 +53,19 @@ namespace Controls.Tests
         [Fact]
         public void SpellCheckOffersTheWordAndSavesTheChange()
         {
-            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Spell 1"), null, "OP-42", "Open the valve", "Close the vlave slowly");
-            ItemInfo second = proc.Sections[0].Steps[1];
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Spell 1"), null, "OP-42", "Close the vlave slowly", "Open the valve", "Vent the tnak");
+            ItemInfo first = proc.Sections[0].Steps[0];
             System.Collections.Generic.List<string> offered = new System.Collections.Generic.List<string>();
+            System.Collections.Generic.List<bool> changeable = new System.Collections.Generic.List<bool>();
             using (Form form = new Form())
             using (Timer user = new Timer())
             {
                 DisplayTabControl tc = new DisplayTabControl();
                 form.Controls.Add(tc);
                 form.Show();
-                StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
-                // The user: changes the word offered to "valve", then closes the closing message.
+                StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[1]).MyStepTabPanel.MyStepPanel;
+                // The user: changes the word offered where Change is offered (ignores it where not),
+                // then closes the closing message.
                 user.Interval = 200;
                 user.Tick += delegate
                 {
@@ -73,20 +75,27 @@ namespace Controls.Tests
                         if (list != null)
                         {
                             offered.Add(panel.SelectedEditItem.SelectedTextForFind);
-                            list.SelectedItem = "valve";
-                            Find<Button>(open, "btnChange").PerformClick();
+                            changeable.Add(Find<Button>(open, "btnChange").Enabled);
+                            Find<TextBox>(open, "txtChange").Text = offered[offered.Count - 1] == "tnak" ? "tank" : "valve";
+                            Find<Button>(open, changeable[changeable.Count - 1] ? "btnChange" : "btnIgnore").PerformClick();
                             return;
                         }
                         if (open != form) { open.Close(); return; }
                     }
                 };
                 user.Start();
+                // From the second step, round to the first: in view mode (read-only) the words are only offered.
                 ObvolorSpellCheck checker = new ObvolorSpellCheck();
-                checker.MyEditItem = panel.SelectedEditItem;
+                panel.VwMode = E_ViewMode.View;
+                checker.MyEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+                checker.DoSpellCheck();
+                panel.VwMode = E_ViewMode.Edit;
                 checker.DoSpellCheck();
             }
-            Assert.Equal(new[] { "vlave" }, offered);
-            Assert.Equal("Close the valve slowly", ContentInfo.Get(second.MyContent.ContentID).Text);
+            Assert.Equal(new[] { "tnak", "vlave", "tnak", "vlave" }, offered);
+            Assert.Equal(new[] { false, false, true, true }, changeable);
+            Assert.Equal("Close the valve slowly", ContentInfo.Get(first.MyContent.ContentID).Text);
+            Assert.Equal("Vent the tank", ContentInfo.Get(proc.Sections[0].Steps[2].MyContent.ContentID).Text);
         }
     }
 }
