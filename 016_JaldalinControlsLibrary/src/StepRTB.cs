@@ -363,8 +363,9 @@ namespace Jaldalin.Controls.Library
 				open = hp == SuperHalfPoints ? @"\up" : hp == SubHalfPoints ? @"\dn" : null;
 				return close + (open == null ? m.Value : open + "2 ");
 			});
-			int end = rtf.LastIndexOf(@"\par");
-			return open == null || end < 0 ? rtf : rtf.Insert(end, open + "0 ");
+			// closed at the end of the text: before its last \par (not \pard), or the closing brace where the box wrote none
+			Match end = Regex.Match(rtf, @"(\\par\s*)?\}\s*$");
+			return open == null || !end.Success ? rtf : rtf.Insert(end.Index, open + "0 ");
 		}
 		/// <summary>Pastes the clipboard's text; as plain text, without returns, as the options ask.</summary>
 		public void PasteText()

@@ -283,16 +283,21 @@ namespace Controls.Tests
 				rtb.SelectedText = "\u2265";
 				rtb.SelectedText = "x";
 				rtb.Undo();
+				// a superscript at the end of the text
+				rtb.SelectedText = "2";
+				rtb.Select(rtb.Text.TrimEnd().Length - 1, 1);
+				rtb.ToggleCharOffset(StepRTB.ScriptOffset);
 				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
 			}
 			string text = ContentInfo.Get(step.MyContent.ContentID).Text;
-			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u8805\?$", text);
+			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u8805\?\\up2 2\\up0$", text);
 			using (StepRTB rtb = new StepRTB())
 			{
 				rtb.MyItemInfo = ItemInfo.Get(step.ItemID);
-				Assert.Equal("Vent H2O at 5\u00A0m\u2265", rtb.Text.TrimEnd());
+				Assert.Equal("Vent H2O at 5\u00A0m\u22652", rtb.Text.TrimEnd());
 				rtb.Select(6, 1);
 				Assert.True(rtb.SelectionFont.Size < rtb.Font.Size);
+				Assert.EndsWith(@"\up2 2\up0", rtb.GetDbText()); // shown superscript again
 			}
 		}
 
