@@ -746,8 +746,8 @@ namespace Jaldalin.Controls.Library
                 switch (e.KeyCode)
                 {
                     case Keys.V:
-                        // In Edit view mode, Ctrl+V is swallowed without pasting.
-                        if (MyStepPanel.VwMode == E_ViewMode.Edit)
+                        // In View mode (read-only), Ctrl+V is swallowed without pasting.
+                        if (MyStepPanel.VwMode == E_ViewMode.View)
                         {
                             e.Handled = true;
                             return;

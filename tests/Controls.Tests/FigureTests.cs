@@ -51,6 +51,20 @@ namespace Controls.Tests
 				Assert.NotNull(again.MyPictureBox.Image);
 				// as wide as its picture, as when it was inserted, not cut to the step column
 				Assert.Equal(again.TableWidth, again.Width);
+				// in edit mode Ctrl+V on the figure pastes a picture (Mono's clipboard gives none: the user is told so)
+				bool asked = false;
+				t = new Timer();
+				t.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms)
+						foreach (Control c in f.Controls)
+							if (f != form && c is Button) { asked = true; ((Button)c).PerformClick(); return; }
+				};
+				t.Start();
+				typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(again.MyPictureBox, new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+				t.Stop();
+				Assert.True(asked);
 			}
 		}
 	}
