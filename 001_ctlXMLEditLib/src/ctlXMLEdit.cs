@@ -1339,9 +1339,9 @@ namespace ctlXMLEditLib
 			if( zoomtextbox.Tag != null)
 			{
 				tag = (TextBoxAttrTag) zoomtextbox.Tag;
-				// A non-empty field under the "Image" parent opens an image viewer instead of the
-				// text zoom.
-				if( tag.GetImageName == "Image" && zoomtextbox.Text != null && zoomtextbox.Text != "" )
+				// A non-empty field under an image parent (the graphics filename) opens an image
+				// viewer instead of the text zoom.
+				if( tag.GetImageChild && zoomtextbox.Text != null && zoomtextbox.Text != "" )
 					findfile = true;
 			}
 		

@@ -557,6 +557,13 @@ namespace ROEditor.Tests
 				Editor.Type(f, "Image_Filename", "plot.png");
 				Editor.Type(f, "Image_Height", "10");
 				Editor.Type(f, "Image_Width", "20");
+				// The filename box focused, the toolbar's Zoom (View Image) shows the image itself.
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(20, 10)) bmp.Save(Path.Combine(db.Dir, "plot.png"));
+				Priv.Call(Editor.Edit(f), "textbox_zoombtn", Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Image_Filename"], EventArgs.Empty);
+				string viewer = null;
+				Dialogs.OnDialog = dlg => { viewer = dlg.GetType().Name; dlg.Close(); };
+				Editor.Toolbar(f, "Zoom");
+				Assert.Equal("ImageDialog", viewer);
 				Editor.Edit(f).Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "Table").Checked = true;
 				Editor.Type(f, "Settingc", "T1");
 				Editor.Toolbar(f, "Save");
