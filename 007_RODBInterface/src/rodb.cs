@@ -1929,6 +1929,7 @@ namespace RODBInterface
 
                                 rval = this.RODB_WriteSchemaPiece(rrc, chele.GetAttribute("Table"), sb.ToString());
                                 chele.SetAttribute("TreeNotData","True");
+                                chele.RemoveAttribute("Schema"); //its RO form reads the new definition
                                 if(rval) rval = this.RODB_UpdateFieldNames(chele, rrc, oldname,
                                     newname, editlevel, false, pstm, combofield);
                             }
@@ -1971,6 +1972,7 @@ namespace RODBInterface
                     pstm.Dispose();
                 }
             }
+            if(rval) myelem.RemoveAttribute("Schema"); //the cached schema is read again
             return rval;
         } //end RODB_UpdateFieldRecord
 

@@ -308,6 +308,43 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void AFieldRenamedInTheGroupsPropertiesShowsItsValueUnderTheNewName()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				// RO ▸ Properties ▸ Referenced Object Definition: the Value field edited to Setting, then OK, OK.
+				Dialogs.OnDialog = dlg =>
+				{
+					if (dlg is GroupDefFrm)
+						Priv.Click(dlg, "btnRODef_Click");
+					else if (dlg is RODefFrm)
+					{
+						Priv.Get<ListBox>(dlg, "lboxInUse").SelectedIndex = 1;
+						Priv.Click(dlg, "btnEdit_Click");
+					}
+					else if (dlg is FieldTypeDefFrm)
+					{
+						Priv.Get<TextBox>(dlg, "tbFieldName").Text = "Setting";
+						Priv.Click(dlg, "btnContinue_Click");
+						return;
+					}
+					else
+						Editor.Length("10")(dlg);
+					Priv.Click(dlg, "btnOK_Click");
+				};
+				Editor.Select(f, g);
+				Priv.Click(f, "menuROProperties_Click");
+				g.Expand();
+				Application.DoEvents();
+				Editor.Select(f, Editor.Node(g, "SP1"));
+				Priv.Click(f, "menuROEdit_Click");
+				Assert.Equal("100", ((TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Setting"]).Text);
+			}
+		}
+
+		[Fact]
 		public void KeepsTheRODefinitionOpenForARefusedMenuValue()
 		{
 			using (Form1 f = Editor.Open(db))
