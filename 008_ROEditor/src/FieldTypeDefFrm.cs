@@ -199,6 +199,7 @@ namespace ROEditor
 				// The combination editor does all saving itself.
 				FieldCombFrm fcfrm = new FieldCombFrm(myrof, this.myrodb, myelem, editlevel, origname, avlist, iulist);
 				fcfrm.ShowDialog();
+				fcfrm.Dispose();
 				Close();
 				return;  // will not do anything else!!
 			}
@@ -217,6 +218,7 @@ namespace ROEditor
 			myrof.SetFieldType(tmp);
 			FieldTextFrm ftfrm = new FieldTextFrm(myrof, myrodb, myelem, original_type, editlevel, origname, avlist, iulist);
 			ftfrm.ShowDialog();
+			ftfrm.Dispose();
 			Close();
 		}
 

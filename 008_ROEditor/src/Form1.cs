@@ -1666,6 +1666,7 @@ namespace ROEditor
 				{
 					GroupDefFrm grpdeffrm = new GroupDefFrm(curelem, myrodb, roTreeView.SelectedNode.Text, -1);
 					grpdeffrm.ShowDialog();
+					grpdeffrm.Dispose(); // left to the finalizer, a window it owns (a message box) ends the editor
 					// on return if this is a group change its display
 					if(curelem.ParentNode != null && curelem.ParentNode.Name == "RO_Root")
 						roTreeView.SelectedNode.Text = this.CvtFldToUserFld(curelem.FirstChild.Value);
@@ -1714,6 +1715,7 @@ namespace ROEditor
 				{
 					GroupNewFrm grpnewfrm = new GroupNewFrm(myrodb, curelem);
 					grpnewfrm.ShowDialog();
+					grpnewfrm.Dispose();
 					// see if flag was set to indicate this was added
 					ObvolorXmlElement walker = (ObvolorXmlElement) curelem.FirstChild;
 					while(walker != null)

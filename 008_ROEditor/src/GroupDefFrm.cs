@@ -535,6 +535,7 @@ namespace ROEditor
 			// create a field selection list gui from the InUse text
 			RODefFrm rofrm = new RODefFrm(elem, myrodb, "FieldsInUse", this.tbGroup.Text, dbtype);
 			rofrm.ShowDialog();
+			rofrm.Dispose();
 			// The definition dialog may change AccPageID, so the value is read again here, with
 			// the same ancestor fallback that FillInData uses.
 			string tValue = elem.GetAttribute("AccPageID");
@@ -559,6 +560,7 @@ namespace ROEditor
 		{
 			RODefFrm rofrm = new RODefFrm(elem, myrodb, "GroupFieldsInUse", this.tbGroup.Text, dbtype);
 			rofrm.ShowDialog();
+			rofrm.Dispose();
 		}
 	}
 }

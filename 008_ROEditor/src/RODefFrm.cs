@@ -1082,10 +1082,12 @@ namespace ROEditor
 				case 1: case 2: case 4: case 8: case 10: case 32:
 					FieldTypeDefFrm dlg1 = new FieldTypeDefFrm(fld, myrodb, elem, editlevel, AvailList, InUseList);
 					dlg1.ShowDialog();
+					dlg1.Dispose();
                     break;
 				default:
                     FieldCombFrm dlg2 = new FieldCombFrm(fld, myrodb, elem, editlevel, fld.GetFieldname, AvailList, InUseList);
                     dlg2.ShowDialog();
+                    dlg2.Dispose();
                     break;
 			}
 
@@ -1119,6 +1121,7 @@ namespace ROEditor
 			// Now call the dialog to do the work
             FieldTypeDefFrm dlg1 = new FieldTypeDefFrm(tmpfld, myrodb, elem, editlevel, AvailList, InUseList);
             dlg1.ShowDialog();
+            dlg1.Dispose();
 			// lets see if they clicked the cancel button - if so we can get out now
             if (tmpfld.GetFieldname != null)
 			{

@@ -315,8 +315,10 @@ namespace ROEditor.Tests
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
 				Editor.NewRO(f, g, "SP1", "100");
 				// RO ▸ Properties ▸ Referenced Object Definition: the Value field edited to Setting, then OK, OK.
+				System.Collections.Generic.List<Form> shown = new System.Collections.Generic.List<Form>();
 				Dialogs.OnDialog = dlg =>
 				{
+					shown.Add(dlg);
 					if (dlg is GroupDefFrm)
 						Priv.Click(dlg, "btnRODef_Click");
 					else if (dlg is RODefFrm)
@@ -336,6 +338,10 @@ namespace ROEditor.Tests
 				};
 				Editor.Select(f, g);
 				Priv.Click(f, "menuROProperties_Click");
+				// Each dialog is disposed as it closes: left to the collector, a window it owned (a
+				// message box) lays it out from Mono's finalizer, which ends the editor.
+				Assert.Equal(4, shown.Count);
+				Assert.All(shown, d => Assert.True(d.IsDisposed, d.Name));
 				g.Expand();
 				Application.DoEvents();
 				Editor.Select(f, Editor.Node(g, "SP1"));
