@@ -308,6 +308,49 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void AFieldRenamedInTheGroupsPropertiesShowsItsValueUnderTheNewName()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				// RO ▸ Properties ▸ Referenced Object Definition: the Value field edited to Setting, then OK, OK.
+				System.Collections.Generic.List<Form> shown = new System.Collections.Generic.List<Form>();
+				Dialogs.OnDialog = dlg =>
+				{
+					shown.Add(dlg);
+					if (dlg is GroupDefFrm)
+						Priv.Click(dlg, "btnRODef_Click");
+					else if (dlg is RODefFrm)
+					{
+						Priv.Get<ListBox>(dlg, "lboxInUse").SelectedIndex = 1;
+						Priv.Click(dlg, "btnEdit_Click");
+					}
+					else if (dlg is FieldTypeDefFrm)
+					{
+						Priv.Get<TextBox>(dlg, "tbFieldName").Text = "Setting";
+						Priv.Click(dlg, "btnContinue_Click");
+						return;
+					}
+					else
+						Editor.Length("10")(dlg);
+					Priv.Click(dlg, "btnOK_Click");
+				};
+				Editor.Select(f, g);
+				Priv.Click(f, "menuROProperties_Click");
+				// Each dialog is disposed as it closes: left to the collector, a window it owned (a
+				// message box) lays it out from Mono's finalizer, which ends the editor.
+				Assert.Equal(4, shown.Count);
+				Assert.All(shown, d => Assert.True(d.IsDisposed, d.Name));
+				g.Expand();
+				Application.DoEvents();
+				Editor.Select(f, Editor.Node(g, "SP1"));
+				Priv.Click(f, "menuROEdit_Click");
+				Assert.Equal("100", ((TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Setting"]).Text);
+			}
+		}
+
+		[Fact]
 		public void KeepsTheRODefinitionOpenForARefusedMenuValue()
 		{
 			using (Form1 f = Editor.Open(db))
@@ -557,6 +600,13 @@ namespace ROEditor.Tests
 				Editor.Type(f, "Image_Filename", "plot.png");
 				Editor.Type(f, "Image_Height", "10");
 				Editor.Type(f, "Image_Width", "20");
+				// The filename box focused, the toolbar's Zoom (View Image) shows the image itself.
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(20, 10)) bmp.Save(Path.Combine(db.Dir, "plot.png"));
+				Priv.Call(Editor.Edit(f), "textbox_zoombtn", Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Image_Filename"], EventArgs.Empty);
+				string viewer = null;
+				Dialogs.OnDialog = dlg => { viewer = dlg.GetType().Name; dlg.Close(); };
+				Editor.Toolbar(f, "Zoom");
+				Assert.Equal("ImageDialog", viewer);
 				Editor.Edit(f).Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().First(r => r.Text == "Table").Checked = true;
 				Editor.Type(f, "Settingc", "T1");
 				Editor.Toolbar(f, "Save");
