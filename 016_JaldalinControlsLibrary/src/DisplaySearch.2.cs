@@ -132,7 +132,7 @@ namespace Jaldalin.Controls.Library
         nd.Style = NodeStyles.Apple;
         if (nd.Tag is DocVersionInfo)
         {
-          lstCheckedDocVersions.Add((DocVersionInfo)nd.Tag);
+          if (!lstCheckedDocVersions.Exists(d => d.VersionID == ((DocVersionInfo)nd.Tag).VersionID)) lstCheckedDocVersions.Add((DocVersionInfo)nd.Tag);
           RefreshStepTypes();
           // RefreshStepTypes has already filled the tree. When this is the first checked set, it
           // also becomes Mydocversion and the tree is filled again for it.
@@ -152,7 +152,7 @@ namespace Jaldalin.Controls.Library
         nd.Style = null;
         if (nd.Tag is DocVersionInfo)
         {
-          lstCheckedDocVersions.Remove((DocVersionInfo)nd.Tag);
+          lstCheckedDocVersions.RemoveAll(d => d.VersionID == ((DocVersionInfo)nd.Tag).VersionID);
           RefreshStepTypes();
           // With one set left, it becomes Mydocversion, and the tree is refilled only if that set
           // changed. With none or several left, the step type tree goes back to a prompt.
@@ -242,7 +242,7 @@ namespace Jaldalin.Controls.Library
       if (myFolderInfo.FolderDocVersionCount > 0)
       {
         foreach (DocVersionInfo child in myFolderInfo.FolderDocVersions)
-          if (lstCheckedDocVersions.Contains(child)) lstCheckedDocVersions.Remove(child);
+          lstCheckedDocVersions.RemoveAll(d => d.VersionID == child.VersionID);
       }
       if (myFolderInfo.ChildFolders != null)
       {
@@ -251,14 +251,14 @@ namespace Jaldalin.Controls.Library
       }
     }
     /// <summary>
-    /// Walks the folder and all nested folders. Contains keeps each set in the list only once.
+    /// Walks the folder and all nested folders. Each set is kept in the list only once (by its VersionID).
     /// </summary>
     private void AddAllChildVersions(FolderInfo myFolderInfo)
     {
       if (myFolderInfo.FolderDocVersionCount > 0)
       {
         foreach (DocVersionInfo child in myFolderInfo.FolderDocVersions)
-          if (!lstCheckedDocVersions.Contains(child)) lstCheckedDocVersions.Add(child);
+          if (!lstCheckedDocVersions.Exists(d => d.VersionID == child.VersionID)) lstCheckedDocVersions.Add(child);
       }
       if (myFolderInfo.ChildFolders != null)
       {
@@ -280,6 +280,9 @@ namespace Jaldalin.Controls.Library
     {
       vid = (vid.IndexOf(",") < 0) ? vid : vid.Substring(0, cbxTranVersion.Tag.ToString().IndexOf(","));
       DocVersionInfo dvi = DocVersionInfo.Get(int.Parse(vid));
+      // The Formats box shows the format the types below are read from.
+      cbxTranVersion.Items.Clear();
+      cbxTranVersion.SelectedIndex = cbxTranVersion.Items.Add(dvi.ActiveFormat.Name);
 
       TransTypeList ttl = dvi.ActiveFormat.PlantFormat.FormatData.TransData.TransTypeList;
       cbxTranFormat.Items.Clear();

@@ -92,5 +92,26 @@ namespace Controls.Tests
 				Assert.Equal(new[] { "The valve is hot" }, Search(search, "valve"));
 			}
 		}
+
+		[Fact]
+		public void ASetCheckedThroughItsFolderIsCountedOnce()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Counted once");
+			FolderInfo.Get(1).RefreshChildFolders(); // as the tree's New Folder does (UniqueChildName)
+			using (Form form = new Form())
+			{
+				DisplaySearch search = Open(form, set); // the set is checked
+				AdvTree sets = Find<AdvTree>(search, "advTreeProcSets");
+				Node folder = sets.Nodes[0].Nodes.Cast<Node>().First(n => n.Text == "Counted once");
+				set.MyFolder.RefreshFolderDocVersions(); // as saving the set does: its folder reads its sets anew
+				sets.SelectedNode = folder;
+				folder.Checked = true;
+				Assert.Equal("1 Procedure Sets Selected", Find<DevComponents.DotNetBar.ExpandablePanel>(search, "xpSetToSearch").TitleText);
+				sets.SelectedNode = folder.Nodes[0];
+				folder.Nodes[0].Checked = false;
+				search.Mydocversion = set; // as the main window does when another procedure of the set is shown: the set is checked again
+				Assert.Equal("1 Procedure Sets Selected", Find<DevComponents.DotNetBar.ExpandablePanel>(search, "xpSetToSearch").TitleText);
+			}
+		}
 	}
 }

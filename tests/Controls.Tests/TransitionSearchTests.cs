@@ -26,6 +26,7 @@ namespace Controls.Tests
 				form.Show();
 				search.Mydocversion = set;
 				((DevComponents.DotNetBar.TabControl)search.Controls.Find("tabSearchTypes", true)[0]).Tabs[3].PerformClick();
+				Assert.Equal(set.ActiveFormat.Name, ((ComboBox)search.Controls.Find("cbxTranVersion", true)[0]).Text); // the Formats box
 				ComboBox type = (ComboBox)search.Controls.Find("cbxTranFormat", true)[0];
 				Assert.Equal("Step in this procedure", type.Items[2].ToString());
 				type.SelectedIndex = 2;
