@@ -28,6 +28,9 @@ namespace Program.Tests
         static void Menu(obvolorTreeView tv, TreeNode node, string text)
         {
             tv.SelectedNode = node;
+            // The right click is on the node: the menu selects the node under the mouse, which may be another one.
+            node.EnsureVisible();
+            Cursor.Position = tv.PointToScreen(new System.Drawing.Point(node.Bounds.X + 1, node.Bounds.Y + 1));
             typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(tv.ContextMenuStrip, new object[] { new CancelEventArgs() });
             tv.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text).PerformClick();
