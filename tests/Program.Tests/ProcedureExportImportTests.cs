@@ -28,7 +28,7 @@ namespace Program.Tests
         static void Menu(obvolorTreeView tv, TreeNode node, string text)
         {
             tv.SelectedNode = node;
-            node.EnsureVisible();
+            tv.TopNode = node; // on screen, whatever the window's place
             Cursor.Position = tv.PointToScreen(new System.Drawing.Point(node.Bounds.X + 2, node.Bounds.Y + 2)); // the right click is on the node, which the menu selects
             typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(tv.ContextMenuStrip, new object[] { new CancelEventArgs() });
