@@ -98,9 +98,6 @@ namespace Jaldalin.Controls.Library
         private DevComponents.DotNetBar.ExpandablePanel xpStepTypes;
         private System.Windows.Forms.ToolTip toolTip1;
         private DevComponents.DotNetBar.SuperTooltip superTooltip1;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Windows.Forms.Padding Margin;
-        private System.Drawing.Size Size;
         private Color saveGpSrchAnnoTextColor;
         private Color saveGpSrchTextColor;
         private Color saveGpFindROsColor;

@@ -77,6 +77,14 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void SaveResultsButtonLiesInThePanelAtItsDesignedSize()
+		{
+			// The designer's size and font scale reach the panel (not fields of the same names).
+			using (DisplaySearch search = new DisplaySearch())
+				Assert.True(Find<Control>(search, "btnSaveSearchResults").Right <= search.Width);
+		}
+
+		[Fact]
 		public void StepElementsCheckedStayWhenAnItemOfTheSetIsSelected()
 		{
 			DocVersionInfo set = Make.ProcedureSet("Step elements kept");
