@@ -629,14 +629,14 @@ namespace WELDAZA
             // 
             this.ClientSize = new System.Drawing.Size(1024, 768);
             this.Controls.Add(this.tc);
-            this.Controls.Add(this.expandableSplitter3);
-            this.Controls.Add(this.epAnnotations);
             this.Controls.Add(this.expandableSplitter2);
             this.Controls.Add(this.infoPanel);
             this.Controls.Add(this.expandableSplitter4);
             this.Controls.Add(this.toolsPanel);
             this.Controls.Add(this.expandableSplitter1);
             this.Controls.Add(this.epProcedures);
+            this.Controls.Add(this.expandableSplitter3);
+            this.Controls.Add(this.epAnnotations);
             this.Controls.Add(this.bottomBar);
             this.Controls.Add(this.ribbonControl1);
             this.MainMenuStrip = this.ribbonControl1;

@@ -75,6 +75,9 @@ namespace Program.Tests
                 AnnotationDetails details = Field<AnnotationDetails>(main, "ctrlAnnotationDetails");
                 ((Button)details.Controls.Find("btnAddAnnotation", true)[0]).PerformClick();
                 Assert.False(details.Controls.Find("btnRemoveAnnotation", true)[0].Enabled);
+                // Its Save is within the pane, which spans the window under the tree and the editor.
+                Control save = details.Controls.Find("btnSaveAnnotation", true)[0];
+                Assert.True(save.Right <= save.Parent.ClientSize.Width, save.Right + " > " + save.Parent.ClientSize.Width);
             });
         }
     
