@@ -81,7 +81,7 @@ namespace Jaldalin.Controls.Library
 			if (children == null) return;
 			foreach (ROFSTLookup.rochild child in children)
 			{
-				string text = child.value == null ? child.title : child.title + " = " + child.value;
+				string text = child.value == null ? child.title : child.title + " = " + child.value.Split('\r', '\n')[0]; // a node is one line: a table's first row, an image's file
 				TreeNode tn = e.Node.Nodes.Add(text);
 				tn.Tag = child;
 				if (child.children != null && child.children.Length > 0) tn.Nodes.Add("");

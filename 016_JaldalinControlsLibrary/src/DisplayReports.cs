@@ -63,7 +63,7 @@ namespace Jaldalin.Controls.Library
 			foreach (ROFSTLookup.rochild child in children)
 			{
 				if (child.value == null && child.children == null) continue; // an empty group
-				TreeNode tn = nodes.Add(child.value == null ? child.title : string.Format("{0} ({1})", child.title, child.value));
+				TreeNode tn = nodes.Add(child.value == null ? child.title : string.Format("{0} ({1})", child.title, child.value.Split('\r', '\n')[0]));
 				if (child.value != null) tn.Tag = child.roid;
 				AddROs(tn.Nodes, child.children);
 			}

@@ -273,6 +273,22 @@ namespace Program.Tests
                     TreeNode g = ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints");
                     ROEditor.Tests.Editor.NewRO(f, g, "SP1", "100");
                     ROEditor.Tests.Editor.NewRO(f, g, "SP2", "200");
+                    // An image RO: its value is four lines (file, class, height, width).
+                    TreeNode d = ROEditor.Tests.Editor.NewGroup(f, "Drawings");
+                    ROEditor.Tests.Editor.Select(f, d);
+                    ROEditor.RODefFrm def = ROEditor.Tests.Dialogs.Keep(new ROEditor.RODefFrm((RODBInterface.ObvolorXmlElement)d.Tag, ROEditor.Tests.Editor.DB(f), "FieldsInUse", "Drawings", -1));
+                    ROEditor.Tests.Editor.NewField(def, "Drawing", "rbImage", null);
+                    ROEditor.Tests.Editor.Use(def, "Drawing");
+                    ROEditor.Tests.Priv.Get<TextBox>(def, "tbRetVal").Text = "<Drawing>";
+                    ROEditor.Tests.Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name>";
+                    ROEditor.Tests.Priv.Click(def, "btnOK_Click");
+                    ROEditor.Tests.Editor.Select(f, d);
+                    ROEditor.Tests.Priv.Click(f, "menuNewRefObj_Click");
+                    ROEditor.Tests.Editor.Type(f, "Name", "DR1");
+                    ROEditor.Tests.Editor.Type(f, "Image_Filename", "pump.png");
+                    ROEditor.Tests.Editor.Type(f, "Image_Height", "10");
+                    ROEditor.Tests.Editor.Type(f, "Image_Width", "20");
+                    ROEditor.Tests.Editor.Toolbar(f, "Save");
                     ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
                 }
                 DocVersionInfo set = Make.ProcedureSet("RO usage 1");
@@ -294,6 +310,14 @@ namespace Program.Tests
                     reports.Mydocversion = set;
                     reports.MyROFSTLookup = lookup;
                     TreeView ros = new List<TreeView>(Find<TreeView>(reports))[0];
+                    // The RO panel's tree and this one show each RO on one line: the image by its file.
+                    DisplayRO panel = new DisplayRO();
+                    host.Controls.Add(panel);
+                    panel.MyROFSTLookup = lookup;
+                    TreeView roTree = new List<TreeView>(Find<TreeView>(panel))[0];
+                    roTree.ExpandAll();
+                    Assert.Contains(Nodes(roTree.Nodes), tn => tn.Text == "DR1 = pump.png");
+                    Assert.Contains(Nodes(ros.Nodes), tn => tn.Text == "DR1 (pump.png)");
                     foreach (TreeNode tn in Nodes(ros.Nodes)) tn.Checked = tn.Text.StartsWith("SP");
                     new List<ListBox>(Find<ListBox>(reports))[0].SelectedItem = "RO Usage Report";
                     string text = null;
