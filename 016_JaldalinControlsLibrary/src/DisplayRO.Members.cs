@@ -64,7 +64,7 @@ namespace Jaldalin.Controls.Library
 			if (child.value == null) return false;
 			ROFstInfo rofst = _MyROFST;
 			DocVersionInfo dvi = _MyRTB.MyItemInfo.MyDocVersion;
-			if (rofst == null && dvi != null && dvi.DocVersionAssociationCount > 0) rofst = dvi.DocVersionAssociations[0].MyROFst;
+			if (dvi != null && dvi.DocVersionAssociationCount > 0) rofst = dvi.DocVersionAssociations[0].MyROFst; // the step's own RO database, not the last draft's
 			if (rofst == null) return false;
 			string value = (_MyROFSTLookup == null ? null : _MyROFSTLookup.GetRoValue(child.roid)) ?? child.value;
 			_MyRTB.InsertRO(value, "#Link:ReferencedObject:<NewID> " + child.roid + " " + rofst.RODbID);

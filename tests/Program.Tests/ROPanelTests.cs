@@ -104,6 +104,49 @@ namespace Program.Tests
             }
         }
 
+        [Fact]
+        public void AnROPutIntoAStepNamesTheRODatabaseOfTheStepsDraft()
+        {
+            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            {
+                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
+                {
+                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
+                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
+                }
+                // Two drafts with an RO database each; the panel was last given the second's RO.FST (its RO folder attached).
+                DocVersionInfo[] sets = new DocVersionInfo[2];
+                ROFstInfo[] fsts = new ROFstInfo[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    sets[i] = Make.ProcedureSet("RO panel " + (5 + i));
+                    RODb roDb = RODb.MakeRODb("Insert RO " + i, ro.Dir, "cstring", null);
+                    roDb.Save().Dispose();
+                    DocVersion dv = DocVersion.Get(sets[i].VersionID);
+                    fsts[i] = ROFstInfo.AddRoFst(RODbInfo.Get(roDb.RODbID), dv, null);
+                    dv.Save().Dispose();
+                    sets[i].RefreshDocVersionAssociations();
+                }
+                ProcedureInfo proc = Make.Procedure(sets[0], null, "RP-5", "Raise pressure to ");
+                using (Form form = new Form())
+                {
+                    DisplayTabControl tc = new DisplayTabControl();
+                    form.Controls.Add(tc);
+                    form.Show();
+                    DisplayRO panel = new DisplayRO();
+                    form.Controls.Add(panel);
+                    panel.MyROFST = fsts[1];
+                    panel.MyROFSTLookup = fsts[0].GetROFSTLookup(sets[0]); // as a tab of the first draft's procedure sets it
+                    panel.MyRTB = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel.SelectedEditItem.MyStepRTB;
+                    TreeView tree = Field<TreeView>(panel, "_RoTree");
+                    tree.Nodes[0].Expand();
+                    Assert.True(panel.InsertRO(tree.Nodes[0].Nodes[0]));
+                }
+                // The link (and so its RO usage) names the first draft's RO database, which Update RO Values and the RO usage report look in.
+                Assert.Matches(@"#Link:ReferencedObject:[0-9]+ [0-9A-F]+ " + fsts[0].RODbID + @"\[END>", ContentInfo.Get(proc.Sections[0].Steps[0].MyContent.ContentID).Text);
+            }
+        }
+
         /// <summary>The RO database dialog from the draft's "..." button: a name and the RO folder typed, then OK. Gives the draft's RO Database text.</summary>
         static string MakeRODbFromBrowseButton(DocVersionInfo set, string name, string dir)
         {
