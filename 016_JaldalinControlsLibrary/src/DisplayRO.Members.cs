@@ -64,7 +64,7 @@ namespace Jaldalin.Controls.Library
 			if (child.value == null) return false;
 			ROFstInfo rofst = _MyROFST;
 			DocVersionInfo dvi = _MyRTB.MyItemInfo.MyDocVersion;
-			if (rofst == null && dvi != null && dvi.DocVersionAssociationCount > 0) rofst = dvi.DocVersionAssociations[0].MyROFst;
+			if (dvi != null && dvi.DocVersionAssociationCount > 0) rofst = dvi.DocVersionAssociations[0].MyROFst; // the step's own RO database, not the last draft's
 			if (rofst == null) return false;
 			string value = (_MyROFSTLookup == null ? null : _MyROFSTLookup.GetRoValue(child.roid)) ?? child.value;
 			_MyRTB.InsertRO(value, "#Link:ReferencedObject:<NewID> " + child.roid + " " + rofst.RODbID);
@@ -81,7 +81,7 @@ namespace Jaldalin.Controls.Library
 			if (children == null) return;
 			foreach (ROFSTLookup.rochild child in children)
 			{
-				string text = child.value == null ? child.title : child.title + " = " + child.value;
+				string text = child.value == null ? child.title : child.title + " = " + child.value.Split('\r', '\n')[0]; // a node is one line: a table's first row, an image's file
 				TreeNode tn = e.Node.Nodes.Add(text);
 				tn.Tag = child;
 				if (child.children != null && child.children.Length > 0) tn.Nodes.Add("");
