@@ -189,7 +189,8 @@ namespace Jaldalin.Controls.Library
 		{
 			StepTabPanel stp = GetProcedureTabPanel(myItemInfo);
 			if (stp == null) return;
-			SaveCurrentEditItem();
+			// the edit of the tab shown afresh is saved, also when another tab is selected
+			if (stp.SelectedEditItem != null) stp.SelectedEditItem.SaveContents();
 			// The parent's list of parts is read again, so that an item added to it is listed.
 			ItemInfo parent = myItemInfo.ActiveParent as ItemInfo;
 			if (parent != null) parent.MyContent.RefreshContentParts();

@@ -462,6 +462,11 @@ namespace Controls.Tests
 				StepPanel panel = Open(form, proc.Sections[0].Steps[0], out tc);
 				panel.SelectedEditItem.MyStepRTB.SelectedText = " and stop the pump";
 				tc.OpenItem(other);
+				// An item inserted through the tree shows its procedure's tab afresh, here behind the selected one.
+				tc.RefreshItem(proc.Sections[0].Steps[0]);
+				StepRTB shown = panel.SelectedEditItem.MyStepRTB;
+				shown.Select(shown.Text.TrimEnd().Length, 0);
+				shown.SelectedText = " slowly";
 				tc.CloseTabItem(panel.MyStepTabPanel.MyDisplayTabItem);
 				// At exit (the main window's closing) a tab that is not selected keeps its edit too.
 				StepRTB rtb = tc.OpenItem(other.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel.SelectedEditItem.MyStepRTB;
@@ -471,7 +476,7 @@ namespace Controls.Tests
 				tc.ShuttingDown = true;
 				tc.SaveCurrentEditItem();
 			}
-			Assert.Equal("Open the valve and stop the pump", Fresh(step).MyContent.Text);
+			Assert.Equal("Open the valve and stop the pump slowly", Fresh(step).MyContent.Text);
 			Assert.Equal("Start the pump now", Fresh(other.Sections[0].Steps[0].ItemID).MyContent.Text);
 		}
 
