@@ -264,6 +264,8 @@ namespace Jaldalin.Controls.Library
 			EditItem ei = ShowNewItem(_MyParentEditItem, _MyChildRelation, ii);
 			if (where == "Replace") DeleteItem(false);
 			_MyStepPanel.SelectedEditItem = ei;
+			// the delete put the caret in the item after the replaced one
+			ei.ItemSelect();
 			if (_MyStepPanel.MyStepTabPanel != null) _MyStepPanel.MyStepTabPanel.MyDisplayTabControl.OnItemPaste(ei, new obvolorTreeItemInfoPasteEventArgs(ii, copy.ItemID));
 			return ei;
 		}

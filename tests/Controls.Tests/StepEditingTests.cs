@@ -107,7 +107,7 @@ namespace Controls.Tests
 		[Fact]
 		public void CopiedStepIsPastedAfterAnotherAndInPlaceOfOne()
 		{
-			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent");
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent", "Close");
 			SectionInfo sect = proc.Sections[0] as SectionInfo;
 			int third = sect.Steps[2].ItemID;
 			using (Form form = new Form())
@@ -128,9 +128,10 @@ namespace Controls.Tests
 				Assert.Equal(copy.MyItemInfo.ItemID, pasted.MyItemInfo.ItemID);
 				EditItem replaced = panel._LookupEditItems[third].PasteItem(tc.MyCopyStep, "Replace", false);
 				Assert.Equal("4.", replaced.TabText.Trim());
+				Assert.True(replaced.MyStepRTB.Focused); // what is typed next goes into it, not into the step after it
 			}
 			ItemInfoList steps = Fresh(sect.ItemID).Steps;
-			Assert.Equal(new[] { "Open the valve", "Start the pump", "Open the valve", "Open the valve" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(steps), i => i.MyContent.Text)));
+			Assert.Equal(new[] { "Open the valve", "Start the pump", "Open the valve", "Open the valve", "Close" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(steps), i => i.MyContent.Text)));
 			Assert.Equal("Close it", steps[2].RNOs[0].MyContent.Text);
 		}
 
