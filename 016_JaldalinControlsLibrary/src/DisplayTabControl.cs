@@ -196,7 +196,11 @@ namespace Jaldalin.Controls.Library
 			if (parent != null) parent.MyContent.RefreshContentParts();
 			stp.MyStepPanel.MyProcedureItemInfo = stp.MyStepPanel.MyProcedureItemInfo;
 			if (stp.MyStepPanel._LookupEditItems.ContainsKey(myItemInfo.ItemID))
+			{
 				stp.MyStepPanel.SelectedEditItem = stp.MyStepPanel._LookupEditItems[myItemInfo.ItemID];
+				// the caret too (as OpenItem puts it), so that what is typed at once goes into the item shown selected
+				stp.MyStepPanel.SelectedEditItem.ItemSelect();
+			}
 		}
 		/// <summary>
 		/// Asks for the change id of this session's changes when the item's format marks changed

@@ -470,7 +470,11 @@ namespace Controls.Tests
 				shown.SelectedText = " slowly";
 				tc.CloseTabItem(panel.MyStepTabPanel.MyDisplayTabItem);
 				// At exit (the main window's closing) a tab that is not selected keeps its edit too.
-				StepRTB rtb = tc.OpenItem(other.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel.SelectedEditItem.MyStepRTB;
+				StepPanel otherPanel = tc.OpenItem(other.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
+				// Shown afresh in the selected tab (the tree's New Step), the item has the caret: what is typed at once goes into it.
+				tc.RefreshItem(other.Sections[0].Steps[0]);
+				StepRTB rtb = otherPanel.SelectedEditItem.MyStepRTB;
+				Assert.True(rtb.Focused);
 				rtb.Select(rtb.Text.TrimEnd().Length, 0);
 				rtb.SelectedText = " now";
 				tc.OpenItem(proc);
