@@ -49,6 +49,7 @@ namespace Jaldalin.Controls.Library
 			this._MyStepRTB.TextChanged += new EventHandler(_MyStepRTB_LayoutChanged);
 			this._MyStepRTB.SizeChanged += new EventHandler(_MyStepRTB_SizeChanged);
 			this._MyStepRTB.KeyDown += new KeyEventHandler(_MyStepRTB_KeyDown);
+			this._MyStepRTB.MouseDown += new MouseEventHandler(_MyStepRTB_MouseDown);
 			this._MyStepRTB.DoSaveContents += new StepRTBEvent(_MyStepRTB_DoSaveContents);
 			this.Controls.Add(this.lblTab);
 			this.Controls.Add(this._MyStepRTB);
@@ -88,6 +89,11 @@ namespace Jaldalin.Controls.Library
 				MyStepPanel.CursorMovement(this, Point.Empty, E_ArrowKeys.Up);
 			else if (e.KeyCode == Keys.Down && _MyStepRTB.GetLineFromCharIndex(_MyStepRTB.SelectionStart) == _MyStepRTB.GetLineFromCharIndex(_MyStepRTB.TextLength))
 				MyStepPanel.CursorMovement(this, Point.Empty, E_ArrowKeys.Down);
+		}
+		// Mono's box takes no focus on a right click: the step is selected so that its menu (the ribbon's) acts on it, not on the step selected before.
+		void _MyStepRTB_MouseDown(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right && !_MyStepRTB.Focused) _MyStepRTB.Focus();
 		}
 		void _MyStepRTB_DoSaveContents(object sender, EventArgs args)
 		{

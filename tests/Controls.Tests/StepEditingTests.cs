@@ -52,13 +52,20 @@ namespace Controls.Tests
 				Assert.True(caution.Bottom <= after.Top);
 				Assert.True(sub.Top >= after.Bottom && sub.Left > after.Left);
 				Assert.Same(after, first.MyNextEditItem);
+				// the step box's menu, on a right click in the last step while the first is selected, inserts after the last
+				StepRTB last = panel._LookupEditItems[second].MyStepRTB;
+				typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(last, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+				foreach (ToolStripItem item in ((ToolStripMenuItem)last.ContextMenuStrip.Items[0]).DropDownItems)
+					if (item.Text == "Step After") item.PerformClick();
+				Assert.Equal("4.", panel.SelectedEditItem.TabText.Trim());
 			}
 			ItemInfo made = Fresh(sect.ItemID).Steps[1];
 			Assert.Equal("Check the flow", made.MyContent.Text);
 			Assert.Equal("Stop the pump", made.RNOs[0].MyContent.Text);
 			Assert.Single(made.Cautions);
 			Assert.Equal(20002, made.Steps[0].MyContent.Type);
-			Assert.Equal(3, Fresh(sect.ItemID).Steps.Count);
+			Assert.Equal(4, Fresh(sect.ItemID).Steps.Count);
 		}
 
 		[Fact]
