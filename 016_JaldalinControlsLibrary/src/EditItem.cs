@@ -194,7 +194,10 @@ namespace Jaldalin.Controls.Library
 		/// <summary>Shows a new item made beside this one, selects it and renumbers the items.</summary>
 		private EditItem ShowNewItem(EditItem parent, ChildRelation relation, ItemInfo newItem)
 		{
-			EditItem ei = _MyStepPanel.AddEditItem(newItem, parent, relation, parent.GetNextItem(E_FromType.Step, newItem));
+			EditItem next = parent.GetNextItem(E_FromType.Step, newItem);
+			// a new last caution stands above its step's notes, where the step shows it when opened again
+			if (next == null && newItem.IsCautionPart) next = parent.MyBeforeEditItems.Find(delegate(EditItem b) { return b.MyItemInfo.IsNotePart; });
+			EditItem ei = _MyStepPanel.AddEditItem(newItem, parent, relation, next);
 			RefreshPlaces(ei.MySiblings);
 			ei.SetAllTabs();
 			_MyStepPanel.SelectedEditItem = ei;

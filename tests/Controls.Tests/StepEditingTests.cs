@@ -42,6 +42,8 @@ namespace Controls.Tests
 				EditItem rno = after.AddChildItem(E_FromType.RNO, after.ChildStepType(E_FromType.RNO));
 				rno.MyStepRTB.SelectedText = "Stop the pump";
 				EditItem caution = after.AddChildItem(E_FromType.Caution, after.ChildStepType(E_FromType.Caution));
+				EditItem note = after.AddChildItem(E_FromType.Note, after.ChildStepType(E_FromType.Note));
+				EditItem caution2 = caution.AddSiblingItem(false, null);
 				EditItem sub = after.AddChildItem(E_FromType.Step, after.ChildStepType(E_FromType.Step));
 				panel.SelectedEditItem = first;
 				// numbered in order; the RNO beside its step in the right-hand column, the caution above it, the substep under it
@@ -49,7 +51,7 @@ namespace Controls.Tests
 				Assert.Equal("3.", panel._LookupEditItems[second].TabText.Trim());
 				Assert.Equal(after.Top, rno.Top);
 				Assert.True(rno.Left >= panel.ClientSize.Width / 2);
-				Assert.True(caution.Bottom <= after.Top);
+				Assert.True(caution.Bottom <= caution2.Top && caution2.Bottom <= note.Top && note.Bottom <= after.Top); // cautions above notes
 				Assert.True(sub.Top >= after.Bottom && sub.Left > after.Left);
 				Assert.Same(after, first.MyNextEditItem);
 				// the step box's menu, on a right click in the last step while the first is selected, inserts after the last
@@ -63,7 +65,7 @@ namespace Controls.Tests
 			ItemInfo made = Fresh(sect.ItemID).Steps[1];
 			Assert.Equal("Check the flow", made.MyContent.Text);
 			Assert.Equal("Stop the pump", made.RNOs[0].MyContent.Text);
-			Assert.Single(made.Cautions);
+			Assert.Equal(2, made.Cautions.Count);
 			Assert.Equal(20002, made.Steps[0].MyContent.Type);
 			Assert.Equal(4, Fresh(sect.ItemID).Steps.Count);
 		}
