@@ -300,8 +300,9 @@ namespace Jaldalin.Controls.Library
 		}
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
-			if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
-			if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
+			// a step shown read-only (view mode) is not changed: the ribbon's Undo and Redo are disabled there too
+			if (keyData == (Keys.Control | Keys.Z)) { if (!ReadOnly) Undo(); return true; }
+			if (keyData == (Keys.Control | Keys.Y)) { if (!ReadOnly) Redo(); return true; }
 			if (keyData == (Keys.Control | Keys.V) && !ReadOnly) { PasteText(); return true; }
 			return base.ProcessCmdKey(ref msg, keyData);
 		}

@@ -298,6 +298,13 @@ namespace Controls.Tests
 				rtb.Select(rtb.Text.TrimEnd().Length - 1, 1);
 				rtb.ToggleCharOffset(StepRTB.ScriptOffset);
 				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+				// In view mode (steps read-only) Ctrl+Z, as the box gets it, leaves the step as it is: back in edit mode nothing is saved unasked.
+				panel.VwMode = E_ViewMode.View;
+				panel.SelectedEditItem = panel._LookupEditItems[step.ItemID];
+				typeof(StepRTB).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(rtb, new object[] { new Message(), Keys.Control | Keys.Z });
+				panel.VwMode = E_ViewMode.Edit;
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
 			}
 			string text = ContentInfo.Get(step.MyContent.ContentID).Text;
 			Assert.Matches(@"^\\i Vent\\i0 +H\\dn2 2\\dn0 +O at 5\\u160\?m\\u8805\?\\up2 2\\up0$", text);
