@@ -189,13 +189,18 @@ namespace Jaldalin.Controls.Library
 		{
 			StepTabPanel stp = GetProcedureTabPanel(myItemInfo);
 			if (stp == null) return;
-			SaveCurrentEditItem();
+			// the edit of the tab shown afresh is saved, also when another tab is selected
+			if (stp.SelectedEditItem != null) stp.SelectedEditItem.SaveContents();
 			// The parent's list of parts is read again, so that an item added to it is listed.
 			ItemInfo parent = myItemInfo.ActiveParent as ItemInfo;
 			if (parent != null) parent.MyContent.RefreshContentParts();
 			stp.MyStepPanel.MyProcedureItemInfo = stp.MyStepPanel.MyProcedureItemInfo;
 			if (stp.MyStepPanel._LookupEditItems.ContainsKey(myItemInfo.ItemID))
+			{
 				stp.MyStepPanel.SelectedEditItem = stp.MyStepPanel._LookupEditItems[myItemInfo.ItemID];
+				// the caret too (as OpenItem puts it), so that what is typed at once goes into the item shown selected
+				stp.MyStepPanel.SelectedEditItem.ItemSelect();
+			}
 		}
 		/// <summary>
 		/// Asks for the change id of this session's changes when the item's format marks changed

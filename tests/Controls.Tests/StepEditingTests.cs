@@ -42,6 +42,8 @@ namespace Controls.Tests
 				EditItem rno = after.AddChildItem(E_FromType.RNO, after.ChildStepType(E_FromType.RNO));
 				rno.MyStepRTB.SelectedText = "Stop the pump";
 				EditItem caution = after.AddChildItem(E_FromType.Caution, after.ChildStepType(E_FromType.Caution));
+				EditItem note = after.AddChildItem(E_FromType.Note, after.ChildStepType(E_FromType.Note));
+				EditItem caution2 = caution.AddSiblingItem(false, null);
 				EditItem sub = after.AddChildItem(E_FromType.Step, after.ChildStepType(E_FromType.Step));
 				panel.SelectedEditItem = first;
 				// numbered in order; the RNO beside its step in the right-hand column, the caution above it, the substep under it
@@ -49,16 +51,23 @@ namespace Controls.Tests
 				Assert.Equal("3.", panel._LookupEditItems[second].TabText.Trim());
 				Assert.Equal(after.Top, rno.Top);
 				Assert.True(rno.Left >= panel.ClientSize.Width / 2);
-				Assert.True(caution.Bottom <= after.Top);
+				Assert.True(caution.Bottom <= caution2.Top && caution2.Bottom <= note.Top && note.Bottom <= after.Top); // cautions above notes
 				Assert.True(sub.Top >= after.Bottom && sub.Left > after.Left);
 				Assert.Same(after, first.MyNextEditItem);
+				// the step box's menu, on a right click in the last step while the first is selected, inserts after the last
+				StepRTB last = panel._LookupEditItems[second].MyStepRTB;
+				typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(last, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+				foreach (ToolStripItem item in ((ToolStripMenuItem)last.ContextMenuStrip.Items[0]).DropDownItems)
+					if (item.Text == "Step After") item.PerformClick();
+				Assert.Equal("4.", panel.SelectedEditItem.TabText.Trim());
 			}
 			ItemInfo made = Fresh(sect.ItemID).Steps[1];
 			Assert.Equal("Check the flow", made.MyContent.Text);
 			Assert.Equal("Stop the pump", made.RNOs[0].MyContent.Text);
-			Assert.Single(made.Cautions);
+			Assert.Equal(2, made.Cautions.Count);
 			Assert.Equal(20002, made.Steps[0].MyContent.Type);
-			Assert.Equal(3, Fresh(sect.ItemID).Steps.Count);
+			Assert.Equal(4, Fresh(sect.ItemID).Steps.Count);
 		}
 
 		[Fact]
@@ -107,7 +116,7 @@ namespace Controls.Tests
 		[Fact]
 		public void CopiedStepIsPastedAfterAnotherAndInPlaceOfOne()
 		{
-			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent");
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 4"), null, "OP-44", "Open the valve", "Start the pump", "Vent", "Close");
 			SectionInfo sect = proc.Sections[0] as SectionInfo;
 			int third = sect.Steps[2].ItemID;
 			using (Form form = new Form())
@@ -128,9 +137,10 @@ namespace Controls.Tests
 				Assert.Equal(copy.MyItemInfo.ItemID, pasted.MyItemInfo.ItemID);
 				EditItem replaced = panel._LookupEditItems[third].PasteItem(tc.MyCopyStep, "Replace", false);
 				Assert.Equal("4.", replaced.TabText.Trim());
+				Assert.True(replaced.MyStepRTB.Focused); // what is typed next goes into it, not into the step after it
 			}
 			ItemInfoList steps = Fresh(sect.ItemID).Steps;
-			Assert.Equal(new[] { "Open the valve", "Start the pump", "Open the valve", "Open the valve" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(steps), i => i.MyContent.Text)));
+			Assert.Equal(new[] { "Open the valve", "Start the pump", "Open the valve", "Open the valve", "Close" }, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ItemInfo>(steps), i => i.MyContent.Text)));
 			Assert.Equal("Close it", steps[2].RNOs[0].MyContent.Text);
 		}
 
@@ -287,6 +297,13 @@ namespace Controls.Tests
 				rtb.SelectedText = "2";
 				rtb.Select(rtb.Text.TrimEnd().Length - 1, 1);
 				rtb.ToggleCharOffset(StepRTB.ScriptOffset);
+				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
+				// In view mode (steps read-only) Ctrl+Z, as the box gets it, leaves the step as it is: back in edit mode nothing is saved unasked.
+				panel.VwMode = E_ViewMode.View;
+				panel.SelectedEditItem = panel._LookupEditItems[step.ItemID];
+				typeof(StepRTB).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(rtb, new object[] { new Message(), Keys.Control | Keys.Z });
+				panel.VwMode = E_ViewMode.Edit;
 				panel.SelectedEditItem = panel._LookupEditItems[proc.Sections[0].Steps[1].ItemID];
 			}
 			string text = ContentInfo.Get(step.MyContent.ContentID).Text;
@@ -462,16 +479,25 @@ namespace Controls.Tests
 				StepPanel panel = Open(form, proc.Sections[0].Steps[0], out tc);
 				panel.SelectedEditItem.MyStepRTB.SelectedText = " and stop the pump";
 				tc.OpenItem(other);
+				// An item inserted through the tree shows its procedure's tab afresh, here behind the selected one.
+				tc.RefreshItem(proc.Sections[0].Steps[0]);
+				StepRTB shown = panel.SelectedEditItem.MyStepRTB;
+				shown.Select(shown.Text.TrimEnd().Length, 0);
+				shown.SelectedText = " slowly";
 				tc.CloseTabItem(panel.MyStepTabPanel.MyDisplayTabItem);
 				// At exit (the main window's closing) a tab that is not selected keeps its edit too.
-				StepRTB rtb = tc.OpenItem(other.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel.SelectedEditItem.MyStepRTB;
+				StepPanel otherPanel = tc.OpenItem(other.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
+				// Shown afresh in the selected tab (the tree's New Step), the item has the caret: what is typed at once goes into it.
+				tc.RefreshItem(other.Sections[0].Steps[0]);
+				StepRTB rtb = otherPanel.SelectedEditItem.MyStepRTB;
+				Assert.True(rtb.Focused);
 				rtb.Select(rtb.Text.TrimEnd().Length, 0);
 				rtb.SelectedText = " now";
 				tc.OpenItem(proc);
 				tc.ShuttingDown = true;
 				tc.SaveCurrentEditItem();
 			}
-			Assert.Equal("Open the valve and stop the pump", Fresh(step).MyContent.Text);
+			Assert.Equal("Open the valve and stop the pump slowly", Fresh(step).MyContent.Text);
 			Assert.Equal("Start the pump now", Fresh(other.Sections[0].Steps[0].ItemID).MyContent.Text);
 		}
 
