@@ -21,13 +21,8 @@ namespace Program.Tests
         [Fact]
         public void AttachingAnROFolderShowsItsROsAtOnce()
         {
-            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            using (ROEditor.Tests.RODatabase ro = SetpointSP1())
             {
-                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
-                {
-                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
-                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
-                }
                 DocVersionInfo set = Make.ProcedureSet("RO panel 1");
                 RODb.MakeRODb("Panel RO", ro.Dir, "cstring", null).Save().Dispose();
                 RODbInfoList.Reset(); // the list of RO databases is read again, as after the RO database dialog
@@ -69,13 +64,8 @@ namespace Program.Tests
         [Fact]
         public void ANewROFolderAddedThroughTheBrowseButtonStaysAttached()
         {
-            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            using (ROEditor.Tests.RODatabase ro = SetpointSP1())
             {
-                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
-                {
-                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
-                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
-                }
                 DocVersionInfo set = Make.ProcedureSet("RO panel 2");
                 Assert.StartsWith("Browsed RO", MakeRODbFromBrowseButton(set, "Browsed RO", ro.Dir));
                 using (DocVersion dv = DocVersion.Get(set.VersionID)) Assert.Equal(1, dv.DocVersionAssociationCount);
@@ -85,13 +75,8 @@ namespace Program.Tests
         [Fact]
         public void AnRODatabaseMadeForOneDraftIsOfferedToTheNext()
         {
-            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            using (ROEditor.Tests.RODatabase ro = SetpointSP1())
             {
-                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
-                {
-                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
-                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
-                }
                 MakeRODbFromBrowseButton(Make.ProcedureSet("RO panel 3"), "Plant RO", ro.Dir);
                 // The second draft's properties: the RO database made for the first one is picked in the RO Database list.
                 using (frmVersionsProperties props = new frmVersionsProperties(DocVersion.Get(Make.ProcedureSet("RO panel 4").VersionID).DocVersionConfig))
@@ -107,13 +92,8 @@ namespace Program.Tests
         [Fact]
         public void AnROPutIntoAStepNamesTheRODatabaseOfTheStepsDraft()
         {
-            using (ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase())
+            using (ROEditor.Tests.RODatabase ro = SetpointSP1())
             {
-                using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
-                {
-                    ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
-                    ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
-                }
                 // Two drafts with an RO database each; the panel was last given the second's RO.FST (its RO folder attached).
                 DocVersionInfo[] sets = new DocVersionInfo[2];
                 ROFstInfo[] fsts = new ROFstInfo[2];
@@ -145,6 +125,18 @@ namespace Program.Tests
                 // The link (and so its RO usage) names the first draft's RO database, which Update RO Values and the RO usage report look in.
                 Assert.Matches(@"#Link:ReferencedObject:[0-9]+ [0-9A-F]+ " + fsts[0].RODbID + @"\[END>", ContentInfo.Get(proc.Sections[0].Steps[0].MyContent.ContentID).Text);
             }
+        }
+
+        /// <summary>An RO database whose Setpoints group holds SP1 = 100, made in the RO editor, with its RO.FST.</summary>
+        static ROEditor.Tests.RODatabase SetpointSP1()
+        {
+            ROEditor.Tests.RODatabase ro = new ROEditor.Tests.RODatabase();
+            using (ROEditor.Form1 f = ROEditor.Tests.Editor.Open(ro))
+            {
+                ROEditor.Tests.Editor.NewRO(f, ROEditor.Tests.Editor.DefinedGroup(f, "Setpoints"), "SP1", "100");
+                ROEditor.Tests.Priv.Click(f, "menuToolsROFST_Click");
+            }
+            return ro;
         }
 
         /// <summary>The RO database dialog from the draft's "..." button: a name and the RO folder typed, then OK. Gives the draft's RO Database text.</summary>
