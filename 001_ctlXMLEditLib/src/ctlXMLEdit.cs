@@ -1406,7 +1406,7 @@ namespace ctlXMLEditLib
 				{
 					/* user input a bad filename - clear out width and height */
 					if( text.Text != "" )
-						text.Text.Replace(text.Text, "");
+						text.Text = "";
 					if( GraphicsWdtextbox.Text != "" )
 						GraphicsWdtextbox.Text = "";
 					if( GraphicsHttextbox.Text != "" )
@@ -1482,7 +1482,7 @@ namespace ctlXMLEditLib
 			}
 			// Only the three characters after the dot are compared, for example ".tiff" counts as
 			// "TIF".
-			string extuc = extension.Substring(1, 3).ToUpper();
+			string extuc = extension.Length >= 4 ? extension.Substring(1, 3).ToUpper() : "";
 			if( (extuc != "BMP") && (extuc != "EMF") && (extuc != "GIF") && (extuc != "ICO") && (extuc != "JPG") && (extuc != "PNG") && (extuc != "TIF") && (extuc != "WMF") )
 			{
 				MessageBoxButtons buttons;
@@ -1524,7 +1524,7 @@ namespace ctlXMLEditLib
 				return false;
 			}
 
-			int retcmp = 0;
+			int retcmp = String.Compare(myFileInfo.DirectoryName, f.DirectoryName, true);
 			/* Check for 8.3 filenames and do the appropriate thing before testing below */
 			if( myFileInfo.DirectoryName.IndexOf("~") >= 0 || f.DirectoryName.IndexOf("~") >= 0 )      /* if the file has an abreviated directory name handle it */
 			{
@@ -1532,7 +1532,7 @@ namespace ctlXMLEditLib
 				StringBuilder ssInput = new StringBuilder(257);
 				GetShortPathName(myFileInfo.DirectoryName, ssInput, 257);
 				GetShortPathName(f.DirectoryName, sFilePath, 257);
-				retcmp = String.Compare(sFilePath.ToString(), sFilePath.ToString());
+				retcmp = String.Compare(ssInput.ToString(), sFilePath.ToString(), true);
 			}
 
 			if( retcmp == 0 )

@@ -623,6 +623,54 @@ namespace ROEditor.Tests
 			Assert.True(File.Exists(Path.Combine(db.Dir, "ROFST.Old")));
 		}
 
+		/// <summary>An RO form of a group with the image field Drawing in use; its file name box.</summary>
+		static TextBox ImageFileBox(Form1 f)
+		{
+			TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+			RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+			Editor.NewField(def, "Drawing", "rbImage", null);
+			Editor.Use(def, "Drawing");
+			Priv.Click(def, "btnOK_Click");
+			Editor.Select(f, g);
+			Priv.Click(f, "menuNewRefObj_Click");
+			return (TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Image_Filename"];
+		}
+
+		[Fact]
+		public void AnImageFileOfAnotherTypeTypedInIsRefusedAndCleared()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TextBox file = ImageFileBox(f);
+				File.WriteAllText(Path.Combine(db.Dir, "drawing.ps"), "%!PS");
+				file.Text = "drawing.ps";
+				file.Modified = true;
+				Priv.Call(Editor.Edit(f), "GraphicText_lostfocus", file, EventArgs.Empty);
+				Assert.Equal("", file.Text);
+			}
+			Assert.Contains("Not a supported graphics file type.", Dialogs.Messages.Single());
+		}
+
+		[Fact]
+		public void AnImageFileFromElsewhereReplacesTheOlderLocalCopy()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TextBox file = ImageFileBox(f);
+				string local = Path.Combine(db.Dir, "plot.png"), other = Path.Combine(db.Dir, "new", "plot.png");
+				Directory.CreateDirectory(Path.GetDirectoryName(other));
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(20, 10)) bmp.Save(local);
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(30, 10)) bmp.Save(other);
+				File.SetLastWriteTime(local, DateTime.Now.AddDays(-1));
+				Dialogs.Answer = DialogResult.Yes;
+				file.Text = other;
+				file.Modified = true;
+				Priv.Call(Editor.Edit(f), "GraphicText_lostfocus", file, EventArgs.Empty);
+				Assert.Equal(File.ReadAllBytes(other), File.ReadAllBytes(local));
+			}
+			Assert.Contains("An older copy of the selected file", Dialogs.Messages.Single());
+		}
+
 		class FstDb
 		{
 			public ROFST_DbInfo Info = new ROFST_DbInfo();
