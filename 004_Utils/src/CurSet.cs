@@ -91,6 +91,12 @@ namespace Utils
 			return s.ToString();
 		}
 
+		private void WriteTheString(BinaryWriter bw, string s)
+		{
+			bw.Write(Encoding.ASCII.GetBytes(s));
+			bw.Write((byte)0);
+		}
+
 		public bool Read()
 		{
 			BinaryReader rdr = null;
@@ -170,32 +176,33 @@ namespace Utils
 			// FileMode.Create truncates any existing file.
 			FileStream fs = new FileStream(PathName, FileMode.Create);
 			BinaryWriter wtr = new BinaryWriter(fs);
-			// BinaryWriter writes each short as two bytes and each string with a length prefix.
+			// Each short is written as one signed byte and each string as ASCII with a zero
+			// terminator, matching Read.
 			// The (short) casts below need DefPenColors to hold boxed shorts, as Read stores them.
-			wtr.Write(DefaultDestination);
-			wtr.Write(DefaultChangeBars);
-			wtr.Write(DefaultOriginals);
-			wtr.Write(DefaultPagination);
-			wtr.Write(DefaultPrinter);
-			wtr.Write(DefaultPlantFmt);
-			wtr.Write(DefaultDestFName);
-			wtr.Write(DefaultPlotterType);
-			wtr.Write(DefaultPlotterPort);
-			wtr.Write(DefaultCIEType);
-			wtr.Write((short)DefPenColors[0]);
-			wtr.Write((short)DefPenColors[1]);
-			wtr.Write((short)DefPenColors[2]);
-			wtr.Write((short)DefPenColors[3]);
-			wtr.Write((short)DefPenColors[4]);
-			wtr.Write((short)DefPenColors[5]);
-			wtr.Write((short)DefPenColors[6]);
-			wtr.Write((short)DefPenColors[7]);
-			wtr.Write(DefaultPaperMacro);
-			wtr.Write((string)DefaultUserCBMsg[0]);
-			wtr.Write((string)DefaultUserCBMsg[1]);
-			wtr.Write(DontPrintStatusTree);
-			wtr.Write(DefaultUserFmt);
-			wtr.Write(DisableDuplexPrinting);
+			wtr.Write((sbyte)DefaultDestination);
+			wtr.Write((sbyte)DefaultChangeBars);
+			wtr.Write((sbyte)DefaultOriginals);
+			wtr.Write((sbyte)DefaultPagination);
+			WriteTheString(wtr, DefaultPrinter);
+			WriteTheString(wtr, DefaultPlantFmt);
+			WriteTheString(wtr, DefaultDestFName);
+			wtr.Write((sbyte)DefaultPlotterType);
+			wtr.Write((sbyte)DefaultPlotterPort);
+			wtr.Write((sbyte)DefaultCIEType);
+			wtr.Write((sbyte)(short)DefPenColors[0]);
+			wtr.Write((sbyte)(short)DefPenColors[1]);
+			wtr.Write((sbyte)(short)DefPenColors[2]);
+			wtr.Write((sbyte)(short)DefPenColors[3]);
+			wtr.Write((sbyte)(short)DefPenColors[4]);
+			wtr.Write((sbyte)(short)DefPenColors[5]);
+			wtr.Write((sbyte)(short)DefPenColors[6]);
+			wtr.Write((sbyte)(short)DefPenColors[7]);
+			wtr.Write((sbyte)DefaultPaperMacro);
+			WriteTheString(wtr, (string)DefaultUserCBMsg[0]);
+			WriteTheString(wtr, (string)DefaultUserCBMsg[1]);
+			wtr.Write((sbyte)DontPrintStatusTree);
+			WriteTheString(wtr, DefaultUserFmt);
+			wtr.Write((sbyte)DisableDuplexPrinting);
 			wtr.Close();
 			fs.Close();
 			return true;
