@@ -17,7 +17,7 @@ namespace Utils
 			ref long lpTotalNumberOfFreeBytes);
 
 		/// <summary>
-		/// Returns TotalNumberOfBytes for the volume holding the current directory; if the call
+		/// Returns FreeBytesAvailable for the volume holding the current directory; if the call
 		/// fails, the value stays 0.
 		/// </summary>
 		public static long Free()
@@ -31,7 +31,7 @@ namespace Utils
 				ref TotalNumberOfBytes, 
 				ref TotalNumberOfFreeBytes);
 
-			return TotalNumberOfBytes;
+			return FreeBytesAvailable;
 		}
 
 		/// <summary>
