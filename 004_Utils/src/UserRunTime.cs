@@ -358,7 +358,14 @@ namespace Utils
             fi2.CopyTo(syspath + "\\menuwinx.BAK", true);
             fi2 = null;
             
-            fs = new FileStream(syspath + "\\menuwin.xml", FileMode.Open, FileAccess.Write, FileShare.None);
+            try
+            {
+                fs = new FileStream(syspath + "\\menuwin.xml", FileMode.Open, FileAccess.Write, FileShare.None);
+            }
+            catch (Exception)
+            {
+                fs = null;
+            }
 
             if (fs == null)
             {
