@@ -23,13 +23,13 @@ namespace Utils
             // now adjust for time zone
             ThisTimeZone ThisTZ = new ThisTimeZone();
             // Get hour & minute difference between universal time and current time zone.
-            TimeSpan ts = ThisTZ.GetUtcOffset(dtref);
-            // The absolute size of the offset at the 1970 reference date is used. For example,
+            TimeSpan ts = ThisTZ.GetUtcOffset(dtref.AddSeconds((double)tm));
+            // The signed offset at the given time is added. For example,
             // with a -5 hour offset and tm=3600, the result is 3600-18000 seconds from the
-            // reference, which is 1969-12-31 19:00.
-            long difference = Math.Abs(ts.Ticks / TimeSpan.TicksPerSecond);
+            // reference, which is 1969-12-31 20:00.
+            long difference = ts.Ticks / TimeSpan.TicksPerSecond;
 
-            DateTime dt = dtref.AddSeconds((double)(tm - difference));
+            DateTime dt = dtref.AddSeconds((double)(tm + difference));
             dtstr = dt.ToLongDateString() + "  " + dt.ToLongTimeString();
         }
     }
