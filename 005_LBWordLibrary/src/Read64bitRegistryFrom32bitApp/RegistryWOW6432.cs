@@ -35,15 +35,15 @@ namespace Read64bitRegistryFrom32bitApp
         string lpSubKey,
         UInt32 ulOptions,
         int samDesired,
-        out int phkResult);
+        out IntPtr phkResult);
 
     [DllImportAttribute("Advapi32.dll")]
     private static extern UInt32 RegCloseKey(
-      int hKey);
+      IntPtr hKey);
 
     [DllImport("advapi32.dll")]
     public static extern Int32 RegQueryValueEx(
-      int hKey,
+      IntPtr hKey,
       string lpValueName,
       int lpReserved,
       ref UInt32 lpType,
@@ -61,7 +61,7 @@ namespace Read64bitRegistryFrom32bitApp
     }
     public static string GetRegKey64Value(UIntPtr inHive, String inKeyName, RegSAM in32or64key, String inPropertyName)
     {
-      int hkey = 0;
+      IntPtr hkey = IntPtr.Zero;
       try
       {
         // The access mask combines query rights with the view flag; without the flag a 32-bit
@@ -86,7 +86,7 @@ namespace Read64bitRegistryFrom32bitApp
       finally
       {
         // The handle is closed only if the open succeeded and set it.
-        if (0 != hkey) RegCloseKey(hkey);
+        if (IntPtr.Zero != hkey) RegCloseKey(hkey);
       }
     }
     public static bool CheckRegKey64Valid(UIntPtr inHive, String inKeyName)
@@ -102,7 +102,7 @@ namespace Read64bitRegistryFrom32bitApp
     /// </summary>
     public static bool CheckRegKey64Valid(UIntPtr inHive, String inKeyName, RegSAM in32or64key)
     {
-      int hkey = 0;
+      IntPtr hkey = IntPtr.Zero;
       try
       {
         uint lResult = RegOpenKeyEx(inHive, inKeyName, 0, (KEY_QUERY_VALUE |
@@ -112,7 +112,7 @@ namespace Read64bitRegistryFrom32bitApp
       }
       finally
       {
-        if (0 != hkey) RegCloseKey(hkey);
+        if (IntPtr.Zero != hkey) RegCloseKey(hkey);
       }
     }
   }
