@@ -389,6 +389,11 @@ namespace PrintMSWord
 
             VE_CSLA.ProcedureInfo popup = sect.ActiveParent as VE_CSLA.ProcedureInfo;
             VE_CSLA.DocVersionInfo dvi = popup.ActiveParent as VE_CSLA.DocVersionInfo;
+            if (dvi.DocVersionAssociationCount == 0)
+            {
+                MessageBox.Show("No RO data associations!", "No RO data", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return null;
+            }
             // Only the first association of the document version is used for value lookups.
             VE_CSLA.ROFstInfo fst = dvi.DocVersionAssociations[0].MyROFst;
             VE_CSLA.ROFSTLookup lookup = fst.ROFSTLookup;
@@ -429,9 +434,8 @@ namespace PrintMSWord
                 {
                     string roValue = lookup.GetROValueByAccPagID(sel.Text,setpointPrefix,graphicsPrefix);
                     int? roType = lookup.GetROTypeByAccPagID(sel.Text,setpointPrefix,graphicsPrefix);
-                    // roType is read with .Value, so a value whose type is not found throws here
-                    // instead of falling through to the text branch.
-                    if (roType.Value == image)
+                    // A value whose type is not found falls through to the text branch.
+                    if (roType == image)
                     {
                         bool done = false;
                         // The image value is split on newlines. Part 0 is the image file name,
@@ -468,7 +472,7 @@ namespace PrintMSWord
                         if (!done)
                             sel.Text = string.Format("Bad Image Link (Missing Image File:{0})", parts[0]);
                     }
-                    else if (roType.Value == 4) // Plot
+                    else if (roType == 4) // Plot
                     {
                         // Backticks in the value are turned into a degree sign before the plot is
                         // drawn.
@@ -500,7 +504,8 @@ namespace PrintMSWord
                     }
                     else
                     {
-                        roValue = roValue.Replace("`", "°"); // replace ` with deg symbol
+                        if (roValue != null)
+                            roValue = roValue.Replace("`", "°"); // replace ` with deg symbol
                         AddInfo("\tRO Found {0} = '{1}'", sel.Text, roValue);
                         InsertROValue(sel, roValue, sect.ActiveFormat.PlantFormat.FormatData.ROData.UpRoIfPrevUpper);
                     }
@@ -595,10 +600,10 @@ namespace PrintMSWord
                 // The value is split into runs marked with up3/dn3 ... up0/dn0. Each marked run is
                 // typed raised or lowered by 2 points, and the text before it is typed normally.
                 Match match = Regex.Match(currVal, @"(.*?)\\(up3|dn3) (.*?)\\(up0|dn0) ");
-                if (match.Groups.Count == 4)
+                if (match.Success)
                 {
                     sel.Font.Color = LBWdColor.wdColorRed;
-                    while (match.Groups.Count == 4)
+                    while (match.Success)
                     {
                         sel.TypeText(match.Groups[1].Value);
                         sel.Font.Position = (match.Groups[2].Value == "up3" ? 2 : -2);
@@ -689,17 +694,16 @@ namespace PrintMSWord
         }
 
         /// <summary>
-        /// Deletes every PDF recorded by CreatePDF. A file that fails to delete stays first in the
-        /// list and is retried, with DoEvents letting the viewer release it in between. The loop
-        /// ends only when the list is empty.
+        /// Deletes every PDF recorded by CreatePDF. A file that fails to delete stays in the
+        /// list, so a later call retries it.
         /// </summary>
         private void RemovePDFFiles()
         {
             // Lets pending window messages run first, so closed viewers can release their files.
             Application.DoEvents();
-            while (_PDFFiles.Count > 0)
+            foreach (string recordedFile in _PDFFiles.ToArray())
             {
-                string pdfFile = _PDFFiles[0];
+                string pdfFile = recordedFile;
                 FileInfo fileInfo = new FileInfo(pdfFile);
                 try
                 {
@@ -959,7 +963,17 @@ namespace PrintMSWord
 
         private void promsPrinterToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (_MyProms2010Print == null)
+            {
+                MessageBox.Show("Print settings are not loaded");
+                return;
+            }
             Proms2010Procedure proms2010Procedure = _MyProms2010Print.GetProcedure(MyProcedure);
+            if (proms2010Procedure == null)
+            {
+                MessageBox.Show("Procedure not found in print settings");
+                return;
+            }
             PromsPrinter promsPrinter = new PromsPrinter(MyProcedure, proms2010Procedure.Rev, proms2010Procedure.RevDate, "DRAFT");
             promsPrinter.Print(@"C:\TEMP\32Bit",_MyProms2010Print,null,this);
         }
@@ -970,7 +984,17 @@ namespace PrintMSWord
         /// </summary>
         private void promsPrinterToolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            if (_MyProms2010Print == null)
+            {
+                MessageBox.Show("Print settings are not loaded");
+                return;
+            }
             Proms2010Procedure proms2010Procedure = _MyProms2010Print.GetProcedure(MySection.MyProcedure);
+            if (proms2010Procedure == null)
+            {
+                MessageBox.Show("Procedure not found in print settings");
+                return;
+            }
             string pdfFile = null;
             if (MySection.MyContent.ContentEntryCount==1)
                 pdfFile = ToPDFReplaceROs(MySection, false);
