@@ -1368,7 +1368,7 @@ namespace RODBInterface
         {
             string trf;
             ushort rtrnt = 0;
-            if(TableName != lastTable) {
+            if(TableName != lastTable || dicFldTypes == null || !dicFldTypes.Contains(Fld)) {
                 lastTable = TableName;
                 dicFldTypes = new HybridDictionary();
                 trf = "SELECT RecID, Info from " + TableName;
@@ -1399,7 +1399,7 @@ namespace RODBInterface
                 DBE.ReaderClose();
                 DBE.CommandDispose();
             } //end if lastTable change
-            rtrnt = (ushort)dicFldTypes[Fld];
+            rtrnt = dicFldTypes.Contains(Fld) ? (ushort)dicFldTypes[Fld] : (ushort)0;
             return rtrnt;
         } //end RODB_GetFieldType
 
@@ -2023,12 +2023,12 @@ namespace RODBInterface
                     }
                     DBE.ReaderClose();
                     DBE.CommandDispose();
-                    indx+=9;
-                    if(indx>fldinfo.Length) currRecId = null;
-                    else currRecId = fldinfo.Substring(indx,8);
                 }
                 DBE.ReaderClose();
                 DBE.CommandDispose();
+                indx+=9;
+                if(indx>fldinfo.Length) currRecId = null;
+                else currRecId = fldinfo.Substring(indx,8);
             }
             scs = schemastart + scs + schemaend;
             XmlTextReader rdschm = new XmlTextReader(scs,
@@ -2102,12 +2102,12 @@ namespace RODBInterface
                                 scs = scs + replstr;
                             }
                         }
-                        DBE.ReaderClose();
-                        DBE.CommandDispose();
-                        indx+=9;
-                        if(indx>fldinfo.Length) currRecId = null;
-                        else currRecId = fldinfo.Substring(indx,8);
                     }
+                    DBE.ReaderClose();
+                    DBE.CommandDispose();
+                    indx+=9;
+                    if(indx>fldinfo.Length) currRecId = null;
+                    else currRecId = fldinfo.Substring(indx,8);
                 }
                 DBE.ReaderClose();
                 DBE.CommandDispose();

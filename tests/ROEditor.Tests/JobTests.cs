@@ -623,6 +623,25 @@ namespace ROEditor.Tests
 			Assert.True(File.Exists(Path.Combine(db.Dir, "ROFST.Old")));
 		}
 
+		[Fact]
+		public void CreatesROFSTAgainAfterAFieldIsAddedToTheReturnValue()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Priv.Click(f, "menuToolsROFST_Click");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Editor.NewField(def, "Units", "rbSingleLine", Editor.Length("10"));
+				Editor.Use(def, "Units");
+				Priv.Get<TextBox>(def, "tbRetVal").Text = "<Value> <Units>";
+				Priv.Click(def, "btnOK_Click");
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			Assert.Equal(2, Dialogs.Messages.Count(m => m.Contains("New RO.FST file created successfully.")));
+			Assert.Equal(new[] { "SP1 1 100 " }, ReadFST().Single().ROs);
+		}
+
 		/// <summary>An RO form of a group with the image field Drawing in use; its file name box.</summary>
 		static TextBox ImageFileBox(Form1 f)
 		{
