@@ -505,7 +505,7 @@ namespace ROEditor
 		void processBrace(string str, int start, int end)
 		{
 			// Only the first special character in the span is checked.
-			int posfnd = str.IndexOfAny("<>{}=".ToCharArray(),start,end-start);
+			int posfnd = str.IndexOfAny("<>{}=".ToCharArray(),start,end-start+1);
 			if (posfnd != -1)
 			{
 				switch(str[posfnd])
@@ -613,7 +613,7 @@ namespace ROEditor
 			// before each run.
 			lo = hi = 0;
  
-			while(hi == 0 && i <= end)
+			while(hi == 0 && parseerror.Length == 0 && i <= end)
 			{
 				char chr = str[i];
 				switch(chr)
@@ -690,7 +690,7 @@ namespace ROEditor
 			int offset = 0;
 			while(posbegin != -1)
 			{
-				posend = field.IndexOf(">",offset);
+				posend = field.IndexOf(">",Math.Max(offset,posbegin));
 				if (posend == -1)
 				{
 					MessageBox.Show("Missing > in Menu value.");

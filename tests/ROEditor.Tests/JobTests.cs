@@ -366,6 +366,20 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void AcceptsAMenuValueWithAGreaterThanSignBetweenFields()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name> > <Value>";
+				Priv.Click(def, "btnOK_Click");
+				Assert.Equal(DialogResult.OK, def.DialogResult);
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
 		public void DefinesEachFieldType()
 		{
 			using (Form1 f = Editor.Open(db))
