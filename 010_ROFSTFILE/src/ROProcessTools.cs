@@ -120,9 +120,8 @@ namespace ROFST_FILE
                     strLine = lotString;
                     int ix = 0;
 
-                    // This assumes str holds at least one non-space character; a string of only
-                    // spaces would index past its end.
-                    for (ix = 0; str[ix] == ' '; ix++)
+                    // Copies the leading spaces of str, stopping at its end if it holds only spaces.
+                    for (ix = 0; ix < str.Length && str[ix] == ' '; ix++)
                         lotbuf.Append(" ");
 
                     int p = 0;
