@@ -417,7 +417,7 @@ namespace WELDAZA
                     if (r == null)
                     {
                         RevisionConfig rc = new RevisionConfig();
-                        rc.History_StartDate = pi.DTS;
+                        rc.History_StartDate = myDTS;
                         r = Revision.MakeRevision(pi.ItemID, this.RevType, ap.RevNumber, ap.RevDate, this.RevNote, rc.ToString(), DateTime.Now, ObvolorSettings.UserID);
                     }
                     else
