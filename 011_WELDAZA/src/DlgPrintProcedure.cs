@@ -267,7 +267,10 @@ namespace WELDAZA
                 else if (str.ToUpper() == "/NC")
                     cbxDebug.Checked = false;
             }
-            CreatePDFs();
+            if (_AllProcedures)
+                CreatePDFs();
+            else
+                CreatePDF();
             // The automatic run closes the dialog when it finishes, with no user step in between.
             Close();
         }
