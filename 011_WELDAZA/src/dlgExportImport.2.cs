@@ -315,6 +315,7 @@ namespace WELDAZA
                             xa.AppendChild(xn2);
                         }
                     }
+                    xn.AppendChild(xa);
                 }
             }
         }
@@ -410,6 +411,7 @@ namespace WELDAZA
                             xa.AppendChild(xn2);
                         }
                     }
+                    xn.AppendChild(xa);
                 }
             }
         }
@@ -470,6 +472,7 @@ namespace WELDAZA
                             xa.AppendChild(xn2);
                         }
                     }
+                    xn.AppendChild(xa);
                 }
             }
         }
@@ -530,6 +533,7 @@ namespace WELDAZA
                             xa.AppendChild(xn2);
                         }
                     }
+                    xn.AppendChild(xa);
                 }
             }
         }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Jaldalin.Controls.Library;
 using Library.Tests;
 using ROEditor.Tests;
@@ -115,6 +116,34 @@ namespace Program.Tests
                 Assert.Equal(copied.NextItem.ItemID, tran.ToID);
                 Assert.Contains("#Link:Transition:1 " + tran.TransitionID + " " + tran.ToID, copied.MyContent.Text);
             }
+        }
+
+        [Fact]
+        public void AProcedureExportedWithItsAuditHistoryHoldsTheStepsEarlierText()
+        {
+            ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Audit export 1"), null, "AX-1", "Vent the tank");
+            using (Content content = Content.Get(proc.Sections[0].Steps[0].ContentID))
+            {
+                content.Text = "Vent the drain tank";
+                content.Save();
+            }
+            Dialogs.Start();
+            string file;
+            try
+            {
+                using (dlgExportImport dlg = new dlgExportImport("Export", ProcedureInfo.GetItemAndChildren(proc.ItemID), null))
+                {
+                    dlg.Show();
+                    ((CheckBox)dlg.Controls.Find("cbxExportAudits", true)[0]).Checked = true;
+                    ((Button)dlg.Controls.Find("btnExport", true)[0]).PerformClick();
+                    file = dlg.Controls.Find("txtExport", true)[0].Text;
+                    ((Button)dlg.Controls.Find("btnDoExport", true)[0]).PerformClick();
+                }
+            }
+            finally { Dialogs.Stop(); }
+            XmlDocument xd = new XmlDocument();
+            xd.Load(file);
+            Assert.Contains(xd.SelectNodes("//content/audits/audit/@text").Cast<XmlNode>(), a => a.Value == "Vent the tank");
         }
     }
 }
