@@ -71,6 +71,7 @@ namespace WELDAZA
                         xe.Attributes.SetNamedItem(AddAttribute(xe.OwnerDocument, "deletestatus", dai.DeleteStatus.ToString()));
                         audits.AppendChild(xe);
                     }
+                    xn.AppendChild(audits);
                 }
             }
         }
@@ -183,6 +184,7 @@ namespace WELDAZA
                         xe.Attributes.SetNamedItem(AddAttribute(xe.OwnerDocument, "deletestatus", pai.DeleteStatus.ToString()));
                         audits.AppendChild(xe);
                     }
+                    xn.AppendChild(audits);
                 }
             }
         }
