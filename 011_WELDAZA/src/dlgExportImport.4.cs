@@ -127,7 +127,7 @@ namespace WELDAZA
                 {
                     string lastUnconvertedRollup = "";
                     string llinkExpr = @"&lt;START\].*?\[END&gt;";
-                    string hlinkExpr = @"^&lt;START\](\\[^v \\]+)*\\v0(\\[^v '?{{}}\\]+)*( |\\u[0-9]{{1,4}}?|\\'[0-9a-fA-F]{{2}}|\\[{{}}~])(.*?)(\\[^v'?{{}} \\]+)*\\v(\\[^v \\]+)* #Link:ReferencedObject:.*?\[END&gt;$";
+                    string hlinkExpr = @"^&lt;START\](\\[^v \\]+)*\\v0(\\[^v '?{}\\]+)*( |\\u[0-9]{1,4}?|\\'[0-9a-fA-F]{2}|\\[{}~])(.*?)(\\[^v'?{} \\]+)*\\v(\\[^v \\]+)* #Link:ReferencedObject:.*?\[END&gt;$";
                     MatchCollection llinkMatches = Regex.Matches(data, llinkExpr);
                     int count = llinkMatches.Count;
                     // Matches are walked from last to first so that rewriting a later link doesn't
