@@ -161,6 +161,8 @@ namespace WELDAZA
             btnRevisionStageApply.Enabled = false;
 
             LocalStageInfo localStageInfo = lbRevisionStages.SelectedValue as LocalStageInfo;
+            if (localStageInfo == null)
+                return;
             // Changes go only to the local stage object; the list refresh shows the new name.
             localStageInfo.Name = tbRevisionStage.Text;
             localStageInfo.IsApproved = rbApprovalStage.Checked ? 1 : 0;
@@ -181,7 +183,8 @@ namespace WELDAZA
             lblPrintTxt.Visible = true;
 
             // An empty box stores print location 0.
-            localAnnotationTypeInfo.PrntLoc = txbPrntLoc.Text == "" ? 0 : int.Parse(txbPrntLoc.Text);
+            int prntLoc;
+            localAnnotationTypeInfo.PrntLoc = txbPrntLoc.Text == "" ? 0 : (int.TryParse(txbPrntLoc.Text, out prntLoc) ? prntLoc : localAnnotationTypeInfo.PrntLoc);
             RefreshAnnotationTypeList();
             // As for stages: the applied type stays selected for the name box's check.
             lbAnnotationTypes.SelectedItem = localAnnotationTypeInfo;
