@@ -69,9 +69,9 @@ namespace WELDAZA
 
         private void ppBtnDefaultGrfExt_Click(object sender, EventArgs e)
         {
-            // Writes only when the stored extension already equals the default. Either way the
+            // Writes only when the stored extension differs from the default. Either way the
             // combo is cleared, so the folder shows the inherited value.
-            if(_DefaultROGraficFileExtension.Equals(_FolderConfig.Graphics_defaultext))
+            if(!_DefaultROGraficFileExtension.Equals(_FolderConfig.Graphics_defaultext))
                 _FolderConfig.Graphics_defaultext = _DefaultROGraficFileExtension;
             // SelectedIndex -1 means "no local choice". The combo then shows its watermark text,
             // which is the default.
@@ -377,6 +377,7 @@ namespace WELDAZA
             if (cmbx.SelectedIndex != -1 && defstr != null
                 && defstr.Equals(cmbx.SelectedValue))
             {
+                button.Visible = true;
                 button.Focus();
                 button.PerformClick();
             }
@@ -606,6 +607,7 @@ namespace WELDAZA
                 btnAnnoTypeUndo.Enabled = false;
                 btnAnnoTypeApply.Enabled = false;
                 myLocalAnnotationTypeInfoList[_LastAnnotationTypeInfoIndex].Name = tbxAnnotationDescription.Text;
+                myLocalAnnotationTypeInfoList[_LastAnnotationTypeInfoIndex].PrntLoc = int.Parse(txbPrntLoc.Text == "" ? "0" : txbPrntLoc.Text);
                 RefreshAnnotationTypeList();
             }
             // The TypeID is added to the name so each new type starts out with a distinct name,
@@ -720,6 +722,14 @@ namespace WELDAZA
 
         private void btnRevisionStageNew_Click(object sender, EventArgs e)
         {
+            if (btnRevisoinStageUndo.Enabled)
+            {
+                btnRevisoinStageUndo.Enabled = false;
+                btnRevisionStageApply.Enabled = false;
+                myLocalStageInfoList[_LastStageInfoIndex].Name = tbRevisionStage.Text;
+                myLocalStageInfoList[_LastStageInfoIndex].IsApproved = rbApprovalStage.Checked ? 1 : 0;
+                RefreshRevisionStagesList();
+            }
             LocalStageInfo lsi = new LocalStageInfo("New Stage", 0);
             // The ID is added to the name so each new stage starts out with a distinct name.
             lsi.Name = string.Format("{0} {1}", lsi.Name, lsi.ID);

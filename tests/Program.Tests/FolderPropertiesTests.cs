@@ -106,5 +106,20 @@ namespace Program.Tests
                 Assert.False(frm.Controls.Find("gpApprvStageTypes", true)[0].Enabled);
             }
         }
+
+        [Fact]
+        public void ARevisionStageRenamedThenNew_KeepsItsNewName()
+        {
+            using (frmFolderProperties frm = new frmFolderProperties(Folder.Get(1).FolderConfig))
+            {
+                frm.Show();
+                ListBox lbRevisionStages = (ListBox)frm.Controls.Find("lbRevisionStages", true)[0];
+                Click(frm, "btnRevisionStages");
+                Click(frm, "btnRevisionStageNew");
+                frm.Controls.Find("tbRevisionStage", true)[0].Text = "Shift Review";
+                Click(frm, "btnRevisionStageNew");
+                Assert.Equal("Shift Review", lbRevisionStages.GetItemText(lbRevisionStages.Items[lbRevisionStages.Items.Count - 2]));
+            }
+        }
     }
 }
