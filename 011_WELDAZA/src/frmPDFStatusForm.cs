@@ -245,7 +245,8 @@ namespace WELDAZA
             if (pdffile != null && pdffile != "" && !OnlyShowContinuousActionSummary)
             {
                 System.Diagnostics.Process p = ShellFile.Open(pdffile);
-                p.WaitForInputIdle();
+                if (p != null)
+                    p.WaitForInputIdle();
             }
             if(OnlyShowContinuousActionSummary && !string.IsNullOrEmpty(pdffile))
                 System.IO.File.Delete(pdffile);
