@@ -153,6 +153,11 @@ namespace WELDAZA
                 btnOk.Location = new System.Drawing.Point(w + 70, 30);
                 btnCancel.Location = new System.Drawing.Point(w + 70, 60);
             }
+            else
+            {
+                btnOk.Location = new System.Drawing.Point(btnOk.Left, panelSI.Bottom + 20);
+                btnCancel.Location = new System.Drawing.Point(btnCancel.Left, panelSI.Bottom + 20);
+            }
         }
 
         private void FieldStepRTB_Enter(object sender, EventArgs e)

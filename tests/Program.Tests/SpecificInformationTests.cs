@@ -47,6 +47,21 @@ namespace Program.Tests
             Assert.Equal("Unit 2", new DocVersionConfig(DocVersion.Get(dv.VersionID).Config).GetValue("SI", "UNIT"));
         }
 
+        [Fact]
+        public void WithButtonsOnBottom_OKAndCancelStayBelowATallField()
+        {
+            XmlDocument def = new XmlDocument();
+            def.LoadXml("<SI Caption=\"SI\" ButtonsOnBottom=\"YES\" x=\"40\" y=\"40\"><Field name=\"NOTES\" type=\"text\" x=\"5\" y=\"5\" width=\"100\" height=\"80\"/></SI>");
+            DocVersionInfo set = Make.ProcedureSet("SI buttons");
+            using (frmSI frm = new frmSI(new SI(def.DocumentElement), set.Config, false, null, set))
+            {
+                frm.Show();
+                int panelBottom = frm.Controls.Find("panelSI", true)[0].Bottom;
+                Assert.True(frm.Controls.Find("btnOk", true)[0].Top >= panelBottom);
+                Assert.True(frm.Controls.Find("btnCancel", true)[0].Top >= panelBottom);
+            }
+        }
+
         static void Add(XmlNode parent, string xml)
         {
             XmlDocumentFragment element = parent.OwnerDocument.CreateDocumentFragment();
