@@ -396,6 +396,7 @@ namespace WELDAZA
         private void btnDelApple_Click(object sender, EventArgs e)
         {
             MiniConfig apple = bsApples.Current as MiniConfig;
+            if (apple == null) return;
             // Only Yes deletes. Deleted entries are kept in _DeletedApples so they can be
             // processed apart from the remaining list.
             if (MessageBox.Show(String.Format("Are you sure you want to delete {0}", apple.Name), "Confirm Delete", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
