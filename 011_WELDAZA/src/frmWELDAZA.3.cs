@@ -372,7 +372,7 @@ namespace WELDAZA
             if (toolsTabs.SelectedTab == tabItemLibDocs && args.MyItemInfo.IsSection)
             {
                 SectionInfo si = args.MyItemInfo as SectionInfo;
-                if (si != null && (si.MyContent.MyEntry.MyDocument.LibTitle ?? "") != "")
+                if (si != null && si.MyContent.MyEntry != null && (si.MyContent.MyEntry.MyDocument.LibTitle ?? "") != "")
                     displayLibDocs.RefreshLibDocPanel(tc);
             }
             displayHistory.RefreshChangeList();
