@@ -86,7 +86,7 @@ namespace WELDAZA.CSLA.Library
 					// Update all see the new item. PropertyHasChanged then marks the object dirty
 					// and reruns the rules for MyItem.
 					_MyItem = value;
-					_ItemID = value.ItemID;
+					_ItemID = (null == value ? 0 : value.ItemID);
 					PropertyHasChanged();
 				}
 			}
