@@ -76,7 +76,7 @@ namespace WELDAZA.CSLA.Library
 					{
 						query.CommandType = CommandType.StoredProcedure;
 						query.CommandText = "vesp_ListContentsByItemID";
-						query.Parameters.AddWithValue("@ItemID", criteria.ItemID);
+						query.Parameters.AddWithValue("@ItemID", (object)criteria.ItemID ?? DBNull.Value);
 						query.CommandTimeout = Database.DefaultTimeout;
 						using (var reader = new SafeDataReader(query.ExecuteReader()))
 						{
@@ -399,9 +399,9 @@ namespace WELDAZA.CSLA.Library
 						query.CommandType = CommandType.StoredProcedure;
 						query.CommandText = "getContentsByFormatID";
 
-						// A null FormatID from the caller is passed on unchanged as the parameter
-						// value.
-						query.Parameters.AddWithValue("@FormatID", criteria.FormatID);
+						// A null FormatID from the caller is passed on as a database null
+						// parameter value.
+						query.Parameters.AddWithValue("@FormatID", (object)criteria.FormatID ?? DBNull.Value);
 						query.CommandTimeout = Database.DefaultTimeout;
 						using (var reader = new SafeDataReader(query.ExecuteReader()))
 						{
