@@ -415,7 +415,7 @@ namespace WELDAZA.CSLA.Library
       SqlConnection mainConnection = (SqlConnection)ApplicationContext.LocalContext["cn"];
 
       // The new ID comes back through the ref parameter, and the return value becomes LastChanged.
-      _LastChanged = Item.Add(mainConnection, ref _ItemID, Item.Get(_PreviousID.Value), myContent, _DTS, _UserID);
+      _LastChanged = Item.Add(mainConnection, ref _ItemID, (_PreviousID == null ? null : Item.Get(_PreviousID.Value)), myContent, _DTS, _UserID);
       MarkOld();
     }
 
