@@ -154,7 +154,7 @@ namespace WELDAZA.CSLA.Library
 				    if (!((object)_MyRODb == (object)value))
 				    {
 					    _MyRODb = value;
-					    _RODbID = value.RODbID;
+					    _RODbID = value == null ? 0 : value.RODbID;
 					    PropertyHasChanged();
 				    }
 			    }
