@@ -750,7 +750,7 @@ namespace WELDAZA.CSLA.Library
 
             // Only the IDs are sent here, not the Item objects. The current _LastChanged goes in
             // and is replaced by the stamp the call returns.
-            _LastChanged = Transition.Update(conn, ref _TransitionID, myContent.ContentID, _ToID, _RangeID, _IsRange, _TranType,
+            _LastChanged = Transition.Update(conn, ref _TransitionID, myContent.ContentID, ToID, RangeID, _IsRange, _TranType,
                 _Config, _DTS, _UserID, ref _LastChanged);
 
             MarkOld();

@@ -26,6 +26,20 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void TransitionKeepsItsTargetWhenSavedAgain()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Transition resave"), null, "OP-12", "Open the vent", "Close the vent");
+			int target = proc.Sections[0].Steps[1].ItemID;
+			Content content = Content.Get(proc.Sections[0].Steps[0].MyContent.ContentID);
+			ContentTransition ct = content.ContentTransitions.Add(Item.Get(target), Item.Get(target));
+			ct.TranType = 1;
+			content = content.Save();
+			ct.TranType = 2;
+			content.Save();
+			Assert.Equal(target, TransitionInfo.Get(ct.TransitionID).ToID);
+		}
+
+		[Fact]
 		public void ROUsagesAreFoundByProcedureAndROID()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("RO usages"), null, "OP-6", "Set flow", "Check flow");
