@@ -117,7 +117,7 @@ namespace WELDAZA.CSLA.Library
         /// </summary>
         private void CreateFile()
         {
-            while (!_Created)CreateTemporaryFile();
+            if (!_Created)CreateTemporaryFile();
         }
 
         private void CreateTemporaryFile()
@@ -174,6 +174,7 @@ namespace WELDAZA.CSLA.Library
                 // through this setter, so creating a DSOFile already writes the temp file.
                 TryDelete();
                 _MyDocument = value;
+                _Created = false;
                 CreateFile(); // Create Temporary File
             }
         }
