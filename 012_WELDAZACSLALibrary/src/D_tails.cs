@@ -1069,6 +1069,7 @@ namespace WELDAZA.CSLA.Library
             SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
             // Sends the _LastChanged bytes read at fetch or at the last save and keeps the
             // returned value. They must not be replaced between saves.
+            if (_MyAnnotationType != null) _TypeID = _MyAnnotationType.TypeID;
             _LastChanged = Annotation.Update(cn, ref _AnnotationID, myItem.ItemID, _TypeID, _RtfText, _SearchText, _Config, _DTS, _UserID, ref _LastChanged);
             MarkOld();
         }

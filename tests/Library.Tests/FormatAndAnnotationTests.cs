@@ -34,5 +34,19 @@ namespace Library.Tests
 			Assert.Equal(reviewNote.TypeID, note.TypeID);
 			Assert.Single(AnnotationInfoList.GetByTypeID(reviewNote.TypeID));
 		}
+
+		[Fact]
+		public void ItemAnnotationKeepsItsTypeWhenSavedAgain()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Annotation resave"), null, "OP-13", "Vent");
+			AnnotationType type = AnnotationType.GetByName("Verification Required");
+			Item step = Item.Get(proc.Sections[0].Steps[0].ItemID);
+			ItemAnnotation note = step.ItemAnnotations.Add(type);
+			note.SearchText = "first";
+			step = step.Save();
+			note.SearchText = "second";
+			step.Save();
+			Assert.Equal(type.TypeID, AnnotationInfo.Get(note.AnnotationID).TypeID);
+		}
 	}
 }
