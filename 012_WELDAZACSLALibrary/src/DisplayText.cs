@@ -424,7 +424,7 @@ namespace WELDAZA.CSLA.Library
                         // The same replacement is tried again with a hard space after UNIT when
                         // the text uses that form.
                         if (replaceWord2.StartsWith("UNIT ") && text.Contains(@"UNIT\u160?"))
-                            text = ReplaceOppositeUnitRO(text, replaceWord2.Replace("UNIT ", @"UNIT\\u160?"), replaceWith);
+                            text = ReplaceOppositeUnitRO(text, replaceWord2.Replace("UNIT ", @"UNIT\\u160\?"), replaceWith);
                     }
                 }
             }
