@@ -28,16 +28,15 @@ namespace WELDAZA.CSLA.Library
 		{
 			try
 			{
-				// This cache field is shared with Get, so whichever method loads first is returned
-				// by both until Reset runs. With forceload true, this always queries and replaces
-				// the cached list.
-				if (!forceload && _DocumentInfoList != null) return _DocumentInfoList;
+				// The library list has its own cache field, kept apart from the one Get uses, until
+				// Reset runs. With forceload true, this always queries and replaces the cached list.
+				if (!forceload && _LibraryDocumentInfoList != null) return _LibraryDocumentInfoList;
 				DocumentInfoList temp = DataPortal.Fetch<DocumentInfoList>(new LibraryCriteria(true));
 				DocumentInfo.AddList(temp);
 				// Hooks each item's Changed event so an edit to one document raises ItemChanged on
 				// this list. Dispose unhooks these handlers.
 				temp.AddEvents();
-				_DocumentInfoList = temp;
+				_LibraryDocumentInfoList = temp;
 				return temp;
 			}
 			catch (Exception ex)
@@ -263,7 +262,7 @@ namespace WELDAZA.CSLA.Library
 		{
 			try
 			{
-				// Returns whatever list is cached, including one loaded by GetLibraries. Only
+				// Returns the cached list of all documents, if any. Only
 				// Reset makes this query getDocuments again, because there is no forceload here.
 				if (_DocumentInfoList != null) return _DocumentInfoList;
 				DocumentInfoList temp = DataPortal.Fetch<DocumentInfoList>();
@@ -278,11 +277,13 @@ namespace WELDAZA.CSLA.Library
 			}
 		}
 		public static DocumentInfoList _DocumentInfoList=null;
+		private static DocumentInfoList _LibraryDocumentInfoList=null;
 		public static void Reset()
 		{
 			// The next Get or GetLibraries(false) queries the database again. Lists already handed
 			// out are not disposed and keep their item handlers.
 			_DocumentInfoList=null;
+			_LibraryDocumentInfoList=null;
 		}
 		// Used to allow base class to instantiate object.
 		// Private so no one else can.
