@@ -1548,11 +1548,9 @@ namespace WELDAZA.CSLA.Library
                 if (_MyLog.IsErrorEnabled && !ex.Message.Contains("Cannot insert duplicate key row in object 'dbo.Folders' with unique index 'IX_UniqueChildFolders'"))
                     _MyLog.Error("Folder.DataPortal_Update", ex);
                 _ErrorMessage = ex.Message;
-                // A concurrency conflict, recognized by the message ending, is not rethrown. It is
-                // left in ErrorMessage, so Save returns normally and callers must check
-                // ErrorMessage. A duplicate child name under the same parent is still thrown but
-                // not logged.
-                if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+                // Every error, including a concurrency conflict, is kept in ErrorMessage and
+                // rethrown. A duplicate child name under the same parent is thrown but not logged.
+                throw;
             }
         }
 
@@ -1608,7 +1606,7 @@ namespace WELDAZA.CSLA.Library
                 if (_MyLog.IsErrorEnabled && !ex.Message.Contains("Cannot insert duplicate key row in object 'dbo.Folders' with unique index 'IX_UniqueChildFolders'"))
                     _MyLog.Error("Folder.SQLUpdate", ex);
                 _ErrorMessage = ex.Message;
-                if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+                throw;
             }
         }
 
