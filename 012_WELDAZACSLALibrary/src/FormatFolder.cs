@@ -632,7 +632,7 @@ namespace WELDAZA.CSLA.Library
 			SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
             // The ID goes by ref so the assigned ID comes back into _FolderID; the returned bytes
             // become the new LastChanged value.
-            _LastChanged = Folder.Add(cn, ref _FolderID, Folder.Get(_ParentID), _MyConnection, _Name, _Title, _ShortName, myFormat, _ManualOrder, _Config, _DTS, _UsrID);
+            _LastChanged = Folder.Add(cn, ref _FolderID, MyParent, MyConnection, _Name, _Title, _ShortName, myFormat, _ManualOrder, _Config, _DTS, _UsrID);
 			// From here the object counts as stored, so the next save goes through Update instead
 			// of Insert.
 			MarkOld();
@@ -648,7 +648,7 @@ namespace WELDAZA.CSLA.Library
 			SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
             // A null format is sent as a null FormatID. LastChanged goes in by ref and is then
             // replaced by the returned value.
-            _LastChanged = Folder.Update(cn, ref _FolderID, _ParentID, _DBID, _Name, _Title, _ShortName, (myFormat == null ? (int?)null : myFormat.FormatID), _ManualOrder, _Config, _DTS, _UsrID, ref _LastChanged);
+            _LastChanged = Folder.Update(cn, ref _FolderID, ParentID, _DBID, _Name, _Title, _ShortName, (myFormat == null ? (int?)null : myFormat.FormatID), _ManualOrder, _Config, _DTS, _UsrID, ref _LastChanged);
 			MarkOld();
 		}
 
