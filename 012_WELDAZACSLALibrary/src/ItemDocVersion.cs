@@ -103,7 +103,7 @@ namespace WELDAZA.CSLA.Library
         if (!Object.ReferenceEquals(_MyFolder, value))
         {
           _MyFolder = value;
-          _FolderID = value.FolderID;
+          _FolderID = (value == null ? 0 : value.FolderID);
 					PropertyHasChanged();
         }
       }
