@@ -30,7 +30,9 @@ namespace WELDAZA.CSLA.Library
 		public override string ToString()
 		{
 			// Loads the content on first use. With ContentID 0 and no content, MyContent is null.
-			return string.Format("{0} {1}", this.MyContent.Number, this.MyContent.Text);
+			Content myContent = this.MyContent;
+			if (myContent == null) return string.Format("{0} {1}", _Content_Number, _Content_Text);
+			return string.Format("{0} {1}", myContent.Number, myContent.Text);
 		}
 		#endregion
 
