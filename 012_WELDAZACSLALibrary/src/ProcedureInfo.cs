@@ -515,7 +515,8 @@ namespace WELDAZA.CSLA.Library
 
         private void MyContent_Changed(object sender)
         {
-            MyContent.Changed += new ContentInfoEvent(MyContent_Changed);
+            _ProcedureConfig = null;
+            MyContent.Changed -= new ContentInfoEvent(MyContent_Changed);
         }
 
         /// <summary>

@@ -34,6 +34,20 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void ProcedureConfigFollowsItsContentWhenTheContentIsSaved()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Unit 5"), null, "OP-16", "Vent");
+			Assert.Equal("", proc.ProcedureConfig.Print_Rev);
+			for (int rev = 1; rev <= 2; rev++)
+				using (Content content = Content.Get(proc.MyContent.ContentID))
+				{
+					content.Config = "<Config><Print Rev=\"" + rev + "\" /></Config>";
+					content.Save();
+					Assert.Equal(rev.ToString(), proc.ProcedureConfig.Print_Rev);
+				}
+		}
+
+		[Fact]
 		public void ProcedurePastedIntoAnotherSetIsACopy()
 		{
 			ProcedureInfo source = Make.Procedure(Make.ProcedureSet("Unit 2"), null, "OP-2", "Trip the reactor");
