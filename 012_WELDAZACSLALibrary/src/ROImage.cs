@@ -580,7 +580,7 @@ namespace WELDAZA.CSLA.Library
 		{
 			if (!IsDirty) return;
 			SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
-			_LastChanged = Figure.Update(cn, ref _FigureID, _ROFstID, myROImage.ImageID, _Config, _DTS, _UserID, ref _LastChanged);
+			_LastChanged = Figure.Update(cn, ref _FigureID, ROFstID, myROImage.ImageID, _Config, _DTS, _UserID, ref _LastChanged);
 			MarkOld();
 		}
 
