@@ -142,7 +142,8 @@
                           // bytes the tail stays zero. A null blob returns null before any stream
                           // is opened.
                           byte[] source = new byte[bsize];
-                          br.Read(source, 0, bsize);
+                          int read = 0, n;
+                          while (read < bsize && (n = br.Read(source, read, bsize - read)) > 0) read += n;
 
                           return source;
                       }
@@ -912,6 +913,7 @@
                   // The temporary file of the previous image is deleted before a file for the new
                   // image is written.
                   TryDelete();
+                  _Created = false;
                   _MyROImage = value;
                   CreateFile();
               }
@@ -965,6 +967,8 @@
 
           private bool _Created = false;
 
+          private bool _Retry = true;
+
           private int _Unique = 0;
           private string Unique
           {
@@ -989,7 +993,8 @@
 
           private void CreateFile()
           {
-              while (!_Created) CreateTemporaryFile();
+              _Retry = true;
+              while (!_Created && _Retry && _MyROImage != null) CreateTemporaryFile();
               
           }
 
@@ -997,7 +1002,7 @@
 
           /// <summary>
           /// Exceptions are caught and only written to the console, which leaves _Created false.
-          /// CreateFile then tries again with the next name from Unique.
+          /// For a file access error CreateFile then tries again with the next name from Unique.
           /// </summary>
           private void CreateTemporaryFile()
           {
@@ -1025,6 +1030,7 @@
               }
               catch (Exception e)
               {
+                  _Retry = (e is System.IO.IOException || e is UnauthorizedAccessException) && !(e is System.IO.DirectoryNotFoundException);
                   System.Console.WriteLine(e.Message);
               }
           }
@@ -1048,12 +1054,20 @@
               if (_MyROImage == null) return;
               // Get also stores the editable ROImage in the info object's _Editable.
               ROImage rom = _MyROImage.Get();
+              _MyFile.Refresh();
               // FileShare.ReadWrite lets the file be read while another program still has it open
               // for writing.
               System.IO.FileStream fs = _MyFile.Open(System.IO.FileMode.Open, System.IO.FileAccess.Read,System.IO.FileShare.ReadWrite);
               byte[] c = new byte[_MyFile.Length];
               fs.Read(c, 0, c.Length);
               fs.Close();
+              if (_MyROImage.ImagesZipped())
+              {
+                  ROImageConfig ric = new ROImageConfig();
+                  ric.Image_Size = c.Length.ToString();
+                  rom.Config = ric.ToString();
+                  c = ROImageInfo.Compress(c);
+              }
               rom.Content = c;
               rom.UserID = Jaldalin.Base.Library.ObvolorSettings.UserID;
               rom.DTS = _MyFile.LastWriteTimeUtc;
