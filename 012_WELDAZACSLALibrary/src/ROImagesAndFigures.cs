@@ -1337,10 +1337,9 @@ namespace WELDAZA.CSLA.Library
             {
                 if (_MyLog.IsErrorEnabled) _MyLog.Error("ROImage.DataPortal_Update", ex);
                 _ErrorMessage = ex.Message;
-                // A failure whose message ends with "has been edited by another user." is kept in
-                // ErrorMessage and not rethrown, so the save returns normally. Every other failure
-                // propagates.
-                if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+                // Every failure, a conflict too, is kept in ErrorMessage and then rethrown, so the
+                // save does not return normally.
+                throw ex;
             }
         }
 
@@ -1386,7 +1385,7 @@ namespace WELDAZA.CSLA.Library
             {
                 if (_MyLog.IsErrorEnabled) _MyLog.Error("ROImage.SQLUpdate", ex);
                 _ErrorMessage = ex.Message;
-                if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+                throw ex;
             }
         }
 
