@@ -942,6 +942,7 @@ namespace WELDAZA.CSLA.Library
 				_ErrorMessage = e.Message;
 				// rethrow "edited by another user" without wrapping it
 				if (!e.Message.EndsWith("has been edited by another user.")) throw e;
+				throw;
 			}
 		}
 		[Transactional(TransactionalTypes.TransactionScope)]
@@ -986,6 +987,7 @@ namespace WELDAZA.CSLA.Library
 				_ErrorMessage = e.Message;
 				// rethrow "edited by another user" without wrapping it
 				if (!e.Message.EndsWith("has been edited by another user.")) throw e;
+				throw;
 			}
 		}
 		/// <summary>
