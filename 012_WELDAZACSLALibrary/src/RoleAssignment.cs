@@ -798,8 +798,8 @@ namespace WELDAZA.CSLA.Library
       if (!IsDirty)
         return;
       SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
-      // Unlike Insert, this sends the stored IDs rather than the related objects.
-      _LastChanged = Assignment.Update(cn, ref _AID, _GID, myRole.RID, _FolderID,
+      // Unlike Insert, this sends the IDs rather than the related objects.
+      _LastChanged = Assignment.Update(cn, ref _AID, GID, myRole.RID, FolderID,
         new SmartDate(_StartDate), new SmartDate(_EndDate), _DTS, _UsrID, ref _LastChanged);
       MarkOld();
     }

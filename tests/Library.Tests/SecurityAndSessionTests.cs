@@ -26,6 +26,21 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void RoleAssignmentMadeWithGroupAndFolderKeepsThemWhenSavedAgain()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Role assignment");
+			Group reviewers = Group.MakeGroup("Reviewers", 0, "");
+			Role role = Role.GetByName("Reviewer");
+			RoleAssignment assignment = role.RoleAssignments.Add(reviewers, Folder.Get(set.FolderID));
+			role = role.Save();
+			assignment.EndDate = DateTime.Today.AddYears(1).ToShortDateString();
+			role.Save();
+			AssignmentInfo saved = AssignmentInfoList.GetByFolderID(set.FolderID).Cast<AssignmentInfo>().Single();
+			Assert.Equal(reviewers.GID, saved.GID);
+			Assert.Equal(set.FolderID, saved.FolderID);
+		}
+
+		[Fact]
 		public void ProcedureCheckedOutInOneSessionIsRefusedToAnotherUntilCheckedIn()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Sessions"), null, "OP-7", "Vent");
