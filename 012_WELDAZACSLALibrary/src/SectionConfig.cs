@@ -422,12 +422,12 @@ namespace WELDAZA.CSLA.Library
                 // Stores nothing when the choice equals the inherited or format default, so the
                 // section keeps following its ancestors. Only a real override is written. For
                 // example, if the format breaks on sections, Separate clears the entry and
-                // Continuous stores "1". Needs an editable Section when there is no ancestor
-                // value.
+                // Continuous stores "1". Works from either a Section or a SectionInfo when there
+                // is no ancestor value.
                 string defsectionvalue = _Xp.ParentValue("Section", "Pagination");
                 if (defsectionvalue.Equals(string.Empty))
                 {
-                    defsectionvalue = (_Section.MySectionInfo.ActiveFormat.MyStepSectionLayoutData.BreakOnSections) 
+                    defsectionvalue = (((_Section != null) ? _Section.MySectionInfo : _SectionInfo).ActiveFormat.MyStepSectionLayoutData.BreakOnSections) 
                         ? ((int)SectionPagination.Separate).ToString() 
                         : ((int)SectionPagination.Continuous).ToString() ;
                 }
@@ -693,7 +693,7 @@ namespace WELDAZA.CSLA.Library
                         }
                     }
                 }
-                formatsectionvalue = (pmode > 0) ? ((SectionColumnMode)pmode).ToString() : "2";
+                formatsectionvalue = (pmode > 0) ? pmode.ToString() : "2";
                 if (formatsectionvalue.Equals(((int)value).ToString()))
                     _Xp["Section", "ColumnMode"] = string.Empty;
                 else

@@ -20,6 +20,15 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void SectionColumnModeSetToItsDefaultStoresNoOverride()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Columns"), null, "OP-15", "Vent");
+			SectionConfig config = Section.Get(proc.Sections[0].ItemID).SectionConfig;
+			config.Section_ColumnMode = config.Section_ColumnMode;
+			Assert.DoesNotContain("ColumnMode", config.ToString());
+		}
+
+		[Fact]
 		public void AnnotationsAreMadeAndListedByItemAndType()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Annotations"), null, "OP-9", "Isolate");
