@@ -552,6 +552,7 @@ namespace WELDAZA.CSLA.Library
                 _RevisionID = dr.GetInt32("RevisionID");
                 _PDF = (Byte[])dr.GetValue("PDF");
                 _SummaryPDF = (Byte[])dr.GetValue("SummaryPDF");
+                if (!dr.IsDBNull(dr.GetOrdinal("ApprovedXML"))) _ApprovedXML = dr.GetString("ApprovedXML");
                 _DTS = dr.GetDateTime("DTS");
                 _UserID = dr.GetString("UserID");
                 dr.GetBytes("LastChanged", 0, _LastChanged, 0, 8);
