@@ -523,6 +523,7 @@ namespace WELDAZA.CSLA.Library
             _SummaryPDF = tmp.SummaryPDF;
             _DTS = tmp.DTS;
             _UserID = tmp.UserID;
+            _ApprovedXML = tmp.ApprovedXML;
             // The extension hook runs before OnChange, so listeners see any values it sets. The
             // base hook does nothing.
             _VersionInfoExtension.Refresh(this);
@@ -561,6 +562,7 @@ namespace WELDAZA.CSLA.Library
             _SummaryPDF = tmp.SummaryPDF;
             _DTS = tmp.DTS;
             _UserID = tmp.UserID;
+            _ApprovedXML = tmp.ApprovedXML;
             _VersionInfoExtension.Refresh(this);
             OnChange();
         }
@@ -596,7 +598,7 @@ namespace WELDAZA.CSLA.Library
             _SummaryPDF = tmp.SummaryPDF;
             _DTS = tmp.DTS;
             _UserID = tmp.UserID;
-
+            _ApprovedXML = tmp.ApprovedXML;
             _VersionInfoExtension.Refresh(this);
             OnChange();
         }

@@ -77,11 +77,16 @@ namespace Library.Tests
 			Revision rev = Revision.MakeRevision(proc.ItemID, "1", DateTime.Today, "first issue", "");
 			Stage approved = Stage.Get(2);
 			Check.MakeCheck(rev, approved, "<ConsistencyChecks/>");
-			WELDAZA.CSLA.Library.Version.MakeVersion(rev, approved, Bytes, null, DateTime.Now, ObvolorSettings.UserID);
+			WELDAZA.CSLA.Library.Version version = WELDAZA.CSLA.Library.Version.MakeVersion(rev, approved, Bytes, null, DateTime.Now, ObvolorSettings.UserID);
 
 			Assert.Equal("1", RevisionInfo.GetCurrentByItemID(proc.ItemID).RevisionNumber);
 			Assert.Equal("<ConsistencyChecks/>", CheckInfoList.GetByRevisionID(rev.RevisionID).Cast<CheckInfo>().Single().ConsistencyChecks);
-			Assert.Equal(Bytes, VersionInfoList.GetByRevisionID(rev.RevisionID).Cast<VersionInfo>().Single().PDF);
+			VersionInfo shown = VersionInfoList.GetByRevisionID(rev.RevisionID).Cast<VersionInfo>().Single();
+			Assert.Equal(Bytes, shown.PDF);
+			// as the approval then stores the procedure's export
+			version.ApprovedXML = "<procedure/>";
+			version.Save();
+			Assert.Equal("<procedure/>", shown.ApprovedXML);
 			Assert.Contains(StageInfoList.Get().Cast<StageInfo>(), s => s.Name == "Approved" && s.IsApproved == 1);
 		}
 	}
