@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Xml;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace WELDAZA.CSLA.Library
 {
@@ -252,7 +253,7 @@ namespace WELDAZA.CSLA.Library
             // once the property is assigned, that is our value
         }
         /// <summary>
-        /// Unlike RetrieveInt, empty text also throws here. Parsing follows the current culture.
+        /// Unlike RetrieveInt, empty text also throws here. Parsing uses the invariant culture.
         /// </summary>
         protected float? RetrieveFloat(string xPath, XmlNode xn)
         {
@@ -260,7 +261,7 @@ namespace WELDAZA.CSLA.Library
             if (xn != null)
             {
                 float f = 0;
-                if (!float.TryParse(xn.InnerText, out f))
+                if (!float.TryParse(xn.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out f))
                 {
                     Console.WriteLine(string.Format("'{0}'\r\n'{1}'\r\n'{2}' could not be converted to float?", MyFormat.FullName, MyPath + "/" + xPath, xn.InnerText));
                     throw new Exception(string.Format("{0} = '{1}' could not be converted to float?", xPath, xn.InnerText));
