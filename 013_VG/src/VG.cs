@@ -141,7 +141,7 @@ namespace VG
                 if (bold == "bold") 
                     sb.Append("{\\b");
                 if (underline == "underline") 
-                    sb.Append("{\\u");
+                    sb.Append("{\\ul");
                 if (italics == "italics")
                     sb.Append("{\\i");
                 sb.Append(" ");
