@@ -44,7 +44,8 @@ namespace VG
             // rx and ry fill the width and height slots of the base class.
             dx = Convert.ToInt32(svg.GetAttribute("rx"));
             dy = Convert.ToInt32(svg.GetAttribute("ry"));
-            lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
+            if (svg.HasAttribute("stroke-width"))
+                lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
             pg = ipg;
         }
 
