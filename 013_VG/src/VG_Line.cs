@@ -42,9 +42,9 @@ namespace VG
             cy = Convert.ToInt32(svg.GetAttribute("y1"));
             dx = Convert.ToInt32(svg.GetAttribute("x2"));
             dy = Convert.ToInt32(svg.GetAttribute("y2"));
-            // Convert.ToInt32 returns 0 for a missing attribute, because GetAttribute gives an
-            // empty string.
-            lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
+            // A missing attribute gives a width of 0, because GetAttribute gives an empty
+            // string, which Convert.ToInt32 cannot parse.
+            lnwid = svg.HasAttribute("stroke-width") ? Convert.ToInt32(svg.GetAttribute("stroke-width")) : 0;
             pg = ipg;
         }
 

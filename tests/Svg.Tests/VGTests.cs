@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.IO;
+using System.Xml;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using VG;
@@ -64,6 +65,20 @@ namespace Jaldalin.Svg.Library.Tests
 			Assert.Contains(new float[] { 150, 442 }, PdfText.Operands(reader, 1, "m"));
 			Assert.Equal("Plot\n", PdfText.Read(reader, 1));
 			Assert.Contains(new float[] { 24, 0, 0, 24, 300, 718 }, PdfText.Operands(reader, 1, "cm"));
+		}
+
+		[Fact]
+		public void Line_ReadFromXmlWithoutStrokeWidth_IsDrawn()
+		{
+			XmlDocument xml = new XmlDocument();
+			xml.LoadXml(@"<line x1=""0"" y1=""2000"" x2=""4000"" y2=""2000"" />");
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			new VG_Line(xml.DocumentElement, new Page(true, 0, 0)).Draw(new VGOut_ITextSharp(writer.DirectContent));
+			doc.Close();
+			Assert.Contains(new float[] { 200, 692 }, PdfText.Operands(new PdfReader(ms.ToArray()), 1, "l"));
 		}
 	}
 }
