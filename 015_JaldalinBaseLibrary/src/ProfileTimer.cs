@@ -34,7 +34,7 @@ namespace Jaldalin.Base.Library
 
         public static int Push(string start)
         {
-            return DoPush(start);
+            return myDoPush(start);
         }
         // this code is needed 
         // to trace where the Pops don't match the pushes
@@ -56,7 +56,7 @@ namespace Jaldalin.Base.Library
 
         public static int Pop(int depth)
         {
-            return DoPop(depth);
+            return myDoPop(depth);
         }
         // this code is needed to trace
         // where the Pops don't match the pushes
