@@ -74,12 +74,12 @@ namespace Jaldalin.Base.Library
 					if(fchar1 == 0) 
 					{
 						fchar1 = i;
-						fchar2 = countcc - 1; // add back space on next line.
+						fchar2 = countcc - 2; // keep the current character on the next line.
 					}
 					textlines.Add(rtftemp + text.Substring(cc2,fchar1-cc2).Trim(" ".ToCharArray()));
 					rtftemp = rtfprefix;
 					if(rtftemp != "") rtftemp += " ";
-					cc2 = fchar1 + 1;  // remove the space
+					cc2 = text[fchar1] == ' ' ? fchar1 + 1 : fchar1;  // remove the space
 					// Characters after the break space move to the new line. With len 10 and
 					// "abcdef ghijk", the break comes at j with countcc 11 and fchar2 6, so the
 					// new count is 11-6-1 = 4 (g, h, i, j).

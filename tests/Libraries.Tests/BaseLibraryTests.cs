@@ -16,6 +16,12 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void SplitTextKeepsEveryCharacterOfAWordLongerThanTheLine()
+        {
+            Assert.Equal(new[] { "abcdefghij", "kl" }, RtfTools.SplitText("abcdefghijkl", 10));
+        }
+
+        [Fact]
         public void SplitTextBreaksOnlyAtExplicitLines()
         {
             Assert.Equal(new[] { "one two three", "four" }, RtfTools.SplitText(@"one two three\line four", 3));
