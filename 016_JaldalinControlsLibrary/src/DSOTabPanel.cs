@@ -316,6 +316,7 @@ namespace Jaldalin.Controls.Library
             }
             catch (Exception ex)
             {
+                if (_MyLog.IsErrorEnabled) _MyLog.Error("SetupDSO", ex);
             }
         }
         public void FixSymbolCharacters()
