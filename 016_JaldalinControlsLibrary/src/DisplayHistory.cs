@@ -635,6 +635,7 @@ namespace Jaldalin.Controls.Library
             MyEditItem.MyPreviousEditItem.SetAllTabs();
           else
             MyEditItem.SetAllTabs();
+          OnItemRestored(restoredItemInfo);
           RefreshRequired = true;
           UpdateHistory();
           myRTB.Clear();
