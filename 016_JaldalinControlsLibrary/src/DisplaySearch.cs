@@ -177,12 +177,12 @@ namespace Jaldalin.Controls.Library
 
         /// <summary>
         /// Follows the last child of each expanded node to reach the lowest visible node. nodes
-        /// must not be empty, and an expanded node with no children makes the index -1 and throws.
+        /// must not be empty. An expanded node with no children is itself the lowest visible node.
         /// </summary>
         private Node BottomTreeNode(NodeCollection nodes)
         {
             Node bn = nodes[nodes.Count - 1];
-            if (bn.Expanded) return BottomTreeNode(bn.Nodes);
+            if (bn.Expanded && bn.Nodes.Count > 0) return BottomTreeNode(bn.Nodes);
             return bn;
         }
         private void AddDummyGroup(ROFSTLookup.rodbi rodbi, Node tn)
