@@ -108,7 +108,9 @@ namespace Jaldalin.Controls.Library {
 			rbChgBarOn.Enabled = false;
 			listBoxStepTypes.Items.Clear();
 			_MyStepTypeInd.Clear();
+			_Initalizing = true;
 			tbChgID.Text = "";
+			_Initalizing = false;
 			tbChgID.Enabled = false;
 			lblChgId.Visible = tbChgID.Visible = false;
 			CurItemInfo = null;
@@ -270,7 +272,7 @@ namespace Jaldalin.Controls.Library {
 					cmbCheckoff.Items.Add(c.MenuItem);
 				}
 				
-				if(config.Step_CheckOffIndex != -1)
+				if(config != null && config.Step_CheckOffIndex != -1)
 					cmbCheckoff.SelectedIndex = config.Step_CheckOffIndex <= cmbCheckoff.Items.Count-1?config.Step_CheckOffIndex:0;
 			}
 			if(ccts && (tmpformat.ProcData.CheckOffData.CheckOffList == null || tmpformat.ProcData.CheckOffData.CheckOffList.MaxIndex == 0) // none
@@ -293,7 +295,7 @@ namespace Jaldalin.Controls.Library {
 				rbChgBarOff.Text = "OFF";
 			}
 			
-			if (config.Step_CBOverride == null) {
+			if (config == null || config.Step_CBOverride == null) {
 				rbChgBarOn.Checked = CurItemInfo.HasChanges;
 				rbChgBarOff.Checked = !rbChgBarOn.Checked;
 			}
@@ -508,6 +510,7 @@ namespace Jaldalin.Controls.Library {
 			
 		}
 		void tbChgID_TextChanged(object sender, EventArgs e) {
+			if(_Initalizing) return;
 			MyEditItem.SaveContents();
 			WELDAZA.CSLA.Library.StepConfig MyConfig = CurItemInfo.MyConfig as WELDAZA.CSLA.Library.StepConfig;
 			if (MyConfig.Step_ChangeID != tbChgID.Text) {

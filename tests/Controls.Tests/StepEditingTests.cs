@@ -353,6 +353,33 @@ namespace Controls.Tests
 		}
 
 		[Fact]
+		public void TagsPanelKeepsAStepsChangeIdWhenTheSectionIsSelected()
+		{
+			DocVersionInfo set = Make.ProcedureSet("Editing 23");
+			using (Format fmt = Format.New())
+			{
+				fmt.MyParent = Format.Get(1);
+				fmt.Name = "Change ids";
+				fmt.Data = FormatInfo.Get(1).Data.Replace("<ChangeBarData ", "<ChangeBarData ChangeIds=\"true\" ");
+				fmt.GenMac = FormatInfo.Get(1).GenMac;
+				fmt.Save();
+				using (DocVersion dv = DocVersion.Get(set.VersionID)) { dv.MyFormat = Format.Get(fmt.FormatID); dv.Save(); }
+			}
+			ProcedureInfo proc = Make.Procedure(set, null, "OP-75", "Drain the tank");
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc;
+				StepPanel panel = Open(form, proc.Sections[0].Steps[0], out tc);
+				DisplayTags tags = new DisplayTags();
+				form.Controls.Add(tags);
+				tags.MyEditItem = panel.SelectedEditItem;
+				Find<TextBox>(tags, "tbChgID").Text = "C1";
+				tags.MyEditItem = panel._LookupEditItems[proc.Sections[0].ItemID];
+			}
+			Assert.Equal("C1", ((StepConfig)proc.Sections[0].Steps[0].MyConfig).Step_ChangeID);
+		}
+
+		[Fact]
 		public void BookmarkRemovedOrClearedLeavesTheListShown()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Editing 21"), null, "OP-73", "Drain the tank", "Vent the tank");
