@@ -952,7 +952,7 @@ namespace Jaldalin.Controls.Library
                     ReplaceStr replaceWord = rw;
                     // Either ASCII flag alone makes the rule skipped; both together make it a
                     // case-insensitive replacement.
-                    if ((replaceWord.Flag & (E_ReplaceFlags.IsAsciiSearchString | E_ReplaceFlags.IsAsciiReplaceString)) > 0)
+                    if ((replaceWord.Flag & (E_ReplaceFlags.IsAsciiSearchString | E_ReplaceFlags.IsAsciiReplaceString)) == (E_ReplaceFlags.IsAsciiSearchString | E_ReplaceFlags.IsAsciiReplaceString))
                     {
                         // Brackets, backslashes and parentheses in the word are escaped so they
                         // match literally.
