@@ -149,7 +149,7 @@ namespace Jaldalin.Controls.Library
                 // An empty step tree counts as a change.
                 if (tvTran.Nodes.Count == 0) return true;
 
-                if (tvTran.SelectedNode != null)
+                if (tvTran.SelectedNode != null && ((VETreeNode)tvTran.SelectedNode).VEObject is ItemInfo)
                     if (_II_ItemID != ((ItemInfo)((VETreeNode)tvTran.SelectedNode).VEObject).ItemID) return true;
 
                 return false;
@@ -1715,11 +1715,12 @@ namespace Jaldalin.Controls.Library
         private void cbPageNum_CheckedChanged(object sender, EventArgs e)
         {
             // Changing the page-number box from its original state enables Cancel, and enables
-            // Save if the user can edit.
+            // Save if the user can edit and the source is not an enhanced step.
             if (_ModExistingPageNum != cbPageNum.Checked)
             {
                 btnTranCancel.Enabled = true;
-                btnTranSave.Enabled = UserInfo.CanEdit(MyUserInfo, Mydvi);
+                bool isMyItemInfoEnhanced = (MyRTB != null) && (MyRTB.MyItemInfo != null) && (MyRTB.MyItemInfo.IsEnhancedStep);
+                btnTranSave.Enabled = (!isMyItemInfoEnhanced && UserInfo.CanEdit(MyUserInfo, Mydvi));
             }
         }
         #endregion
