@@ -80,6 +80,11 @@ namespace Jaldalin.Controls.Library
 			}
 			else
 			{
+				try
+				{
+					if (_WordApp != null) _WordApp.Quit();
+				}
+				catch { }
 				_WordApp = new LBWordLibrary.LBApplicationClass();
 				_WordApp.Documents.Open(txbWordFile.Text);
 				_WordApp.Visible = true;
