@@ -69,9 +69,9 @@ namespace Jaldalin.Print.Library
 				string final = template.Text.Replace("{OF}", this._Total.ToString());
 				if(template.Text.Contains("{TOCPAGE}"))
 				{
-					// Starts again from the raw text, so a template holding both {TOCPAGE} and
-					// {OF} keeps {OF} unreplaced.
-					final = template.Text.Replace("{TOCPAGE}", this._Total.ToString());
+					// Works on the text after {OF} is replaced, so a template may hold both
+					// {TOCPAGE} and {OF}.
+					final = final.Replace("{TOCPAGE}", this._Total.ToString());
 				}
 				if (final.Contains("{FINALPAGE}"))
 				{

@@ -96,6 +96,20 @@ namespace Jaldalin.Print.Library.Tests
 		}
 
 		[Fact]
+		public void PageCounts_FillTocPageAndTotalInOneText()
+		{
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			PageCounts counts = new PageCounts();
+			writer.DirectContent.AddTemplate(counts.AddToTemplateList("Contents", writer, "Contents {TOCPAGE} of {OF}", new System.Drawing.Font("Arial", 10), Element.ALIGN_LEFT, System.Drawing.Color.Black), 72, 36);
+			counts.DrawTemplates();
+			doc.Close();
+			Assert.Contains("Contents 1 of 1", PdfRead.Text(ms.ToArray(), 1));
+		}
+
+		[Fact]
 		public void ReportFooter_ShowsPageOfTotalByLineAndDate()
 		{
 			MemoryStream ms = new MemoryStream();
