@@ -132,8 +132,8 @@ namespace Jaldalin.Svg.Library {
 			int symbolTokenIndex = text.IndexOf("\\'", startIndex);
 			int hexSymbolTokenIndex = text.IndexOf("\\u", startIndex);
 			if (hexSymbolTokenIndex > -1) {
-				if (text[hexSymbolTokenIndex + 2] == 'l')
-					hexSymbolTokenIndex = -1;
+				while (hexSymbolTokenIndex > -1 && text[hexSymbolTokenIndex + 2] == 'l')
+					hexSymbolTokenIndex = text.IndexOf("\\u", hexSymbolTokenIndex + 2);
 			}
 			if(proTokenIndex == -1 && symbolTokenIndex == -1 && hexSymbolTokenIndex == -1)
 				return -1;
@@ -236,10 +236,10 @@ namespace Jaldalin.Svg.Library {
 			result=Regex.Replace(result, @"\{[^{]*?\}", "", RegexOptions.Singleline);
 			result=Regex.Replace(result, @"\{[^{]*?\}", "", RegexOptions.Singleline);
 			result=Regex.Replace(result, @"\\[^ \\\?]+", ReplaceRTFClause);
-			// Indexing result[0] and taking the last two characters both throw if fewer than two
-			// characters remain after stripping.
-			if(result[0] == ' ') result = result.Remove(0, 1);
-			if (result.Substring(result.Length - 2, 2) == "\r\n") result = result.Remove(result.Length - 2, 2);
+			// A leading space and a trailing line break are removed only when enough characters
+			// remain after stripping to hold them.
+			if(result.Length > 0 && result[0] == ' ') result = result.Remove(0, 1);
+			if (result.Length >= 2 && result.Substring(result.Length - 2, 2) == "\r\n") result = result.Remove(result.Length - 2, 2);
 
 			return result;
 		}
