@@ -43,7 +43,8 @@ namespace Jaldalin.Svg.Library
 		public override void Draw(System.Drawing.Graphics graphics, SvgScale scale, Svg mySvg, SvgPartInheritance myParent)
 		{
 			this.SetupInheritance(myParent.MyInheritedSettings);
-			graphics.DrawImage(Image.FromFile(ImagePath), scale.X(X), scale.Y(Y), scale.M(Width), scale.M(Height));
+			using (Image tmpImage = Image.FromFile(ImagePath))
+				graphics.DrawImage(tmpImage, scale.X(X), scale.Y(Y), scale.M(Width), scale.M(Height));
 		}
 		public override void Draw(PdfContentByte cb, SvgScale scale, Svg mySvg, SvgPartInheritance myParent)
 		{
