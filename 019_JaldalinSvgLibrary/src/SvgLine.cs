@@ -63,7 +63,7 @@ namespace Jaldalin.Svg.Library
             bool haveStroke = LineColor != System.Drawing.Color.Empty;
             if (haveStroke)
             {
-                cb.SetLineWidth(LineWidth.Value);
+                cb.SetLineWidth(scale.M(LineWidth));
                 cb.SetColorStroke(new iTextSharp.text.BaseColor(LineColor));
             }
             cb.SetLineCap(PdfContentByte.LINE_CAP_ROUND);

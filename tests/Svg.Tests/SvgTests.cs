@@ -60,6 +60,23 @@ namespace Jaldalin.Svg.Library.Tests
 		}
 
 		[Fact]
+		public void Line_WidthIsScaledByTheViewBoxInPdf()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "svgtests-line.svg");
+			File.WriteAllText(file, @"<svg width=""612"" height=""792"" viewBox=""0 0 1224 1584"">
+  <line x1=""144"" y1=""200"" x2=""600"" y2=""200"" stroke=""#000000"" stroke-width=""4"" /></svg>");
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			SvgSerializer<Svg>.ReadFile(file).Draw(writer.DirectContent);
+			doc.Close();
+			PdfReader reader = new PdfReader(ms.ToArray());
+			Assert.Contains(new float[] { 300, 692 }, PdfText.Operands(reader, 1, "l"));
+			Assert.Contains(new float[] { 2 }, PdfText.Operands(reader, 1, "w"));
+		}
+
+		[Fact]
 		public void Template_IsDrawnToGraphics()
 		{
 			Svg svg = ReadTemplate();
