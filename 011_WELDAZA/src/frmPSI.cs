@@ -151,11 +151,16 @@ namespace WELDAZA
             else
                 panelPSI.Height = panelHeight + 50;
             // Buttons move beside the panel unless ButtonsOnBottom is set to something other than
-            // "NO". Otherwise the designer positions stay.
+            // "NO". Otherwise they go below the panel.
             if ( myPsi.ButtonsOnBottom == null ||  myPsi.ButtonsOnBottom.ToUpper() == "NO")
             {
                 this.btnOk.Location = new Point(panelWidth + 70, 30);
                 this.btnCancel.Location = new Point(panelWidth + 70, 60);
+            }
+            else
+            {
+                this.btnOk.Location = new Point(this.btnOk.Left, panelPSI.Bottom + 20);
+                this.btnCancel.Location = new Point(this.btnCancel.Left, panelPSI.Bottom + 20);
             }
          }
         /// <summary>
