@@ -734,7 +734,7 @@ namespace WELDAZA.CSLA.Library
       if (!IsDirty) return;
       SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
       // A null item is sent as a null item id.
-      _LastChanged = DocVersion.Update(cn, ref _VersionID, _FolderID, _VersionType, _Name, _Title, myItem == null ? null : (int?)myItem.ItemID, _FormatID, _Config, _DTS, _UserID, ref _LastChanged);
+      _LastChanged = DocVersion.Update(cn, ref _VersionID, FolderID, _VersionType, _Name, _Title, myItem == null ? null : (int?)myItem.ItemID, _FormatID, _Config, _DTS, _UserID, ref _LastChanged);
       MarkOld();
     }
 
