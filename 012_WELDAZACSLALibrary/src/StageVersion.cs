@@ -593,7 +593,7 @@ namespace WELDAZA.CSLA.Library
             SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
             // The returned LastChanged replaces the old one, so the next save sends the newest
             // value.
-            _LastChanged = Version.Update(cn, ref _VersionID, _RevisionID, myStage.StageID, _PDF, _SummaryPDF, _ApprovedXML, _DTS, _UserID, ref _LastChanged);
+            _LastChanged = Version.Update(cn, ref _VersionID, RevisionID, myStage.StageID, _PDF, _SummaryPDF, _ApprovedXML, _DTS, _UserID, ref _LastChanged);
             MarkOld();
         }
 
