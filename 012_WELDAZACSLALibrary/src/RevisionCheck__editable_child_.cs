@@ -561,7 +561,7 @@ namespace WELDAZA.CSLA.Library
 			if (!IsDirty) return;
 			SqlConnection cn = (SqlConnection)ApplicationContext.LocalContext["cn"];
 			// The stored LastChanged is sent with the update and replaced by the value returned.
-			_LastChanged = Check.Update(cn, ref _CheckID, myRevision.RevisionID, _StageID, _ConsistencyChecks, _DTS, _UserID, ref _LastChanged);
+			_LastChanged = Check.Update(cn, ref _CheckID, myRevision.RevisionID, StageID, _ConsistencyChecks, _DTS, _UserID, ref _LastChanged);
 			MarkOld();
 		}
 
