@@ -842,7 +842,7 @@ namespace WELDAZA.CSLA.Library
 
             SqlConnection cn = (SqlConnection)Csla.ApplicationContext.LocalContext["cn"];
             // Sends the LastChanged value from the last load or save and keeps the value returned.
-            _LastChanged = Membership.Update(cn, ref _UGID,_UID, myGroup.GID, new SmartDate(_StartDate), new SmartDate(_EndDate), _Config, _DTS, _UsrID,ref _LastChanged);
+            _LastChanged = Membership.Update(cn, ref _UGID,UID, myGroup.GID, new SmartDate(_StartDate), new SmartDate(_EndDate), _Config, _DTS, _UsrID,ref _LastChanged);
             MarkOld();
         }
 
