@@ -532,7 +532,7 @@ namespace WELDAZA.CSLA.Library
 			SqlConnection cn = (SqlConnection)Csla.ApplicationContext.LocalContext["cn"];
 			// The stored 8-byte LastChanged value is passed in and then replaced by the value
 			// returned.
-			_LastChanged = Part.Update(cn, myContent.ContentID, _FromType, _ItemID, _DTS, _UserID, ref _LastChanged);
+			_LastChanged = Part.Update(cn, myContent.ContentID, _FromType, ItemID, _DTS, _UserID, ref _LastChanged);
 			MarkOld();
 		}
 		#endregion
