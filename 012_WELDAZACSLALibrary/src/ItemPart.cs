@@ -535,7 +535,7 @@ namespace WELDAZA.CSLA.Library
 			SqlConnection cn = (SqlConnection)Csla.ApplicationContext.LocalContext["cn"];
 			// The stored 8-byte LastChanged value is passed in and then replaced by the value
 			// returned.
-			_LastChanged = Part.Update(cn, _ContentID, _FromType, myItem.ItemID, _DTS, _UserID, ref _LastChanged);
+			_LastChanged = Part.Update(cn, ContentID, _FromType, myItem.ItemID, _DTS, _UserID, ref _LastChanged);
 			MarkOld();
 		}
 		#endregion
