@@ -577,7 +577,7 @@ namespace WELDAZA.CSLA.Library
 
       SqlConnection ConnectionToUse = (SqlConnection)ApplicationContext.LocalContext["cn"];
       // The returned bytes become the new LastChanged for the following update.
-      _LastChanged = Association.Update(ConnectionToUse, ref _AssociationID, _VersionID, myROFst.ROFstID,
+      _LastChanged = Association.Update(ConnectionToUse, ref _AssociationID, VersionID, myROFst.ROFstID,
                                        _Config, _DTS, _UserID,
                                        ref _LastChanged);
 
