@@ -636,7 +636,7 @@ namespace WELDAZA.CSLA.Library
 				SqlConnection myConnection = (SqlConnection)Csla.ApplicationContext.LocalContext["cn"];
 				
 				// Sends the stored LastChanged value and keeps the one returned.
-				_LastChanged = Figure.Update(myConnection, ref _FigureID, myROFst.ROFstID, _ImageID, _Config, _DTS, _UserID, ref _LastChanged);
+				_LastChanged = Figure.Update(myConnection, ref _FigureID, myROFst.ROFstID, ImageID, _Config, _DTS, _UserID, ref _LastChanged);
 
 				MarkOld();
 		}
