@@ -325,9 +325,8 @@ namespace WELDAZA.CSLA.Library
         if (_MyFolder != value)
         {
           _MyFolder = value;
-          // A null folder is read through value.FolderID here, so the setter expects a non-null
-          // value.
-          _FolderID = value.FolderID;
+          // A null folder clears the folder ID, and MyFolderRequired then reports it.
+          _FolderID = (value == null ? 0 : value.FolderID);
           PropertyHasChanged();
         }
       }
