@@ -40,7 +40,8 @@ namespace VG
             // Here dx and dy hold the width and height rather than an end point.
             dx = Convert.ToInt32(svg.GetAttribute("width"));
             dy = Convert.ToInt32(svg.GetAttribute("height"));
-            lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
+            if (svg.HasAttribute("stroke-width"))
+                lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
             pg = ipg;
         }
 
