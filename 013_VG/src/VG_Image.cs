@@ -59,6 +59,7 @@ namespace VG
             rectf.X = ToPoints(pg.LeftMargin + cx);
             rectf.Y = ToPoints(pg.TopMargin + cy);
             vgOutput.DrawImage(bm, rectf);
+            bm.Dispose();
         }
     }
 }
