@@ -371,7 +371,7 @@ namespace WELDAZA
                 RevisionInfo ri = pi.MyDocVersion.DocVersionConfig.SelectedSlave > 0 ? RevisionInfo.GetCurrentByItemIDandUnitID(pi.ItemID, pi.MyDocVersion.DocVersionConfig.SelectedSlave) : RevisionInfo.GetCurrentByItemID(pi.ItemID);
                 // ri is null the first time revising a modified approved procedure
                 DateTime myDTS = pi.DTS; //dts will be same as item dts unless there's a change bar override
-                string pdtsString = (pi.MyConfig as ProcedureConfig).Print_ChangeBarDate;  //set it to the previous change bar date (case 8229)
+                string pdtsString = (pi.MyConfig as ProcedureConfig).Print_ChangeBarDate;  //set it to the previous change bar date
                 // A stored change bar date overrides the item DTS. The two checks below can
                 // replace it again.
                 if ((pdtsString ?? "") != "") myDTS = DateTime.Parse(pdtsString); //this should allow passing back a null into pdts
@@ -379,12 +379,12 @@ namespace WELDAZA
                 // date. A new number after an approved revision starts from that revision's DTS.
                 if (ri != null && ap.RevNumber == ri.RevisionNumber && ri.LatestVersion.MyStage.IsApproved == 1)
                 {
-                    myDTS = ri.MyConfig.History_StartDate; //set it to the previous history start date (case 15445)
+                    myDTS = ri.MyConfig.History_StartDate; //set it to the previous history start date
                 }
                 else
                 {
                     if (ri != null && ap.RevNumber != ri.RevisionNumber && ri.LatestVersion.MyStage.IsApproved == 1)
-                        myDTS = ri.DTS;  //set it to dts of Revision, not item (case 15445)
+                        myDTS = ri.DTS;  //set it to dts of Revision, not item
                 }
                 Revision r = null;
                 if (ap.ProcInfo.MyDocVersion.DocVersionConfig.SelectedSlave > 0)
@@ -445,9 +445,9 @@ namespace WELDAZA
                     ObvolorSettings.TemporaryFolder,
                     new ChangeBarDefinition(pi.MyDocVersion.MyConfig as DocVersionConfig,pi.ActiveFormat),
                     myFileName, location, pi.MyDocVersion.DocVersionConfig.Print_AddBlankPagesWhenUsingDuplexFoldouts,true,"",false,false);
-                frmPDFStatus.AllowAllWatermarks = true;  // Approve allows you to select a user and remove watermarks see case #12260
+                frmPDFStatus.AllowAllWatermarks = true;  // Approve allows you to select a user and remove watermarks
                 frmPDFStatus.CloseWhenDone = !ViewPDF;
-                frmPDFStatus.DocReplace = new Dictionary<int, byte[]>(); // Case 13608 now we need this for approved unapproved exports as well 
+                frmPDFStatus.DocReplace = new Dictionary<int, byte[]>(); // needed for approved unapproved exports as well 
                 frmPDFStatus.ShowDialog();
                 // The form is expected to have written myFileName into TemporaryFolder;
                 // TryToDelete removed any older copy first. FileShare.ReadWrite lets the file be
