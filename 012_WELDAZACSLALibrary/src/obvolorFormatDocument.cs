@@ -76,10 +76,9 @@ namespace WELDAZA.CSLA.Library
         {
             if (xn == null) return null;
             XmlNodeList first = xn.SelectNodes(path);
-            XmlNodeList found = first;
             for (int depth = 0; xn != null && depth < 20; depth++)
             {
-                found = xn.SelectNodes(path);
+                XmlNodeList found = xn.SelectNodes(path);
                 if (found.Count > 0) return found;
                 xn = InheritedNode(xn);
             }

@@ -181,7 +181,7 @@ namespace Jaldalin.Print.Library.Tests
 
 			PromsPrinter printer = new PromsPrinter(ProcedureInfo.GetItemAndChildren(section.MyProcedure.ItemID), "0", "None", false, false, Folder(), false, true,
 				new ChangeBarDefinition(), "K-1.pdf", false, false, "", false, false);
-			string pdf = printer.Print(Folder(), true, false);
+			printer.Print(Folder(), true, false);
 			Assert.Equal(Path.Combine(Folder(), "K-1_Placekeeper.rtf"), printer.MyPlacekeeper.FileName);
 			string placekeeper = File.ReadAllText(printer.MyPlacekeeper.FileName);
 			Assert.Contains("Monitor the level", placekeeper);

@@ -110,7 +110,7 @@ namespace PrintMSWord.Tests
 		public void Analyze_ReportsTheLengthOfEachWordSection()
 		{
 			DocVersionInfo set;
-			ProcedureInfo procInfo = MakeProcedure("P-300", out set);
+			MakeProcedure("P-300", out set);
 			using (frmAnalyze form = new frmAnalyze())
 			{
 				form.Show();

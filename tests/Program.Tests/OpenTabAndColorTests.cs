@@ -45,7 +45,7 @@ namespace Program.Tests
         public void ReplacingAnOpenProcedureByPasteClosesItsTab()
         {
             ProcedureInfo open = Make.Procedure(Make.ProcedureSet("Tab replace"), null, "RP-1", "Cut the pipe");
-            ProcedureInfo copied = Make.Procedure(open.MyDocVersion, open, "RP-2", "Bend the pipe");
+            Make.Procedure(open.MyDocVersion, open, "RP-2", "Bend the pipe");
             using (frmWELDAZA main = new frmWELDAZA())
             {
                 main.Show();
