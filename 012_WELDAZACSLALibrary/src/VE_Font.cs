@@ -60,7 +60,7 @@ namespace WELDAZA.CSLA.Library
                 if (_Style == null)
                 {
                     XmlNode xn = FontNode("Font/@Style");
-                    _Style = new LazyLoad<E_Style?>((xn == null || xn.InnerText == string.Empty) ? (E_Style)0 : (E_Style)Enum.Parse(typeof(E_Style), xn.InnerText));
+                    _Style = new LazyLoad<E_Style?>((xn == null || xn.InnerText == string.Empty) ? E_Style.None : (E_Style)Enum.Parse(typeof(E_Style), xn.InnerText));
                 }
                 return _Style.Value;
             }
@@ -93,7 +93,7 @@ namespace WELDAZA.CSLA.Library
                 if (_WindowsFont == null)
                 {
                     FontStyle fs = FontStyle.Regular;
-                    E_Style style = Style ?? (E_Style)0;
+                    E_Style style = Style ?? E_Style.None;
                     if ((style & E_Style.Bold) != 0) fs |= FontStyle.Bold;
                     if ((style & E_Style.Italics) != 0) fs |= FontStyle.Italic;
                     if ((style & E_Style.Underline) != 0) fs |= FontStyle.Underline;
