@@ -881,7 +881,7 @@ namespace ctlXMLEditLib
 					}
 					else if( baseObject is XmlSchemaPatternFacet )
 					{
-						facet = (XmlSchemaFacet) baseObject;
+						facet = baseObject;
 						pattern = facet.Value;
 					}
 

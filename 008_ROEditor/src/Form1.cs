@@ -2313,7 +2313,7 @@ namespace ROEditor
 				if(selele.Name != "RO_Root")
 				{
 					ArrayList allfieldlist = myrodb.RODB_GetFields(selele, 0);
-					fldList               = (ArrayList) myrodb.RODB_GetFieldsInUse(selele, allfieldlist, "FieldsInUse", ref setData, true);
+					fldList               = myrodb.RODB_GetFieldsInUse(selele, allfieldlist, "FieldsInUse", ref setData, true);
 				}
 				if(fldList != null)
 				{

@@ -253,7 +253,7 @@ namespace ROEditor
       StatusWin.StatusBoxTitle="Processing "+Thedbinfo.dbiTitle;
       Thedbinfo.dbiAP=TmpNode.GetAttribute("AccPageIDPrefix");
       string AccPageIDTemplate=TmpNode.GetAccPageIDTemplate();
-      ArrayList availlist = ROdatabase.RODB_GetFields((RODBInterface.ObvolorXmlElement)TmpNode,2);
+      ArrayList availlist = ROdatabase.RODB_GetFields(TmpNode,2);
       InUseListStack=new Stack();
       RtnValTmplateStack=new Stack();
       widestAcPgId = 0;

@@ -220,8 +220,8 @@ namespace ROFST_FILE
                 i++;
                 switch (str[i])
                 {
-                    case (char)'{':	++cnt; break;
-                    case (char)'}':	--cnt; break;
+                    case '{':	++cnt; break;
+                    case '}':	--cnt; break;
                 }
             }
             return i;

@@ -175,7 +175,7 @@ namespace WELDAZA
             {
                 if (siField.type.ToLower() == "text")
                 {
-                    StepRTB stepRTB = (StepRTB)_DicStepRtb[siField.name];
+                    StepRTB stepRTB = _DicStepRtb[siField.name];
 
                     // Mono's box ends its RTF lines with LF alone; the stripping below takes CRLF.
                     string rtf = System.Text.RegularExpressions.Regex.Replace(stepRTB.Rtf, "\r?\n", "\r\n");
@@ -192,7 +192,7 @@ namespace WELDAZA
                 }
                 else if (siField.type.ToLower() == "logical")
                 {
-                    CheckBox cb = (CheckBox)_DicCheckBox[siField.name];
+                    CheckBox cb = _DicCheckBox[siField.name];
                     // Logical fields are always saved as "Y" or "N". A field with no stored value
                     // therefore counts as changed on the first OK, even when left unchecked.
                     string newText = (cb.Checked) ? "Y" : "N";

@@ -200,7 +200,7 @@ namespace WELDAZA
 
             if (roi != null )
             {
-                using (ROFst _myROFst = (ROFst)roi.Get())
+                using (ROFst _myROFst = roi.Get())
                 {
                     _DocVersionConfig.MyDocVersion.DocVersionAssociations.Add(_myROFst);
                 }

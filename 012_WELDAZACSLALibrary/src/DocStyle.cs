@@ -324,11 +324,11 @@ namespace WELDAZA.CSLA.Library
                 // example, PageStyle="2" gives "//PageStyles/PageStyle[3]". The leading //
                 // searches the whole document, not just this node.
                 string q = "//PageStyles/PageStyle[";
-                string path = q + ((int?)IntLookup("@PageStyle") + 1).ToString() + "]";
+                string path = q + (IntLookup("@PageStyle") + 1).ToString() + "]";
                 XmlNode x = SelectSingleNode(path);
                 // Only the first lookup is kept, so a later change to @PageStyle is not picked up.
                 if (_pagestyle == null)
-                    _pagestyle = new PageStyle(SelectSingleNode(q + ((int?)IntLookup("@PageStyle") + 1).ToString() + "]"));
+                    _pagestyle = new PageStyle(SelectSingleNode(q + (IntLookup("@PageStyle") + 1).ToString() + "]"));
                 return _pagestyle;
             }
         }

@@ -836,7 +836,7 @@ namespace WELDAZA.CSLA.Library
       {
         if (this.MyParent != null)
           this.MyParent.RefreshChildFolders();
-        this._ParentID = (int)tmp.ParentID;
+        this._ParentID = tmp.ParentID;
       }
       this._MyParent = null;
       if (this.MyParent != null)
@@ -864,7 +864,7 @@ namespace WELDAZA.CSLA.Library
         this.MyFormat.RefreshFormatFolders();
       this._ManualOrder = tmp.ManualOrder;
       this._Config = tmp.Config;
-      this._DTS = (System.DateTime)tmp.DTS;
+      this._DTS = tmp.DTS;
       this._UsrID = tmp.UsrID;
       // Drops the cached FolderConfig so it is rebuilt from the new Config text.
       _FolderInfoExtension.Refresh(this);
@@ -891,7 +891,7 @@ namespace WELDAZA.CSLA.Library
       {
         if (this.MyParent != null)
           this.MyParent.RefreshChildFolders();
-        this._ParentID = (int)tmp.ParentID;
+        this._ParentID = tmp.ParentID;
       }
       this._MyParent = null;
       if (this.MyParent != null)
@@ -910,7 +910,7 @@ namespace WELDAZA.CSLA.Library
         this.MyFormat.RefreshFormatFolders();
       this._ManualOrder = tmp.ManualOrder;
       this._Config = tmp.Config;
-      this._DTS = (System.DateTime)tmp.DTS;
+      this._DTS = tmp.DTS;
       this._UsrID = tmp.UsrID;
       _FolderInfoExtension.Refresh(this);
       this.OnChange();
@@ -936,7 +936,7 @@ namespace WELDAZA.CSLA.Library
       {
         if (this.MyParent != null)
           this.MyParent.RefreshChildFolders();
-        this._ParentID = (int)tmp.ParentID;
+        this._ParentID = tmp.ParentID;
       }
       this._MyParent = null;
       if (this.MyParent != null)
@@ -955,7 +955,7 @@ namespace WELDAZA.CSLA.Library
       this._ShortName = tmp.ShortName;
       this._ManualOrder = tmp.ManualOrder;
       this._Config = tmp.Config;
-      this._DTS = (System.DateTime)tmp.DTS;
+      this._DTS = tmp.DTS;
       this._UsrID = tmp.UsrID;
       _FolderInfoExtension.Refresh(this);
       this.OnChange();

@@ -594,7 +594,7 @@
                   // as it stands.
                   if ((_ROImageFigureCount < 0) ||
                       ((_ROImageFigureCount > 0) && (_ROImageFigures == null)))
-                      _ROImageFigures = FigureInfoList.GetByImageID((int)_ImageID);
+                      _ROImageFigures = FigureInfoList.GetByImageID(_ImageID);
                   if (_ROImageFigureCount < 0) _ROImageFigureCount = _ROImageFigures.Count;
                   return _ROImageFigures;
               }

@@ -523,7 +523,7 @@ namespace WELDAZA.CSLA.Library
 				_DTS = dr.GetDateTime("DTS");
 				_UserID = dr.GetString("UserID");
 				// LastChanged fills the existing 8-byte buffer. Update later sends it back.
-				dr.GetBytes("LastChanged", 0, _LastChanged, 0, (int)8);
+				dr.GetBytes("LastChanged", 0, _LastChanged, 0, 8);
 				_Stage_Name = dr.GetString("Stage_Name");
 				_Stage_Description = dr.GetString("Stage_Description");
 				_Stage_IsApproved = dr.GetInt32("Stage_IsApproved");

@@ -236,7 +236,7 @@ namespace WELDAZA.CSLA.Library
 			try
 			{
 				if (SectionConfig != null)
-					p = (WELDAZA.CSLA.Library.SectionConfig.SectionPagination) SectionConfig.Section_Pagination;
+					p = SectionConfig.Section_Pagination;
 			}
 			catch (Exception )
 			{

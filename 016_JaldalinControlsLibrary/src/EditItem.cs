@@ -187,7 +187,7 @@ namespace Jaldalin.Controls.Library
 				case E_FromType.Caution: return StepType("Caution");
 				case E_FromType.Note: return StepType("Note");
 				case E_FromType.Table: return StepType("Table");
-				case E_FromType.RNO: return StepType("RNOType") ?? (int?)_MyItemInfo.MyContent.Type;
+				case E_FromType.RNO: return StepType("RNOType") ?? _MyItemInfo.MyContent.Type;
 				default: return StepType(_MyItemInfo.IsSection ? "High" : "Substep");
 			}
 		}

@@ -436,13 +436,13 @@ namespace Jaldalin.Print.Library
 							{
 								XmlDocument xdoc = new XmlDocument();
 								xdoc.LoadXml(ai.Config);
-								xmlconfig = (XmlNode)xdoc.SelectSingleNode("//MasterSlave");
+								xmlconfig = xdoc.SelectSingleNode("//MasterSlave");
 							}
 							if (xmlconfig == null)
 								showText += "\r\n\r\nApplicable to all units";
 							else
 							{
-								xmlconfig = (XmlNode)xmlconfig.Attributes.GetNamedItem("Applicability");
+								xmlconfig = xmlconfig.Attributes.GetNamedItem("Applicability");
 								if (xmlconfig.InnerText == "0")
 									showText += "\r\n\r\nApplicable to no units";
 								else
@@ -1414,13 +1414,13 @@ namespace Jaldalin.Print.Library
 							{
 								XmlDocument xdoc = new XmlDocument();
 								xdoc.LoadXml(ai.Config);
-								xmlconfig = (XmlNode)xdoc.SelectSingleNode("//MasterSlave");
+								xmlconfig = xdoc.SelectSingleNode("//MasterSlave");
 							}
 							if (xmlconfig == null)
 								showText += "\r\n\r\nApplicable to all units";
 							else
 							{
-								xmlconfig = (XmlNode)xmlconfig.Attributes.GetNamedItem("Applicability");
+								xmlconfig = xmlconfig.Attributes.GetNamedItem("Applicability");
 								if (xmlconfig.InnerText == "0")
 									showText += "\r\n\r\nApplicable to no units";
 								else
