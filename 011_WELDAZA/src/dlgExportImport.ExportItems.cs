@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using Csla;
 using Jaldalin.Print.Library;
-using E_FromTypes = WELDAZA.CSLA.Library.E_FromType;
 using WELDAZA.CSLA.Library;
 
 namespace WELDAZA
@@ -283,7 +282,7 @@ namespace WELDAZA
             if (ci.ContentPartCount > 0)
             {
                 foreach (PartInfo part in ci.ContentParts)
-                    ExportPart(xn2, part, ((E_FromTypes)part.FromType).ToString().ToLower());
+                    ExportPart(xn2, part, ((E_FromType)part.FromType).ToString().ToLower());
             }
         }
         private void ExportContentAudits(XmlElement xn, ContentInfo ci)
@@ -360,7 +359,7 @@ namespace WELDAZA
             if (ci.ContentPartCount > 0)
             {
                 foreach (PartInfo part in ci.ContentParts)
-                    ExportPart(part, ((E_FromTypes)part.FromType).ToString().ToLower());
+                    ExportPart(part, ((E_FromType)part.FromType).ToString().ToLower());
             }
 
             MyWriter.WriteEndElement();
