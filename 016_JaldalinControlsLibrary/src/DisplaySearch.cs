@@ -48,12 +48,12 @@ namespace Jaldalin.Controls.Library
         /// Returns the first node whose text matches exactly, or null. Every sibling visited before
         /// the match is collapsed; later siblings are left as they are.
         /// </summary>
-        private Node LookInTree(NodeCollection monkeys, string bananna)
+        private Node LookInTree(NodeCollection nodes, string text)
         {
             Node rval = null;
-            foreach (Node n in monkeys)
+            foreach (Node n in nodes)
             {
-                if (n.Text.Equals(bananna))
+                if (n.Text.Equals(text))
                 {
                     rval = n;
                     n.SelectedCell = n.Cells[0];
