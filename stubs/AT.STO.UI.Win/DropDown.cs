@@ -1,5 +1,5 @@
 // Stand-in for AT.STO.UI.Win (the drop-down control library), which no registry serves.
-// Written from its callers in 016: DropDownTree implements IDropDownAware and raises its
+// Written from its callers in Jaldalin.Controls.Library: DropDownTree implements IDropDownAware and raises its
 // events with DropDownValueChangedEventArgs; DisplayTransition fills the tree with
 // DropDownNode items (a tree node; nothing reads the id the callers pass it).
 using System;

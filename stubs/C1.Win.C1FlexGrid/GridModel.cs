@@ -1,7 +1,7 @@
 // Stand-in for the C1FlexGrid grid library (C1.Win.C1FlexGrid), which no registry serves.
-// Written from its callers: 011 dlgApproveProcedure (a grid bound to a list, edited in place),
-// 016 ObvolorFlexGrid and BorderSelectionPanel (a grid of text cells with merged ranges, read from
-// and written to XML), 011 frmVersionsProperties and dlgExportImport and 018 PDFChronologyReport
+// Written from its callers: WELDAZA dlgApproveProcedure (a grid bound to a list, edited in place),
+// Jaldalin.Controls.Library ObvolorFlexGrid and BorderSelectionPanel (a grid of text cells with merged ranges, read from
+// and written to XML), WELDAZA frmVersionsProperties and dlgExportImport and Jaldalin.Print.Library PDFChronologyReport
 // (which read that XML). This file holds the grid's model: rows, columns, cell ranges, cell
 // styles, the grid enums and the event arguments. C1FlexGrid.cs holds the control.
 using System;

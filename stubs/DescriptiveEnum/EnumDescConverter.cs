@@ -1,7 +1,7 @@
 // Stand-in for the DescriptiveEnum library (EnumDescConverter), which no registry serves.
-// Written from the project's callers: 012 puts it as [TypeConverter] on its enums so that
+// Written from the project's callers: WELDAZA.CSLA.Library puts it as [TypeConverter] on its enums so that
 // property grids and combo boxes show each value as the text of its [Description] (or its
-// name when it has none) and turn that text back into the value; 006 calls
+// name when it has none) and turn that text back into the value; PrintMSWord calls
 // GetEnumDescription to print the text of a value.
 using System;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in for the EDWord ActiveX control (EDWordLib, and its Windows Forms wrapper AxEDWordLib),
-// which no registry serves. Written from its caller, 016 DSOTabPanel, which hosts it to show and
+// which no registry serves. Written from its caller, Jaldalin.Controls.Library DSOTabPanel, which hosts it to show and
 // edit a Word section. The real control embeds the word processor; this one opens the document
 // file through the word processor's application object (the Word stand-in of stubs/, reached the
 // way LBWordLibrary reaches it: by the ProgID "Word.Application", late bound), shows the

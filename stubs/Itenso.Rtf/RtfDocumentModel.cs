@@ -1,5 +1,5 @@
 // Stand-in for the Itenso.Rtf library (RTF parser and interpreter), which no registry serves.
-// Written from its callers in 018 (Rtf2iTextSharp, Rtf2Pdf, obvolorPrintObject): an RTF text is
+// Written from its callers in Jaldalin.Print.Library (Rtf2iTextSharp, Rtf2Pdf, obvolorPrintObject): an RTF text is
 // read into a document whose visual content is a list of text runs (each with its font, size,
 // bold, italic, underline, strike-through, hidden, super/subscript, colours and paragraph
 // alignment), special characters, breaks and images, which a visitor walks in order.

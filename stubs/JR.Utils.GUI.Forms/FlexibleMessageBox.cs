@@ -1,5 +1,5 @@
 // Stand-in for JR.Utils.GUI.Forms.FlexibleMessageBox, which no registry serves.
-// Written from its caller (012 ItemInfo): a message box for text that can be long, such as a
+// Written from its caller (WELDAZA.CSLA.Library ItemInfo): a message box for text that can be long, such as a
 // list of transitions. The text sits in a read-only box that scrolls, so the window stays on
 // the screen whatever the length; the buttons answer as MessageBox's do.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for Org.Mentalis.Files.IniReader (the Mentalis INI reader, not served by any registry).
 // Only the members the project calls. The parsing is handed on to the project's own INI parser,
-// Utils.PrivateProfile (004); this class adds what the callers expect of IniReader: a missing file
+// Utils.PrivateProfile (Utils); this class adds what the callers expect of IniReader: a missing file
 // or key gives the default, and the callers' Windows path separators work on this machine.
 using System.IO;
 using Utils;

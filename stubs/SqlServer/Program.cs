@@ -7,7 +7,7 @@
 //     --data  the folder of the SQLite files, one per database: "<Name>.sqlite" (folder made if missing).
 //     --db    a database (the connection's Initial Catalog) and its folder of SQL files; repeat for each database.
 //             "<Name>" alone is a database with no SQL files. Relative folders start at the current directory.
-//   For example: --port 14330 --data /tmp/sqldata --db "WELDAZA=012_WELDAZACSLALibrary/database" --db "WELDAZA RO=008_ROEditor/database"
+//   For example: --port 14330 --data /tmp/sqldata --db "WELDAZA=WELDAZA.CSLA.Library/database" --db "WELDAZA RO=ROEditor/database"
 //   It prints "listening on 127.0.0.1:<N>" when ready and runs until it is stopped. Any user name and password log in.
 //   A login to a database that has no SQLite file and no --db fails (error 4060); "master" is always there, empty.
 //

@@ -1,5 +1,5 @@
 // Stand-in for the XY-plot library (XYPlots.XYPlot), which no registry serves and whose plot
-// language is not in this tree. 006 frmAnalyze hands it an X/Y plot RO's text and draws it
+// language is not in this tree. PrintMSWord frmAnalyze hands it an X/Y plot RO's text and draws it
 // through a VG output: here the plot is drawn plainly as its text in a frame, sized to the text,
 // so that the RO's value stands where the plot goes. Written from that caller.
 using System;

@@ -27,7 +27,7 @@ namespace Library.Tests
 			while (!File.Exists(Path.Combine(root, "WELDAZA.slnx"))) root = Path.GetDirectoryName(root);
 			dir = Path.Combine(Path.GetTempPath(), "libtest-" + Guid.NewGuid().ToString("N"));
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/SqlServer.dll")
-				+ "\" --port 0 --data \"" + dir + "\" --db \"WELDAZA=" + Path.Combine(root, "012_WELDAZACSLALibrary/database") + "\"");
+				+ "\" --port 0 --data \"" + dir + "\" --db \"WELDAZA=" + Path.Combine(root, "WELDAZA.CSLA.Library/database") + "\"");
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
 			server = Process.Start(psi);

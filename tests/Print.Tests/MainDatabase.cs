@@ -20,7 +20,7 @@ namespace Jaldalin.Print.Library.Tests
 			while (!File.Exists(Path.Combine(root, "WELDAZA.slnx"))) root = Path.GetDirectoryName(root);
 			_Folder = Path.Combine(Path.GetTempPath(), "printtests-" + Guid.NewGuid().ToString("N"));
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + Path.Combine(root, "stubs/SqlServer/bin/Debug/SqlServer.dll")
-				+ "\" --port 0 --data \"" + _Folder + "\" --db \"WELDAZA=" + Path.Combine(root, "012_WELDAZACSLALibrary/database") + "\"");
+				+ "\" --port 0 --data \"" + _Folder + "\" --db \"WELDAZA=" + Path.Combine(root, "WELDAZA.CSLA.Library/database") + "\"");
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
 			_Server = Process.Start(psi);

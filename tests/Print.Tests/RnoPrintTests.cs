@@ -24,7 +24,7 @@ namespace Jaldalin.Print.Library.Tests
 			using (SqlCommand cm = cn.CreateCommand())
 			{
 				cm.CommandText = "INSERT INTO Formats (ParentID, Name, Description, Data, GenMac, UserID) VALUES (1, 'RNO base', 'RNO base', @Data, '', 'test')";
-				cm.Parameters.AddWithValue("@Data", File.ReadAllText(Path.Combine(root, "012_WELDAZACSLALibrary/formats/fmtall/Base.xml")));
+				cm.Parameters.AddWithValue("@Data", File.ReadAllText(Path.Combine(root, "WELDAZA.CSLA.Library/formats/fmtall/Base.xml")));
 				cm.ExecuteNonQuery();
 				cm.CommandText = "SELECT MAX(FormatID) FROM Formats";
 				formatID = Convert.ToInt32(cm.ExecuteScalar());

@@ -260,7 +260,7 @@ namespace Program.Tests
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!System.IO.File.Exists(System.IO.Path.Combine(root, "WELDAZA.slnx"))) root = System.IO.Path.GetDirectoryName(root);
-            string shipped = System.IO.Path.Combine(root, "012_WELDAZACSLALibrary/formats");
+            string shipped = System.IO.Path.Combine(root, "WELDAZA.CSLA.Library/formats");
             using (Format fmt = Format.Get(1)) { fmt.Data = fmt.Data.Replace("PurchaseOptions=\"0\"", "PurchaseOptions=\"0\" Changed=\"1\""); fmt.Save(); }
             WithMainWindow(main => Call(main, "UpdateFormats", shipped));
             Assert.Equal(System.IO.File.ReadAllText(System.IO.Path.Combine(shipped, "fmtall/Base.xml")), FormatInfo.Get(1).Data);

@@ -29,7 +29,7 @@ namespace ROEditor.Tests
 			int port = ((IPEndPoint)l.LocalEndpoint).Port;
 			l.Stop();
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --port " + port + " --data \"" + Path.Combine(Dir, "data")
-				+ "\" --db \"WELDAZA RO=" + Path.Combine(root, "008_ROEditor/database") + "\"");
+				+ "\" --db \"WELDAZA RO=" + Path.Combine(root, "ROEditor/database") + "\"");
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
 			server = Process.Start(psi);

@@ -1,8 +1,8 @@
 #!/bin/bash
-# Lists each stored procedure that the business library (012) calls and that has no file in database/procedures, and
+# Lists each stored procedure that the business library (WELDAZA.CSLA.Library) calls and that has no file in database/procedures, and
 # exits non-zero when one lacks its file. A name is any string on a line that sets CommandText or makes a SqlCommand,
 # and any string shaped like a procedure name (getX, addX, updateX, deleteX, existsX, vesp_X) handed on elsewhere.
-# Run from anywhere: bash 012_WELDAZACSLALibrary/database/check-procedures.sh
+# Run from anywhere: bash WELDAZA.CSLA.Library/database/check-procedures.sh
 here="$(cd "$(dirname "$0")" && pwd)"
 names=$( (grep -hE 'CommandText *=|new SqlCommand\(' "$here"/../src/*.cs | grep -oE '"[A-Za-z_][A-Za-z0-9_]*"'
 	grep -ohE '(^|[^=])"(get|add|update|delete|exists|vesp_)[A-Z][A-Za-z0-9_]*"' "$here"/../src/*.cs | grep -oE '"[^"]+"') | tr -d '"' | sort -u)

@@ -38,7 +38,7 @@ namespace WELDAZA.CSLA.Library
         //WithinEachSection has different behavior in EO where Section Title will restart page number if added
         //we render numbers differently this there are restrictions on the text input into section title
         WithinEachSectionNumber = 0x000B,
-        // Page-numbering sequences of a section's pages (the Word-section printer, 006): Unchanged
+        // Page-numbering sequences of a section's pages (the Word-section printer, PrintMSWord): Unchanged
         // continues the procedure's page count, the others restart it.
         Unchanged,
         Numbered,

@@ -7,16 +7,16 @@ set -euo pipefail
 root="$(cd "$(dirname "$0")/.." && pwd)"
 rodir="$(mkdir -p "${1:-$HOME/WELDAZA/RO}" && cd "${1:-$HOME/WELDAZA/RO}" && pwd)"
 port="${RO_SQL_PORT:-14330}"
-exe="$root/008_ROEditor/bin/Debug/ROEditor.exe"
+exe="$root/ROEditor/bin/Debug/ROEditor.exe"
 sql="$root/stubs/SqlServer/bin/Debug/SqlServer.dll"
-[ -f "$exe" ] || dotnet build "$root/008_ROEditor/ROEditor.csproj" -nologo -v q
+[ -f "$exe" ] || dotnet build "$root/ROEditor/ROEditor.csproj" -nologo -v q
 [ -f "$sql" ] || dotnet build "$root/stubs/SqlServer/SqlServer.csproj" -nologo -v q
 [ -f "$rodir/ROAPP.INI" ] || printf '[Database Server]\r\nDriver=SQL SERVER\r\nODBC Driver=FreeTDS\r\nPath=127.0.0.1,%s\r\nUserID=sa\r\nPassword=ro\r\n' "$port" > "$rodir/ROAPP.INI"
 if ! (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
   mkdir -p "$root/.data"
   cd "$root"
-  nohup dotnet "$sql" --port "$port" --data .data/sqlserver --db "WELDAZA=012_WELDAZACSLALibrary/database" \
-    --db "WELDAZA RO=008_ROEditor/database" > .data/sqlserver.log 2>&1 &
+  nohup dotnet "$sql" --port "$port" --data .data/sqlserver --db "WELDAZA=WELDAZA.CSLA.Library/database" \
+    --db "WELDAZA RO=ROEditor/database" > .data/sqlserver.log 2>&1 &
   for i in $(seq 50); do grep -q listening .data/sqlserver.log 2>/dev/null && break; sleep 0.2; done
 fi
 export MONO_IOMAP=all
