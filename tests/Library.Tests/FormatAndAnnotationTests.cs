@@ -20,6 +20,15 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void SectionColumnModeSetToItsDefaultStoresNoOverride()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Columns"), null, "OP-15", "Vent");
+			SectionConfig config = Section.Get(proc.Sections[0].ItemID).SectionConfig;
+			config.Section_ColumnMode = config.Section_ColumnMode;
+			Assert.DoesNotContain("ColumnMode", config.ToString());
+		}
+
+		[Fact]
 		public void AnnotationsAreMadeAndListedByItemAndType()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Annotations"), null, "OP-9", "Isolate");
@@ -33,6 +42,20 @@ namespace Library.Tests
 			Assert.Equal("check the valve number", note.SearchText);
 			Assert.Equal(reviewNote.TypeID, note.TypeID);
 			Assert.Single(AnnotationInfoList.GetByTypeID(reviewNote.TypeID));
+		}
+
+		[Fact]
+		public void ItemAnnotationKeepsItsTypeWhenSavedAgain()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Annotation resave"), null, "OP-13", "Vent");
+			AnnotationType type = AnnotationType.GetByName("Verification Required");
+			Item step = Item.Get(proc.Sections[0].Steps[0].ItemID);
+			ItemAnnotation note = step.ItemAnnotations.Add(type);
+			note.SearchText = "first";
+			step = step.Save();
+			note.SearchText = "second";
+			step.Save();
+			Assert.Equal(type.TypeID, AnnotationInfo.Get(note.AnnotationID).TypeID);
 		}
 	}
 }

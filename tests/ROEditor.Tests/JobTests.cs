@@ -366,6 +366,20 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void AcceptsAMenuValueWithAGreaterThanSignBetweenFields()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<Name> > <Value>";
+				Priv.Click(def, "btnOK_Click");
+				Assert.Equal(DialogResult.OK, def.DialogResult);
+			}
+			Assert.Empty(Dialogs.Messages);
+		}
+
+		[Fact]
 		public void DefinesEachFieldType()
 		{
 			using (Form1 f = Editor.Open(db))
@@ -621,6 +635,73 @@ namespace ROEditor.Tests
 			// An image: its file, its class (none), height and width in hex, one a line.
 			Assert.Equal(new[] { "SP1 8 plot.png\\n00000000\\n000a\\n0014" }, ReadFST().Single().ROs);
 			Assert.True(File.Exists(Path.Combine(db.Dir, "ROFST.Old")));
+		}
+
+		[Fact]
+		public void CreatesROFSTAgainAfterAFieldIsAddedToTheReturnValue()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.NewRO(f, g, "SP1", "100");
+				Priv.Click(f, "menuToolsROFST_Click");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Editor.NewField(def, "Units", "rbSingleLine", Editor.Length("10"));
+				Editor.Use(def, "Units");
+				Priv.Get<TextBox>(def, "tbRetVal").Text = "<Value> <Units>";
+				Priv.Click(def, "btnOK_Click");
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			Assert.Equal(2, Dialogs.Messages.Count(m => m.Contains("New RO.FST file created successfully.")));
+			Assert.Equal(new[] { "SP1 1 100 " }, ReadFST().Single().ROs);
+		}
+
+		/// <summary>An RO form of a group with the image field Drawing in use; its file name box.</summary>
+		static TextBox ImageFileBox(Form1 f)
+		{
+			TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+			RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+			Editor.NewField(def, "Drawing", "rbImage", null);
+			Editor.Use(def, "Drawing");
+			Priv.Click(def, "btnOK_Click");
+			Editor.Select(f, g);
+			Priv.Click(f, "menuNewRefObj_Click");
+			return (TextBox)Priv.Get<Hashtable>(Editor.Edit(f), "myHT")["Image_Filename"];
+		}
+
+		[Fact]
+		public void AnImageFileOfAnotherTypeTypedInIsRefusedAndCleared()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TextBox file = ImageFileBox(f);
+				File.WriteAllText(Path.Combine(db.Dir, "drawing.ps"), "%!PS");
+				file.Text = "drawing.ps";
+				file.Modified = true;
+				Priv.Call(Editor.Edit(f), "GraphicText_lostfocus", file, EventArgs.Empty);
+				Assert.Equal("", file.Text);
+			}
+			Assert.Contains("Not a supported graphics file type.", Dialogs.Messages.Single());
+		}
+
+		[Fact]
+		public void AnImageFileFromElsewhereReplacesTheOlderLocalCopy()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TextBox file = ImageFileBox(f);
+				string local = Path.Combine(db.Dir, "plot.png"), other = Path.Combine(db.Dir, "new", "plot.png");
+				Directory.CreateDirectory(Path.GetDirectoryName(other));
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(20, 10)) bmp.Save(local);
+				using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(30, 10)) bmp.Save(other);
+				File.SetLastWriteTime(local, DateTime.Now.AddDays(-1));
+				Dialogs.Answer = DialogResult.Yes;
+				file.Text = other;
+				file.Modified = true;
+				Priv.Call(Editor.Edit(f), "GraphicText_lostfocus", file, EventArgs.Empty);
+				Assert.Equal(File.ReadAllBytes(other), File.ReadAllBytes(local));
+			}
+			Assert.Contains("An older copy of the selected file", Dialogs.Messages.Single());
 		}
 
 		class FstDb
