@@ -701,9 +701,8 @@ namespace PrintMSWord
         {
             // Lets pending window messages run first, so closed viewers can release their files.
             Application.DoEvents();
-            foreach (string recordedFile in _PDFFiles.ToArray())
+            foreach (string pdfFile in _PDFFiles.ToArray())
             {
-                string pdfFile = recordedFile;
                 FileInfo fileInfo = new FileInfo(pdfFile);
                 try
                 {
