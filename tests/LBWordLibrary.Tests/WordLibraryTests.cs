@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using iTextSharp.text.pdf;
 using LBWordLibrary;
 using Xunit;
@@ -123,6 +125,22 @@ namespace LBWordLibrary.Tests
             doc.FixSymbolCharacters();
             Assert.Null(doc.FontHasSymbolCharacters);
             Assert.Equal("Angle 45\u00B0 and \u00B1 2\r", doc.Ascii);
+        }
+
+        [Fact]
+        public void SectionSavedAsPdfUnderCommaDecimalCulture()
+        {
+            _App.Documents.Open(WriteDocument("culture.doc", "Raise pressure slowly.\r\n"));
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                Assert.True(File.Exists(_App.CreatePDF(Path.Combine(_Folder, "culture.pdf"), false)));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using log4net;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using Microsoft.Win32;
@@ -501,10 +502,10 @@ namespace LBWordLibrary
             // Only the integer part of Version is compared, so "12.0" and "14.0" both go through.
             // Versions above 12 always use the built-in exporter. Version 12 uses it only when the
             // exporter's registry component is present, and otherwise falls back to the printer
-            // driver. Convert.ToSingle reads the text with the current culture, so a decimal comma
-            // culture changes how "12.0" parses.
-            if ((int)Convert.ToSingle(Version) > 12) return CreatePDF2007(pdfFileName, DebugStatus);
-            if ((int)Convert.ToSingle(Version) == 12 && WordPDFExporterInstalled) return CreatePDF2007(pdfFileName, DebugStatus);
+            // driver. The version text always has a dot decimal, so it is read with the invariant
+            // culture, whatever the current culture.
+            if ((int)Convert.ToSingle(Version, CultureInfo.InvariantCulture) > 12) return CreatePDF2007(pdfFileName, DebugStatus);
+            if ((int)Convert.ToSingle(Version, CultureInfo.InvariantCulture) == 12 && WordPDFExporterInstalled) return CreatePDF2007(pdfFileName, DebugStatus);
             if (JaldalinPDFInstalled)
             {
                 _MyLog.WarnFormat("Using JaldalinPDFWriter - MSWord Version = '{0}'", Version);
