@@ -429,10 +429,10 @@ namespace LBWordLibrary
             }
             catch (IOException e)
             {
-                // Only a sharing violation, matched by the start of the message text, means the
-                // file is held open, so the caller should try another name. Any other IO failure
-                // is wrapped and rethrown. This test depends on the English message text.
-                if (e.Message.StartsWith("The process cannot access the file"))
+                // Only a sharing or lock violation, matched by its error code whatever the language
+                // of the message, means the file is held open, so the caller should try another
+                // name. Any other IO failure is wrapped and rethrown.
+                if (e.HResult == unchecked((int)0x80070020) || e.HResult == unchecked((int)0x80070021))
                     return false;
                 throw new Exception(string.Format("Cannot Delete PDF file {0}", pdfFileName), e);
             }
