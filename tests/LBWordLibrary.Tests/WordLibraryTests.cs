@@ -142,5 +142,23 @@ namespace LBWordLibrary.Tests
                 Thread.CurrentThread.CurrentCulture = culture;
             }
         }
+
+        // A collection as the mail client hands it out: each item is reached by its index.
+        public class MailItems
+        {
+            public MailItem this[int Index] { get { return new MailItem { Name = "item " + Index, Type = Index }; } }
+        }
+
+        public class MailItem
+        {
+            public string Name { get; set; }
+            public int Type { get; set; }
+        }
+
+        [Fact]
+        public void AttachmentFetchedByIndex()
+        {
+            Assert.Equal(LBOutlookLibrary.LBOlAttachmentType.olByValue, new LBOutlookLibrary.LBAttachments(new MailItems())[1].Type);
+        }
     }
 }

@@ -25,11 +25,11 @@ namespace LBOutlookLibrary
       }
     }
 
-    public LBAttachment Item
+    public LBAttachment this[int Index]
     {
       get
       {
-        return new LBAttachment(GetProperty("Item"));
+        return new LBAttachment(GetProperty("Item", Index));
       }
     }
 
