@@ -160,5 +160,11 @@ namespace LBWordLibrary.Tests
         {
             Assert.Equal(LBOutlookLibrary.LBOlAttachmentType.olByValue, new LBOutlookLibrary.LBAttachments(new MailItems())[1].Type);
         }
+
+        [Fact]
+        public void RecipientFetchedByIndex()
+        {
+            Assert.Equal("item 2", new LBOutlookLibrary.LBRecipients(new MailItems())[2].Name);
+        }
     }
 }

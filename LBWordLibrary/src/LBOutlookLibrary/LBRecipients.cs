@@ -24,11 +24,11 @@ namespace LBOutlookLibrary
       }
     }
 
-    public LBRecipient Item
+    public LBRecipient this[int Index]
     {
       get
       {
-        return new LBRecipient(GetProperty("Item"));
+        return new LBRecipient(GetProperty("Item", Index));
       }
     }
 
