@@ -190,21 +190,23 @@ namespace PrintMSWord
 
                 Proms2010Section proms2010Section = proms2010Procedure == null ? null : proms2010Procedure.GetSection(mySection);
                 OnStatusChanged("Get Section", PromsPrinterStatusType.GetSection);
+                // The page count comes from the older system's section, so it also limits how many
+                // converted pages are read. A section the older system lacks has no background
+                // pages, and its converted pages are printed alone.
+                int pageCount = proms2010Section != null ? proms2010Section.PageCount : (MSWordReader == null ? 0 : MSWordReader.NumberOfPages);
                 // Numbering is restored before a section's pages and saved after them. This lets
                 // sections with Unchanged numbering continue one running page count.
-                SetupPageNumbering(mySection.MyDocStyle, proms2010Section.PageCount);
+                SetupPageNumbering(mySection.MyDocStyle, pageCount);
 
-                // The page count comes from the older system's section, so it also limits how many
-                // converted pages are read.
-                for (int i = 0; i < proms2010Section.PageCount; i++)
+                for (int i = 0; i < pageCount; i++)
                 {
                     // iText page numbers start at 1, so the background page is offset by the
                     // section's starting page in the older file; with StartingPage 4 the first
                     // section page reads page 5.
-                    int page = 1 + i + proms2010Section.StartingPage;
+                    int page = 1 + i + (proms2010Section == null ? 0 : proms2010Section.StartingPage);
 
                     // Read the 16-Bit from WELDAZA
-                    if (PROMS16Reader != null)
+                    if (PROMS16Reader != null && proms2010Section != null)
                     {
                         PdfImportedPage import16 = cb.PdfWriter.GetImportedPage(PROMS16Reader, page);
                         OnStatusChanged("Read WELDAZA", PromsPrinterStatusType.Read16);

@@ -106,6 +106,41 @@ namespace PrintMSWord.Tests
 			Directory.Delete(folder, true);
 		}
 
+		/// <summary>
+		/// Prints the procedure to a new folder with the given print settings and returns the PDF.
+		/// </summary>
+		private static byte[] PrintProcedure(ProcedureInfo procInfo, Proms2010Print print)
+		{
+			string output = Path.Combine(Path.GetTempPath(), "printmsword-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(output);
+			PromsPrinter printer = new PromsPrinter(procInfo, "4", "12/1/2026", "DRAFT");
+			try { printer.Print(output, print, null, null); }
+			catch (Win32Exception) { }
+			byte[] pdf = File.ReadAllBytes(Path.Combine(output, procInfo.DisplayNumber + ".pdf"));
+			Directory.Delete(output, true);
+			return pdf;
+		}
+
+		[Fact]
+		public void Procedure_MissingFromThePrintSettings_IsPrintedFromItsConvertedPages()
+		{
+			DocVersionInfo set;
+			ProcedureInfo procInfo = MakeProcedure("P-400", out set);
+			string folder = Path.Combine(Path.GetTempPath(), "printmsword-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			WriteOlderPdf(Path.Combine(folder, "P-400.pdf"), 2);
+			Proms2010Print print = new Proms2010Print();
+			print.PROMS16_Folder = folder;
+
+			byte[] pdf = PrintProcedure(procInfo, print);
+			Assert.Equal(2, new PdfReader(pdf).NumberOfPages);
+			string page1 = PdfRead.Text(pdf, 1).Replace("\n", "");
+			Assert.Contains("Set the pump to RO Not Found before starting.", page1);
+			Assert.DoesNotContain("Older system", page1);
+			Assert.Contains("Page 2 of 2", PdfRead.Text(pdf, 2).Replace("\n", ""));
+			Directory.Delete(folder, true);
+		}
+
 		[Fact]
 		public void Analyze_ReportsTheLengthOfEachWordSection()
 		{
