@@ -380,8 +380,9 @@ namespace PrintMSWord
                     FormatInfo f = mySection.ActiveFormat;
 
                     DocStyle _MyDoc = mySection.MyDocStyle;
-                    // Printing_Length is rounded up to whole pages; 2.3 counts as 3 pages.
-                    int stepSize = Convert.ToInt32(Math.Ceiling(mySection.MyContent.MyEntry.MyDocument.DocumentConfig.Printing_Length));
+                    // Printing_Length is rounded up to whole pages; 2.3 counts as 3 pages. A
+                    // section without a Word document counts no pages.
+                    int stepSize = mySection.MyContent.ContentEntryCount == 0 ? 0 : Convert.ToInt32(Math.Ceiling(mySection.MyContent.MyEntry.MyDocument.DocumentConfig.Printing_Length));
                     // Step sections always count as Unchanged, whatever their numbering sequence
                     // says.
                     switch (_MyDoc.IsStepSection ? E_NumberingSequence.Unchanged : (_MyDoc.NumberingSequence ?? E_NumberingSequence.Unchanged))

@@ -23,11 +23,13 @@ namespace PrintMSWord.Tests
 	{
 		/// <summary>
 		/// A format whose Word sections (doc style 1) have a page list with the procedure number
-		/// and the page of pages.
+		/// and the page of pages, and whose step sections (doc style 0) hold plain steps.
 		/// </summary>
 		private const string FormatXml = @"<PlantFormat><FormatData Name='base' PurchaseOptions='0'><Font Family='Arial' Size='10' Style='None'/>
+<ProcData><ChangeBarData DefaultCBLoc='0 0' ChangeBarMessage='None'/></ProcData>
 <SectData><StepSectionData><StepSectionLayoutData PMode='2'/><StepSectionPrintData/></StepSectionData></SectData>
-<StepData><Step Index='0' Type='Base'><Font Family='Arial' Size='10'/></Step></StepData></FormatData>
+<StepData><Step Index='0' Type='Base'><Font Family='Arial' Size='10'/></Step>
+<Step Index='1' Type='High' ParentType='Base'><Font Family='Arial' Size='10'/></Step></StepData></FormatData>
 <PageStyles><PageStyle Name='Word'><Item Token='{PROCNUM}' Row='30' Col='72' Justify='PSLeft'><Font Family='Arial' Size='10'/></Item>
 <Item Token='Page {PAGE} of {OF}' Row='770' Col='306'><Font Family='Arial' Size='10'/></Item></PageStyle></PageStyles>
 <DocStyles><DocStyle Index='0' Name='Procedure Steps' PageStyle='0' IsStepSection='true'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle>
@@ -139,6 +141,30 @@ namespace PrintMSWord.Tests
 			Assert.DoesNotContain("Older system", page1);
 			Assert.Contains("Page 2 of 2", PdfRead.Text(pdf, 2).Replace("\n", ""));
 			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void Procedure_WithAStepSectionBeforeItsWordSection_IsPrinted()
+		{
+			DocVersionInfo set;
+			ProcedureInfo procInfo = MakeProcedure("P-500", out set);
+			SectionInfo steps = SectionInfo.Get(Section.MakeSection(procInfo, null, "1", "Procedure Steps", 10000).ItemID);
+			Item.MakeNewItem(steps, null, null, "Open valve V-101", 20001, E_FromType.Step);
+			procInfo = ProcedureInfo.Get(procInfo.ItemID);
+			Proms2010Print print = new Proms2010Print();
+			print.PROMS16_Folder = Path.GetTempPath();
+			print.Procedures = new Proms2010Procedures();
+			print.Procedures.Add(new Proms2010Procedure(procInfo));
+			// The step section is written to C:\temp\test.pdf, which Mono writes as C:/temp/test.pdf
+			// and iText reads under its literal name.
+			Directory.CreateDirectory("C:/temp");
+			System.Diagnostics.Process.Start("ln", "-sf C:/temp/test.pdf 'C:\\temp\\test.pdf'").WaitForExit();
+
+			byte[] pdf = PrintProcedure(procInfo, print);
+			Assert.Equal(2, new PdfReader(pdf).NumberOfPages);
+			string page1 = PdfRead.Text(pdf, 1).Replace("\n", "");
+			Assert.Contains("Set the pump to RO Not Found before starting.", page1);
+			Assert.Contains("Page 1 of 2", page1);
 		}
 
 		[Fact]
