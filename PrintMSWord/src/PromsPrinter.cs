@@ -263,6 +263,8 @@ namespace PrintMSWord
             // limit.
             float yBottom = yTop - myItemInfo.MyDocStyle.Layout.PageLength.Value - 2 * obvolorPrintObject.SixLinesPerInch;
             obvolorParagraph.Prefix = myItemInfo.Path;
+            // The step document gets layers of its own; the main document's are kept for its pages.
+            PdfLayer backgroundLayer = _BackgroundLayer, msWordLayer = _MSWordLayer;
             CreateLayers(cb);
             ObvolorSvgPageHelper myHelper = new ObvolorSvgPageHelper(SectionInfo.Get(myItemInfo.ItemID));
             cb.PdfWriter.PageEvent = myHelper;
@@ -282,6 +284,8 @@ namespace PrintMSWord
             obvolorParagraph myParagraph = new obvolorParagraph(null, cb, myItemInfo, (float)myItemInfo.MyDocStyle.Layout.LeftMargin.Value, 0, 0, myItemInfo.ColumnMode, myItemInfo.ActiveFormat);
             myParagraph.ToPdf(cb, yTop, ref yTop, ref yBottom);
             doc.Close();
+            _BackgroundLayer = backgroundLayer;
+            _MSWordLayer = msWordLayer;
             return stepPdf;
         }
 
