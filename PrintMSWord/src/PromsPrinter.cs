@@ -333,10 +333,11 @@ namespace PrintMSWord
             }
             if (result.MyChangeBarType != PrintChangeBar.Without)
             {
+                // A format without change bar locations puts the change bars in column 0.
                 result.MyChangeBarColumn =
                     cbdata.AbsoluteFixedChangeColumn
                     ? (int)cbdata.FixedChangeColumn
-                    : Convert.ToInt32(
+                    : cbdata.DefaultCBLoc == null ? 0 : Convert.ToInt32(
                         cbdata.DefaultCBLoc.Split(" ".ToCharArray())[
                             Convert.ToInt32(result.MyChangeBarLoc)]);
                 if (result.MyChangeBarText == PrintChangeBarText.UserDef)

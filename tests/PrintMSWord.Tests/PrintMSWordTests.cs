@@ -26,7 +26,6 @@ namespace PrintMSWord.Tests
 		/// and the page of pages, and whose step sections (doc style 0) hold plain steps.
 		/// </summary>
 		private const string FormatXml = @"<PlantFormat><FormatData Name='base' PurchaseOptions='0'><Font Family='Arial' Size='10' Style='None'/>
-<ProcData><ChangeBarData DefaultCBLoc='0 0' ChangeBarMessage='None'/></ProcData>
 <SectData><StepSectionData><StepSectionLayoutData PMode='2'/><StepSectionPrintData/></StepSectionData></SectData>
 <StepData><Step Index='0' Type='Base'><Font Family='Arial' Size='10'/></Step>
 <Step Index='1' Type='High' ParentType='Base'><Font Family='Arial' Size='10'/></Step></StepData></FormatData>
