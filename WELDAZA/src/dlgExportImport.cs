@@ -490,8 +490,8 @@ namespace WELDAZA
                     DialogResult choice = MessageBox.Show(this, msgbox, "Overwrite Existing Procedure", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Hand);
                     if (choice == DialogResult.Yes)
                     {
-                        ImportProcedureOverwrite(xd, pi);
-                        isImported = true;
+                        isImported = ImportProcedureOverwrite(xd, pi);
+                        goforimport = isImported; // a refused delete imports nothing, not a new procedure either
                         break;
                     }
                     else if (choice == DialogResult.No)
@@ -617,7 +617,7 @@ namespace WELDAZA
             File.Delete(transitionsFile);
         }
 
-        private void ImportProcedureOverwrite(XmlDocument xd, ProcedureInfo pi)
+        private bool ImportProcedureOverwrite(XmlDocument xd, ProcedureInfo pi)
         {
             floatFoldout = new Dictionary<int, int>();
             oldFormat = new Dictionary<int, string>();
@@ -650,18 +650,19 @@ namespace WELDAZA
             catch (Exception ex)
             {
                 // A failed delete, for example one blocked by an external transition, records the
-                // blocking item and returns without adding anything. The caller can report
+                // blocking item and returns false without adding anything. The caller can report
                 // ExternalTransitionItem.
                 ExternalTransitionItem = pi.HandleSqlExceptionOnDelete(ex);
                 File.Delete(transitionsFile);
                 TurnChangeManagerOff.Execute();
-                return;
+                return false;
             }
             // The last procedure other than the overwritten one was taken before the delete, so the
             // import is placed after it (first when the set held only the overwritten one).
             _MyNewProcedure = AddProcedure(xd.DocumentElement, MyDocVersion, lastProcedure);
             AddTransitions(PendingTransitions);
             FixFloatingFoldouts();
+            return true;
         }
 
 		private void LoadImportDataDocument()

@@ -119,6 +119,53 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void AnOverwriteWhoseDeleteIsRefusedIsNotReportedFinished()
+        {
+            using (RODatabase ro = new RODatabase())
+            {
+                using (ROEditor.Form1 f = Editor.Open(ro))
+                    Priv.Click(f, "menuToolsROFST_Click");
+                RODb roDb = RODb.MakeRODb("Overwrite refused RO", ro.Dir, "cstring", null);
+                DocVersionInfo set = Draft("Overwrite refused 1", roDb);
+                ProcedureInfo proc = Make.Procedure(set, null, "OR-1", "Vent the tank");
+                Dialogs.Start();
+                Dialogs.Answer = DialogResult.Yes; // overwrite
+                // The server refuses the delete, as it does one blocked by an external transition.
+                Sql("CREATE TRIGGER RefuseDelete BEFORE UPDATE OF CurrentDeleteID ON DatabaseInfo WHEN NEW.CurrentDeleteID IS NOT NULL BEGIN SELECT RAISE(ABORT, 'The delete was refused'); END;");
+                try
+                {
+                    using (frmWELDAZA main = new frmWELDAZA())
+                    using (dlgExportImport dlg = new dlgExportImport("Export", ProcedureInfo.GetItemAndChildren(proc.ItemID), main))
+                    using (dlgExportImport imp = new dlgExportImport("Import", set, main))
+                    {
+                        main.Show();
+                        dlg.Show();
+                        ((Button)dlg.Controls.Find("btnExport", true)[0]).PerformClick();
+                        ((Button)dlg.Controls.Find("btnDoExport", true)[0]).PerformClick();
+                        imp.Show();
+                        imp.Controls.Find("txtImport", true)[0].Text = dlg.Controls.Find("txtExport", true)[0].Text;
+                        ((Button)imp.Controls.Find("btnDoImport", true)[0]).PerformClick();
+                    }
+                }
+                finally { Sql("DROP TRIGGER RefuseDelete"); Dialogs.Stop(); }
+                Assert.Contains(Dialogs.Messages, m => m.StartsWith("SQL Exception:"));
+                Assert.DoesNotContain(Dialogs.Messages, m => m.StartsWith("Import: Finished Importing"));
+                DocVersionInfo.ResetProcedures(set.VersionID);
+                Assert.Equal(new[] { proc.ItemID }, DocVersionInfo.Get(set.VersionID).Procedures.Select(p => p.ItemID));
+            }
+        }
+
+        static void Sql(string text)
+        {
+            using (System.Data.SqlClient.SqlConnection cn = Database.WELDAZA_SqlConnection)
+            using (System.Data.SqlClient.SqlCommand cm = cn.CreateCommand())
+            {
+                cm.CommandText = text;
+                cm.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
         public void AProcedureExportedWithItsAuditHistoryHoldsTheStepsEarlierText()
         {
             ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Audit export 1"), null, "AX-1", "Vent the tank");
