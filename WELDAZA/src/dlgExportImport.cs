@@ -651,8 +651,8 @@ namespace WELDAZA
             {
                 // A failed delete, for example one blocked by an external transition, records the
                 // blocking item and returns false without adding anything. The caller can report
-                // ExternalTransitionItem.
-                ExternalTransitionItem = pi.HandleSqlExceptionOnDelete(ex);
+                // ExternalTransitionItem. The server's message is on the exception the delete wraps.
+                ExternalTransitionItem = pi.HandleSqlExceptionOnDelete(ex.InnerException ?? ex);
                 File.Delete(transitionsFile);
                 TurnChangeManagerOff.Execute();
                 return false;

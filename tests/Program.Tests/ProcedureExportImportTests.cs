@@ -119,7 +119,7 @@ namespace Program.Tests
         }
 
         [Fact]
-        public void AnOverwriteWhoseDeleteIsRefusedIsNotReportedFinished()
+        public void AnOverwriteWhoseDeleteIsRefusedIsNotReportedFinishedAndOffersTheBlockingTransition()
         {
             using (RODatabase ro = new RODatabase())
             {
@@ -128,10 +128,16 @@ namespace Program.Tests
                 RODb roDb = RODb.MakeRODb("Overwrite refused RO", ro.Dir, "cstring", null);
                 DocVersionInfo set = Draft("Overwrite refused 1", roDb);
                 ProcedureInfo proc = Make.Procedure(set, null, "OR-1", "Vent the tank");
+                // A step of another set's procedure has a transition to its step.
+                ItemInfo from = Make.Procedure(Make.ProcedureSet("Overwrite refused 2"), null, "OR-2", "Check the tank").Sections[0].Steps[0];
+                DisplayText dt = new DisplayText(from, E_EditPrintMode.Edit, E_ViewMode.Edit, false, E_FieldToEdit.StepText, false, null, null, false);
+                Assert.True(dt.Save(dt.OriginalText + @" per \v <START]\v0 Step ?\v #Link:Transition:1 <NewID> " + proc.Sections[0].Steps[0].ItemID + @"[END>\v0 "));
                 Dialogs.Start();
                 Dialogs.Answer = DialogResult.Yes; // overwrite
-                // The server refuses the delete, as it does one blocked by an external transition.
-                Sql("CREATE TRIGGER RefuseDelete BEFORE UPDATE OF CurrentDeleteID ON DatabaseInfo WHEN NEW.CurrentDeleteID IS NOT NULL BEGIN SELECT RAISE(ABORT, 'The delete was refused'); END;");
+                Dialogs.OnDialog = delegate (Form f) { f.DialogResult = DialogResult.Yes; }; // be placed on the problem transition
+                // The server refuses the delete for that transition.
+                Sql("CREATE TRIGGER RefuseDelete BEFORE UPDATE OF CurrentDeleteID ON DatabaseInfo WHEN NEW.CurrentDeleteID IS NOT NULL BEGIN SELECT RAISE(ABORT, 'OR-1 has External Transitions to Procedure'); END;");
+                ItemInfo blocking;
                 try
                 {
                     using (frmWELDAZA main = new frmWELDAZA())
@@ -145,10 +151,11 @@ namespace Program.Tests
                         imp.Show();
                         imp.Controls.Find("txtImport", true)[0].Text = dlg.Controls.Find("txtExport", true)[0].Text;
                         ((Button)imp.Controls.Find("btnDoImport", true)[0]).PerformClick();
+                        blocking = imp.ExternalTransitionItem;
                     }
                 }
                 finally { Sql("DROP TRIGGER RefuseDelete"); Dialogs.Stop(); }
-                Assert.Contains(Dialogs.Messages, m => m.StartsWith("SQL Exception:"));
+                Assert.Equal(from.ItemID, blocking.ItemID);
                 Assert.DoesNotContain(Dialogs.Messages, m => m.StartsWith("Import: Finished Importing"));
                 DocVersionInfo.ResetProcedures(set.VersionID);
                 Assert.Equal(new[] { proc.ItemID }, DocVersionInfo.Get(set.VersionID).Procedures.Select(p => p.ItemID));
