@@ -70,9 +70,11 @@ namespace WELDAZA.CSLA.Library
     {
       try
       {
-        // Lists fetched for one document are not cached and get no Changed handlers. Item changes
-        // raise no ListChanged on them unless AddEvents is called.
+        // Lists fetched for one document are not cached as the full list is, but their items are
+        // registered and get Changed handlers, so item changes raise ListChanged on them too.
         DocumentAuditInfoList info = DataPortal.Fetch<DocumentAuditInfoList>(new DocumentIDCriteria(docID));
+        DocumentAuditInfo.AddList(info);
+        info.AddEvents();
         return info;
       }
       catch (Exception ex)

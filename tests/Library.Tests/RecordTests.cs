@@ -71,6 +71,20 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void AuditListOfOneDocumentShowsAnEditedAudit()
+		{
+			Document doc = Document.MakeDocument("Audit shown", Bytes, "shown", "", ".docx");
+			DocumentAudit audit = DocumentAudit.MakeDocumentAudit(doc.DocID, "Audit shown", Bytes, "shown", "", DateTime.Now, ObvolorSettings.UserID, ".docx", null, 0);
+			DocumentAuditInfoList shown = DocumentAuditInfoList.Get(doc.DocID);
+			int changes = 0;
+			shown.ListChanged += (sender, e) => changes++;
+			audit.LibTitle = "Audit edited";
+			audit.Save();
+			Assert.Equal("Audit edited", shown.Cast<DocumentAuditInfo>().Single(a => a.AuditID == audit.AuditID).LibTitle);
+			Assert.True(changes > 0);
+		}
+
+		[Fact]
 		public void ApprovedRevisionKeepsItsCheckAndVersion()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Approval"), null, "OP-12", "Sign off");
