@@ -70,9 +70,11 @@ namespace WELDAZA.CSLA.Library
 		{
       try
       {
-        // Per-content lists are not cached and get no Changed handlers. Item changes raise no
-        // ListChanged on them unless AddEvents is called.
+        // Per-content lists are not cached as the full list is, but their items are registered and
+        // get Changed handlers, so item changes raise ListChanged on them too.
         EntryAuditInfoList info = DataPortal.Fetch<EntryAuditInfoList>(new ContentIDCriteria(contentID));
+        EntryAuditInfo.AddList(info);
+        info.AddEvents();
         return info;
       }
       catch (Exception ex)

@@ -85,6 +85,21 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void AuditListOfOneEntryShowsAnEditedAudit()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Entry audits"), null, "OP-13", "Vent tank");
+			Document doc = Document.MakeDocument("Entry audit", Bytes, "entry", "", ".docx");
+			EntryAudit audit = EntryAudit.MakeEntryAudit(proc.ContentID, doc.DocID, DateTime.Now, ObvolorSettings.UserID, 0);
+			EntryAuditInfoList shown = EntryAuditInfoList.Get(proc.ContentID);
+			int changes = 0;
+			shown.ListChanged += (sender, e) => changes++;
+			audit.UserID = "editor";
+			audit.Save();
+			Assert.Equal("editor", shown.Cast<EntryAuditInfo>().Single(a => a.AuditID == audit.AuditID).UserID);
+			Assert.True(changes > 0);
+		}
+
+		[Fact]
 		public void ApprovedRevisionKeepsItsCheckAndVersion()
 		{
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Approval"), null, "OP-12", "Sign off");
