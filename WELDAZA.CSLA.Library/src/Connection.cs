@@ -1096,10 +1096,9 @@ namespace WELDAZA.CSLA.Library
       {
         if (_MyLog.IsErrorEnabled) _MyLog.Error("Connection.DataPortal_Update", ex);
         _ErrorMessage = ex.Message;
-        // A concurrency conflict is recognized only by this message suffix. It is not rethrown: it
-        // is kept in ErrorMessage and the save returns normally, so callers must check
-        // ErrorMessage. Any other failure propagates.
-        if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+        // Every failure, including a concurrency conflict, is kept in ErrorMessage and rethrown,
+        // so Save does not return normally with the changes unsaved.
+        throw;
       }
     }
 
@@ -1146,7 +1145,7 @@ namespace WELDAZA.CSLA.Library
         if (_MyLog.IsErrorEnabled) _MyLog.Error("Connection.SQLUpdate", ex);
         _ErrorMessage = ex.Message;
         // Conflicts are handled the same way as in DataPortal_Update.
-        if (!ex.Message.EndsWith("has been edited by another user.")) throw ex;
+        throw;
       }
     }
 
