@@ -151,6 +151,7 @@ namespace Jaldalin.Controls.Library
                     // need to update this one
                     if (sc == null || (sc!=null && sc.Step_FloatingFoldout != si.ItemID) )
                     {
+                        if (sc == null) sc = new StepConfig(item);
                         sc.Step_FloatingFoldout = si.ItemID;
                         Change=true;
                     }
