@@ -37,7 +37,7 @@ namespace Jaldalin.Controls.Library
 		/* csconly */	"CAUTION     ",
 		/* sctext */	"o ",
 		/* sntext */	"o ",
-		/* cas_caution */	"NOTE     ",
+		/* cas_caution */	"CAUTION     ",
 		/* p_seqlist */	"",
 		/* p_seqlistvis */	"",
 		/* thepprint */	"o ",
