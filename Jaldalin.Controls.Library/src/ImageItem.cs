@@ -368,7 +368,7 @@ namespace Jaldalin.Controls.Library
             _newSizeWd = wd / (MyStepPanel.DPI / 72);
             _newSizeHt = ht / (MyStepPanel.DPI / 72);
           // Items whose type menu name contains "AER" keep their location when resized.
-          if(!MyItemInfo.FormatStepData.StepEditData.TypeMenu.MenuItem.ToUpper().Contains("AER"))
+          if(!(MyItemInfo.FormatStepData.StepEditData.TypeMenu.MenuItem ?? MyItemInfo.FormatStepData.Type).ToUpper().Contains("AER"))
             ItemLocation = TableLocation(MyStepSectionLayoutData, ItemWidth);
             IsDirty = true;         // User must manually do F3/Save otherwise the NEW size will be lost
         }

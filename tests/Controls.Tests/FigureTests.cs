@@ -67,5 +67,42 @@ namespace Controls.Tests
 				Assert.True(asked);
 			}
 		}
+
+		[Fact]
+		public void ResizedFigureIsSavedAtItsSizeInPoints()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Figure 2"), null, "OP-62", "Check the tank level");
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure62.png");
+			new Bitmap(40, 20).Save(file);
+			System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				form.Controls.Add(tc);
+				form.Show();
+				StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
+				Timer t = new Timer();
+				t.Tick += delegate
+				{
+					foreach (Form f in Application.OpenForms)
+						if (f != form && f.AcceptButton != null)
+						{
+							t.Stop();
+							foreach (Control c in f.Controls)
+								if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
+							f.AcceptButton.PerformClick();
+							return;
+						}
+				};
+				t.Start();
+				ImageItem figure = (ImageItem)panel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+				// 240 by 120 pixels at 96 DPI are 180 by 90 points
+				figure.SizeImage(240, 120);
+				figure.SaveContents();
+				// read back as saved (the figure's read-only image keeps the size it was loaded with)
+				using (WELDAZA.CSLA.Library.Image saved = WELDAZA.CSLA.Library.Image.Get(figure.MyItemInfo.MyContent.ContentID))
+					Assert.Equal("<Config><Image Width=\"180\" Height=\"90\" /></Config>", saved.Config);
+			}
+		}
 	}
 }
