@@ -363,10 +363,9 @@ namespace Jaldalin.Controls.Library
             MyPictureBox.SizeMode = PictureBoxSizeMode.Zoom;
             this.Width = MyPictureBox.Width + ImageMargin;
             this.Height = MyPictureBox.Height + 10;
-            // The new size is kept in points for saving. DPI / 72 is integer division here: at 144
-            // DPI the divisor is 2, so a 300 pixel width gives 150.
-            _newSizeWd = wd / (MyStepPanel.DPI / 72);
-            _newSizeHt = ht / (MyStepPanel.DPI / 72);
+            // The new size is kept in pixels; SaveContents and SaveImage turn it into points.
+            _newSizeWd = wd;
+            _newSizeHt = ht;
           // Items whose type menu name contains "AER" keep their location when resized.
           if(!(MyItemInfo.FormatStepData.StepEditData.TypeMenu.MenuItem ?? MyItemInfo.FormatStepData.Type).ToUpper().Contains("AER"))
             ItemLocation = TableLocation(MyStepSectionLayoutData, ItemWidth);

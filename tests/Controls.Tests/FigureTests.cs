@@ -102,6 +102,12 @@ namespace Controls.Tests
 				// read back as saved (the figure's read-only image keeps the size it was loaded with)
 				using (WELDAZA.CSLA.Library.Image saved = WELDAZA.CSLA.Library.Image.Get(figure.MyItemInfo.MyContent.ContentID))
 					Assert.Equal("<Config><Image Width=\"180\" Height=\"90\" /></Config>", saved.Config);
+				// 300 by 200 pixels at 144 DPI are 150 by 100 points
+				panel.DPI = 144;
+				figure.SizeImage(300, 200);
+				figure.SaveContents();
+				using (WELDAZA.CSLA.Library.Image saved = WELDAZA.CSLA.Library.Image.Get(figure.MyItemInfo.MyContent.ContentID))
+					Assert.Equal("<Config><Image Width=\"150\" Height=\"100\" /></Config>", saved.Config);
 			}
 		}
 	}
