@@ -1742,6 +1742,11 @@ namespace ROEditor
 						MessageBox.Show("Subgroup Definition does not exist, check Subgroup Definition under Properties for the Group that contains this Subgroup.");
 						return;
 					}
+					// clear editing window will hit right button; done before the new element
+					// exists, so a Yes saves the edited RO itself and a Cancel leaves nothing.
+					int clresp = roTreeView_ClearEditDisplay(false);
+					if(clresp == -1)
+						return;
 					// As for a new RO, the selected group's children are read first.
 					LoadKids(roTreeView.SelectedNode);
 						// create a new one
@@ -1758,10 +1763,6 @@ namespace ROEditor
 					}
 					newone = newonetmp;
 					ArrayList reqfields=curelem.GetRequiredFields();
-					// clear editing window will hit right button
-					int clresp = roTreeView_ClearEditDisplay(false);
-					if(clresp == -1)
-						return;
 					// clear what is on it
 					roListView_ClearListDisplay();
 					CreateCtlXmlEdit2(newonetmp, myschema, reqfields);

@@ -108,6 +108,39 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void ANewSubgroupSavesTheEditedROFirstAndLeavesNothingOnCancel()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
+				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
+				Editor.Use(def, "System");
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
+				Priv.Click(def, "btnOK_Click");
+				TreeNode ro = Editor.NewRO(f, g, "SP1", "100");
+				Editor.Select(f, ro);
+				Editor.Type(f, "Value", "200");
+				Dialogs.Answer = DialogResult.Cancel;
+				Priv.Click(f, "menuNewGroup_Click");
+				Assert.Empty(El(g).GetElementsByTagName("obvolorGroup"));
+				Dialogs.Answer = DialogResult.Yes;
+				Priv.Click(f, "menuNewGroup_Click");
+				Editor.Type(f, "System", "Reactor Coolant");
+				Editor.Toolbar(f, "Save");
+				Assert.Equal(2, Dialogs.Messages.Count(m => m.Contains("Do you want to save your changes?")));
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal(new[] { "Reactor Coolant", "SP1" }, g.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+				Assert.Equal("200", El(Editor.Node(g, "SP1"))["Value"].InnerText);
+			}
+		}
+
+		[Fact]
 		public void CreatesAnROFromItsGroupsFields()
 		{
 			using (Form1 f = Editor.Open(db))
