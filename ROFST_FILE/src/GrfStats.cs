@@ -11,8 +11,8 @@ namespace ROFST_FILE
     {
         public string PixFileName;
         public int PixFileTime;
-        public short PixFileHeight;
-        public short PixFileWidth;
+        public int PixFileHeight;
+        public int PixFileWidth;
 
         public void Clear()
         {
@@ -81,8 +81,7 @@ namespace ROFST_FILE
             }
 
             PixFileHeight = System.Convert.ToInt16( sb.ToString(), 16 );
-            // Scaled by 120, so a height of 0x10 becomes 1920. The short multiply wraps at values
-            // above 273.
+            // Scaled by 120, so a height of 0x10 becomes 1920.
             PixFileHeight *= PixToMeters_Vertical;
             sb.Remove( 0, sb.Length );
 
@@ -93,8 +92,7 @@ namespace ROFST_FILE
                 index++;
             }
             PixFileWidth = System.Convert.ToInt16( sb.ToString(), 16 );
-            // Scaled by 60, so a width of 0x10 becomes 960. The short multiply wraps at values
-            // above 546.
+            // Scaled by 60, so a width of 0x10 becomes 960.
             PixFileWidth *= PixToMeters_Horizontal;
         }
 

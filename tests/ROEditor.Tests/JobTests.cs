@@ -689,6 +689,15 @@ namespace ROEditor.Tests
 			Assert.Equal(new[] { "SP1 1 100 " }, ReadFST().Single().ROs);
 		}
 
+		[Fact]
+		public void GraphicStatsKeepAHeightAndWidthPastTheShortRange()
+		{
+			GrfStats stats = new GrfStats();
+			stats.Load("plot.png\n00000000\n0112\n0226");
+			Assert.Equal(274 * 120, stats.PixFileHeight);
+			Assert.Equal(550 * 60, stats.PixFileWidth);
+		}
+
 		/// <summary>An RO form of a group with the image field Drawing in use; its file name box.</summary>
 		static TextBox ImageFileBox(Form1 f)
 		{
