@@ -189,6 +189,14 @@ namespace ROEditor
 					success = myrodb.RODB_NewFieldRecord(myrof, myelem, schemastr, editlevel, null);
 				else
 					success = myrodb.RODB_UpdateFieldRecord(myrof, myelem, schemastr, origname, fname, editlevel, false);
+				// A failed save keeps the dialog open, as in the text and combination editors; a new
+				// field then gets no name, so the definition form leaves it out.
+				if (!success)
+				{
+					if (original_type == 0)
+						myrof.SetFieldname(null);
+					return;
+				}
 				Close();
 				return;
 			}

@@ -491,6 +491,21 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void ANewImageFieldWhoseSaveFailsIsNotListed()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.NewGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				// The group is deleted, as by another user, while its definition is open.
+				Assert.True(Editor.DB(f).RODB_DeleteGroup(El(g), null, null));
+				Editor.NewField(def, "Drawing", "rbImage", null);
+				Assert.Empty(Priv.Get<ListBox>(def, "lboxAvail").Items);
+			}
+			Assert.Contains(Dialogs.Messages, m => m.StartsWith("Database Write Error"));
+		}
+
+		[Fact]
 		public void ANewFieldRefusedForNoTypeAndCancelledIsNotListed()
 		{
 			using (Form1 f = Editor.Open(db))
