@@ -175,10 +175,11 @@ namespace ROEditor
     }
     /// <summary>
     /// Removes a leading "__" before a digit, turns "__" into a space, and decodes each "-._"
-    /// followed by 3 decimal digits into that character code; "-._065" becomes "A".
+    /// followed by 3 decimal digits into that character code; "-._065" becomes "A". A null
+    /// name, the template of a group left with no return value, comes back null.
     /// </summary>
     private string CvtFldToUserFld(string fldname){
-      if(fldname.Length<2) return fldname;
+      if(fldname==null || fldname.Length<2) return fldname;
       string str;
       if(fldname.Substring(0,2)=="__" && Char.IsDigit(fldname,2))
         str= fldname.Substring(2,fldname.Length-2);

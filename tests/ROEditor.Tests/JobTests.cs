@@ -562,6 +562,22 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void CreatesROFSTForAGroupWithNoReturnValue()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "FieldsInUse", "Setpoints", -1));
+				Priv.Get<TextBox>(def, "tbRetVal").Text = "";
+				Priv.Click(def, "btnOK_Click");
+				Editor.NewRO(f, g, "SP1", "100");
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			Assert.Equal(new[] { "Create RO.FST file: New RO.FST file created successfully." }, Dialogs.Messages.ToArray());
+			Assert.Equal(new[] { "SP1 1 " }, ReadFST().Single().ROs);
+		}
+
+		[Fact]
 		public void CreatesROFSTRightAfterANewTopGroup()
 		{
 			using (Form1 f = Editor.Open(db))
