@@ -517,9 +517,10 @@ namespace ROEditor
 		}
 
 		/// <summary>
-		/// Closes the editor and, unless cancel is true, first offers to save changed data. Returns
-		/// -1 when the user cancels or the save fails, leaving the editor open. Returns 0
-		/// otherwise, including when no editor is open.
+		/// Closes the editor and, unless cancel is true, first offers to save changed data; a new
+		/// element left unsaved is taken out of the tree with it. Returns -1 when the user cancels
+		/// or the save fails, leaving the editor open. Returns 0 otherwise, including when no
+		/// editor is open.
 		/// </summary>
 		protected  int roTreeView_ClearEditDisplay(bool cancel)
 		{
@@ -545,6 +546,12 @@ namespace ROEditor
 								return -1;
 						}
 					}
+				}
+				// A new element left unsaved goes with its editor, so none stays in the tree.
+				if(newone != null)
+				{
+					newone.ParentNode.RemoveChild(newone);
+					newone = null;
 				}
 				ctlXMLEdit2.Dispose();
 				this.panel2.Controls.Remove(ctlXMLEdit2);
