@@ -630,14 +630,15 @@ namespace ROEditor
 		}
 		private void EditRO(ObvolorXmlElement curelem)
 		{
-			newone = null;
 			// do if it is a group and not a root and it will clear editing window
 			if(curelem.Name == "RO_Root" || curelem.ParentNode.Name == "RO_Root")
 				return;
-			// clear editing window will hit right button
+			// clear editing window will hit right button; a new element being edited is saved or
+			// dropped there, so it is let go only after that
 			int clresp = roTreeView_ClearEditDisplay(false);
 			if(clresp == -1)
 				return;
+			newone = null;
 			// clear what is on it
 			roListView_ClearListDisplay();
 			// get schema and req fields lyst if it called this

@@ -184,6 +184,29 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void ANewROIsSavedAfterItsGroupIsDoubleClicked()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuNewRefObj_Click");
+				Priv.Click(f, "roTreeView_OnDoubleClick");
+				Editor.Type(f, "Name", "SP1");
+				Editor.Type(f, "Value", "100");
+				Editor.Toolbar(f, "Save");
+				Assert.Equal("Setpoints", g.Text);
+			}
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.Node(Editor.Root(f), "Setpoints");
+				g.Expand();
+				Application.DoEvents();
+				Assert.Equal("100", El(Editor.Node(g, "SP1"))["Value"].InnerText);
+			}
+		}
+
+		[Fact]
 		public void EditsAndSavesAnRO()
 		{
 			using (Form1 f = Editor.Open(db))
