@@ -374,7 +374,10 @@ namespace ROEditor
           {
             bool bIgnoreNode = false;
             RODBInterface.ObvolorXmlElement ObvolorNode=(RODBInterface.ObvolorXmlElement)CurrentNode;
-            if(ObvolorNode.Name=="obvolorGroup")
+            // A new group or RO still in the editor has no record yet, so it is left out.
+            if(!ObvolorNode.HasAttribute("RecID"))
+              bIgnoreNode=true;
+            else if(ObvolorNode.Name=="obvolorGroup")
             {
               match=0;
               // Subgroups get their own type accumulator; its result is OR'd into this group's

@@ -164,6 +164,26 @@ namespace ROEditor.Tests
 		}
 
 		[Fact]
+		public void CreatesROFSTWhileANewSubgroupIsUnsaved()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
+				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
+				Editor.Use(def, "System");
+				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
+				Priv.Click(def, "btnOK_Click");
+				Editor.Select(f, g);
+				Priv.Click(f, "menuNewGroup_Click");
+				Editor.Type(f, "System", "Reactor Coolant");
+				Dialogs.Answer = DialogResult.No;
+				Priv.Click(f, "menuToolsROFST_Click");
+			}
+			Assert.Contains("Create RO.FST file: New RO.FST file created successfully.", Dialogs.Messages);
+		}
+
+		[Fact]
 		public void CreatesAnROFromItsGroupsFields()
 		{
 			using (Form1 f = Editor.Open(db))
