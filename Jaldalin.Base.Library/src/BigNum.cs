@@ -68,7 +68,7 @@ namespace Jaldalin.Base.Library
 			List<int> otherpart = other.GetFlags();
 			if(otherpart.Count == 0) return false;
 			foreach( int i in otherpart)
-				if(part.Contains(i)) return false;
+				if(!part.Contains(i)) return false;
 			return true;
 		}
 

@@ -40,6 +40,14 @@ namespace Libraries.Tests
             Assert.Throws<FormatException>(() => new BigNum("1,,2"));
         }
 
+        [Fact]
+        public void BigNumIncludesOnlyFlagsItHolds()
+        {
+            BigNum bn = new BigNum("3,5,70");
+            Assert.True(bn.Includes(new BigNum("5,70")));
+            Assert.False(bn.Includes(new BigNum("5,6")));
+        }
+
         public class Check
         {
             public string Name;
