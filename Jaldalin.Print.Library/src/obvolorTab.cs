@@ -57,7 +57,7 @@ namespace Jaldalin.Print.Library
                     if (Text != null)
                         while (_TabOffset < Text.Length && Text[(int)_TabOffset] == ' ') _TabOffset++; // Skip spaces
                 }
-                if (_TabOffset >= Text.Length) _TabOffset = 0;
+                if (Text != null && _TabOffset >= Text.Length) _TabOffset = 0;
                 return (float)_TabOffset * MyFont.CharsToTwips; // in twips
             }
         }

@@ -164,5 +164,13 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.Contains("V-101", text);
 			Assert.Contains("OPEN", text);
 		}
+
+		[Fact]
+		public void TabOffset_OfATabWithoutText_IsZero()
+		{
+			obvolorTab tab = (obvolorTab)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(obvolorTab));
+			tab.MyFont = new VE_Font("Arial", 10, E_Style.None, 12);
+			Assert.Equal(0, tab.TabOffset);
+		}
 	}
 }
