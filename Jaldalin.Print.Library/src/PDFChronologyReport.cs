@@ -481,8 +481,9 @@ namespace Jaldalin.Print.Library
 				if ( currentChangedAuditInfo != null && newAAI.IContentID == currentChangedAuditInfo.ContentID)
 				{
 					// Make sure it hasn't already been processed:
-					if ( !processedAAI.ContainsKey ( newAAI ) )
-						processedAAI.Add ( newAAI, newAAI );
+					if ( processedAAI.ContainsKey ( newAAI ) )
+						continue;
+					processedAAI.Add ( newAAI, newAAI );
 
 					t.AddCell ( BlankCell ( 1 ) );
 

@@ -106,6 +106,36 @@ namespace Jaldalin.Print.Library.Tests
 			Assert.DoesNotContain("Check step", placekeeper);
 		}
 
+		private static string Report(ProcedureInfo proc, bool summary)
+		{
+			ProcedureInfo tree = ProcedureInfo.GetItemAndChildren(proc.ItemID);
+			string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".pdf");
+			PDFChronologyReport report = new PDFChronologyReport(file, tree, summary ? ContentAuditInfoList.GetSummary(proc.ItemID, proc.ItemID, false, tree.ChangeBarDate)
+				: ContentAuditInfoList.GetChronology(proc.ItemID, proc.ItemID, false, tree.ChangeBarDate), AnnotationAuditInfoList.GetChronology(proc.ItemID, proc.ItemID, tree.ChangeBarDate));
+			if (summary) report.BuildSummary(false);
+			else try { report.BuildChronology(); } catch (System.ComponentModel.Win32Exception) { } // no PDF viewer here
+			return PdfRead.Text(File.ReadAllBytes(file), 1).Replace("\n", "");
+		}
+
+		[Fact]
+		public void ChronologyReport_PrintsAStepsAnnotationOnce()
+		{
+			SectionInfo section = NewStepSection("P-300", "Chronology");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Vent the tank", 20001, E_FromType.Step));
+			Item.MakeNewItem(null, first, null, "Drain the tank", 20001, E_FromType.Step);
+			using (Item item = Item.Get(first.ItemID))
+				Annotation.MakeAnnotation(item, AnnotationType.Get(1), null, "Check the vent", null).Dispose();
+			// The first step changes again after the second, so it is the last one reported.
+			using (Content content = first.MyContent.Get())
+			{
+				content.Text = "Vent the tank slowly";
+				content.Save();
+			}
+			string text = Report(section.MyProcedure, false);
+			Assert.Contains("Vent the tank slowly", text);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(text, "Check the vent"));
+		}
+
 		[Fact]
 		public void TransitionReport_ListsEachTransitionOfTheProcedure()
 		{
