@@ -1384,6 +1384,18 @@ namespace Jaldalin.Print.Library
 						c.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
 						t.AddCell(c);
 					}
+					else
+					{
+						ph = new Phrase();
+						ph.Font = f5;
+						c = new PdfPCell(ph);
+
+						ph.Add("No Audit Details Available");
+						c.Colspan = cols - 4;
+						c.HorizontalAlignment = PdfPCell.ALIGN_LEFT;
+						c.PaddingBottom = paddingBottom;
+						t.AddCell(c);
+					}
 				}
 				else
 				{

@@ -137,6 +137,18 @@ namespace Jaldalin.Print.Library.Tests
 		}
 
 		[Fact]
+		public void SummaryReport_KeepsTheRowsOfAGridWithoutGridAudits()
+		{
+			SectionInfo section = NewStepSection("P-400", "Summary");
+			ItemInfo first = ItemInfo.Get(Item.MakeNewItem(section, null, null, "Open the drain", 20001, E_FromType.Step));
+			Item.MakeNewItem(first, null, null, "Pump;Flow;", (int)PresentationObjectType.Grid, E_FromType.Table);
+			Item.MakeNewItem(null, first, null, "Close the drain", 20001, E_FromType.Step);
+			string text = Report(section.MyProcedure, true);
+			Assert.Contains("Open the drain", text);
+			Assert.Contains("Close the drain", text);
+		}
+
+		[Fact]
 		public void TransitionReport_ListsEachTransitionOfTheProcedure()
 		{
 			SectionInfo section = NewStepSection("P-200", "Transitions");
