@@ -11,6 +11,25 @@ namespace Controls.Tests
 	[Collection("Main database")]
 	public class FigureTests
 	{
+		/// <summary>The file is picked in the open dialog as a user picks it: its name typed, then Open.</summary>
+		static void PickInOpenDialog(Form form, string file)
+		{
+			Timer t = new Timer();
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f != form && f.AcceptButton != null)
+					{
+						t.Stop();
+						foreach (Control c in f.Controls)
+							if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
+						f.AcceptButton.PerformClick();
+						return;
+					}
+			};
+			t.Start();
+		}
+
 		[Fact]
 		public void InsertedFigureIsShownAgainWhenItsProcedureIsReopened()
 		{
@@ -28,21 +47,7 @@ namespace Controls.Tests
 				form.Controls.Add(tc);
 				form.Show();
 				DisplayTabItem tab = tc.OpenItem(step);
-				// the file is picked in the open dialog as a user picks it: its name typed, then Open
-				Timer t = new Timer();
-				t.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms)
-						if (f != form && f.AcceptButton != null)
-						{
-							t.Stop();
-							foreach (Control c in f.Controls)
-								if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
-							f.AcceptButton.PerformClick();
-							return;
-						}
-				};
-				t.Start();
+				PickInOpenDialog(form, file);
 				EditItem figure = tab.MyStepTabPanel.MyStepPanel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
 				Assert.True(figure.Bottom <= tab.MyStepTabPanel.MyStepPanel._LookupEditItems[substep.ItemID].Top); // above the step's substep, as printed
 				tc.CloseTabItem(tab);
@@ -53,7 +58,7 @@ namespace Controls.Tests
 				Assert.Equal(again.TableWidth, again.Width);
 				// in edit mode Ctrl+V on the figure pastes a picture (Mono's clipboard gives none: the user is told so)
 				bool asked = false;
-				t = new Timer();
+				Timer t = new Timer();
 				t.Tick += delegate
 				{
 					foreach (Form f in Application.OpenForms)
@@ -81,20 +86,7 @@ namespace Controls.Tests
 				form.Controls.Add(tc);
 				form.Show();
 				StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
-				Timer t = new Timer();
-				t.Tick += delegate
-				{
-					foreach (Form f in Application.OpenForms)
-						if (f != form && f.AcceptButton != null)
-						{
-							t.Stop();
-							foreach (Control c in f.Controls)
-								if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = file;
-							f.AcceptButton.PerformClick();
-							return;
-						}
-				};
-				t.Start();
+				PickInOpenDialog(form, file);
 				ImageItem figure = (ImageItem)panel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
 				// 240 by 120 pixels at 96 DPI are 180 by 90 points
 				figure.SizeImage(240, 120);

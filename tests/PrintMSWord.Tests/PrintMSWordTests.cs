@@ -82,19 +82,12 @@ namespace PrintMSWord.Tests
 			string folder = Path.Combine(Path.GetTempPath(), "printmsword-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			WriteOlderPdf(Path.Combine(folder, "P-200.pdf"), 2);
-			string output = Path.Combine(folder, "out");
-			Directory.CreateDirectory(output);
 			Proms2010Print print = new Proms2010Print();
 			print.PROMS16_Folder = folder;
 			print.Procedures = new Proms2010Procedures();
 			print.Procedures.Add(new Proms2010Procedure(procInfo));
 
-			PromsPrinter printer = new PromsPrinter(procInfo, "4", "12/1/2026", "DRAFT");
-			// The printer ends by opening the PDF in the default viewer, which this machine lacks.
-			try { printer.Print(output, print, null, null); }
-			catch (Win32Exception) { }
-
-			byte[] pdf = File.ReadAllBytes(Path.Combine(output, "P-200.pdf"));
+			byte[] pdf = PrintProcedure(procInfo, print);
 			Assert.Equal(2, new PdfReader(pdf).NumberOfPages);
 			string page1 = PdfRead.Text(pdf, 1).Replace("\n", "");
 			Assert.Contains("Older system page 1", page1);
@@ -115,6 +108,7 @@ namespace PrintMSWord.Tests
 			string output = Path.Combine(Path.GetTempPath(), "printmsword-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(output);
 			PromsPrinter printer = new PromsPrinter(procInfo, "4", "12/1/2026", "DRAFT");
+			// The printer ends by opening the PDF in the default viewer, which this machine lacks.
 			try { printer.Print(output, print, null, null); }
 			catch (Win32Exception) { }
 			byte[] pdf = File.ReadAllBytes(Path.Combine(output, procInfo.DisplayNumber + ".pdf"));

@@ -94,6 +94,16 @@ namespace ROEditor.Tests
 			return g;
 		}
 
+		/// <summary>The group's subgroup definition: the single-line field System in use, menu value "&lt;System&gt;".</summary>
+		public static void SubgroupDefinition(Form1 f, TreeNode g)
+		{
+			RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, DB(f), "GroupFieldsInUse", g.Text, -1));
+			NewField(def, "System", "rbSingleLine", Length("30"));
+			Use(def, "System");
+			Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
+			Priv.Click(def, "btnOK_Click");
+		}
+
 		/// <summary>RO ▸ Properties of a group: a new accessory page id value and prefix, typed in.</summary>
 		public static void AccPageID(Form1 f, TreeNode g, string value, string prefix, string rename = null)
 		{

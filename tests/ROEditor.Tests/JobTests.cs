@@ -86,11 +86,7 @@ namespace ROEditor.Tests
 			using (Form1 f = Editor.Open(db))
 			{
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
-				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
-				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
-				Editor.Use(def, "System");
-				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
-				Priv.Click(def, "btnOK_Click");
+				Editor.SubgroupDefinition(f, g);
 				Editor.Select(f, g);
 				Priv.Click(f, "menuNewGroup_Click");
 				Editor.Type(f, "System", "Reactor Coolant");
@@ -113,11 +109,7 @@ namespace ROEditor.Tests
 			using (Form1 f = Editor.Open(db))
 			{
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
-				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
-				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
-				Editor.Use(def, "System");
-				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
-				Priv.Click(def, "btnOK_Click");
+				Editor.SubgroupDefinition(f, g);
 				TreeNode ro = Editor.NewRO(f, g, "SP1", "100");
 				Editor.Select(f, ro);
 				Editor.Type(f, "Value", "200");
@@ -146,11 +138,7 @@ namespace ROEditor.Tests
 			using (Form1 f = Editor.Open(db))
 			{
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
-				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
-				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
-				Editor.Use(def, "System");
-				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
-				Priv.Click(def, "btnOK_Click");
+				Editor.SubgroupDefinition(f, g);
 				Editor.Select(f, g);
 				Priv.Click(f, "menuNewGroup_Click");
 				Editor.Type(f, "System", "Reactor Coolant");
@@ -169,11 +157,7 @@ namespace ROEditor.Tests
 			using (Form1 f = Editor.Open(db))
 			{
 				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
-				RODefFrm def = Dialogs.Keep(new RODefFrm((ObvolorXmlElement)g.Tag, Editor.DB(f), "GroupFieldsInUse", "Setpoints", -1));
-				Editor.NewField(def, "System", "rbSingleLine", Editor.Length("30"));
-				Editor.Use(def, "System");
-				Priv.Get<TextBox>(def, "tbMenuVal").Text = "<System>";
-				Priv.Click(def, "btnOK_Click");
+				Editor.SubgroupDefinition(f, g);
 				Editor.Select(f, g);
 				Priv.Click(f, "menuNewGroup_Click");
 				Editor.Type(f, "System", "Reactor Coolant");
