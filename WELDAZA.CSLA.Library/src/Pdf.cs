@@ -451,7 +451,7 @@ namespace WELDAZA.CSLA.Library
 				try
 				{
 					_CheckingBrokenRules = true;
-					return null;
+					return _MyDocument != null ? _MyDocument.HasBrokenRules : null;
 				}
 				finally
 				{
@@ -468,7 +468,7 @@ namespace WELDAZA.CSLA.Library
 			get
 			{
 				IVEHasBrokenRules child = HasBrokenRules;
-				// Returns its own rules only when it is the object at fault; otherwise returns
+				// Returns its own rules when it is the object at fault; otherwise the Document's, or
 				// null.
 				if (Equals(child)) return BrokenRulesCollection;
 				return child != null?child.BrokenRules:null;

@@ -37,6 +37,17 @@ namespace Library.Tests
 		}
 
 		[Fact]
+		public void PdfOfADocumentWithBrokenRulesReportsTheDocumentsRules()
+		{
+			Document doc = Document.MakeDocument("Bad extension", Bytes, "bad", "", ".docx");
+			doc.FileExtension = "";
+			Pdf pdf = Pdf.New(doc, 0, 72, 648, 72, 468, 1);
+
+			Assert.False(pdf.IsValid);
+			Assert.Contains(pdf.BrokenRules, r => r.Property == "FileExtension");
+		}
+
+		[Fact]
 		public void ROImageIsStoredAndFoundAsAFigureOfItsROFst()
 		{
 			RODb roDb = RODb.MakeRODb("Images RO", "/tmp/ro4", "", "");
