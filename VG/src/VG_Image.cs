@@ -20,13 +20,15 @@ namespace VG
         /// <param name="sy"></param>
         /// <param name="iscale"></param>
         /// <param name="fname"></param>
-        public VG_Image(int sx, int sy, int iscale, string fname)
+        /// <param name="ipg"></param>
+        public VG_Image(int sx, int sy, int iscale, string fname, Page ipg)
         {
             cx = sx;
             cy = sy;
             // The iscale argument is ignored here, so this constructor always uses a scale of 1.
             Scale = 1;
             FileName = fname;
+            pg = ipg;
         }
 
         /// <summary>
