@@ -48,15 +48,17 @@ namespace VG
             Pen pn = new Pen(VG.BlackBrush, ToPoints(lnwid));
 
             // need to make sure width is always positive
+            // In landscape the box turns a quarter as a rectangle's does, and its angles turn back 90.
             float startX = pg.Portrait ? stX + pg.LeftMargin : pg.TopMargin + stY;
-            float startY = pg.Portrait ? stY + pg.TopMargin : pg.LeftMargin - stX;
-            RectangleF rectf = new RectangleF(ToPoints(startX), ToPoints(startY), ToPoints(rWid), ToPoints(rHgt));
+            float startY = pg.Portrait ? stY + pg.TopMargin : pg.LeftMargin - stX - rWid;
+            float start = pg.Portrait ? startAngle : startAngle - 90;
+            RectangleF rectf = new RectangleF(ToPoints(startX), ToPoints(startY), ToPoints(pg.Portrait ? rWid : rHgt), ToPoints(pg.Portrait ? rHgt : rWid));
             // A negative sweep is rewritten as a positive sweep that starts at the other end. For
             // example, a start of 90 with a sweep of -30 becomes a start of 60 with a sweep of 30.
             if (sweepAngle > 0) // ? why I am not sure but need to correct it
-                vgOutput.DrawArc(pn, rectf, startAngle, sweepAngle);
+                vgOutput.DrawArc(pn, rectf, start, sweepAngle);
             else
-                vgOutput.DrawArc(pn, rectf, startAngle + sweepAngle, -sweepAngle);
+                vgOutput.DrawArc(pn, rectf, start + sweepAngle, -sweepAngle);
         }
     }
 }

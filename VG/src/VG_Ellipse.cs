@@ -56,8 +56,10 @@ namespace VG
         public void Draw(IVGOutput vgOutput)
         {
             Pen pn = new Pen(VG.BlackBrush, ToPoints(lnwid));
-            // The centre and radii are passed on as they are, and orientation is not applied.
-            vgOutput.DrawEllipse(pn, ToPoints(pg.LeftMargin + cx), ToPoints(pg.TopMargin + cy), ToPoints(dx), ToPoints(dy));
+            // In landscape the box turns a quarter as a rectangle's does.
+            float startX = pg.Portrait ? cx + pg.LeftMargin : pg.TopMargin + cy;
+            float startY = pg.Portrait ? cy + pg.TopMargin : pg.LeftMargin - cx - dx;
+            vgOutput.DrawEllipse(pn, ToPoints(startX), ToPoints(startY), ToPoints(pg.Portrait ? dx : dy), ToPoints(pg.Portrait ? dy : dx));
         }
 
     }

@@ -52,14 +52,15 @@ namespace VG
             Pen pn = new Pen(VG.BlackBrush, lnwid);
             
             Bitmap bm = new Bitmap(FileName);
+            // In landscape the image turns a quarter, as a rectangle does.
+            if (!pg.Portrait) bm.RotateFlip(RotateFlipType.Rotate270FlipNone);
             RectangleF rectf = new RectangleF();
             // Pixel sizes are multiplied by 4.8 to get twips before the conversion to points. For
             // example, a 100-pixel-wide image at scale 1 becomes 480 twips, which is 24 points.
             rectf.Height = ToPoints(bm.Height * Scale * 4.8F);
             rectf.Width = ToPoints(bm.Width * Scale * 4.8F);
-            // Positions always use the portrait layout, whatever the page orientation.
-            rectf.X = ToPoints(pg.LeftMargin + cx);
-            rectf.Y = ToPoints(pg.TopMargin + cy);
+            rectf.X = ToPoints(pg.Portrait ? pg.LeftMargin + cx : pg.TopMargin + cy);
+            rectf.Y = pg.Portrait ? ToPoints(pg.TopMargin + cy) : ToPoints(pg.LeftMargin - cx) - rectf.Height;
             vgOutput.DrawImage(bm, rectf);
             bm.Dispose();
         }

@@ -51,8 +51,9 @@ namespace VG
             Pen pn = new Pen(VG.BlackBrush, ToPoints(lnwid));
 
             float startX = pg.Portrait ? cx + pg.LeftMargin : pg.TopMargin + cy;
-            float startY = pg.Portrait ? cy + pg.TopMargin : pg.LeftMargin - cx;
-            // In landscape the width and height swap along with the axes.
+            // In landscape the width and height swap along with the axes, and the top rises by the
+            // old width, so the box turns a quarter as its lines' ends do.
+            float startY = pg.Portrait ? cy + pg.TopMargin : pg.LeftMargin - cx - dx;
             float width = pg.Portrait ? dx : dy;
             float height = pg.Portrait ? dy : dx;
             RectangleF rectf = new RectangleF(ToPoints(startX), ToPoints(startY), ToPoints(width), ToPoints(height));

@@ -66,6 +66,34 @@ namespace Jaldalin.Svg.Library.Tests
 		}
 
 		[Fact]
+		public void Plot_OnLandscapePage_IsTurnedAQuarterAsItsLines()
+		{
+			// A landscape page takes (x, y) to (y, 10000 - x), as the line's ends show.
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			IVGOutput output = new VGOut_ITextSharp(writer.DirectContent);
+			Page pg = new Page(false, 10000, 0);
+			new VG_Rect(1000, 6000, 2000, 1000, 20, pg).Draw(output);
+			new VG_Ellipse(1000, 2000, 2000, 1000, 20, pg).Draw(output);
+			new VG_Arc(1000, 6000, 2000, 1000, 0, 90, 20, pg).Draw(output);
+			new VG_Image(6000, 1000, 1, PdfText.ImageFile(Color.Red, 100), pg).Draw(output);
+			doc.Close();
+
+			PdfReader reader = new PdfReader(ms.ToArray());
+			// The rectangle's box spans x 6000 to 7000 and y 7000 to 9000 twips.
+			Assert.Contains(new float[] { 300, 442, 50, -100 }, PdfText.Operands(reader, 1, "re"));
+			// The ellipse starts at its box's right middle, (3000, 8000); the arc runs from the
+			// turned (3000, 6500) to the turned (2000, 7000).
+			Assert.Contains(new float[] { 150, 392 }, PdfText.Operands(reader, 1, "m"));
+			Assert.Contains(new float[] { 325, 442 }, PdfText.Operands(reader, 1, "m"));
+			Assert.Contains(PdfText.Operands(reader, 1, "c"), c => c[4] == 350 && c[5] == 392);
+			// The image's 480 twips hang from x 1000 and y 3520.
+			Assert.Contains(new float[] { 24, 0, 0, 24, 50, 592 }, PdfText.Operands(reader, 1, "cm"));
+		}
+
+		[Fact]
 		public void Line_ReadFromXmlWithoutStrokeWidth_IsDrawn()
 		{
 			XmlDocument xml = new XmlDocument();
