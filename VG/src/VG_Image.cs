@@ -25,8 +25,7 @@ namespace VG
         {
             cx = sx;
             cy = sy;
-            // The iscale argument is ignored here, so this constructor always uses a scale of 1.
-            Scale = 1;
+            Scale = iscale;
             FileName = fname;
             pg = ipg;
         }

@@ -22,7 +22,7 @@ namespace Jaldalin.Svg.Library.Tests
 			new VG_Ellipse(1000, 4000, 2000, 1000, 20, pg).Draw(output);
 			new VG_Arc(1000, 6000, 2000, 2000, 0, 90, 20, pg).Draw(output);
 			new VG_Text(4000, 6000, 12, "Plot", "Arial", "", "", "", pg).Draw(output);
-			new VG_Image(6000, 1000, 1, PdfText.ImageFile(Color.Red, 100), pg).Draw(output);
+			new VG_Image(6000, 1000, 2, PdfText.ImageFile(Color.Red, 50), pg).Draw(output);
 		}
 
 		[Fact]
