@@ -39,11 +39,12 @@ namespace VG
         /// <param name="ipg"></param>
         public VG_Ellipse(XmlElement svg, Page ipg)
         {
-            cx = Convert.ToInt32(svg.GetAttribute("cx"));
-            cy = Convert.ToInt32(svg.GetAttribute("cy"));
-            // rx and ry fill the width and height slots of the base class.
-            dx = Convert.ToInt32(svg.GetAttribute("rx"));
-            dy = Convert.ToInt32(svg.GetAttribute("ry"));
+            // The centre less the radii is the box's corner, and twice the radii fill the width and
+            // height slots of the base class, as Draw takes them.
+            cx = Convert.ToInt32(svg.GetAttribute("cx")) - Convert.ToInt32(svg.GetAttribute("rx"));
+            cy = Convert.ToInt32(svg.GetAttribute("cy")) - Convert.ToInt32(svg.GetAttribute("ry"));
+            dx = 2 * Convert.ToInt32(svg.GetAttribute("rx"));
+            dy = 2 * Convert.ToInt32(svg.GetAttribute("ry"));
             if (svg.HasAttribute("stroke-width"))
                 lnwid = Convert.ToInt32(svg.GetAttribute("stroke-width"));
             pg = ipg;

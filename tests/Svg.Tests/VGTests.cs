@@ -94,6 +94,21 @@ namespace Jaldalin.Svg.Library.Tests
 		}
 
 		[Fact]
+		public void Ellipse_ReadFromXml_IsCentredOnItsCentre()
+		{
+			XmlDocument xml = new XmlDocument();
+			xml.LoadXml(@"<ellipse cx=""2000"" cy=""4500"" rx=""1000"" ry=""500"" stroke-width=""20"" />");
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			new VG_Ellipse(xml.DocumentElement, new Page(true, 0, 0)).Draw(new VGOut_ITextSharp(writer.DirectContent));
+			doc.Close();
+			// It fills the box from (1000, 4000) to (3000, 5000) and starts at its right middle.
+			Assert.Contains(new float[] { 150, 567 }, PdfText.Operands(new PdfReader(ms.ToArray()), 1, "m"));
+		}
+
+		[Fact]
 		public void Line_ReadFromXmlWithoutStrokeWidth_IsDrawn()
 		{
 			XmlDocument xml = new XmlDocument();
