@@ -921,16 +921,17 @@ namespace Jaldalin.Controls.Library
                      */
 
                     cfg = null;
-                    // A newly pasted or loaded image that got compressed starts from a fresh
-                    // config that holds only the data size. Width and height from the previous
-                    // image are dropped, so the new image displays at its own size.
-                    if (_pastedNew && isCompressed)
+                    // A newly pasted or loaded image starts from a fresh config, which holds the
+                    // data size only when compressed. Width, height and data size of the previous
+                    // image are dropped, so the new image displays at its own size (or the size
+                    // the user gave it, set below) and its bytes are read as they were stored.
+                    if (_pastedNew)
                     {   // at least need to set size 
                         cfg = new ImageConfig();
-                        cfg.Image_DataSize = ogb;
+                        if (isCompressed) cfg.Image_DataSize = ogb;
                         item.MyContent.MyImage.Config = cfg.ToString();
                     }
-                    else if (_newSizeHt != 0)
+                    if (_newSizeHt != 0)
                     { 
                         if (MyItemInfo.MyContent.MyImage == null && cfg == null) cfg = new ImageConfig();
                         else if (cfg == null) cfg = new ImageConfig(MyItemInfo.MyContent.MyImage);

@@ -102,5 +102,35 @@ namespace Controls.Tests
 					Assert.Equal("<Config><Image Width=\"150\" Height=\"100\" /></Config>", saved.Config);
 			}
 		}
+
+		[Fact]
+		public void JpegPastedOverACompressedBmpFigureIsSavedWithoutTheBmpsDataSize()
+		{
+			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Figure 3"), null, "OP-63", "Check the tank level");
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure63.bmp");
+			new Bitmap(40, 20).Save(file, System.Drawing.Imaging.ImageFormat.Bmp);
+			System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
+			using (Form form = new Form())
+			{
+				DisplayTabControl tc = new DisplayTabControl();
+				form.Controls.Add(tc);
+				form.Show();
+				StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
+				PickInOpenDialog(form, file);
+				ImageItem figure = (ImageItem)panel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+				// Mono's clipboard gives no picture: the JPEG is taken in as PasteImage takes a pasted one on Yes
+				figure.MyPictureBox.Image = new Bitmap(30, 60);
+				typeof(ImageItem).GetField("_pastedNew", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(figure, true);
+				typeof(ImageItem).GetField("FileName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(figure, "paste.jpg");
+				figure.IsDirty = true;
+				figure.SaveContents();
+				// read back as saved: the JPEG with a config of its own, no data size left from the packed BMP to unpack it by
+				using (WELDAZA.CSLA.Library.Image saved = WELDAZA.CSLA.Library.Image.Get(figure.MyItemInfo.MyContent.ContentID))
+				{
+					Assert.Equal(new Size(30, 60), System.Drawing.Image.FromStream(new System.IO.MemoryStream(saved.Data)).Size);
+					Assert.Equal("<Config />", saved.Config);
+				}
+			}
+		}
 	}
 }
