@@ -991,13 +991,14 @@ namespace Jaldalin.Controls.Library
         public static byte[] imageToByteArray(Image imageIn, string fname)
         {
             // The format comes from the extension after the last dot, upper-cased. A name without
-            // a dot uses the whole name. "JPEG" and any unlisted extension show a message and
-            // return null, which callers treat as nothing to save.
+            // a dot uses the whole name. An unlisted extension shows a message and returns null,
+            // which callers treat as nothing to save.
             string ext = fname.Substring(fname.LastIndexOf(".") + 1).ToUpper();
             System.Drawing.Imaging.ImageFormat fmt = System.Drawing.Imaging.ImageFormat.Gif;
             switch (ext)
             {
                 case "JPG":
+                case "JPEG":
                     fmt = System.Drawing.Imaging.ImageFormat.Jpeg;
                     break;
                 case "TIFF":

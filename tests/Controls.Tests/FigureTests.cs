@@ -36,7 +36,7 @@ namespace Controls.Tests
 			ProcedureInfo proc = Make.Procedure(Make.ProcedureSet("Figure 1"), null, "OP-61", "Check the tank level");
 			ItemInfo step = proc.Sections[0].Steps[0];
 			ItemInfo substep = step.InsertChild(E_FromType.Step, 20002, "Vent");
-			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure61.png");
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "figure61.jpeg");
 			new Bitmap(40, 20).Save(file);
 			// Mono's open dialog starts in the desktop folder and stops on a message box where there is none
 			System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
