@@ -286,11 +286,11 @@ namespace WELDAZA
                 // TryToLoadImportDataDocument, so the restore lines are reached.
                 TurnChangeManagerOff.Execute();
                 MyFrmWELDAZA.DisablePing = true;
-                TryToLoadImportDataDocument();
+                bool blnOK = TryToLoadImportDataDocument();
                 // Clearing MyDocVersion stops the procedure-import branch below from also running
                 // after a folder import.
                 MyDocVersion = null;
-                blnImported = _MyNewFolder != null; // null when the import was refused
+                blnImported = blnOK && _MyNewFolder != null; // not when it failed, nor when it was refused (no folder)
                 MyFrmWELDAZA.DisablePing = false;
                 TurnChangeManagerOn.Execute();
 			}
@@ -533,7 +533,7 @@ namespace WELDAZA
             return true; // import done though we may not know for sure
         }
 
-        private void TryToLoadImportDataDocument()
+        private bool TryToLoadImportDataDocument()
         {
             try
             {
@@ -541,8 +541,13 @@ namespace WELDAZA
             }
             catch (Exception ex)
             {
+                // Shows the failure and logs it. Returning false tells the caller not to report
+                // the import finished; a folder already made stays, and the tree shows it.
+                MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 _MyLog.Warn("Failure During Import", ex);
+                return false;
             }
+            return true;
         }
 
         private void ImportProcedureNew(XmlDocument xd)
@@ -740,7 +745,7 @@ namespace WELDAZA
 		/// under PEIPath. The trailing separator is appended before the prefix test so a sibling
 		/// folder such as "PEI_X2" cannot pass as "PEI_X". The comparison ignores case because
 		/// Windows paths do. The throw aborts the folder import, and TryToLoadImportDataDocument
-		/// logs it.
+		/// shows and logs it.
 		/// </summary>
 		private string GetExtractPath(ZipEntry z)
 		{

@@ -208,6 +208,35 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void FolderImportOfABrokenArchiveShowsTheFailureAndIsNotReportedFinished()
+        {
+            // A good folder entry, then a procedure entry cut off part way.
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".expx");
+            using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile(file, System.Text.Encoding.UTF8))
+            {
+                zip.AddEntry("folder.xml", "<folder name=\"Broken 1\" title=\"Broken 1\" shortname=\"Broken 1\" dts=\"01/02/2026 00:00:00.000\" usrid=\"Admin\" />");
+                zip.AddEntry("procedure0001.xml", "<procedure itemid=\"1\"><content number=\"BR-1\" te");
+                zip.Save();
+            }
+            Folder target = Folder.MakeFolder(Folder.Get(1), Connection.Get(1), "Import 2", "Import 2", "Import 2", null, null, "");
+            Dialogs.Start();
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
+                {
+                    dlg.Show();
+                    Pick(dlg, "txtImport", file);
+                    Click(dlg, "btnDoImport");
+                }
+            }
+            finally { Dialogs.Stop(); }
+            File.Delete(file);
+            Assert.Single(Dialogs.Messages);
+            Assert.DoesNotContain("Finished Importing", Dialogs.Messages[0]);
+        }
+
+        [Fact]
         public void HistoryListsAStepsChangeAndItsReportsShowIt()
         {
             DocVersionInfo set = Make.ProcedureSet("History 1");
