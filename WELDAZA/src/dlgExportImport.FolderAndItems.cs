@@ -24,7 +24,15 @@ namespace WELDAZA
 			ofd.Filter = MyFolder != null ? "Exported Procedure Sets (*.expx)|*.expx" : "Exported Procedures (*.pxml)|*.pxml";
 			if (ofd.ShowDialog(this) != DialogResult.OK || ofd.FileName == string.Empty) return;
 			if (MyFolder != null)
-				MyExpxZipFile = new ZipFile(ofd.FileName, System.Text.Encoding.UTF8);
+			{
+				try { MyExpxZipFile = new ZipFile(ofd.FileName, System.Text.Encoding.UTF8); }
+				catch (Exception ex)
+				{
+					// A file that is no zip archive (garbage, or cut off) is shown and not taken.
+					MessageBox.Show(ex.StackTrace, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					return;
+				}
+			}
 			txtImport.Text = ofd.FileName;
 		}
 		private void txtImport_TextChanged(object sender, EventArgs e)

@@ -237,6 +237,36 @@ namespace Program.Tests
         }
 
         [Fact]
+        public void FolderImportOfAFileThatIsNoArchiveIsShownAndNotTaken()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".expx");
+            File.WriteAllText(file, "this is not a zip archive");
+            Folder target = Folder.MakeFolder(Folder.Get(1), Connection.Get(1), "Import 3", "Import 3", "Import 3", null, null, "");
+            Dialogs.Start();
+            // The file dialog: the file named, then opened.
+            Dialogs.OnDialog = delegate (Form f)
+            {
+                new List<ComboBox>(Find<ComboBox>(f)).Find(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                new List<Button>(Find<Button>(f)).Find(b => b.Text.Contains("Open")).PerformClick();
+            };
+            string picked;
+            try
+            {
+                using (frmWELDAZA main = new frmWELDAZA())
+                using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
+                {
+                    dlg.Show();
+                    Click(dlg, "btnImport");
+                    picked = dlg.Controls.Find("txtImport", true)[0].Text;
+                }
+            }
+            finally { Dialogs.Stop(); }
+            File.Delete(file);
+            Assert.Single(Dialogs.Messages);
+            Assert.Equal("", picked);
+        }
+
+        [Fact]
         public void HistoryListsAStepsChangeAndItsReportsShowIt()
         {
             DocVersionInfo set = Make.ProcedureSet("History 1");
