@@ -377,7 +377,8 @@ namespace PrintMSWord
                 if (mySection.IsStepSection == false)
                 {
                     Proms2010Section proms2010Section = proms2010Procedure == null ? null : proms2010Procedure.GetSection(mySection);
-                    if (proms2010Section != null)
+                    // Only an Unchanged numbering sequence adds to the shared total; others restart.
+                    if (proms2010Section != null && (mySection.MyDocStyle.NumberingSequence ?? E_NumberingSequence.Unchanged) == E_NumberingSequence.Unchanged)
                         _PageCount["Procedure Steps"] += proms2010Section.PageCount;
                 }
                 else

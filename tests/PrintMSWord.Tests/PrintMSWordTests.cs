@@ -32,7 +32,8 @@ namespace PrintMSWord.Tests
 <PageStyles><PageStyle Name='Word'><Item Token='{PROCNUM}' Row='30' Col='72' Justify='PSLeft'><Font Family='Arial' Size='10'/></Item>
 <Item Token='Page {PAGE} of {OF}' Row='770' Col='306'><Font Family='Arial' Size='10'/></Item></PageStyle></PageStyles>
 <DocStyles><DocStyle Index='0' Name='Procedure Steps' PageStyle='0' IsStepSection='true'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle>
-<DocStyle Index='1' Name='Attachment' PageStyle='0' IsStepSection='false'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
+<DocStyle Index='1' Name='Attachment' PageStyle='0' IsStepSection='false'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle>
+<DocStyle Index='2' Name='Appendix' PageStyle='0' IsStepSection='false' NumberingSequence='Numbered'><Layout TopMargin='72' TopRow='72' LeftMargin='72' PageLength='620' PageWidth='468'/></DocStyle></DocStyles></PlantFormat>";
 
 		private static void WriteOlderPdf(string file, int pages)
 		{
@@ -158,6 +159,27 @@ namespace PrintMSWord.Tests
 			string page1 = PdfRead.Text(pdf, 1).Replace("\n", "");
 			Assert.Contains("Set the pump to RO Not Found before starting.", page1);
 			Assert.Contains("Page 1 of 2", page1);
+		}
+
+		[Fact]
+		public void Procedure_WithAWordSectionThatRestartsItsNumbering_LeavesItsPagesOutOfTheOtherSectionsTotal()
+		{
+			DocVersionInfo set;
+			ProcedureInfo procInfo = MakeProcedure("P-600", out set);
+			Section appendix = Section.MakeSection(procInfo, null, "B", "Appendix", 10002);
+			string text = "Appendix line\r\n";
+			Entry.MakeEntry(appendix.MyContent, Document.MakeDocument(null, Encoding.ASCII.GetBytes(text), text, "<Config><Printing Length='1'/></Config>", "DOC"), DateTime.Now, "tests");
+			procInfo = ProcedureInfo.Get(procInfo.ItemID);
+			Proms2010Print print = new Proms2010Print();
+			print.PROMS16_Folder = Path.GetTempPath();
+			print.Procedures = new Proms2010Procedures();
+			print.Procedures.Add(new Proms2010Procedure(procInfo));
+
+			byte[] pdf = PrintProcedure(procInfo, print);
+			Assert.Equal(3, new PdfReader(pdf).NumberOfPages);
+			Assert.Contains("Page 1 of 1", PdfRead.Text(pdf, 1).Replace("\n", ""));
+			Assert.Contains("Page 1 of 2", PdfRead.Text(pdf, 2).Replace("\n", ""));
+			Assert.Contains("Page 2 of 2", PdfRead.Text(pdf, 3).Replace("\n", ""));
 		}
 
 		[Fact]
