@@ -232,6 +232,8 @@ namespace PrintMSWord
                     cb.PdfDocument.NewPage();
                     OnStatusChanged("After NewPage", PromsPrinterStatusType.NewPage);
                 }
+                // The section's pages are copied now, before the next step section rewrites its file.
+                if (MSWordReader != null) cb.PdfWriter.FreeReader(MSWordReader);
                 SavePageNumbering(mySection.MyDocStyle);
             }
             CloseDocument(cb, outputFileName);
@@ -251,7 +253,8 @@ namespace PrintMSWord
         {
             string stepPdf = @"C:\temp\test.pdf";
             Document doc = new Document(PageSize.Letter);
-            PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream(stepPdf, FileMode.Create));
+            FileStream stepStream = new FileStream(stepPdf, FileMode.Create);
+            PdfWriter writer = PdfWriter.GetInstance(doc, stepStream);
             doc.Open();
             PdfContentByte cb = writer.DirectContent;
             ItemInfo myItemInfo = section;
@@ -284,6 +287,8 @@ namespace PrintMSWord
             obvolorParagraph myParagraph = new obvolorParagraph(null, cb, myItemInfo, (float)myItemInfo.MyDocStyle.Layout.LeftMargin.Value, 0, 0, myItemInfo.ColumnMode, myItemInfo.ActiveFormat);
             myParagraph.ToPdf(cb, yTop, ref yTop, ref yBottom);
             doc.Close();
+            // Closing the document leaves the file open, and the next step section writes the same file.
+            stepStream.Close();
             _BackgroundLayer = backgroundLayer;
             _MSWordLayer = msWordLayer;
             return stepPdf;

@@ -183,6 +183,26 @@ namespace PrintMSWord.Tests
 		}
 
 		[Fact]
+		public void Procedure_WithTwoStepSections_PrintsEachSectionsOwnSteps()
+		{
+			DocVersionInfo set;
+			ProcedureInfo procInfo = MakeProcedure("P-700", out set);
+			SectionInfo steps = SectionInfo.Get(Section.MakeSection(procInfo, null, "1", "Procedure Steps", 10000).ItemID);
+			Item.MakeNewItem(steps, null, null, "Open valve V-101", 20001, E_FromType.Step);
+			SectionInfo more = SectionInfo.Get(Section.MakeSection(ProcedureInfo.Get(procInfo.ItemID), steps, "2", "More Steps", 10000).ItemID);
+			Item.MakeNewItem(more, null, null, "Close valve V-202", 20001, E_FromType.Step);
+			procInfo = ProcedureInfo.Get(procInfo.ItemID);
+			Proms2010Print print = new Proms2010Print();
+			print.PROMS16_Folder = Path.GetTempPath();
+			Directory.CreateDirectory("C:/temp");
+			System.Diagnostics.Process.Start("ln", "-sf C:/temp/test.pdf 'C:\\temp\\test.pdf'").WaitForExit();
+
+			byte[] pdf = PrintProcedure(procInfo, print);
+			Assert.Contains("Open valve V-101", PdfRead.Text(pdf, 1));
+			Assert.Contains("Close valve V-202", PdfRead.Text(pdf, 2));
+		}
+
+		[Fact]
 		public void Analyze_ReportsTheLengthOfEachWordSection()
 		{
 			DocVersionInfo set;
