@@ -2038,8 +2038,8 @@ namespace ROEditor
 			/// Saves the editor into the pending new element (newone) or into the selected node's
 			/// element. For ROs the AccPageID is rebuilt from its template and must be unique. For
 			/// both ROs and groups the MenuTitle built from the menu template must be unique.
-			/// Returns false before any database write when one of these fails. newt gets a tree
-			/// node only when a new element was inserted.
+			/// Returns false before any database write when one of these fails, and when the write
+			/// fails. newt gets a tree node only when a new element was inserted.
 			/// </summary>
 			private bool SaveRO(ref TreeNode newt)
 			{
@@ -2129,6 +2129,13 @@ namespace ROEditor
 					{
 						roTreeView.SelectedNode.Text = roop;
 					}
+				}
+				// A failed database write keeps the editor open with its data still unsaved, and a
+				// new element pending, so Cancel or leaving it still takes it out of the tree.
+				if(chkdup == false)
+				{
+					ctlXMLEdit2.SetNotSaved();
+					return false;
 				}
 				// Clearing newone here means Cancel and selection changes no longer detach the
 				// element just saved.
@@ -2256,7 +2263,18 @@ namespace ROEditor
 					duplicate_active = false;
 				}
 				else
+				{
 					selectedele.SetAttribute("RecID", savid); // throw it back incase error
+					// As for a refused menu title: the clone is detached, the original gets its
+					// data back and the edits stay unsaved in the editor.
+					parenent.RemoveChild(savedele);
+					selectedele.SetAttribute("MenuTitle", savedele.GetAttribute("MenuTitle"));
+					if(AccPageIDTemplate != null)
+					selectedele.SetAttribute("AccPageID", savedele.GetAttribute("AccPageID"));
+					tbtnRestore.Enabled=false;
+					ctlXMLEdit2.SetNotSaved();
+					ctlXMLEdit2.RestoreInnerXml(origdata);
+				}
 				newone = null;
 			}
             

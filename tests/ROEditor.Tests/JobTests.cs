@@ -232,6 +232,53 @@ namespace ROEditor.Tests
 			Assert.Empty(Dialogs.Messages);
 		}
 
+		/// <summary>The stand-in's SQLite refuses every insert into and update of the table from now on.</summary>
+		static void RefuseWrites(Form1 f, string table)
+		{
+			object dbe = Priv.Get<object>(Editor.DB(f), "DBE");
+			foreach (string op in new[] { "INSERT", "UPDATE" })
+			{
+				Priv.Call(dbe, "Command", "CREATE TRIGGER refuse_" + op + " BEFORE " + op + " ON " + table + " BEGIN SELECT RAISE(ABORT, 'refused'); END;");
+				Priv.Call(dbe, "NonQuery");
+				Priv.Call(dbe, "CommandDispose");
+			}
+		}
+
+		[Fact]
+		public void ANewROTheDatabaseRefusesStaysUnsavedAndGoesOnCancel()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				RefuseWrites(f, El(g).GetAttribute("Table"));
+				Assert.Null(Editor.NewRO(f, g, "SP1", "100"));
+				Assert.True(Priv.Get<ToolBarButton>(f, "tbtnSave").Enabled);
+				Editor.Toolbar(f, "Cancel");
+				Assert.Empty(El(g).GetElementsByTagName("Setpoints"));
+			}
+			Assert.Contains(Dialogs.Messages, m => m.StartsWith("Database Write Error"));
+		}
+
+		[Fact]
+		public void AnROTheDatabaseRefusesToUpdateOrCopyStaysUnsavedAndSingle()
+		{
+			using (Form1 f = Editor.Open(db))
+			{
+				TreeNode g = Editor.DefinedGroup(f, "Setpoints");
+				TreeNode ro = Editor.NewRO(f, g, "SP1", "100");
+				RefuseWrites(f, El(g).GetAttribute("Table"));
+				Editor.Select(f, ro);
+				Editor.Type(f, "Value", "200");
+				Editor.Toolbar(f, "Save");
+				Assert.True(Priv.Get<ToolBarButton>(f, "tbtnSave").Enabled);
+				Editor.Type(f, "Name", "SP2");
+				Editor.Toolbar(f, "Save As");
+				Assert.Equal(1, El(g).GetElementsByTagName("Setpoints").Count);
+				Assert.Equal(new[] { "SP1", "SP1" }, new[] { El(ro)["Name"].InnerText, El(ro).GetAttribute("AccPageID") });
+				Assert.True(Editor.Edit(f).DataChanged());
+			}
+		}
+
 		[Fact]
 		public void RefusesAnROWhoseMenuTitleIsTaken()
 		{
