@@ -1576,20 +1576,24 @@ namespace ROEditor
 						"RO Editor", MessageBoxButtons.YesNo);
 					if(dr == DialogResult.Yes)
 					{
+						string curdir = System.IO.Directory.GetCurrentDirectory();
 						string tmprodir = ROdir;
 						if(ROdir.Equals(""))
-							tmprodir = System.IO.Directory.GetCurrentDirectory();
+							tmprodir = curdir;
+						else
+							tmprodir = System.IO.Path.GetFullPath(ROdir);
 						string convexe = Application.StartupPath + @"\ParadoxConversion.exe ";
-						// The converter runs from the RO directory's parent with the RO directory
-						// as its quoted argument. The current directory is set back afterwards
-						// because the later steps use relative file names.
-						System.IO.Directory.SetCurrentDirectory(@"..\");
+						// The converter runs from the RO directory's parent with the RO directory's
+						// full path as its quoted argument, so a relative RO path found by the
+						// directory search still names it. The current directory is set back
+						// afterwards because the later steps resolve that path from it.
+						System.IO.Directory.SetCurrentDirectory(tmprodir + @"\..\");
 						System.Diagnostics.Process pexec = new System.Diagnostics.Process();
 						pexec.StartInfo.FileName = convexe;
 						pexec.StartInfo.Arguments = "\"" + tmprodir + "\"";
 						pexec.Start();
 						pexec.WaitForExit();
-						System.IO.Directory.SetCurrentDirectory(tmprodir);
+						System.IO.Directory.SetCurrentDirectory(curdir);
 					}
 					else
 						userchoosedconversion = false;
