@@ -1336,6 +1336,9 @@ namespace ROEditor
 				try
 				{
 					System.IO.Directory.SetCurrentDirectory(DatabaseLocn);
+					// A relative path found by the search is made full here, as from the RO
+					// directory it would no longer name it.
+					DatabaseLocn = System.IO.Directory.GetCurrentDirectory();
 				}
 				catch (Exception err)
 				{
