@@ -30,6 +30,17 @@ namespace Controls.Tests
 			t.Start();
 		}
 
+		/// <summary>The step is opened in a tab control on the form and a figure picked from the file is inserted under it.</summary>
+		static ImageItem InsertFigure(Form form, ItemInfo step, string file)
+		{
+			DisplayTabControl tc = new DisplayTabControl();
+			form.Controls.Add(tc);
+			form.Show();
+			StepPanel panel = tc.OpenItem(step).MyStepTabPanel.MyStepPanel;
+			PickInOpenDialog(form, file);
+			return (ImageItem)panel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+		}
+
 		[Fact]
 		public void InsertedFigureIsShownAgainWhenItsProcedureIsReopened()
 		{
@@ -82,12 +93,7 @@ namespace Controls.Tests
 			System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
 			using (Form form = new Form())
 			{
-				DisplayTabControl tc = new DisplayTabControl();
-				form.Controls.Add(tc);
-				form.Show();
-				StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
-				PickInOpenDialog(form, file);
-				ImageItem figure = (ImageItem)panel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+				ImageItem figure = InsertFigure(form, proc.Sections[0].Steps[0], file);
 				// 240 by 120 pixels at 96 DPI are 180 by 90 points
 				figure.SizeImage(240, 120);
 				figure.SaveContents();
@@ -95,7 +101,7 @@ namespace Controls.Tests
 				using (WELDAZA.CSLA.Library.Image saved = WELDAZA.CSLA.Library.Image.Get(figure.MyItemInfo.MyContent.ContentID))
 					Assert.Equal("<Config><Image Width=\"180\" Height=\"90\" /></Config>", saved.Config);
 				// 300 by 200 pixels at 144 DPI are 150 by 100 points
-				panel.DPI = 144;
+				figure.MyStepPanel.DPI = 144;
 				figure.SizeImage(300, 200);
 				figure.SaveContents();
 				using (WELDAZA.CSLA.Library.Image saved = WELDAZA.CSLA.Library.Image.Get(figure.MyItemInfo.MyContent.ContentID))
@@ -112,12 +118,7 @@ namespace Controls.Tests
 			System.IO.Directory.CreateDirectory(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop));
 			using (Form form = new Form())
 			{
-				DisplayTabControl tc = new DisplayTabControl();
-				form.Controls.Add(tc);
-				form.Show();
-				StepPanel panel = tc.OpenItem(proc.Sections[0].Steps[0]).MyStepTabPanel.MyStepPanel;
-				PickInOpenDialog(form, file);
-				ImageItem figure = (ImageItem)panel.SelectedEditItem.AddChildFigure(ImageItem.E_ImageSource.File);
+				ImageItem figure = InsertFigure(form, proc.Sections[0].Steps[0], file);
 				// Mono's clipboard gives no picture: the JPEG is taken in as PasteImage takes a pasted one on Yes
 				figure.MyPictureBox.Image = new Bitmap(30, 60);
 				typeof(ImageItem).GetField("_pastedNew", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(figure, true);

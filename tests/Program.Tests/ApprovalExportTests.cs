@@ -148,6 +148,22 @@ namespace Program.Tests
             dlg.Controls.Find(box, true)[0].Text = file;
         }
 
+        /// <summary>The archive is imported into the folder, the messages it shows kept in Dialogs.Messages.</summary>
+        static void ImportShowingDialogs(frmWELDAZA main, Folder target, string file)
+        {
+            Dialogs.Start();
+            try
+            {
+                using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
+                {
+                    dlg.Show();
+                    Pick(dlg, "txtImport", file);
+                    Click(dlg, "btnDoImport");
+                }
+            }
+            finally { Dialogs.Stop(); }
+        }
+
         [Fact]
         public void ExportedFolderImportsIntoAnotherFolderWithItsStepsOnlyOnce()
         {
@@ -191,17 +207,7 @@ namespace Program.Tests
                     Assert.Equal("Check the pump", copied.ItemAnnotations[0].SearchText);
                 }
                 // Imported again, the set is refused and the import is not reported finished.
-                Dialogs.Start();
-                try
-                {
-                    using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
-                    {
-                        dlg.Show();
-                        Pick(dlg, "txtImport", file);
-                        Click(dlg, "btnDoImport");
-                    }
-                }
-                finally { Dialogs.Stop(); }
+                ImportShowingDialogs(main, target, file);
                 File.Delete(file);
                 Assert.Equal(new[] { "Duplicate Import Error: You can not import the same procedure set more than once" }, Dialogs.Messages);
             }
@@ -219,18 +225,8 @@ namespace Program.Tests
                 zip.Save();
             }
             Folder target = Folder.MakeFolder(Folder.Get(1), Connection.Get(1), "Import 2", "Import 2", "Import 2", null, null, "");
-            Dialogs.Start();
-            try
-            {
-                using (frmWELDAZA main = new frmWELDAZA())
-                using (dlgExportImport dlg = new dlgExportImport("Import", FolderInfo.Get(target.FolderID), main))
-                {
-                    dlg.Show();
-                    Pick(dlg, "txtImport", file);
-                    Click(dlg, "btnDoImport");
-                }
-            }
-            finally { Dialogs.Stop(); }
+            using (frmWELDAZA main = new frmWELDAZA())
+                ImportShowingDialogs(main, target, file);
             File.Delete(file);
             Assert.Single(Dialogs.Messages);
             Assert.DoesNotContain("Finished Importing", Dialogs.Messages[0]);

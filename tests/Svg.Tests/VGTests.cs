@@ -25,6 +25,18 @@ namespace Jaldalin.Svg.Library.Tests
 			new VG_Image(6000, 1000, 2, PdfText.ImageFile(Color.Red, 50), pg).Draw(output);
 		}
 
+		/// <summary>What the drawing puts on a letter page of a new PDF, read back.</summary>
+		private static PdfReader DrawnToPdf(System.Action<IVGOutput> draw)
+		{
+			MemoryStream ms = new MemoryStream();
+			Document doc = new Document(PageSize.Letter);
+			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
+			doc.Open();
+			draw(new VGOut_ITextSharp(writer.DirectContent));
+			doc.Close();
+			return new PdfReader(ms.ToArray());
+		}
+
 		[Fact]
 		public void Plot_IsDrawnToGraphics()
 		{
@@ -47,14 +59,7 @@ namespace Jaldalin.Svg.Library.Tests
 		[Fact]
 		public void Plot_IsDrawnToPdf()
 		{
-			MemoryStream ms = new MemoryStream();
-			Document doc = new Document(PageSize.Letter);
-			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
-			doc.Open();
-			DrawPlot(new VGOut_ITextSharp(writer.DirectContent));
-			doc.Close();
-
-			PdfReader reader = new PdfReader(ms.ToArray());
+			PdfReader reader = DrawnToPdf(DrawPlot);
 			Assert.Equal(1, reader.NumberOfPages);
 			Assert.Contains(new float[] { 200, 692 }, PdfText.Operands(reader, 1, "l"));
 			Assert.Contains(new float[] { 200, 592, 100, -50 }, PdfText.Operands(reader, 1, "re"));
@@ -69,19 +74,14 @@ namespace Jaldalin.Svg.Library.Tests
 		public void Plot_OnLandscapePage_IsTurnedAQuarterAsItsLines()
 		{
 			// A landscape page takes (x, y) to (y, 10000 - x), as the line's ends show.
-			MemoryStream ms = new MemoryStream();
-			Document doc = new Document(PageSize.Letter);
-			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
-			doc.Open();
-			IVGOutput output = new VGOut_ITextSharp(writer.DirectContent);
 			Page pg = new Page(false, 10000, 0);
-			new VG_Rect(1000, 6000, 2000, 1000, 20, pg).Draw(output);
-			new VG_Ellipse(1000, 2000, 2000, 1000, 20, pg).Draw(output);
-			new VG_Arc(1000, 6000, 2000, 1000, 0, 90, 20, pg).Draw(output);
-			new VG_Image(6000, 1000, 1, PdfText.ImageFile(Color.Red, 100), pg).Draw(output);
-			doc.Close();
-
-			PdfReader reader = new PdfReader(ms.ToArray());
+			PdfReader reader = DrawnToPdf(delegate (IVGOutput output)
+			{
+				new VG_Rect(1000, 6000, 2000, 1000, 20, pg).Draw(output);
+				new VG_Ellipse(1000, 2000, 2000, 1000, 20, pg).Draw(output);
+				new VG_Arc(1000, 6000, 2000, 1000, 0, 90, 20, pg).Draw(output);
+				new VG_Image(6000, 1000, 1, PdfText.ImageFile(Color.Red, 100), pg).Draw(output);
+			});
 			// The rectangle's box spans x 6000 to 7000 and y 7000 to 9000 twips.
 			Assert.Contains(new float[] { 300, 442, 50, -100 }, PdfText.Operands(reader, 1, "re"));
 			// The ellipse starts at its box's right middle, (3000, 8000); the arc runs from the
@@ -98,14 +98,9 @@ namespace Jaldalin.Svg.Library.Tests
 		{
 			XmlDocument xml = new XmlDocument();
 			xml.LoadXml(@"<ellipse cx=""2000"" cy=""4500"" rx=""1000"" ry=""500"" stroke-width=""20"" />");
-			MemoryStream ms = new MemoryStream();
-			Document doc = new Document(PageSize.Letter);
-			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
-			doc.Open();
-			new VG_Ellipse(xml.DocumentElement, new Page(true, 0, 0)).Draw(new VGOut_ITextSharp(writer.DirectContent));
-			doc.Close();
+			PdfReader reader = DrawnToPdf(new VG_Ellipse(xml.DocumentElement, new Page(true, 0, 0)).Draw);
 			// It fills the box from (1000, 4000) to (3000, 5000) and starts at its right middle.
-			Assert.Contains(new float[] { 150, 567 }, PdfText.Operands(new PdfReader(ms.ToArray()), 1, "m"));
+			Assert.Contains(new float[] { 150, 567 }, PdfText.Operands(reader, 1, "m"));
 		}
 
 		[Fact]
@@ -113,13 +108,8 @@ namespace Jaldalin.Svg.Library.Tests
 		{
 			XmlDocument xml = new XmlDocument();
 			xml.LoadXml(@"<line x1=""0"" y1=""2000"" x2=""4000"" y2=""2000"" />");
-			MemoryStream ms = new MemoryStream();
-			Document doc = new Document(PageSize.Letter);
-			PdfWriter writer = PdfWriter.GetInstance(doc, ms);
-			doc.Open();
-			new VG_Line(xml.DocumentElement, new Page(true, 0, 0)).Draw(new VGOut_ITextSharp(writer.DirectContent));
-			doc.Close();
-			Assert.Contains(new float[] { 200, 692 }, PdfText.Operands(new PdfReader(ms.ToArray()), 1, "l"));
+			PdfReader reader = DrawnToPdf(new VG_Line(xml.DocumentElement, new Page(true, 0, 0)).Draw);
+			Assert.Contains(new float[] { 200, 692 }, PdfText.Operands(reader, 1, "l"));
 		}
 	}
 }
